@@ -1,0 +1,17 @@
+namespace Rsn
+{
+	/// <summary>
+	/// Lookup table of a code and one item column.
+	/// </summary>
+	public abstract class CRGairoTBL
+	{ 
+		public const string TBLNAME = "R_GAIRO";
+		
+		public const string Code = "CODE";
+		public const string koumoku = "項目";
+
+	}
+
+
+
+}
