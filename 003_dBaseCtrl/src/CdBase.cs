@@ -458,7 +458,7 @@ namespace dBaseCtrl
 			m_dt = new DataTable();
 			foreach (CFieldInfo fi in m_FieldInfos)
 			{
-				m_dt.Columns.Add(fi.Name, fi.Type.GetType().GetType());
+				m_dt.Columns.Add(fi.Name, System.Type.GetType("System." + (fi.Type == DbType.Date ? "DateTime" : fi.Type.ToString())));
 			}
 			return m_dt;
 		}
