@@ -3,10 +3,7 @@ using System.IO;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
-using MapUpdate;
 using System.Windows.Forms;
-using MapCommon;
-using MapCache;
 namespace UnInstallAttr
 {
 	/// <summary>

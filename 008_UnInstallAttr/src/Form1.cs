@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.IO;
 using System.Threading;
-using DataCommon;
-using UninstallCache;
 
 namespace UnInstallAttr
 {

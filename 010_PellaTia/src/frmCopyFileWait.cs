@@ -17,7 +17,7 @@ namespace PellaTia
     {
 
         /// <summary>作業ワークフォルダ</summary>
-        private CTorrorexBaseData m_TorrorexBaseData;
+        private CRsnBaseData m_TorrorexBaseData;
 
         /// <summary>抽出元の調査対象保存作業ワークグループ名</summary>
         private string m_SrcSourceFolder;
@@ -68,7 +68,7 @@ namespace PellaTia
         /// 初期化
         /// </summary>
         /// <param name="TorrorexBaseData"></param>
-        public frmCopyFileWait(CTorrorexBaseData TorrorexBaseData)
+        public frmCopyFileWait(CRsnBaseData TorrorexBaseData)
         {
             //
             // Windows フォーム デザイナ サポートに必要です。
@@ -215,7 +215,7 @@ namespace PellaTia
                 case 1:
                     m_TorrorexResult = CopyFileWaitEnum.Cancel;
                     //キャンセルした場合は作業フォルダを消す
-                    m_TorrorexBaseData.TorrorexK_DeleteIdentity(m_TorrorexBaseData.SubmitWorkIdentity);
+                    m_TorrorexBaseData.RsnK_DeleteIdentity(m_TorrorexBaseData.SubmitWorkIdentity);
                     break;
                 default:
                     m_TorrorexResult = CopyFileWaitEnum.Err;
