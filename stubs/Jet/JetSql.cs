@@ -24,7 +24,7 @@ namespace System.Data.OleDb
 
 	internal static class JetSql
 	{
-		static readonly string[] StringFuncs = { "JETLEFT", "MID", "FORMAT", "CSTR" };
+		static readonly string[] Keywords = { "AND", "OR", "NOT", "IN", "WHERE", "SELECT", "VALUES", "ON", "SET", "WHEN", "THEN", "ELSE", "BY", "AS", "IS", "LIKE", "EXISTS", "FROM", "JOIN", "HAVING" };
 
 		/// <summary>Translates one Jet statement; attach gives the schema name of another database file.</summary>
 		public static JetStatement Translate(string sql, Func<string, string> attach)
@@ -41,6 +41,8 @@ namespace System.Data.OleDb
 					t[i] = "@p" + (++st.ParamCount);
 				else if ((Is(s, "TRUE") || Is(s, "FALSE")) && (i == 0 || t[i - 1] != "."))
 					t[i] = Is(s, "TRUE") ? "-1" : "0";		// Jet's True is -1
+				else if (Is(s, "MEMO") && (Is(t[0], "CREATE") || Is(t[0], "ALTER")))
+					t[i] = "LONGTEXT";		// MEMO would give SQLite numeric affinity
 				else if (Is(s, "LEFT") && next == "(")
 					t[i] = "JETLEFT";
 				else if (s.StartsWith("[") && next == "." && IsPath(Unquote(s)))
@@ -61,10 +63,10 @@ namespace System.Data.OleDb
 					i++;
 				}
 			}
-			// Jet's + joins two strings
+			// Jet's + joins two strings and adds numbers: JETADD decides by the values
 			for (int i = 1; i + 1 < t.Count; i++)
-				if (t[i] == "+" && IsStringBefore(t, i - 1) && IsStringAfter(t, i + 1))
-					t[i] = "||";
+				if (t[i] == "+")
+					i = JetAdd(t, i);
 
 			if (t.Count > 1 && Is(t[0], "SELECT"))
 			{
@@ -105,13 +107,20 @@ namespace System.Data.OleDb
 			else if (t.Count > 2 && Is(t[0], "UPDATE"))
 			{
 				int set = FindTop(t, 1, "SET");
+				string qual = set > 0 && set + 2 < t.Count && t[set + 2] == "." ? t[set + 1] : null;
 				for (int p = set + 1, depth = 0; set > 0 && p + 1 < t.Count; p++)
 				{
-					// SET 01=?: Jet takes a column name made of digits
-					if (depth == 0 && IsNumber(t[p]) && t[p + 1] == "=" && (t[p - 1] == "," || p == set + 1))
-						t[p] = "[" + t[p] + "]";
+					if (depth == 0 && (t[p - 1] == "," || p == set + 1))
+					{
+						// SET t.col = ..: SQLite takes the bare column; SET 01=?: a column named with digits
+						if (t[p + 1] == "." && p + 2 < t.Count)
+							t.RemoveRange(p, 2);
+						if (IsNumber(t[p]) && t[p + 1] == "=")
+							t[p] = "[" + t[p] + "]";
+					}
 					if (t[p] == "(") depth++;
 					else if (t[p] == ")") depth--;
+					else if (depth == 0 && Is(t[p], "WHERE")) break;
 				}
 				if (set > 0 && HasTop(t, 1, set, "JOIN"))
 				{
@@ -122,16 +131,9 @@ namespace System.Data.OleDb
 					List<List<string>> tables = new List<List<string>>(), conds = new List<List<string>>();
 					int pos = 1;
 					JoinTree(t, ref pos, tables, conds);
-					string target = Unquote(asg.Count > 1 && asg[1] == "." ? asg[0] : tables[0][0]);
+					string target = Unquote(qual ?? tables[0][0]);
 					List<string> own = tables.Find(x => string.Equals(Unquote(x[x.Count - 1]), target, StringComparison.OrdinalIgnoreCase)) ?? tables[0];
 					tables.Remove(own);
-					for (int p = 0, depth = 0; p < asg.Count; p++)
-					{
-						if (asg[p] == "(") depth++;
-						else if (asg[p] == ")") depth--;
-						if ((p == 0 || (depth == 0 && asg[p - 1] == ",")) && p + 1 < asg.Count && asg[p + 1] == ".")
-							asg.RemoveRange(p, 2);
-					}
 					List<string> r = new List<string> { "UPDATE" };
 					r.AddRange(own);
 					r.Add("SET");
@@ -257,6 +259,48 @@ namespace System.Data.OleDb
 			return t;
 		}
 
+		/// <summary>a + b (simple operands) becomes JETADD(a, b); returns where to go on.</summary>
+		static int JetAdd(List<string> t, int i)
+		{
+			int l = i - 1, r = i + 1;
+			if (t[l] == ")")
+			{
+				for (int depth = 0; l >= 0; l--)
+				{
+					if (t[l] == ")") depth++;
+					else if (t[l] == "(" && --depth == 0) break;
+				}
+				if (l > 0 && IsWord(t[l - 1][0]) && Array.IndexOf(Keywords, t[l - 1].ToUpperInvariant()) < 0)
+					l--;
+			}
+			else if (!(IsWord(t[l][0]) || IsNumber(t[l]) || t[l][0] == '[' || t[l][0] == '\'' || t[l][0] == '@')
+				|| Array.IndexOf(Keywords, t[l].ToUpperInvariant()) >= 0)
+				return i;		// a unary +
+			while (l >= 2 && t[l - 1] == ".")
+				l -= 2;
+			while (r + 2 < t.Count && t[r + 1] == ".")
+				r += 2;
+			if (r + 1 < t.Count && t[r + 1] == "(" && IsWord(t[r][0]))
+				r++;
+			if (t[r] == "(")
+				for (int depth = 0; r < t.Count; r++)
+				{
+					if (t[r] == "(") depth++;
+					else if (t[r] == ")" && --depth == 0) break;
+				}
+			if (r >= t.Count || (l > 0 && Array.IndexOf(new[] { "*", "/", "%", "-", "||" }, t[l - 1]) >= 0)
+				|| (r + 1 < t.Count && Array.IndexOf(new[] { "*", "/", "%" }, t[r + 1]) >= 0))
+				return i;
+			List<string> call = new List<string> { "JETADD", "(" };
+			call.AddRange(t.GetRange(l, i - l));
+			call.Add(",");
+			call.AddRange(t.GetRange(i + 1, r - i));
+			call.Add(")");
+			t.RemoveRange(l, r - l + 1);
+			t.InsertRange(l, call);
+			return l + call.Count - 1;
+		}
+
 		static bool IsNumber(string s)
 		{
 			return s.Length > 0 && char.IsDigit(s[0]);
@@ -376,30 +420,6 @@ namespace System.Data.OleDb
 				sb.Append(s);
 			}
 			return sb.ToString();
-		}
-
-		static bool IsStringFunc(string s)
-		{
-			foreach (string f in StringFuncs)
-				if (Is(s, f)) return true;
-			return false;
-		}
-
-		static bool IsStringBefore(List<string> t, int j)
-		{
-			if (t[j].StartsWith("'")) return true;
-			if (t[j] != ")") return false;
-			for (int depth = 0; j >= 0; j--)
-			{
-				if (t[j] == ")") depth++;
-				else if (t[j] == "(" && --depth == 0) break;
-			}
-			return j > 0 && IsStringFunc(t[j - 1]);
-		}
-
-		static bool IsStringAfter(List<string> t, int j)
-		{
-			return t[j].StartsWith("'") || (IsStringFunc(t[j]) && j + 1 < t.Count && t[j + 1] == "(");
 		}
 
 		/// <summary>The file a Jet path names: backslashes become slashes, and a name that differs only in
@@ -544,6 +564,8 @@ namespace System.Data.OleDb
 			SqliteFunction.RegisterFunction(typeof(JetCStr));
 			SqliteFunction.RegisterFunction(typeof(JetCLng));
 			SqliteFunction.RegisterFunction(typeof(JetFormat));
+			SqliteFunction.RegisterFunction(typeof(JetCInt));
+			SqliteFunction.RegisterFunction(typeof(JetAddF));
 		}
 
 		internal static bool IsNull(object v)
@@ -559,16 +581,34 @@ namespace System.Data.OleDb
 		}
 	}
 
-	[SqliteFunction(Name = "LEN", Arguments = 1, FuncType = FunctionType.Scalar)]
-	internal sealed class JetLen : SqliteFunction
+	/// <summary>A Jet function in SQLite; a value it cannot take gives Null (no exception crosses into SQLite).</summary>
+	internal abstract class JetFunction : SqliteFunction
 	{
-		public override object Invoke(object[] a) { return JetSql.IsNull(a[0]) ? (object)DBNull.Value : (long)JetSql.Str(a[0]).Length; }
+		protected abstract object Call(object[] a);
+
+		public override object Invoke(object[] a)
+		{
+			try
+			{
+				return Call(a);
+			}
+			catch (Exception)
+			{
+				return DBNull.Value;
+			}
+		}
+	}
+
+	[SqliteFunction(Name = "LEN", Arguments = 1, FuncType = FunctionType.Scalar)]
+	internal sealed class JetLen : JetFunction
+	{
+		protected override object Call(object[] a) { return JetSql.IsNull(a[0]) ? (object)DBNull.Value : (long)JetSql.Str(a[0]).Length; }
 	}
 
 	[SqliteFunction(Name = "MID", Arguments = -1, FuncType = FunctionType.Scalar)]
-	internal sealed class JetMid : SqliteFunction
+	internal sealed class JetMid : JetFunction
 	{
-		public override object Invoke(object[] a)
+		protected override object Call(object[] a)
 		{
 			if (JetSql.IsNull(a[0])) return DBNull.Value;
 			string s = JetSql.Str(a[0]);
@@ -579,9 +619,9 @@ namespace System.Data.OleDb
 	}
 
 	[SqliteFunction(Name = "JETLEFT", Arguments = 2, FuncType = FunctionType.Scalar)]
-	internal sealed class JetLeft : SqliteFunction
+	internal sealed class JetLeft : JetFunction
 	{
-		public override object Invoke(object[] a)
+		protected override object Call(object[] a)
 		{
 			if (JetSql.IsNull(a[0])) return DBNull.Value;
 			string s = JetSql.Str(a[0]);
@@ -590,15 +630,15 @@ namespace System.Data.OleDb
 	}
 
 	[SqliteFunction(Name = "CSTR", Arguments = 1, FuncType = FunctionType.Scalar)]
-	internal sealed class JetCStr : SqliteFunction
+	internal sealed class JetCStr : JetFunction
 	{
-		public override object Invoke(object[] a) { return JetSql.IsNull(a[0]) ? (object)DBNull.Value : JetSql.Str(a[0]); }
+		protected override object Call(object[] a) { return JetSql.IsNull(a[0]) ? (object)DBNull.Value : JetSql.Str(a[0]); }
 	}
 
 	[SqliteFunction(Name = "CLNG", Arguments = 1, FuncType = FunctionType.Scalar)]
-	internal sealed class JetCLng : SqliteFunction
+	internal sealed class JetCLng : JetFunction
 	{
-		public override object Invoke(object[] a)
+		protected override object Call(object[] a)
 		{
 			if (JetSql.IsNull(a[0])) return DBNull.Value;
 			return (long)Convert.ToInt32(Convert.ToDouble(a[0], CultureInfo.InvariantCulture));
@@ -606,13 +646,42 @@ namespace System.Data.OleDb
 	}
 
 	[SqliteFunction(Name = "FORMAT", Arguments = -1, FuncType = FunctionType.Scalar)]
-	internal sealed class JetFormat : SqliteFunction
+	internal sealed class JetFormat : JetFunction
 	{
-		public override object Invoke(object[] a)
+		protected override object Call(object[] a)
 		{
 			if (JetSql.IsNull(a[0])) return DBNull.Value;
 			if (a.Length < 2 || JetSql.IsNull(a[1])) return JetSql.Str(a[0]);
 			return Convert.ToDouble(a[0], CultureInfo.InvariantCulture).ToString(Convert.ToString(a[1]), CultureInfo.InvariantCulture);
+		}
+	}
+
+	[SqliteFunction(Name = "CINT", Arguments = 1, FuncType = FunctionType.Scalar)]
+	internal sealed class JetCInt : JetFunction
+	{
+		protected override object Call(object[] a)
+		{
+			if (JetSql.IsNull(a[0])) return DBNull.Value;
+			return (long)Convert.ToInt16(Convert.ToDouble(a[0], CultureInfo.InvariantCulture));
+		}
+	}
+
+	/// <summary>Jet's +: two strings are joined, otherwise the values are added.</summary>
+	[SqliteFunction(Name = "JETADD", Arguments = 2, FuncType = FunctionType.Scalar)]
+	internal sealed class JetAddF : JetFunction
+	{
+		protected override object Call(object[] a)
+		{
+			if (JetSql.IsNull(a[0]) || JetSql.IsNull(a[1])) return DBNull.Value;
+			if (a[0] is string && a[1] is string) return (string)a[0] + (string)a[1];
+			double d;
+			if ((a[0] is string && !double.TryParse((string)a[0], NumberStyles.Float, CultureInfo.InvariantCulture, out d))
+				|| (a[1] is string && !double.TryParse((string)a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out d)))
+				return JetSql.Str(a[0]) + JetSql.Str(a[1]);
+			if (!(a[0] is string) && !(a[1] is string) && a[0] is long && a[1] is long)
+				return (long)a[0] + (long)a[1];
+			double x = Convert.ToDouble(a[0], CultureInfo.InvariantCulture) + Convert.ToDouble(a[1], CultureInfo.InvariantCulture);
+			return x == Math.Floor(x) && Math.Abs(x) < 9e15 ? (object)(long)x : x;
 		}
 	}
 }
