@@ -399,7 +399,7 @@ namespace Rsn
                 }
                 else
                 {
-                    UIForm.frmMessageForm f = new UIForm.frmMessageForm( m_RsnCommon.MainForm, "指定した位置には\r\n路線はありません。" );
+                    frmMessageForm f = new frmMessageForm( m_RsnCommon.MainForm, "指定した位置には\r\n路線はありません。" );
                     f.ShowDialog();
                 }
                 return;
@@ -471,7 +471,7 @@ namespace Rsn
                         return;
                     }
                     d.InvalidateCtrl();
-                    UIForm.frmAskWhich f = new UIForm.frmAskWhich(m_RsnCommon.MainForm);
+                    frmAskWhich f = new frmAskWhich(m_RsnCommon.MainForm);
                     DialogResult r = f.ShowDialog();
                     if (r == DialogResult.Yes)
                     {

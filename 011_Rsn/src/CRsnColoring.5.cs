@@ -14,7 +14,6 @@ using ActiveMap.Map.MapClient;
 using ActiveMap.Map.MapObject;
 
 using Rsn.UIForm;
-using Rsn.DataAccess.Interactor;
 
 namespace Rsn
 {

@@ -8,7 +8,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Rsn.UIForm;
-using Rsn.RsnFunctions;
 namespace Rsn
 {
     public partial class CRsnColoring : IDisposable, IDrawToolTip

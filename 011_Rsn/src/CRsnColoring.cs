@@ -12,7 +12,7 @@ using System.Drawing.Imaging;
 using System.Text.RegularExpressions;
 using System.Collections.Specialized;
 
-using Rsn.CachedData;
+using Rsn.UIForm;
 
 using System.Xml.Serialization;
 
@@ -88,7 +88,6 @@ namespace Rsn
 		/// <summary>どの価格を教示するか否かのフラグ</summary>
 		private NoteKind m_NoteKind;
 		/// <summary>どの区分を塗りつぶすかを教示する為の価格帯を保持する</summary>
-		public int[] KakakuRangeArray { get; set; }
 		/// <summary>相続監視情報を読み込む際に用いるクラス</summary>
 		CRsnPrices m_ListShow;
 		/// <summary>色塗り対象の市区町村コードを保持しておく為の変数</summary>

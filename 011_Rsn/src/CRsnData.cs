@@ -555,7 +555,7 @@ namespace Rsn
 		/// <returns></returns>
 		public override FigureType GetFigureType()
 		{
-			return CRsnCommon.FITYPE_RSN;
+			return FigureType.Rsn;
 		}
 
 		/// <summary>
@@ -869,7 +869,7 @@ namespace Rsn
 			if(m_frmPastList == null)
 			{
 				if(flgRead == true &&
-					(int)m_RsnCommon.AppMode == (int)CRsnCommon.AppModeID.BOTH)
+					m_RsnCommon.AppMode == AppMode.EditAll)
 				{
 					if(m_frmAttRsn != null)
 					{
@@ -889,7 +889,7 @@ namespace Rsn
 			}
 			else
 			{
-				if(flgRead == true && (int)m_RsnCommon.AppMode == (int)CRsnCommon.AppModeID.BOTH)
+				if(flgRead == true && m_RsnCommon.AppMode == AppMode.EditAll)
 				{
 					m_frmPastList.SetData(m_ListDispTbl);
 					return;
@@ -908,7 +908,7 @@ namespace Rsn
 					m_frmPastList = null;
 				}
 
-				if(m_EditFigure.RsnCommon.AppMode == CRsnCommon.AppModeID.BOTH)
+				if(m_EditFigure.RsnCommon.AppMode == AppMode.EditAll)
 				{
 					/* 初期化 */
 					m_frmAttRsn = new UIForm.frmAttRsn(mode,this);
@@ -1422,7 +1422,7 @@ namespace Rsn
 			foreach( CAMObject am in camRoad.ULayerObjects )
 			{
 				//線
-				if( am.Type == CRsnCommon.FITYPE_RSN )
+				if( am.Type == FigureType.Rsn )
 				{
 					if( ( mode & UpdateField.Flag ) != 0 )
 					{
@@ -1443,7 +1443,7 @@ namespace Rsn
 						}
 					}
 				}
-				else if( am.Type == CRsnCommon.FITYPE_NUM )
+				else if( am.Type == FigureType.ReferTxt )
 				{
 					if( ( mode & UpdateField.Num ) != 0 )
 					{

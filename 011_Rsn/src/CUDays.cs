@@ -579,7 +579,7 @@ namespace Rsn
 		{
 			// In View mode a plain message box is shown. Otherwise the message uses frmMessageForm
 			// owned by m_frmSetDisp.
-			if (m_EditFigure.RsnCommon.AppMode == Rsn.ApplicationMode.View)
+			if (m_EditFigure.RsnCommon.AppMode == AppMode.View)
 				MessageBox.Show(sMsg,"路線価等情報公開システムVer4.00",MessageBoxButtons.OK,MessageBoxIcon.Information);
 			else
 			{

@@ -1,5 +1,6 @@
 namespace Rsn
 {
+#if RSNVIEW
 	public class CColoringData : ActiveMap.Map.MapObject.CAMObjects
     {
         private ActiveMap.Map.MapObject.UFigureType m_UFType = ActiveMap.Map.MapObject.UFigureType.Figure;
@@ -99,6 +100,7 @@ namespace Rsn
             return null;
         }
 	}
+#endif
 
     /// <summary>
     /// Adds nothing of its own; style and Obj go straight to CColoringCommand.

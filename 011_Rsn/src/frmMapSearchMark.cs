@@ -2,7 +2,8 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using MapUpdate;
+using Torrorex;
+using Rsn.UIForm;
 
 namespace Rsn
 {
@@ -91,7 +92,7 @@ namespace Rsn
 		{
 			this.components = new System.ComponentModel.Container();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(frmMapSearchMark));
-			this.cMarkFindScreen2 = new Rsn.CMarkFindScreen();
+			this.cMarkFindScreen2 = new Torrorex.CMarkFindScreen();
 			this.timer1 = new System.Windows.Forms.Timer(this.components);
 			this.SuspendLayout();
 			// 

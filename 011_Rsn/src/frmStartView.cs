@@ -372,7 +372,7 @@ namespace Rsn
 				this.picOpen.Image = null;
 			}
 
-			frmTop frm1 = new Rsn.UIForm.frmTop(m_frmViewMain.RsnCommon, m_frmViewMain);
+			frmTop frm1 = new Rsn.frmTop(m_frmViewMain.RsnCommon, m_frmViewMain);
 			frm1.Show();
 			frm1.Select();
 

@@ -5,15 +5,15 @@ using System.Windows.Forms;
 using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.Data;
-using MapXControl;
-using Torrorex;
+using Rsn;
+using Rsn.UIForm;
 
 namespace Torrorex
 {
 	/// <summary>
 	/// CMarkFindScreen の概要の説明です。
 	/// </summary>
-	public class CMarkFindScreen : Torrorex.CMarkFind
+	public class CMarkFindScreen : Rsn.CMarkFind
 	{
 		public System.Windows.Forms.Label label1;
 		private System.ComponentModel.IContainer components;
@@ -400,7 +400,7 @@ namespace Torrorex
 			}
 			catch (Exception ex)
 			{
-				CTorrorexCommon.ShowErrMessage(ex);
+				CRsnCommon.ShowErrMessage(ex);
 			}
 
 			// Code stays empty when the dialog is cancelled or throws, leaving the current city

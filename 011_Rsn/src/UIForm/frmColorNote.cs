@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.ComponentModel;
 using System.Windows.Forms;
-using MapCommon;
 using ActiveMap.Map.MapObject;
 namespace Rsn.UIForm {
 	/// <summary>

@@ -123,7 +123,7 @@ namespace Rsn.UIForm
         public ToolTip ttpMain;
         private Panel pnlMain;
         private ComboBox cboZoom;
-        private DispSampleViewMain dispSampleViewMain1;
+        private CDispSample dispSampleViewMain1;
         private MapCtrl MapCtrl1;
         private TabControl tbcDaysCaption;
         private TabPage tbpKotei;
@@ -306,7 +306,7 @@ namespace Rsn.UIForm
             this.dtpMsg = new System.Windows.Forms.DateTimePicker();
             this.pnlMain = new System.Windows.Forms.Panel();
             this.cboZoom = new System.Windows.Forms.ComboBox();
-            this.dispSampleViewMain1 = new Rsn.UIForm.DispSampleViewMain();
+            this.dispSampleViewMain1 = new Rsn.CDispSample();
             this.MapCtrl1 = new ActiveMap.Map.MapObject.MapCtrl();
             this.tbcDaysCaption = new System.Windows.Forms.TabControl();
             this.tbpKotei = new System.Windows.Forms.TabPage();
