@@ -6,9 +6,6 @@ namespace RosenInstall
 	using System.Data;
 	using System.Data.OleDb;
 	using System.IO;
-	using MapFile;
-	using Mars.Princess.DBMercury;
-	using MapCommon;
 
 	/// <summary>
 	/// CDBAccess の概要の説明をします。

@@ -2,6 +2,7 @@ using System;
 using System.Data.OleDb;
 using System.Collections;
 using System.IO;
+using RosenInstall;
 
 namespace RosenMapUnInstall
 {
