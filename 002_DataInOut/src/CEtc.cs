@@ -198,7 +198,7 @@ namespace Data_In_Out {
             oleCmd = oleCon.CreateCommand();
 
             // Line
-            strDelLayer = string.Format("{0}\\DOUR_LIN.SHP", ToFolder);
+            strDelLayer = System.IO.Path.Combine(ToFolder, "DOUR_LIN.SHP");
             // The existing records are deleted only when the matching shapefile is present in
             // ToFolder. If it is missing, the old records stay, and ImportLine later returns -1
             // for the same missing file, so that data is not replaced.
@@ -276,7 +276,7 @@ namespace Data_In_Out {
             }
 
             // Poly
-            strDelLayer = string.Format("{0}\\TATE_POL.SHP", ToFolder);
+            strDelLayer = System.IO.Path.Combine(ToFolder, "TATE_POL.SHP");
             if (false == System.IO.File.Exists(strDelLayer))
             {
                 if (null != Messaging)
@@ -347,7 +347,7 @@ namespace Data_In_Out {
             }
 
             // Text
-            strDelLayer = string.Format("{0}\\ASTR_ANN.SHP", ToFolder);
+            strDelLayer = System.IO.Path.Combine(ToFolder, "ASTR_ANN.SHP");
             if (false == System.IO.File.Exists(strDelLayer))
             {
                 if (null != Messaging)
@@ -538,7 +538,7 @@ namespace Data_In_Out {
             }
             vs = null;
             strKey = string.Format("{0:00000}", m_nCityCode);
-            strFile = string.Format("{0}\\DOUR_LIN.SHP", ToFolder);
+            strFile = System.IO.Path.Combine(ToFolder, "DOUR_LIN.SHP");
             if (System.IO.File.Exists(strFile) == false) {
                 if (null != Messaging) {
                     mea.Lebel = 88;
@@ -877,7 +877,7 @@ namespace Data_In_Out {
                 mea = new MessageEventArgs();
             }
             strKey = string.Format("{0:00000}", m_nCityCode);
-            strFile = string.Format("{0}\\ASTR_ANN.SHP", ToFolder);
+            strFile = System.IO.Path.Combine(ToFolder, "ASTR_ANN.SHP");
             if (System.IO.File.Exists(strFile) == false) {
                 if (null != Messaging) {
                     mea.Lebel = 88;
@@ -1146,7 +1146,7 @@ namespace Data_In_Out {
                 mea = new MessageEventArgs();
             }
             strKey = string.Format("{0:00000}", m_nCityCode);
-            strFile = string.Format("{0}\\TATE_POL.SHP", ToFolder);
+            strFile = System.IO.Path.Combine(ToFolder, "TATE_POL.SHP");
             if (System.IO.File.Exists(strFile) == false) {
                 if (null != Messaging) {
                     mea.Lebel = 88;
@@ -1569,7 +1569,7 @@ namespace Data_In_Out {
             dbs = SetLineDBaseFields();
             dtRosen = dbs.CreateDataTable();
             shps = new ShapePolyLines();
-            strFile = string.Format("{0}\\DOUR_LIN", ToFolder);
+            strFile = System.IO.Path.Combine(ToFolder, "DOUR_LIN");
             if (null != Messaging) {
                 mea.Lebel = 2;
                 mea.MessageString = string.Format("{0}ファイルに出力中．．．", strFile);
@@ -1582,7 +1582,7 @@ namespace Data_In_Out {
             shps = null;
             try {
                 sh.WriteShapeFile(strFile);
-                strDbfFile = string.Format("{0}\\DOUR_LIN.DBF", ToFolder);
+                strDbfFile = System.IO.Path.Combine(ToFolder, "DOUR_LIN.DBF");
                 dbs.WriteDatabase(strDbfFile);
             }
             catch (Exception e) {
@@ -1937,7 +1937,7 @@ namespace Data_In_Out {
             dbs = SetPolyDBaseFields();
             dtPolyKind = dbs.CreateDataTable();
             shps = new ShapePolygons();
-            strFile = string.Format("{0}\\TATE_POL", ToFolder);
+            strFile = System.IO.Path.Combine(ToFolder, "TATE_POL");
             if (null != Messaging) {
                 mea.Lebel = 2;
                 mea.MessageString = string.Format("{0}ファイルに出力中．．．", strFile);
@@ -1980,7 +1980,7 @@ namespace Data_In_Out {
             shps = null;
             try {
                 sh.WriteShapeFile(strFile);
-                strDbfFile = string.Format("{0}\\TATE_POL.DBF", ToFolder);
+                strDbfFile = System.IO.Path.Combine(ToFolder, "TATE_POL.DBF");
                 dbs.WriteDatabase(strDbfFile);
             }
             catch (Exception e) {
@@ -2350,7 +2350,7 @@ namespace Data_In_Out {
             dbs = SetTextDBaseFields();
             dtRosen = dbs.CreateDataTable();
             shps = new ShapePoints();
-            strFile = string.Format("{0}\\ASTR_ANN", ToFolder);
+            strFile = System.IO.Path.Combine(ToFolder, "ASTR_ANN");
             if (null != Messaging) {
                 mea.Lebel = 2;
                 mea.MessageString = string.Format("{0}ファイルに出力中．．．", strFile);
@@ -2361,7 +2361,7 @@ namespace Data_In_Out {
             shps = null;
             try {
                 sh.WriteShapeFile(strFile);
-                strDbfFile = string.Format("{0}\\ASTR_ANN.DBF", ToFolder);
+                strDbfFile = System.IO.Path.Combine(ToFolder, "ASTR_ANN.DBF");
                 dbs.WriteDatabase(strDbfFile);
             }
             catch (Exception e) {

@@ -9,10 +9,7 @@ using System.Data.OleDb;
 using dBaseCtrl;
 using ADODB;
 using MapShape;
-using DataControl;
-using MessageControl;
 using ActiveMap.Map.MapObject;
-using ActiveMap.MapCache;
 
 namespace Data_In_Out
 {
@@ -207,7 +204,7 @@ namespace Data_In_Out
 				return -1;
 			}
 
-			strDBaseName	= String.Format("{0}\\HYOJ_SYM.DBF", ToFolder ); 
+			strDBaseName	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.DBF"); 
 			dt				= dbFile.OpenDatabase( strDBaseName ); 
 
 			if ( Messaging != null )
@@ -276,7 +273,7 @@ namespace Data_In_Out
 				return -1;
 			}
 
-			strDBaseName	= String.Format("{0}\\HYOJ_SYM.DBF", ToFolder ); 
+			strDBaseName	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.DBF"); 
 			dt				= dbFile.OpenDatabase( strDBaseName ); 
 	
 			DeleteData( dt, alRuiji, bBeforeDelete );
@@ -311,7 +308,7 @@ namespace Data_In_Out
 
 			AmShape			shape		= new AmShape();
 
-			string	strDBaseName	= String.Format("{0}\\HYOJ_SYM.DBF", ToFolder ); 
+			string	strDBaseName	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.DBF"); 
 			if ( ! System.IO.File.Exists(strDBaseName) )
 			{
 				if ( Messaging != null )
@@ -1400,7 +1397,7 @@ namespace Data_In_Out
 			string				strAtt				= null;
 			bool				bFiles				= true;
 
-			strAtt	= String.Format("{0}\\HYOJ_SYM.SHP", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.SHP"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1413,7 +1410,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_SYM.SHX", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.SHX"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1426,7 +1423,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_SYM.DBF", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.DBF"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1439,7 +1436,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_ANN.SHP", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_ANN.SHP"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1452,7 +1449,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_ANN.SHX", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_ANN.SHX"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1465,7 +1462,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_ANN.DBF", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_ANN.DBF"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1495,7 +1492,7 @@ namespace Data_In_Out
 			string				strAtt				= null;
 			bool				bFiles				= true;
 
-			strAtt	= String.Format("{0}\\HYOJ_SYM.SHP", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.SHP"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1508,7 +1505,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_SYM.SHX", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.SHX"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1521,7 +1518,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_SYM.DBF", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.DBF"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1534,7 +1531,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_ANN.SHP", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_ANN.SHP"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1547,7 +1544,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_ANN.SHX", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_ANN.SHX"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1560,7 +1557,7 @@ namespace Data_In_Out
 				}
 				bFiles	=	false;
 			}
-			strAtt	= String.Format("{0}\\HYOJ_ANN.DBF", ToFolder ); 
+			strAtt	= System.IO.Path.Combine(ToFolder, "HYOJ_ANN.DBF"); 
 			if ( ! System.IO.File.Exists(strAtt) )
 			{
 				if ( Messaging != null )
@@ -1628,7 +1625,7 @@ namespace Data_In_Out
 
 			//初期化
 			cityCode	= string.Format("{0:00000}", m_nCityCode );
-			strPath		= String.Format("{0}\\HYOJ_SYM.SHP", ToFolder ); 
+			strPath		= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.SHP"); 
 			strSymbTblName		= string.Format("SYMBOL{0}", HYOJUN_LAYER );//  "SYMBOL15";
 			strGroupTblName		= "GROUP" + HYOJUN_LAYER.ToString();
 			strGroupELTblName	= "GROUP" + HYOJUN_LAYER.ToString() + "_EL";
@@ -1953,7 +1950,7 @@ namespace Data_In_Out
 
 			//初期化
 			cityCode	= string.Format("{0:00000}", m_nCityCode );
-			strPath		= String.Format("{0}\\HYOJ_SYM.SHP", ToFolder ); 
+			strPath		= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.SHP"); 
 			strSymbTblName		= string.Format("SYMBOL{0}", HYOJUN_LAYER );//  "SYMBOL15";
 			strGroupTblName		= "GROUP" + HYOJUN_LAYER.ToString();
 			strGroupELTblName	= "GROUP" + HYOJUN_LAYER.ToString() + "_EL";
@@ -2292,7 +2289,7 @@ namespace Data_In_Out
 			
 			//初期化
 			cityCode	= string.Format("{0:00000}", m_nCityCode );
-			strPath		= String.Format("{0}\\HYOJ_ANN.SHP", ToFolder ); 
+			strPath		= System.IO.Path.Combine(ToFolder, "HYOJ_ANN.SHP"); 
 			strSymbTblName		= string.Format("SYMBOL{0}", HYOJUN_LAYER );//  "SYMBOL15";
 			strTextTblName		= string.Format("TEXT{0}", HYOJUN_LAYER );//  "TEXT15";
 			strGroupTblName		= "GROUP" + HYOJUN_LAYER.ToString();
@@ -3434,7 +3431,7 @@ namespace Data_In_Out
 			dtRecordset			= dbFile.CreateDataTable();
 
 			sps			= new ShapePoints();
-			strSQL		= string.Format("{0}\\HYOJ_SYM",ToFolder);
+			strSQL		= System.IO.Path.Combine(ToFolder, "HYOJ_SYM");
 			if ( Messaging != null )
 			{
 				arg.Lebel			= 2;
@@ -3451,7 +3448,7 @@ namespace Data_In_Out
 				// The shapefile writer receives the path without an extension. The DBF is written
 				// separately with its extension, and its rows must match the points one for one.
 				shape.WriteShapeFile( strSQL );
-				strDbfName	= string.Format("{0}\\HYOJ_SYM.DBF",ToFolder);
+				strDbfName	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.DBF");
 				dbFile.WriteDatabase( strDbfName );
 			}
 			catch ( Exception exp )
@@ -3544,7 +3541,7 @@ namespace Data_In_Out
 			dtRecordset			= dbFile.CreateDataTable();
 
 			sps			= new ShapePoints();
-			strSQL		= string.Format("{0}\\HYOJ_SYM",ToFolder);
+			strSQL		= System.IO.Path.Combine(ToFolder, "HYOJ_SYM");
 			if ( Messaging != null )
 			{
 				arg.Lebel			= 2;
@@ -3590,7 +3587,7 @@ namespace Data_In_Out
 			try
 			{
 				shape.WriteShapeFile( strSQL );
-				strDbfName	= string.Format("{0}\\HYOJ_SYM.DBF",ToFolder);
+				strDbfName	= System.IO.Path.Combine(ToFolder, "HYOJ_SYM.DBF");
 				dbFile.WriteDatabase( strDbfName );
 			}
 			catch ( Exception exp )
@@ -3691,7 +3688,7 @@ namespace Data_In_Out
 			dtRecordset			= dbFile.CreateDataTable();
 
 			sps			= new ShapePoints();
-			strSQL		= string.Format("{0}\\HYOJ_ANN",ToFolder);
+			strSQL		= System.IO.Path.Combine(ToFolder, "HYOJ_ANN");
 			if ( Messaging != null )
 			{
 				arg.Lebel			= 2;
@@ -3706,7 +3703,7 @@ namespace Data_In_Out
 			try
 			{
 				shape.WriteShapeFile( strSQL );
-				strDbfName	= string.Format("{0}\\HYOJ_ANN.DBF",ToFolder);
+				strDbfName	= System.IO.Path.Combine(ToFolder, "HYOJ_ANN.DBF");
 				dbFile.WriteDatabase( strDbfName );
 			}
 			catch ( Exception exp )
@@ -3798,7 +3795,7 @@ namespace Data_In_Out
 			dtRecordset			= dbFile.CreateDataTable();
 
 			sps			= new ShapePoints();
-			strSQL		= string.Format("{0}\\HYOJ_ANN",ToFolder);
+			strSQL		= System.IO.Path.Combine(ToFolder, "HYOJ_ANN");
 			if ( Messaging != null )
 			{
 				arg.Lebel			= 2;
@@ -3839,7 +3836,7 @@ namespace Data_In_Out
 			try
 			{
 				shape.WriteShapeFile( strSQL );
-				strDbfName	= string.Format("{0}\\HYOJ_ANN.DBF",ToFolder);
+				strDbfName	= System.IO.Path.Combine(ToFolder, "HYOJ_ANN.DBF");
 				dbFile.WriteDatabase( strDbfName );
 			}
 			catch ( Exception exp )
@@ -4928,7 +4925,7 @@ namespace Data_In_Out
 		{
 			string  strFileName;
 
-			strFileName = string.Format("{0}\\log\\読み込み\\{1}標準宅地.Log", m_DataCommon.BasePath, CityCode);
+			strFileName = System.IO.Path.Combine(m_DataCommon.BasePath, "log", "読み込み", CityCode + "標準宅地.Log");
 
 			if ( m_LogBuffer.Length > 0 ) OutputLog( strFileName );
 		}

@@ -85,7 +85,7 @@ namespace Data_In_Out
             }
             objFigCom = objConMap.CreateCommand();
 
-            if (a != null)
+            if (Progressing != null)
             {
                 eArgs = new ProgressEventArgs();
                 // RecordCount is the total number of progress steps, and every path adds exactly
@@ -327,11 +327,11 @@ namespace Data_In_Out
             objAttCom.Parameters.Clear();
 
             // Progress step 1 of 16 marks the end of the scan.
-            if (a != null)
+            if (Progressing != null)
             {
                 nEventCount++;
                 eArgs.Record = nEventCount;
-                a(this, eArgs);
+                Progressing(this, eArgs);
             }
 
             if (hash.Count > 0)
@@ -370,11 +370,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 strSql = string.Format("SELECT TBL_WORK.* FROM {0};", "TBL_WORK");
@@ -393,20 +393,20 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
             }
             else
             {
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount += 2;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
             }
             // The attribute connection is closed before ImportLog runs and before the figure
@@ -444,11 +444,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 // The delete needs both PTX0 and PTY0 to be -1, so a point with only one of them
@@ -470,11 +470,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 // レイヤーデータを更新
@@ -495,11 +495,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 strSql = string.Format("DELETE LINE{0}.*, LINE{0}.FLGDRAW FROM LINE{0} WHERE (((LINE{0}.FLGDRAW)=-1));",
@@ -519,11 +519,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 // Group elements of TYPE 5 lead to the labels in TEXT14, and they are marked and
@@ -545,11 +545,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 strSql = string.Format("DELETE TEXT{0}.*, TEXT{0}.FLGDRAW FROM TEXT{0} WHERE (((TEXT{0}.FLGDRAW)=-1));",
@@ -569,11 +569,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 // All GROUP14_EL rows of a queued link code are marked, whatever their TYPE. This
@@ -595,11 +595,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 strSql = string.Format("DELETE GROUP{0}_EL.* FROM GROUP{0}_EL WHERE (((GROUP{0}_EL.FLGDRAW)=-1));",
@@ -619,11 +619,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 // GROUP14 is matched directly on LINKCODE, not through GROUP14_EL.
@@ -644,11 +644,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
                 strSql = string.Format("DELETE GROUP{0}.* FROM GROUP{0} WHERE (((GROUP{0}.FLGDRAW)=-1));",
                                        14);
@@ -667,11 +667,11 @@ namespace Data_In_Out
                     MessageBox.Show(ex.Message, "Data_In_Out");
                     return 0;
                 }
-                if (a != null)
+                if (Progressing != null)
                 {
                     nEventCount++;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
 
                 // The figure work table is emptied so that its link codes do not carry over into a
@@ -695,13 +695,13 @@ namespace Data_In_Out
             }
             else
             {
-                if (a != null)
+                if (Progressing != null)
                 {
                     // This adds the 10 steps of the figure delete so that the bar still reaches
                     // RecordCount.
                     nEventCount += 10;
                     eArgs.Record = nEventCount;
-                    a(this, eArgs);
+                    Progressing(this, eArgs);
                 }
             }
 
@@ -732,11 +732,11 @@ namespace Data_In_Out
                 return 0;
             }
 
-            if (a != null)
+            if (Progressing != null)
             {
                 nEventCount++;
                 eArgs.Record = nEventCount;
-                a(this, eArgs);
+                Progressing(this, eArgs);
             }
             // リンクコード取得（テキスト）
             strSql = string.Format(@"SELECT Max(TEXT{0}.LINKCODE)  AS CODE FROM TEXT{1};", 14, 14);
@@ -762,11 +762,11 @@ namespace Data_In_Out
                 MessageBox.Show(ex.Message, "Data_In_Out");
                 return 0;
             }
-            if (a != null)
+            if (Progressing != null)
             {
                 nEventCount++;
                 eArgs.Record = nEventCount;
-                a(this, eArgs);
+                Progressing(this, eArgs);
             }
             // リンクコード取得（GROUP）
             strSql = string.Format(@"SELECT Max(GROUP{0}.LINKCODE)  AS CODE FROM GROUP{1};", 14, 14);
@@ -792,11 +792,11 @@ namespace Data_In_Out
                 MessageBox.Show(ex.Message, "Data_In_Out");
                 return 0;
             }
-            if (a != null)
+            if (Progressing != null)
             {
                 nEventCount++;
                 eArgs.Record = nEventCount;
-                a(this, eArgs);
+                Progressing(this, eArgs);
             }
 
             // The figure connection stays open until all three link codes have been read, and only

@@ -5,10 +5,7 @@ using ADODB;
 using System.Collections;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using MapCommon;
 using MapShape;
-using MapFigure;
-using MapCalc;
 using dBaseCtrl;
 
 namespace Data_In_Out
@@ -630,10 +627,10 @@ namespace Data_In_Out
             // 出力するファイルのパス
 
             #region ROSN_LIN
-            strFileName = string.Format("{0}\\ROSN_LIN.DBF", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_LIN.DBF");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     if (e == null)
                     {
@@ -642,7 +639,7 @@ namespace Data_In_Out
                     e.Lebel = 88;
                     e.Step = 11;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 // -1 means the import was not attempted. A positive count or 1 means it ran.
                 return -1;
@@ -671,9 +668,9 @@ namespace Data_In_Out
             objDb = null;
             #endregion
 
-            // e is created here only when b is set. The later uses of e are also under b != null,
+            // e is created here only when b is set. The later uses of e are also under Messaging != null,
             // so they never see null.
-            if (b != null)
+            if (Messaging != null)
             {
                 if (e == null)
                 {
@@ -681,7 +678,7 @@ namespace Data_In_Out
                 }
                 e.Lebel = 1;
                 e.MessageString = "以前の路線価線データ削除中．．．";
-                b.Invoke(this, e);
+                Messaging.Invoke(this, e);
             }
             // Earlier road-price lines are deleted only when every ROSN_LIN, ROSN_SYM and ROSN_ANN
             // file is present. Otherwise old data stays and new data is added next to it.
@@ -690,15 +687,15 @@ namespace Data_In_Out
             {
                 this.DeleteData();
             }
-            if (b != null)
+            if (Messaging != null)
             {
                 e.Lebel = 1;
                 e.MessageString = "以前の路線価線データ削除終了";
-                b.Invoke(this, e);
+                Messaging.Invoke(this, e);
 
                 e.Lebel = 1;
                 e.MessageString = "路線価線データ処理中．．．";
-                b.Invoke(this, e);
+                Messaging.Invoke(this, e);
             }
 
             rosenSyms = new CRosenSyms();
@@ -749,117 +746,117 @@ namespace Data_In_Out
             bool bAns = true;
 
             #region ROSN_LIN
-            strFileName = string.Format("{0}\\ROSN_LIN.SHP", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_LIN.SHP");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     e.Lebel = 99;
                     e.Step = 1;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 bAns = false;
             }
-            strFileName = string.Format("{0}\\ROSN_LIN.SHX", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_LIN.SHX");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     e.Lebel = 99;
                     e.Step = 1;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 bAns = false;
             }
-            strFileName = string.Format("{0}\\ROSN_LIN.DBF", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_LIN.DBF");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     e.Lebel = 88;
                     e.Step = 2;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 bAns = false;
             }
             #endregion
 
             #region ROSN_SYM
-            strFileName = string.Format("{0}\\ROSN_SYM.SHP", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_SYM.SHP");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     e.Lebel = 99;
                     e.Step = 1;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 bAns = false;
             }
-            strFileName = string.Format("{0}\\ROSN_SYM.SHX", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_SYM.SHX");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     e.Lebel = 99;
                     e.Step = 1;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 bAns = false;
             }
-            strFileName = string.Format("{0}\\ROSN_SYM.DBF", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_SYM.DBF");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     e.Lebel = 88;
                     e.Step = 2;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 bAns = false;
             }
             #endregion
 
             #region ROSN_ANN
-            strFileName = string.Format("{0}\\ROSN_ANN.SHP", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_ANN.SHP");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     e.Lebel = 99;
                     e.Step = 1;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 bAns = false;
             }
-            strFileName = string.Format("{0}\\ROSN_ANN.SHX", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_ANN.SHX");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     e.Lebel = 99;
                     e.Step = 1;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 bAns = false;
             }
-            strFileName = string.Format("{0}\\ROSN_ANN.DBF", ToFolder);
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_ANN.DBF");
             if (!File.Exists(strFileName))
             {
-                if (b != null)
+                if (Messaging != null)
                 {
                     e.Lebel = 88;
                     e.Step = 1;
                     e.MessageString = string.Format("{0}ファイルが存在しません。", strFileName);
-                    b.Invoke(this, e);
+                    Messaging.Invoke(this, e);
                 }
                 bAns = false;
             }
@@ -896,13 +893,13 @@ namespace Data_In_Out
             string strKeyName;
             ArrayList aryRosenSym = null;
 
-            strFileName = string.Format("{0}\\ROSN_SYM.SHP", ToFolder);
-            if (b != null)
+            strFileName = System.IO.Path.Combine(ToFolder, "ROSN_SYM.SHP");
+            if (Messaging != null)
             {
                 e = new MessageEventArgs();
                 e.Lebel = 3;
                 e.MessageString = string.Format("{0} ファイル 読み込み中．．．", strFileName);
-                b.Invoke(this, e);
+                Messaging.Invoke(this, e);
             }
 
             try
@@ -932,7 +929,7 @@ namespace Data_In_Out
             }
 
 
-            if (a != null)
+            if (Progressing != null)
             {
                 engEvent = new ProgressEventArgs();
                 engEvent.RecordCount = shpPoints.ShapePointsData.Count;
@@ -950,10 +947,10 @@ namespace Data_In_Out
                 if (i >= dt.Rows.Count)
                 {
                     nRecord++;
-                    if (a != null)
+                    if (Progressing != null)
                     {
                         engEvent.Record = nRecord;
-                        a.Invoke(this, engEvent);
+                        Progressing.Invoke(this, engEvent);
                     }
                     continue;
                 }
@@ -1012,17 +1009,17 @@ namespace Data_In_Out
                     aryRosenSym = null;
                 }
                 nRecord++;
-                if (a != null)
+                if (Progressing != null)
                 {
                     engEvent.Record = nRecord;
-                    a.Invoke(this, engEvent);
+                    Progressing.Invoke(this, engEvent);
                 }
             }
-            if (b != null)
+            if (Messaging != null)
             {
                 e.Lebel = 2;
                 e.MessageString = string.Format("{0} ファイル 読み込み終了", strFileName);
-                b.Invoke(this, e);
+                Messaging.Invoke(this, e);
             }
 
             // The return value is the number of shapes examined, not the number of symbols

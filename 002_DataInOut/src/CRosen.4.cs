@@ -75,26 +75,26 @@ namespace Data_In_Out
 			MessageEventArgs messageArgument = null;
 			string sBuffer = null;
 			
-			if (b != null) messageArgument = new MessageEventArgs();
+			if (Messaging != null) messageArgument = new MessageEventArgs();
 			
 			sCityCode = string.Format("{0:00000}",m_nCityCode);
 			
-			filename = string.Format("{0}\\ROSN_LIN.SHP",ToFolder);
+			filename = System.IO.Path.Combine(ToFolder, "ROSN_LIN.SHP");
 			if (!File.Exists(filename))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					messageArgument.Lebel = 3;
 					messageArgument.MessageString = string.Format("{0}ファイルが存在しません。" ,filename);
-					b(this,messageArgument);						
+					Messaging(this,messageArgument);						
 				}
 				return -1;
 			}
-			if (b != null)
+			if (Messaging != null)
 			{
 				messageArgument.Lebel = 3;
 				messageArgument.MessageString = string.Format("{0} ファイル 読み込み中．．．" ,filename);
-				b(this,messageArgument);				
+				Messaging(this,messageArgument);				
 			}
 
 
@@ -149,7 +149,7 @@ namespace Data_In_Out
 			
 			
 						
-			if (a != null) 
+			if (Progressing != null) 
 			{
 				eventArgument= new ProgressEventArgs();
 				eventArgument.RecordCount = lineS.ShapePolyLinesData.Count;
@@ -179,10 +179,10 @@ namespace Data_In_Out
 				if (k >= table.Rows.Count)
 				{
 					progress++;
-					if (a != null) 
+					if (Progressing != null) 
 					{
 						eventArgument.Record = progress;
-						a(this,eventArgument);						
+						Progressing(this,eventArgument);						
 					}
 					continue;
 				}
@@ -517,19 +517,19 @@ namespace Data_In_Out
 				
 				
 				progress++;
-				if (a != null) 
+				if (Progressing != null) 
 				{
 					eventArgument.Record = progress;
-					a(this,eventArgument);						
+					Progressing(this,eventArgument);						
 				}
 			}	// for()バイナリ内、ポリライン・・・まで・・
 			//k=ﾘﾝｸ数
 
-			if (b != null) 
+			if (Messaging != null) 
 			{
 				messageArgument.Lebel = 2;
 				messageArgument.MessageString = string.Format("{0} ファイル 読み込み終了" ,filename);
-				b(this,messageArgument);						
+				Messaging(this,messageArgument);						
 			}
 
 			rs.Close();
@@ -603,26 +603,26 @@ namespace Data_In_Out
 			MessageEventArgs messageArgument = null;
 			string sBuffer = null;
             
-			if (b != null)
+			if (Messaging != null)
 				messageArgument = new MessageEventArgs();
             
 			sCityCode = string.Format("{0:00000}",m_nCityCode);
-			filename = string.Format("{0}\\ROSN_ANN.SHP",ToFolder);
+			filename = System.IO.Path.Combine(ToFolder, "ROSN_ANN.SHP");
 			if (!File.Exists(filename))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					messageArgument.Lebel = 3;
 					messageArgument.MessageString = string.Format("{0}ファイルが存在しません。" ,filename);
-					b(this,messageArgument);						
+					Messaging(this,messageArgument);						
 				}
 				return -1;
 			}
-			if (b != null)
+			if (Messaging != null)
 			{
 				messageArgument.Lebel = 3;
 				messageArgument.MessageString = string.Format("{0} ファイル 読み込み中．．．" ,filename);
-				b(this,messageArgument);				
+				Messaging(this,messageArgument);				
 			}
 
 
@@ -677,7 +677,7 @@ namespace Data_In_Out
 			
 			
 			
-			if (a != null) 
+			if (Progressing != null) 
 			{
 				eventArgument= new ProgressEventArgs();
 				eventArgument.RecordCount = textS.ShapePointsData.Count;
@@ -694,10 +694,10 @@ namespace Data_In_Out
 				if (l >= table.Rows.Count)
 				{
 					progress++;
-					if (a != null) 
+					if (Progressing != null) 
 					{
 						eventArgument.Record = progress;
-						a(this,eventArgument);						
+						Progressing(this,eventArgument);						
 					}
 					continue;
 				}
@@ -837,17 +837,17 @@ namespace Data_In_Out
 				Rect.CopyTo(element.Rect);
 				rosendata.Elements.Add(element);
 				progress++;
-				if (a != null) 
+				if (Progressing != null) 
 				{
 					eventArgument.Record = progress;
-					a(this,eventArgument);						
+					Progressing(this,eventArgument);						
 				}
 			}
-			if (b != null) 
+			if (Messaging != null) 
 			{
 				messageArgument.Lebel = 2;
 				messageArgument.MessageString = string.Format("{0} ファイル 読み込み終了" ,filename);
-				b(this,messageArgument);						
+				Messaging(this,messageArgument);						
 			}
 
 			rs.Close();

@@ -48,12 +48,12 @@ namespace Data_In_Out
 
 			// b and a are optional callbacks. A null handler suppresses messages or progress
 			// reports without error.
-			if( b != null ) be = new MessageEventArgs();
+			if( Messaging != null ) be = new MessageEventArgs();
 
-			if( b != null ){
+			if( Messaging != null ){
 				be.Lebel = 3;
 				be.MessageString = string.Format("グループ化処理中．．．");
-				b( this,be );
+				Messaging( this,be );
 			}
 				
 			//--- 町丁字Databaseパスの取得
@@ -116,7 +116,7 @@ namespace Data_In_Out
 				filds_inrosen[i] = rsInRosen.Fields[i].Name;
 			}
 
-			if( a != null ){
+			if( Progressing != null ){
 				e = new ProgressEventArgs();
 				e.RecordCount = rosenDefs.Count;
 				e.Record = 0;
@@ -212,18 +212,18 @@ namespace Data_In_Out
 
 				cnt++;
 
-				if( a != null ){
+				if( Progressing != null ){
 					e.Record = cnt;
 
-					a(this,e);
+					Progressing(this,e);
 				}
 
 			}
 
-			if( b != null ){
+			if( Messaging != null ){
 				be.Lebel = 2;
 				be.MessageString = string.Format("グループ化処理終了");
-				b( this,be );
+				Messaging( this,be );
 			}
 
 
@@ -297,23 +297,23 @@ namespace Data_In_Out
 			ProgressEventArgs e = null;
 			CMapConvert mapConvert = new CMapConvert();
 
-			if( b != null) be = new MessageEventArgs();
+			if( Messaging != null) be = new MessageEventArgs();
 
 			//-- 町丁字コードを取得する
 			strCode = string.Format("{0:00000}",m_nCityCode);
 			// Returns -1 when the file is missing or unreadable, when CheckDB fails, or when the
 			// shape type is not 3 (polyline). On success it returns the number of shapes
 			// processed.
-			sTmp = string.Format("{0}\\ROSN_LIN.SHP",ToFolder);
+			sTmp = System.IO.Path.Combine(ToFolder, "ROSN_LIN.SHP");
 
 			if(File.Exists(sTmp) == false){
 				return -1;
 			}
 
-			if( b != null ){
+			if( Messaging != null ){
 				be.Lebel = 2;
 				be.MessageString = string.Format("{0} ファイル 読み込み中．．．",sTmp);
-				b( this,be );
+				Messaging( this,be );
 			}
 
 			zahyoukei = m_DataCommon.GetZahyokei(m_DataCommon.GetRsnConStr(),CityCode);
@@ -358,7 +358,7 @@ namespace Data_In_Out
 			rsSraPt = new ADODB.RecordsetClass();
 			rsSraPt.Open("SELECT * FROM LINE14_PT WHERE 1=2;",cnAtt,ADODB.CursorTypeEnum.adOpenKeyset,ADODB.LockTypeEnum.adLockBatchOptimistic,-1);
 
-			if( a != null ){
+			if( Progressing != null ){
 				e = new ProgressEventArgs();
 				e.RecordCount = pShapePolyLines.ShapePolyLinesData.Count;
 				e.Record = 0;
@@ -389,10 +389,10 @@ namespace Data_In_Out
 				if(k >= db.Rows.Count){
 					cnt1 ++;					// 成功カウント
 
-					if( a != null ){
+					if( Progressing != null ){
 						e.Record = cnt1;			// プログレスの表示
 
-						a( this,e );
+						Progressing( this,e );
 					}
 					continue;
 				}
@@ -728,19 +728,19 @@ namespace Data_In_Out
 				data = null;
 
 				cnt1++;					// 成功カウント
-				if( a != null ){
+				if( Progressing != null ){
 					e.Record = cnt1;			// プログレスの表示
 
-					a( this,e );
+					Progressing( this,e );
 				}
 
 			} //--- for loop - 1
 
 			//--- メッセージイベントの発生
-			if( b != null ){
+			if( Messaging != null ){
 				be.Lebel = 2;
 				be.MessageString = string.Format("{0} ファイル 読み込み終了",sTmp);
-				b( this,be );
+				Messaging( this,be );
 			}
 
 			rsSra.Close();
@@ -765,10 +765,10 @@ namespace Data_In_Out
 		{
 			MessageEventArgs be = new MessageEventArgs();
 
-			if( b != null ){
+			if( Messaging != null ){
 				be.Lebel = 1;
 				be.MessageString = "路線価データ出力処理中．．．";
-				b( this,be );
+				Messaging( this,be );
 			}
 
 			// The error counters are reset before each export so counts do not add up across runs.
@@ -777,11 +777,11 @@ namespace Data_In_Out
 			//-- 道路線データの出力
 			if ( ExportRosenLine(swErr) < 0 ) 
 			{
-				if( b != null ){
+				if( Messaging != null ){
 					be.Lebel = 88;
 					be.Step = 2;
 					be.MessageString = "路線価データ出力失敗！";
-					b( this,be );
+					Messaging( this,be );
 				}
 
 				return -1;
@@ -789,11 +789,11 @@ namespace Data_In_Out
 			else{
 				if ( ExportRosenSymbol(swErr) < 0 ) 
 				{
-					if( b != null ){
+					if( Messaging != null ){
 						be.Lebel = 88;
 						be.Step = 2;
 						be.MessageString = "路線価データ出力失敗！";
-						b( this,be );
+						Messaging( this,be );
 					}
 
 					return -1;
@@ -801,19 +801,19 @@ namespace Data_In_Out
 				else{
 					if ( ExportRosenText(swErr) < 0 ) 
 					{
-						if( b != null ){
+						if( Messaging != null ){
 							be.Lebel = 88;
 							be.Step = 2;
 							be.MessageString = "路線価データ出力失敗！";
-							b( this,be );
+							Messaging( this,be );
 						}
 
 						return -1;
 					}else{
-						if( b != null ){
+						if( Messaging != null ){
 							be.Lebel = 1;
 							be.MessageString = "路線価データ出力終了";
-							b( this,be );
+							Messaging( this,be );
 						}
 
 						return 0;
@@ -838,50 +838,50 @@ namespace Data_In_Out
 
 			this.m_al = al;
 
-			if( b != null ){
+			if( Messaging != null ){
 				be.Lebel = 1;
 				be.MessageString = "路線価データ出力処理中．．．";
-				b( this,be );
+				Messaging( this,be );
 			}
 
 			//-- 道路線データの出力
 			if ( ExportRosenLine(al) < 0 ) 
 			{
-				if( b != null ){
+				if( Messaging != null ){
 					be.Lebel = 88;
 					be.Step = 2;
 					be.MessageString = "路線価データ出力失敗！";
-					b( this,be );
+					Messaging( this,be );
 				}
 
 				return -1;
 			}else{
 				if ( ExportRosenSymbol(al) < 0 ) 
 				{
-					if( b != null ){
+					if( Messaging != null ){
 						be.Lebel = 88;
 						be.Step = 2;
 						be.MessageString = "路線価データ出力失敗！";
-						b( this,be );
+						Messaging( this,be );
 					}
 
 					return -1;
 				}else{
 					if ( ExportRosenText(al) < 0 ) 
 					{
-						if( b != null ){
+						if( Messaging != null ){
 							be.Lebel = 88;
 							be.Step = 2;
 							be.MessageString = "路線価データ出力失敗！";
-							b( this,be );
+							Messaging( this,be );
 						}
 
 						return -1;
 					}else{
-						if( b != null ){
+						if( Messaging != null ){
 							be.Lebel = 1;
 							be.MessageString = "路線価データ出力処理終了";
-							b( this,be );
+							Messaging( this,be );
 						}
 
 						return 0;
@@ -917,13 +917,13 @@ namespace Data_In_Out
 			strPathAtt = m_DataCommon.GetAttPath(m_nCityCode);
 			strCnAtt	= m_DataCommon.GetConnectStr(strPathAtt);
 
-			if(this.b != null)
+			if(this.Messaging != null)
 			{
 				MessageEventArgs be = new MessageEventArgs();
 				be.Lebel = 3;
 				be.MessageString = string.Format("{0}ファイルから出力データ読み込み中．．．",strPathAtt);
 
-				b(this,be);
+				Messaging(this,be);
 			}
 
 			// 最大範囲制限Ａ．ＤＢを取得
@@ -958,13 +958,13 @@ namespace Data_In_Out
 			txDB = OpenGroupEL(strCnCity, CityCode, 1);
 			gROSEN = OpenRosen(strCnAtt, CityCode);
 
-			if(this.b != null){
+			if(this.Messaging != null){
 				MessageEventArgs be = new MessageEventArgs();
 
 				be.Lebel = 2;
 				be.MessageString = string.Format("{0}ファイルから出力データ読み込み終了",strPathAtt);
 
-				b(this,be);
+				Messaging(this,be);
 			}
 			dBaseCtrl.CdBase gtDb = SetDBaseFields();
 			DataTable tmpDB = gtDb.CreateDataTable();
@@ -973,14 +973,14 @@ namespace Data_In_Out
 
 			string strMapMakePath;
 
-			strMapMakePath = string.Format("{0}\\ROSN_LIN",ToFolder);
+			strMapMakePath = System.IO.Path.Combine(ToFolder, "ROSN_LIN");
 
-			if(this.b != null){
+			if(this.Messaging != null){
 				MessageEventArgs be = new MessageEventArgs();
 				be.Lebel = 2;
 				be.MessageString = string.Format("{0}ファイルに出力中．．．",strMapMakePath);
 
-				b(this,be);
+				Messaging(this,be);
 			}
 
 			// ExportStart fills pPolyLines and tmpDB, which is why both are written only after it
@@ -1000,13 +1000,13 @@ namespace Data_In_Out
 				return -1;
 			}
 
-			if (b != null)
+			if (Messaging != null)
 			{
 				MessageEventArgs be = new MessageEventArgs();
 				be.Lebel = 2;
 				be.MessageString = string.Format("{0}ファイルに出力終了", strMapMakePath);
 
-				b(this, be);
+				Messaging(this, be);
 			}
 
 			return nRet;

@@ -57,11 +57,11 @@ namespace Data_In_Out
 
 			string	strRsnDbPrefPath = m_DataCommon.GetAttPath(m_nCityCode);
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み中．．．", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			string	strRsnDbConStr	= m_DataCommon.GetConnectStr(strRsnDbPrefPath);
@@ -92,11 +92,11 @@ namespace Data_In_Out
 			dtRosen = OpenRosen(strRsnDbConStr, CityCode);
 
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み終了", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 
@@ -106,13 +106,13 @@ namespace Data_In_Out
 			PolyLines 	= new ShapePolyLines();
 
 			// ファイル名生成
-			strShapePath = string.Format("{0}\\ROSN_LIN", ToFolder);
+			strShapePath = System.IO.Path.Combine(ToFolder, "ROSN_LIN");
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力中．．．",strShapePath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 			// ロジック
 			ExportStart(scale, al, dtLayer, dtRoadLayer, dtRoadGroup, dtRoadLayerEL, dtRosen, PolyLines, dtAttr);
@@ -167,7 +167,7 @@ namespace Data_In_Out
 			{
 				Shape.WriteShapeFile(strShapePath);
 
-				string strWriteString = string.Format("{0}\\ROSN_LIN.DBF", this.ToFolder);
+				string strWriteString = System.IO.Path.Combine(this.ToFolder, "ROSN_LIN.DBF");
 
 				dBaseAttr.WriteDatabase(strWriteString);
 			}
@@ -179,11 +179,11 @@ namespace Data_In_Out
 				return (-1);
 			}
 
-			if (b != null)
+			if (Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力終了", strShapePath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			return (nReturn);
@@ -229,11 +229,11 @@ namespace Data_In_Out
 
 			string	strRsnDbPrefPath = m_DataCommon.GetAttPath(m_nCityCode);
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 3;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み中．．．", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			string	strRsnDbConStr	= m_DataCommon.GetConnectStr(strRsnDbPrefPath);
@@ -266,11 +266,11 @@ namespace Data_In_Out
 			dtRoadLayerEL = OpenGroupEL(strLayerDbConStr, CityCode, DataType.RSCGROUP);
 			dtRosen = OpenRosen(strRsnDbConStr, CityCode);
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み終了", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 
@@ -280,13 +280,13 @@ namespace Data_In_Out
 			Points = new ShapePoints();
 
 			// ファイル名生成
-			string	strFileName = string.Format("{0}\\ROSN_SYM", ToFolder);
+			string	strFileName = System.IO.Path.Combine(ToFolder, "ROSN_SYM");
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力中．．．", strFileName);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 			// ロジック
 			ExportStarSymbol(scale, dtLayer, dtRoadLayer, dtRoadLayerEL, dtRosen, Points, dtAttr, swErr);
@@ -301,7 +301,7 @@ namespace Data_In_Out
 			{
 				Shape.WriteShapeFile(strFileName);
 
-				string strWriteString = string.Format("{0}\\ROSN_SYM.DBF", ToFolder);
+				string strWriteString = System.IO.Path.Combine(ToFolder, "ROSN_SYM.DBF");
 
 				dBaseAttr.WriteDatabase(strWriteString);
 			}
@@ -311,11 +311,11 @@ namespace Data_In_Out
 				return (-1);
 			}
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力終了", strFileName);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			return (nReturn);
@@ -360,11 +360,11 @@ namespace Data_In_Out
 
 			string	strRsnDbPrefPath = m_DataCommon.GetAttPath(m_nCityCode);
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み中．．．", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			string	strRsnDbConStr	= m_DataCommon.GetConnectStr(strRsnDbPrefPath);
@@ -390,11 +390,11 @@ namespace Data_In_Out
 			dtRoadGroup = OpenGroup(strLayerDbConStr, CityCode, DataType.RSCGROUP);
 			dtRosen = OpenRosen(strRsnDbConStr, CityCode);
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み終了", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 
@@ -404,13 +404,13 @@ namespace Data_In_Out
 			Points = new ShapePoints();
 
 			// ファイル名生成
-			strShapePath = string.Format("{0}\\ROSN_SYM", ToFolder);
+			strShapePath = System.IO.Path.Combine(ToFolder, "ROSN_SYM");
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力中．．．", strShapePath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 			// ロジック
 			ExportStarSymbol(scale, al, dtLayer, dtRoadLayer, dtRoadGroup, dtRoadLayerEL, dtRosen, Points, dtAttr);
@@ -447,7 +447,7 @@ namespace Data_In_Out
 
 				Shape.WriteShapeFile(strShapePath);
 
-				string strWriteString = string.Format("{0}\\ROSN_SYM.DBF", this.ToFolder);
+				string strWriteString = System.IO.Path.Combine(this.ToFolder, "ROSN_SYM.DBF");
 
 				dBaseAttr.WriteDatabase(strWriteString);
 			}
@@ -457,11 +457,11 @@ namespace Data_In_Out
 				return (-1);
 			}
 
-			if (b != null)
+			if (Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力終了", strShapePath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			return (nReturn);
@@ -506,11 +506,11 @@ namespace Data_In_Out
 
 			string	strRsnDbPrefPath = m_DataCommon.GetAttPath(m_nCityCode);
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 3;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み中．．．", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			string	strRsnDbConStr	= m_DataCommon.GetConnectStr(strRsnDbPrefPath);
@@ -535,11 +535,11 @@ namespace Data_In_Out
 
 			dtRosen = OpenRosen(strRsnDbConStr, CityCode);
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 3;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み終了", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 
@@ -549,13 +549,13 @@ namespace Data_In_Out
 			Points = new ShapePoints();
 
 			// ファイル名生成
-			string	strFileName = string.Format("{0}\\ROSN_ANN", ToFolder);
+			string	strFileName = System.IO.Path.Combine(ToFolder, "ROSN_ANN");
 		
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力中．．．", strFileName);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			// ExportStarText adds the annotation points and their attribute rows together, so both
@@ -570,7 +570,7 @@ namespace Data_In_Out
 			{
 				Shape.WriteShapeFile(strFileName);
 
-				string strWriteString = string.Format("{0}\\ROSN_ANN.DBF", ToFolder);
+				string strWriteString = System.IO.Path.Combine(ToFolder, "ROSN_ANN.DBF");
 
 				dBaseAttr.WriteDatabase(strWriteString);
 			}
@@ -580,11 +580,11 @@ namespace Data_In_Out
 				return (-1);
 			}
 
-			if (b != null)
+			if (Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力終了", strFileName);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			return (nReturn);
@@ -628,11 +628,11 @@ namespace Data_In_Out
 
 			string	strRsnDbPrefPath = m_DataCommon.GetAttPath(m_nCityCode);
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み中．．．", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			string	strRsnDbConStr	= m_DataCommon.GetConnectStr(strRsnDbPrefPath);
@@ -657,11 +657,11 @@ namespace Data_In_Out
 
 
 			dtRosen = OpenRosen(strRsnDbConStr, CityCode);
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルから出力データ読み込み終了", strRsnDbPrefPath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			dBaseAttr	= SetDBaseFields();
@@ -670,13 +670,13 @@ namespace Data_In_Out
 			Points = new ShapePoints();
 
 			// ファイル名生成
-			strShapePath = string.Format("{0}\\ROSN_ANN", ToFolder);
+			strShapePath = System.IO.Path.Combine(ToFolder, "ROSN_ANN");
 
-			if(b != null)
+			if(Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力中．．．", strShapePath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			// After export, the box is computed from the annotation points rather than from the
@@ -713,7 +713,7 @@ namespace Data_In_Out
 			{
 				Shape.WriteShapeFile(strShapePath);
 
-				string strWriteString = string.Format("{0}\\ROSN_ANN.DBF", this.ToFolder);
+				string strWriteString = System.IO.Path.Combine(this.ToFolder, "ROSN_ANN.DBF");
 
 				dBaseAttr.WriteDatabase(strWriteString);
 			}
@@ -723,11 +723,11 @@ namespace Data_In_Out
 				return (-1);
 			}
 
-			if (b != null)
+			if (Messaging != null)
 			{
 				aMessagerasm.Lebel = 2;
 				aMessagerasm.MessageString = string.Format("{0}ファイルに出力終了", strShapePath);
-				b(this, aMessagerasm);
+				Messaging(this, aMessagerasm);
 			}
 
 			return (nReturn);

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Data;
 using System.IO;
 using MapShape;
+using ActiveMap.Map.MapObject;
 
 namespace Data_In_Out
 {
@@ -427,7 +428,7 @@ namespace Data_In_Out
                     e.Record = nLine;
                     // This progress call has no null check, unlike the one at the end of the loop.
                     // With no handler attached it throws NullReferenceException.
-                    a(this, e);
+                    Progressing(this, e);
                     continue;
                 }
                 // The attribute row is added before the geometry is built. When GetPoints returns
@@ -448,14 +449,14 @@ namespace Data_In_Out
                 else
                 {
                     //属性が存在しない場合
-                    if (b != null)
+                    if (Messaging != null)
                     {
                         // The message level and message text go to the optional message handler.
                         // The same text without the leading marker is always written to swErr.
                         msg.Lebel = 1;
                         msg.MessageString =
                             string.Format("　※路線価線のリンクコード[" + (Int16)CLayerDataInOut.LayerNameInTypeCode.rosen + "-G{0:00000000}]の属性が存在しません。このデータは出力されません。", nGroupLinkCode);
-                        b(this, msg);
+                        Messaging(this, msg);
                     }
                     errmess = string.Format("路線価線のリンクコード[" + (Int16)CLayerDataInOut.LayerNameInTypeCode.rosen + "-G{0:00000000}]の属性が存在しません。このデータは出力されません。", nGroupLinkCode);
                     swErr.WriteLine(errmess);
@@ -468,10 +469,10 @@ namespace Data_In_Out
                 }
 
                 nLine++;
-                if (a != null)
+                if (Progressing != null)
                 {
                     e.Record = (int)nLine;
-                    a(this, e);
+                    Progressing(this, e);
                 }
             }
 
@@ -569,10 +570,10 @@ namespace Data_In_Out
 
                 // Progress counts route numbers, which matches RecordCount = al.Count.
                 nLin++;
-                if (a != null)
+                if (Progressing != null)
                 {
                     e.Record = nLin;
-                    a(this, e);
+                    Progressing(this, e);
                 }
             }
             nLine = nLin;
@@ -986,7 +987,7 @@ namespace Data_In_Out
                         nLine++;
                         e.Record = nLine;
                         // As in ExportStart, this progress call has no null check.
-                        a(this, e);
+                        Progressing(this, e);
                         continue;
                     }
                     // Computes the start and end arrow points, plus extra values dX3 and dY3 that
@@ -1026,10 +1027,10 @@ namespace Data_In_Out
                 }
 
                 nLine++;
-                if (a != null)
+                if (Progressing != null)
                 {
                     e.Record = nLine;
-                    a(this, e);
+                    Progressing(this, e);
                 }
             }
 

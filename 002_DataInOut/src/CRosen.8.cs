@@ -126,9 +126,9 @@ namespace Data_In_Out
 				nCnt++;
 
 				// 進捗イベント設定
-				if( this.a != null ) {
+				if( this.Progressing != null ) {
 					ea.Record = nCnt;
-					this.a( this, ea );
+					this.Progressing( this, ea );
 				}
 			}
 			// Returns the number of routes processed, including routes that had no matching rows
@@ -194,9 +194,9 @@ namespace Data_In_Out
 				{
 					// 進捗イベント設定
 					nCnt++;
-					if( this.a != null ) {
+					if( this.Progressing != null ) {
 						ea.Record = nCnt;
-						this.a( this, ea );
+						this.Progressing( this, ea );
 					}
 					continue;
 				}
@@ -226,9 +226,9 @@ namespace Data_In_Out
 					nCnt++;
 
 					// 進捗イベント設定
-					if( this.a != null ) {
+					if( this.Progressing != null ) {
 						ea.Record = nCnt;
-						this.a( this, ea );
+						this.Progressing( this, ea );
 					}
 					continue;
 				}
@@ -259,9 +259,9 @@ namespace Data_In_Out
 				nCnt++;
 
 				// 進捗イベント設定
-				if( this.a != null ) {
+				if( this.Progressing != null ) {
 					ea.Record = nCnt;
-					this.a( this, ea );
+					this.Progressing( this, ea );
 				}
 			}
 			// Counts every text record, whether exported, unresolved or rejected.
@@ -389,9 +389,9 @@ namespace Data_In_Out
 				nCnt++;
 
 				// 進捗イベント設定
-				if( this.a != null ) {
+				if( this.Progressing != null ) {
 					ea.Record = nCnt;
-					this.a( this, ea );
+					this.Progressing( this, ea );
 				}
 			}
 			return nCnt;

@@ -7,9 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Data.SqlClient;
 using dBaseCtrl;
-using Common;
-using MapUpdate;
-using GlobalCommon;
 
 namespace Data_In_Out
 {
@@ -114,7 +111,7 @@ namespace Data_In_Out
 		}
 		private void ImportLog()
 		{
-			string strFileName = string.Format("{0}\\log\\読み込み\\{1}路線価線.Log", m_DataCommon.BasePath, CityCode);
+			string strFileName = System.IO.Path.Combine(m_DataCommon.BasePath, "log", "読み込み", CityCode + "路線価線.Log");
 
 			if (m_LogBuffer.Length > 0)
 				OutputLog(strFileName);
@@ -223,7 +220,7 @@ namespace Data_In_Out
 			}
 
 			// 履歴用の変換テーブルを取得
-			DBFName = string.Format("{0}\\ROSN_LIN.DBF",ToFolder);
+			DBFName = System.IO.Path.Combine(ToFolder, "ROSN_LIN.DBF");
 			dt = dbc.OpenDatabase(DBFName);
 
 			if(Messaging != null)	
@@ -301,7 +298,7 @@ namespace Data_In_Out
 			}
 
 			// 履歴用の変換テーブルを取得
-			DBFName = string.Format("{0}\\ROSN_LIN.DBF", ToFolder);
+			DBFName = System.IO.Path.Combine(ToFolder, "ROSN_LIN.DBF");
 			dt = dbc.OpenDatabase(DBFName);
 			DeleteData(dt, alRuiji, bBeforeDelete);
 			dt.Dispose();

@@ -383,14 +383,14 @@ namespace Data_In_Out
 			bool valReturn = true;
 
 			//線形要素
-			strFile = string.Format("{0}\\ROSN_LIN.SHP", ToFolder);
+			strFile = System.IO.Path.Combine(ToFolder, "ROSN_LIN.SHP");
 			// Each shape file needs its index (SHX) and attribute (DBF) files as well, so all
 			// three are checked for each layer.
 			if (!File.Exists(strFile))
 			{
 				// With no handler attached, nothing is reported, but the result still becomes
 				// false.
-				if (b != null)
+				if (Messaging != null)
 				{
 					if (ex == null)
 					{
@@ -401,14 +401,14 @@ namespace Data_In_Out
 					ex.Lebel = 99;
 					ex.Step = 1;
 					ex.MessageString = string.Format("{0}ファイルが存在しません。", strFile);
-					b(this, ex);
+					Messaging(this, ex);
 				}
 				valReturn = false;
 			}
-			strFile = string.Format("{0}\\ROSN_LIN.SHX", ToFolder);
+			strFile = System.IO.Path.Combine(ToFolder, "ROSN_LIN.SHX");
 			if (!File.Exists(strFile))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					if (ex == null)
 					{
@@ -417,15 +417,15 @@ namespace Data_In_Out
 					ex.Lebel = 99;
 					ex.Step = 1;
 					ex.MessageString = string.Format("{0}ファイルが存在しません。", strFile);
-					b(this, ex);
+					Messaging(this, ex);
 				}
 				valReturn = false;
 			}
 
-			strFile = string.Format("{0}\\ROSN_LIN.DBF", ToFolder);
+			strFile = System.IO.Path.Combine(ToFolder, "ROSN_LIN.DBF");
 			if (!File.Exists(strFile))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					if (ex == null)
 					{
@@ -434,15 +434,15 @@ namespace Data_In_Out
 					ex.Lebel = 99;
 					ex.Step = 1;
 					ex.MessageString = string.Format("{0}ファイルが存在しません。", strFile);
-					b(this, ex);
+					Messaging(this, ex);
 				}
 				valReturn = false;
 			}
 			//記号要素
-			strFile = string.Format("{0}\\ROSN_SYM.SHP", ToFolder);
+			strFile = System.IO.Path.Combine(ToFolder, "ROSN_SYM.SHP");
 			if (!File.Exists(strFile))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					if (ex == null)
 					{
@@ -451,14 +451,14 @@ namespace Data_In_Out
 					ex.Lebel = 99;
 					ex.Step = 1;
 					ex.MessageString = string.Format("{0}ファイルが存在しません。", strFile);
-					b(this, ex);
+					Messaging(this, ex);
 				}
 				valReturn = false;
 			}
-			strFile = string.Format("{0}\\ROSN_SYM.SHX", ToFolder);
+			strFile = System.IO.Path.Combine(ToFolder, "ROSN_SYM.SHX");
 			if (!File.Exists(strFile))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					if (ex == null)
 					{
@@ -467,15 +467,15 @@ namespace Data_In_Out
 					ex.Lebel = 99;
 					ex.Step = 1;
 					ex.MessageString = string.Format("{0}ファイルが存在しません。", strFile);
-					b(this, ex);
+					Messaging(this, ex);
 				}
 				valReturn = false;
 			}
 
-			strFile = string.Format("{0}\\ROSN_SYM.DBF", ToFolder);
+			strFile = System.IO.Path.Combine(ToFolder, "ROSN_SYM.DBF");
 			if (!File.Exists(strFile))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					if (ex == null)
 					{
@@ -484,15 +484,15 @@ namespace Data_In_Out
 					ex.Lebel = 99;
 					ex.Step = 1;
 					ex.MessageString = string.Format("{0}ファイルが存在しません。", strFile);
-					b(this, ex);
+					Messaging(this, ex);
 				}
 				valReturn = false;
 			}
 			//注記要素
-			strFile = string.Format("{0}\\ROSN_ANN.SHP", ToFolder);
+			strFile = System.IO.Path.Combine(ToFolder, "ROSN_ANN.SHP");
 			if (!File.Exists(strFile))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					if (ex == null)
 					{
@@ -501,14 +501,14 @@ namespace Data_In_Out
 					ex.Lebel = 99;
 					ex.Step = 1;
 					ex.MessageString = string.Format("{0}ファイルが存在しません。", strFile);
-					b(this, ex);
+					Messaging(this, ex);
 				}
 				valReturn = false;
 			}
-			strFile = string.Format("{0}\\ROSN_ANN.SHX", ToFolder);
+			strFile = System.IO.Path.Combine(ToFolder, "ROSN_ANN.SHX");
 			if (!File.Exists(strFile))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					if (ex == null)
 					{
@@ -517,15 +517,15 @@ namespace Data_In_Out
 					ex.Lebel = 99;
 					ex.Step = 1;
 					ex.MessageString = string.Format("{0}ファイルが存在しません。", strFile);
-					b(this, ex);
+					Messaging(this, ex);
 				}
 				valReturn = false;
 			}
 
-			strFile = string.Format("{0}\\ROSN_ANN.DBF", ToFolder);
+			strFile = System.IO.Path.Combine(ToFolder, "ROSN_ANN.DBF");
 			if (!File.Exists(strFile))
 			{
-				if (b != null)
+				if (Messaging != null)
 				{
 					if (ex == null)
 					{
@@ -534,7 +534,7 @@ namespace Data_In_Out
 					ex.Lebel = 99;
 					ex.Step = 1;
 					ex.MessageString = string.Format("{0}ファイルが存在しません。", strFile);
-					b(this, ex);
+					Messaging(this, ex);
 				}
 				valReturn = false;
 			}

@@ -213,7 +213,7 @@ namespace Data_In_Out
 			DataTable dbTable = null;
 
 			//_jyou_linﾌｧｲﾙを検索する
-			strPath = string.Format("{0}\\JYOU_LIN.DBF", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_LIN.DBF");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -349,7 +349,7 @@ namespace Data_In_Out
             }
 
             // ダイアログボックスで選択された市区町村の属性を取得します。
-            strFile = string.Format("{0}\\JYOU_LIN.DBF", ToFolder);
+            strFile = System.IO.Path.Combine(ToFolder, "JYOU_LIN.DBF");
             dbDataTable = cd.OpenDatabase(strFile);
 
             arRuiji = new ArrayList();
@@ -1265,7 +1265,7 @@ namespace Data_In_Out
 			bool				bResult = true;
 
 			// 状況類似地域のﾃﾞｰﾀｲﾝﾎﾟｰﾄ
-			strPath = string.Format("{0}\\JYOU_LIN.SHP", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_LIN.SHP");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1279,7 +1279,7 @@ namespace Data_In_Out
 				bResult = false;
 			}
 
-			strPath = string.Format("{0}\\JYOU_LIN.SHX", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_LIN.SHX");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1293,7 +1293,7 @@ namespace Data_In_Out
 				bResult = false;
 			}
 
-			strPath = string.Format("{0}\\JYOU_LIN.DBF", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_LIN.DBF");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1308,7 +1308,7 @@ namespace Data_In_Out
 			}
 
 			// 状況類似文字のﾃﾞｰﾀｲﾝﾎﾟｰﾄ
-			strPath = string.Format("{0}\\JYOU_ANN.SHP", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_ANN.SHP");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1322,7 +1322,7 @@ namespace Data_In_Out
 				bResult = false;
 			}
 
-			strPath = string.Format("{0}\\JYOU_ANN.SHX", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_ANN.SHX");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1336,7 +1336,7 @@ namespace Data_In_Out
 				bResult = false;
 			}
 
-			strPath = string.Format("{0}\\JYOU_ANN.DBF", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_ANN.DBF");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1364,7 +1364,7 @@ namespace Data_In_Out
 			bool				bResult = true;
 
 			// 状況類似地域のﾃﾞｰﾀｲﾝﾎﾟｰﾄ
-			strPath = string.Format("{0}\\JYOU_LIN.SHP", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_LIN.SHP");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1379,7 +1379,7 @@ namespace Data_In_Out
 				bResult = false;
 			}
 
-			strPath = string.Format("{0}\\JYOU_LIN.SHX", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_LIN.SHX");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1394,7 +1394,7 @@ namespace Data_In_Out
 				bResult = false;
 			}
 
-			strPath = string.Format("{0}\\JYOU_LIN.DBF", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_LIN.DBF");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1410,7 +1410,7 @@ namespace Data_In_Out
 			}
 
 			// 状況類似文字のﾃﾞｰﾀｲﾝﾎﾟｰﾄ
-			strPath = string.Format("{0}\\JYOU_ANN.SHP", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_ANN.SHP");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1425,7 +1425,7 @@ namespace Data_In_Out
 				bResult = false;
 			}
 
-			strPath = string.Format("{0}\\JYOU_ANN.SHX", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_ANN.SHX");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1440,7 +1440,7 @@ namespace Data_In_Out
 				bResult = false;
 			}
 
-			strPath = string.Format("{0}\\JYOU_ANN.DBF", ToFolder);
+			strPath = System.IO.Path.Combine(ToFolder, "JYOU_ANN.DBF");
 			if(!File.Exists(strPath))
 			{
 				if(Messaging != null)
@@ -1901,7 +1901,7 @@ namespace Data_In_Out
 			//--Polygon
 			//----------------
 			//Shapeﾌｧｲﾙを検索する
-            strFile = string.Format("{0}\\JYOU_LIN.SHP", ToFolder);
+            strFile = System.IO.Path.Combine(ToFolder, "JYOU_LIN.SHP");
 
 			if(!File.Exists(strFile))
 			{
@@ -2527,7 +2527,7 @@ namespace Data_In_Out
 			//----------------
 			//Shapeﾌｧｲﾙを検索する
 
-            strFile = string.Format("{0}\\JYOU_ANN.SHP", ToFolder);
+            strFile = System.IO.Path.Combine(ToFolder, "JYOU_ANN.SHP");
 
 			if(!File.Exists(strFile))
 			{
@@ -3254,7 +3254,7 @@ namespace Data_In_Out
             //--------------
             sps = new ShapePolygons();
 
-            strOutFile = string.Format("{0}\\JYOU_LIN", ToFolder);
+            strOutFile = System.IO.Path.Combine(ToFolder, "JYOU_LIN");
 
             if (Messaging != null)
             {
@@ -3316,7 +3316,7 @@ namespace Data_In_Out
                 shp.WriteShapeFile(strOutFile);
 
                 // ﾃﾞｰﾀﾍﾞｰｽﾌｧｲﾙへの保存
-                cd.WriteDatabase(string.Format("{0}\\JYOU_LIN.DBF", ToFolder));
+                cd.WriteDatabase(System.IO.Path.Combine(ToFolder, "JYOU_LIN.DBF"));
             }
 			catch(Exception e)
 			{
@@ -3443,7 +3443,7 @@ namespace Data_In_Out
 			//--------------
 			sps = new ShapePolygons();
 
-			strOutFile = string.Format("{0}\\JYOU_LIN", ToFolder);
+			strOutFile = System.IO.Path.Combine(ToFolder, "JYOU_LIN");
 
 			if(Messaging != null)
 			{
@@ -3498,7 +3498,7 @@ namespace Data_In_Out
 				shp.WriteShapeFile(strOutFile);
 
 				//ﾃﾞｰﾀﾍﾞｰｽﾌｧｲﾙへの保存
-				cd.WriteDatabase(string.Format("{0}\\JYOU_LIN.DBF", ToFolder));
+				cd.WriteDatabase(System.IO.Path.Combine(ToFolder, "JYOU_LIN.DBF"));
 			}
 			catch(Exception e)
 			{
@@ -3626,7 +3626,7 @@ namespace Data_In_Out
 			//----------------
 			shps = new ShapePoints();
 
-			strOutFile = string.Format("{0}\\JYOU_ANN", ToFolder);
+			strOutFile = System.IO.Path.Combine(ToFolder, "JYOU_ANN");
 
 			if(Messaging != null)
 			{
@@ -3648,7 +3648,7 @@ namespace Data_In_Out
 				shp.WriteShapeFile(strOutFile);
 
 				//ﾃﾞｰﾀﾍﾞｰｽﾌｧｲﾙへの保存
-				cd.WriteDatabase(string.Format("{0}\\JYOU_ANN.DBF", ToFolder));
+				cd.WriteDatabase(System.IO.Path.Combine(ToFolder, "JYOU_ANN.DBF"));
 			}
 			catch(Exception e)
 			{
@@ -3771,7 +3771,7 @@ namespace Data_In_Out
 			//----------------
 			shps = new ShapePoints();
 
-			strOutFile = string.Format("{0}\\JYOU_ANN", ToFolder);
+			strOutFile = System.IO.Path.Combine(ToFolder, "JYOU_ANN");
 
 			if(Messaging != null)
 			{
@@ -3824,7 +3824,7 @@ namespace Data_In_Out
 				shp.WriteShapeFile(strOutFile);
 
 				//ﾃﾞｰﾀﾍﾞｰｽﾌｧｲﾙへの保存
-				cd.WriteDatabase(string.Format("{0}\\JYOU_ANN.DBF", ToFolder));
+				cd.WriteDatabase(System.IO.Path.Combine(ToFolder, "JYOU_ANN.DBF"));
 			}
 			catch(Exception e)
 			{
@@ -5163,7 +5163,7 @@ namespace Data_In_Out
 		/// </summary>
 		private void ImportLog()
 		{
-			String strFile = string.Format("{0}\\log\\読み込み\\{1}状況類似地域.Log", m_DataCommon.BasePath, CityCode);
+			String strFile = System.IO.Path.Combine(m_DataCommon.BasePath, "log", "読み込み", CityCode + "状況類似地域.Log");
 			if(m_LogBuffer.Length > 0) OutputLog(strFile);
 		}
 

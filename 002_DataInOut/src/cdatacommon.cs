@@ -76,14 +76,14 @@ namespace Data_In_Out
                 // The result is always "21000", so the path becomes
                 // AttMdbFullPath\21\21ULayer.mdb.
                 strCityCode = string.Format( "{0:00000}", int.Parse("21000") );//コード21000のレイヤー(X-Yの境界を含んでる)を使う(送りID 2603)
-                strZokusei  = m_AttMdbFullPath + @"\" + strCityCode.Substring(0,2) + @"\" + strCityCode.Substring(0,2) + @"ULayer.mdb";
+                strZokusei  = Path.Combine( m_AttMdbFullPath, strCityCode.Substring(0,2), strCityCode.Substring(0,2) + @"ULayer.mdb" );
             }
             else
             {
                 // Zero padding to five digits keeps Substring(0,2) on the prefecture digits; a
                 // code such as 1100 becomes "01100", giving folder "01".
                 strCityCode = string.Format( "{0:00000}", nCityCode );
-                strZokusei  = m_AttMdbFullPath + @"\" + strCityCode.Substring(0,2) + @"\" + strCityCode.Substring(0,2) + @"ULayer.mdb";
+                strZokusei  = Path.Combine( m_AttMdbFullPath, strCityCode.Substring(0,2), strCityCode.Substring(0,2) + @"ULayer.mdb" );
             }
             return( strZokusei );
         }
@@ -102,13 +102,13 @@ namespace Data_In_Out
                 strCityCode = string.Format( "{0:00000}", int.Parse("21000") );//コード21000のレイヤー(X-Yの境界を含んでる)を使う(送りID 2603)
                 // Only the folder moves to 21; the file name keeps the caller's own code, giving
                 // AttMdbFullPath\21\20431.mdb.
-                strZokusei  = m_AttMdbFullPath + @"\" + strCityCode.Substring(0,2) + @"\" + nCityCode.ToString() + ".mdb";
+                strZokusei  = Path.Combine( m_AttMdbFullPath, strCityCode.Substring(0,2), nCityCode.ToString() + ".mdb" );
             }
             else
             {
                 strCityCode = string.Format( "{0:00000}", nCityCode );
                 // Uses the padded code for the file name, so 1100 gives 01\01100.mdb.
-                strZokusei  = m_AttMdbFullPath + @"\" + strCityCode.Substring(0,2) + @"\" + strCityCode + ".mdb";
+                strZokusei  = Path.Combine( m_AttMdbFullPath, strCityCode.Substring(0,2), strCityCode + ".mdb" );
             }
 
             return( strZokusei );

@@ -757,7 +757,7 @@ namespace Data_In_Out
 			else
 			{
 				// 存在ﾁｪｯｸ
-				strCheckFolder = string.Format("{0}\\ROSN_LIN.SHP", strFolder);
+				strCheckFolder = System.IO.Path.Combine(strFolder, "ROSN_LIN.SHP");
 				bFoundA = System.IO.File.Exists(strCheckFolder);
 			}
 			// 標準宅地ﾀﾞｲｱﾛｸﾞ
@@ -768,7 +768,7 @@ namespace Data_In_Out
 			else
 			{
 				// 存在ﾁｪｯｸ
-				strCheckFolder = string.Format("{0}\\HYOJ_SYM.SHP", strFolder);
+				strCheckFolder = System.IO.Path.Combine(strFolder, "HYOJ_SYM.SHP");
 				bFoundB = System.IO.File.Exists(strCheckFolder);
 			}
 			// 状況類似地域ﾀﾞｲｱﾛｸﾞ
@@ -779,7 +779,7 @@ namespace Data_In_Out
 			else
 			{
 				// 存在ﾁｪｯｸ
-				strCheckFolder = string.Format("{0}\\JYOU_LIN.SHP", strFolder);
+				strCheckFolder = System.IO.Path.Combine(strFolder, "JYOU_LIN.SHP");
 				bFoundC = System.IO.File.Exists(strCheckFolder);
 			}
 			// 追加ﾌｧｲﾙﾀﾞｲｱﾛｸﾞ
@@ -790,19 +790,19 @@ namespace Data_In_Out
 			else
 			{
 				// 存在ﾁｪｯｸ
-				strCheckFolder = string.Format("{0}\\DOUR_LIN.SHP", strFolder);
+				strCheckFolder = System.IO.Path.Combine(strFolder, "DOUR_LIN.SHP");
 				// Added data is written as three files, and finding any one of them is enough to
 				// ask about overwriting.
 				if( System.IO.File.Exists(strCheckFolder) == true )
 					bFoundD = true;
 				else
 				{
-					strCheckFolder = string.Format("{0}\\TATE_POL.SHP", strFolder);
+					strCheckFolder = System.IO.Path.Combine(strFolder, "TATE_POL.SHP");
 					if( System.IO.File.Exists(strCheckFolder) == true )
 						bFoundD = true;
 					else
 					{
-						strCheckFolder = string.Format("{0}\\ASTR_ANN.SHP", strFolder);
+						strCheckFolder = System.IO.Path.Combine(strFolder, "ASTR_ANN.SHP");
 						if( System.IO.File.Exists(strCheckFolder) == true )
 							bFoundD = true;
 					}
