@@ -188,7 +188,7 @@ namespace PellaTia
 				cmd.ExecuteNonQuery();
 
 				// 差分データフォルダの削除
-				string bkpath = path + @"\AttMdb" + identity;
+				string bkpath = System.IO.Path.Combine( path, "AttMdb" + identity );
 				if ( System.IO.Directory.Exists( bkpath ) )
 				{
 					System.IO.Directory.Delete( bkpath, true );

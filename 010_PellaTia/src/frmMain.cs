@@ -1332,8 +1332,8 @@ namespace PellaTia
 						else
 						{
 							// A move keeps the source's last folder name, taken after the final
-							// backslash.
-							Match m = Regex.Match(m_SourceFolder, @".*\\(.*)");
+							// separator.
+							Match m = Regex.Match(m_SourceFolder, @".*" + Regex.Escape(System.IO.Path.DirectorySeparatorChar.ToString()) + "(.*)");
 							Group Dirname = m.Groups[1];
 							path = dialog.SelectedPath + System.IO.Path.DirectorySeparatorChar + Dirname.Value;
 							CopyFolder = path;
