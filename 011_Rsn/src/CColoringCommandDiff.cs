@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapClient;
 using Rsn.UIForm;
 
 namespace Rsn

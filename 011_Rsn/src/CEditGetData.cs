@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.Printer;
 
 namespace Rsn
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
 using Rsn.UIForm;
 using System.Windows.Forms;

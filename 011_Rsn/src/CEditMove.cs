@@ -3,9 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
-using ActiveMap.Base;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapLayer;
 using ActiveMap.Map.MapFigure;
 
 //

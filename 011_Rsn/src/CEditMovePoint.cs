@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using ActiveMap.Base;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapLayer;
 using ActiveMap.Map.MapFigure;
 
 //

@@ -5,11 +5,8 @@ using System.Data.OleDb;
 
 using System.Windows.Forms;
 
-using ActiveMap.Map.MapCommon;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.Graphics;
 using Rsn.UIForm;
-using ActiveMap;
 
 namespace Rsn
 {

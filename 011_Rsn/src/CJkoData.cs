@@ -4,7 +4,6 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Collections;
 using Rsn.UIForm;
-using ActiveMap.Map.MapCommon;
 using ActiveMap.Map.MapObject;
 
 namespace Rsn

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
 using System.Collections;
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
 
 namespace Rsn

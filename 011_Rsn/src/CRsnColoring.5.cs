@@ -4,13 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ActiveMap;
 
-using ActiveMap.Map;
-using ActiveMap.Map.MapCtrl;
-using ActiveMap.Map.MapCalc;
-using ActiveMap.Map.MapCommon;
-using ActiveMap.Map.MapClient;
 using ActiveMap.Map.MapObject;
 
 using Rsn.UIForm;

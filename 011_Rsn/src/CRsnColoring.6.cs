@@ -7,8 +7,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using ActiveMap.Map.MapCommon;
-using ActiveMap.Map.MapCommon.Exceptions;
 using ActiveMap.Map.MapObject;
 using Rsn.UIForm;
 

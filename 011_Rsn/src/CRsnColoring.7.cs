@@ -1,6 +1,4 @@
-using ActiveMap.Environment;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapObject.CSMap;
 using System;
 using System.Collections;
 using System.Collections.Generic;

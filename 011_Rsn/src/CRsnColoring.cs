@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
 using System.Drawing;
 using System.Data.OleDb;
@@ -42,7 +41,11 @@ namespace Rsn
 		private static bool m_bShowNote = false;
 
 		/// <summary>パブリック メイン</summary>
+#if RSNVIEW
 		public Rsn.UIForm.frmViewMain MainForm;
+#else
+		public Rsn.UIForm.frmMain MainForm;
+#endif
 		/// <summary>画面作成共通プロパティ管理クラス</summary>
 		private CRsnCommon m_RsnCommon;
 		/// <summary>対象DBとのコネクションを作る為の文字列</summary>

@@ -12,7 +12,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using System.Runtime.InteropServices;
-using ActiveMap.Map.MapRemote;
 using Rsn.UIForm;
 using Rsn.Factor;
 

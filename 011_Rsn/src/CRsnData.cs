@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Collections;
 using System.Xml.Serialization;
-using ActiveMap.Atl;
 using ActiveMap.Map.MapObject;
 using Rsn.UIForm;
 

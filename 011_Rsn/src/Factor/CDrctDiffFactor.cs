@@ -31,7 +31,7 @@ namespace Rsn.Factor
             m_BaseInfo = new CRsnFactorBase(dr.要因条件名称
                 , dr.要因条件項目
                 , dr.要因条件項目CODE
-                , EFactorType.格差率
+                , EFactorType.DrctDiff
                 , dr.要因項目TableNo);        //テーブルIdを格差率テーブル
 
             if (!dr.Is価格形成要因値Null())

@@ -36,7 +36,7 @@ namespace Rsn.Factor
                 return;
             }
 
-            m_BaseInfo = new CRsnFactorBase(dr.要因条件名称, dr.要因条件項目, dr.要因条件項目CODE, EFactorType.Mtrix_Nmbr, dr.要因項目TableNo);
+            m_BaseInfo = new CRsnFactorBase(dr.要因条件名称, dr.要因条件項目, dr.要因条件項目CODE, EFactorType.MtrxNmbr, dr.要因項目TableNo);
 
             if (!dr.Is価格形成要因値Null())
             {

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using ActiveMap.Map.MapCommon;
 using ActiveMap.Map.MapFigure;
-using ActiveMap.Map.MapLayer;
 using ActiveMap.Map.MapObject;
 
 namespace Rsn.UIForm{

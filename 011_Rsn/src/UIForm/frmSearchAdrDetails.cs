@@ -8,7 +8,6 @@ using System.Data;
 using System.Data.OleDb;
 
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.Operation;
 
 namespace Rsn.UIForm
 {

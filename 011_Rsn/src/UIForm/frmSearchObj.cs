@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Data.OleDb;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapLayer;
-using ActiveMap.Map.MapCommon;
 using ActiveMap.Map.MapFigure;
 
 namespace Rsn.UIForm{

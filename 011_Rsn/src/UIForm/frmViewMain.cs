@@ -1,7 +1,4 @@
-using ActiveMap.Map.CommonLib;
-using ActiveMap.Map.CoordinateCtrl;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.PrintDesignCtrl;
 using System;
 using System.Collections;
 using System.ComponentModel;
