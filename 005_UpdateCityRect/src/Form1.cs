@@ -16,7 +16,7 @@ namespace UpdateCityRect
 	public class Form1 : System.Windows.Forms.Form
 	{
 		private const string ROSEN_FILE = "ROSEN.INI";
-		private const string RSNK_MDB = "RSNK.MDB";
+		private const string RSNK_MDB = "RsnK.MDB";
 		private const string CITYRECT_MDB = "CITYRECT.mdb";
 		private const string PROVIDER = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=";
 		private const string CHECK_FILE = "Checked.txt";
