@@ -2,3 +2,10 @@
 -- AttMdb: one row per installed data group (written by the installer and PellaTia).
 CREATE TABLE AttMdb ([Title] VARCHAR(50) NOT NULL, [RootPath] VARCHAR(254) NOT NULL, [Identity] VARCHAR(4) NOT NULL,
 	[Date] VARCHAR(8), BaseIdentity CHAR(255), DBVer CHAR(255), Map CHAR(4));
+-- AttMdbSort: the order of the data-group lists (How 0 title / 1 date; AscDesc true ascending), one row (010 frmAsc).
+CREATE TABLE AttMdbSort (AscDesc YESNO, How INTEGER);
+INSERT INTO AttMdbSort VALUES (-1, 0);
+-- AttMdbView: files registered per data group (年度 = Identity) and city; removed with their group (008, 010).
+CREATE TABLE AttMdbView ([タイトル] VARCHAR(50), [パス] VARCHAR(255), [種類] VARCHAR(50), FLG YESNO, [市区町村コード] VARCHAR(5), [年度] VARCHAR(4));
+-- S_合併市区町村: merged cities per data group, written by position (新, 旧, Identity) (006, 010 frmMain).
+CREATE TABLE S_合併市区町村 ([新市区町村コード] VARCHAR(5), [旧市区町村コード] VARCHAR(5), [Identity] VARCHAR(4));
