@@ -1,7 +1,10 @@
 -- RsnK.MDB, the master database beside the programs (and in the folder ROSEN.INI [SET] Path names).
 -- AttMdb: one row per installed data group (written by the installer and PellaTia).
-CREATE TABLE AttMdb ([Title] VARCHAR(50) NOT NULL, [RootPath] VARCHAR(254) NOT NULL, [Identity] VARCHAR(4) NOT NULL,
+CREATE TABLE AttMdb ([Title] VARCHAR(50) NOT NULL, [RootPath] VARCHAR(254) NOT NULL, [Identity] VARCHAR(4) NOT NULL PRIMARY KEY,
 	[Date] VARCHAR(8), BaseIdentity CHAR(255), DBVer CHAR(255), Map CHAR(4));
+-- S_PassWord: the password the programs ask for at their start; none is set when shipped (009 SetPassword writes
+-- the row, two columns).
+CREATE TABLE S_PassWord (PassWord VARCHAR(50), PassWord2 VARCHAR(50));
 -- AttMdbSort: the order of the data-group lists (How 0 title / 1 date; AscDesc true ascending), one row (010 frmAsc).
 CREATE TABLE AttMdbSort (AscDesc YESNO, How INTEGER);
 INSERT INTO AttMdbSort VALUES (-1, 0);
