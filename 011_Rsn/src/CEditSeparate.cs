@@ -363,10 +363,10 @@ namespace Rsn
             }
 
             int x = 0, y = 0;
-            objMapCtrl.MapXYToPixel(rt.Left, rt.Top, ref x, ref y);
+            objMapCtrl.MapXYToPixel(rt.Left, rt.Top, out x, out y);
             rtWin.Left = x;
             rtWin.Top = y;
-            objMapCtrl.MapXYToPixel(rt.Right, rt.Bottom, ref x, ref y);
+            objMapCtrl.MapXYToPixel(rt.Right, rt.Bottom, out x, out y);
             rtWin.Right = x;
             rtWin.Bottom = y;
 

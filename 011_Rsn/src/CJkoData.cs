@@ -669,7 +669,7 @@ namespace Rsn
 
 		private bool Update(FormMode mode)
 		{
-			UFigureType type;
+			UFigureType type = 0;
 			int lcd1,lcd2;
 
 			m_CityCode = m_EditFigure.RsnCommon.EditCityCode; 
@@ -713,7 +713,7 @@ namespace Rsn
 				lcd2 = 0;
 				// The stored LINKCODE is the second number split out of the full link code. The
 				// city number is written as five digits, so 123 becomes "00123".
-				CULayCommon.SepLinkCode(LinkCode,out lcd1,out type,out lcd2);
+				CULayCommon.SepLinkCode(LinkCode,ref lcd1,ref type,ref lcd2);
 				DR["LINKCODE"] = lcd2;
 				DR["CODE"] = m_CityCode.ToString("00000");
 

@@ -827,9 +827,9 @@ namespace Rsn
 		/// <returns>SQL構文</returns>
 		private string MakeSQLCriteriaBySepLinkCode(CAMObjects ams)
 		{
-			int iElemCd;
-			UFigureType UFType;
-			int iOtherFrq;
+			int iElemCd = 0;
+			UFigureType UFType = 0;
+			int iOtherFrq = 0;
 
 			string strSql = " (";
 			int i=1;
@@ -838,11 +838,11 @@ namespace Rsn
 			for (;i<ams.Count;i++)
 			{
 				CAMObject rec = ams[i];
-				CULayCommon.SepLinkCode(rec.LinkCode, out iElemCd, out UFType, out iOtherFrq);
+				CULayCommon.SepLinkCode(rec.LinkCode, ref iElemCd, ref UFType, ref iOtherFrq);
 				strSql += ((int)iElemCd ).ToString() + ",";
 			}
 
-			CULayCommon.SepLinkCode(ams[i++].LinkCode, out iElemCd, out UFType, out iOtherFrq);
+			CULayCommon.SepLinkCode(ams[i++].LinkCode, ref iElemCd, ref UFType, ref iOtherFrq);
 			strSql += ((int) iElemCd) + ")";
 
 			return strSql;

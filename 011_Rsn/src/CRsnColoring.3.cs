@@ -210,7 +210,7 @@ namespace Rsn
         private CVertices GetPolyDsp()
         {
             CIRect pRect = new CIRect();
-            this.m_RsnCommon.MapCtrl1.GetWindowRect(ref pRect);
+            this.m_RsnCommon.MapCtrl1.GetWindowRect(out pRect);
             // The four corners of the current window, in order, form the selection polygon.
             int[] vals = new int[] { pRect.Left, pRect.Top, pRect.Right, pRect.Top, pRect.Right, pRect.Bottom, pRect.Left, pRect.Bottom };
             return CVertices.Create(vals);

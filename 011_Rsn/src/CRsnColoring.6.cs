@@ -23,8 +23,8 @@ namespace Rsn
 		public void ProcessStart(EColoringObj obj, EColoringStyle style, EColoringArea area)
 		{
 			m_RsnCommon.EditMenuClose();
-			m_RsnCommon.MainForm.SetMenuEnabledForColorling(Enable: false);
-			m_RsnCommon.MainForm.SetMenuEnabledForColorlingSelectRij(Enable: true);
+			m_RsnCommon.MainForm.SetMenuEnabledForColorling(false);
+			m_RsnCommon.MainForm.SetMenuEnabledForColorlingSelectRij(true);
 			CloseAllList();
 			m_ViewCityCodes.Clear();
 			m_RsnCommon.MapCtrl1.SetULayerCommonDisp(14, UFigureType.LineString, CommonDispMode.Fix);
@@ -689,7 +689,7 @@ namespace Rsn
 					{
 						foreach (int value in m_ViewCityCodes)
 						{
-							using (OleDbConnection oleDbConnection = new OleDbConnection(CRsnCommon.GetConStr(value, mdb: true)))
+							using (OleDbConnection oleDbConnection = new OleDbConnection(CRsnCommon.GetConStr(value, true)))
 							{
 								using (OleDbDataAdapter oleDbDataAdapter = new OleDbDataAdapter(oleDbConnection.CreateCommand()))
 								{
@@ -707,7 +707,7 @@ namespace Rsn
 					{
 						m_Single.ShowForm(dataTable);
 					}
-					SetMainMenu(Enable: true);
+					SetMainMenu(true);
 					NoteClose();
 					m_RsnCommon.SetMainText("");
 					m_RsnCommon.MapCtrl1.Zoom -= MapCtrl1_Zoom;
@@ -793,7 +793,7 @@ namespace Rsn
 			{
 				return "";
 			}
-			string conStr = CRsnCommon.GetConStr(cityCodeFromAMObject, mdb: true);
+			string conStr = CRsnCommon.GetConStr(cityCodeFromAMObject, true);
 			using (OleDbConnection oleDbConnection = new OleDbConnection(conStr))
 			{
 				using (OleDbCommand oleDbCommand = oleDbConnection.CreateCommand())

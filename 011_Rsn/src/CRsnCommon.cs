@@ -997,7 +997,7 @@ namespace Rsn
 					{
 						sRootPath = dr["RootPath"].ToString();
 						sIdentity = dr["Identity"].ToString();
-						m_AttMdbFullPath = sRootPath + "\\AttMdb" + sIdentity;
+						m_AttMdbFullPath = Path.Combine(sRootPath, "AttMdb" + sIdentity);
 						m_MapViewTblName = "MAP_VIEW" + sIdentity;
 						m_MapIdentity = GetMapIdentity(sIdentity);
 						return;
@@ -1019,7 +1019,7 @@ namespace Rsn
 					{
 						sRootPath = dr["RootPath"].ToString();
 						sIdentity = dr["Identity"].ToString();
-						m_AttMdbFullPath = sRootPath + "\\AttMdb" + sIdentity;
+						m_AttMdbFullPath = Path.Combine(sRootPath, "AttMdb" + sIdentity);
 						m_MapViewTblName = "MAP_VIEW" + sIdentity;
 						m_MapIdentity = GetMapIdentity(sIdentity);
 						return;
@@ -1028,7 +1028,7 @@ namespace Rsn
 			}
 
 			// 属性情報を格納しているフォルダのパスを生成
-			m_AttMdbFullPath = sRootPath + "\\AttMdb" + sIdentity;
+			m_AttMdbFullPath = Path.Combine(sRootPath, "AttMdb" + sIdentity);
 			m_MapViewTblName = "MAP_VIEW" + sIdentity;
 			m_MapIdentity = GetMapIdentity(sIdentity);
 		}
@@ -6518,7 +6518,7 @@ namespace Rsn
 					foreach(DataRow drv in dv.Rows)
 					{
 						prefcode = System.Convert.ToInt32(drv[0].ToString());
-						DataPsArray.Add(new InsertSozokuData(Path.Combine(xmf,prefcode.ToString("00") + "\\" + prefcode.ToString("00") + "ULayer.MDB")
+						DataPsArray.Add(new InsertSozokuData(Path.Combine(xmf,prefcode.ToString("00") + Path.DirectorySeparatorChar + prefcode.ToString("00") + "ULayer.MDB")
 											,prefcode));
 					}
 				}

@@ -90,7 +90,7 @@ namespace Rsn
             // The window rectangle of MapCtrl1 becomes the vertex list, so the result covers the
             // area shown on screen.
             ActiveMap.Map.MapObject.CIRect r2 = default(ActiveMap.Map.MapObject.CIRect);
-            this.m_RsnCommon.MapCtrl1.GetWindowRect(ref r2);
+            this.m_RsnCommon.MapCtrl1.GetWindowRect(out r2);
 
             return r2.ToVertices();
         }

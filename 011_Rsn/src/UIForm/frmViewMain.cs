@@ -2109,7 +2109,7 @@ namespace Rsn.UIForm
                 int Flag = 0;
                 UFigureType figType = 0;
 
-                CULayCommon.SepLinkCode(am.LinkCode, out Flag, out figType, out LayerNo);
+                CULayCommon.SepLinkCode(am.LinkCode, ref Flag, ref figType, ref LayerNo);
 
                 if (figType == UFigureType.GROUP)
                 {
@@ -2207,7 +2207,7 @@ namespace Rsn.UIForm
             int Flag = 0;
             int valLinkCode = 0;
             UFigureType figType = 0;
-            CULayCommon.SepLinkCode(amShow.LinkCode, out Flag, out figType, out valLinkCode);
+            CULayCommon.SepLinkCode(amShow.LinkCode, ref Flag, ref figType, ref valLinkCode);
 
             string strSql;
 
@@ -2265,7 +2265,7 @@ namespace Rsn.UIForm
             int Flag = 0;
             int valLinkCode = 0;
             UFigureType figType = 0;
-            CULayCommon.SepLinkCode(amShow.LinkCode, out Flag, out figType, out valLinkCode);
+            CULayCommon.SepLinkCode(amShow.LinkCode, ref Flag, ref figType, ref valLinkCode);
 
             string strSql;
 
@@ -2354,7 +2354,7 @@ namespace Rsn.UIForm
             int iLayerNo = 0;
             string ParamLinkCode = null;
 
-            CULayCommon.SepLinkCode( am.LinkCode, out iLayerNo, out ParamLinkCode );
+            CULayCommon.SepLinkCode( am.LinkCode, ref iLayerNo, ref ParamLinkCode );
 
             if( am.Type == FigureType.GROUP )
             {
@@ -2366,7 +2366,7 @@ namespace Rsn.UIForm
                 return;
             }
 
-            UFigureType ParamUFigureType;
+            UFigureType ParamUFigureType = 0;
             iLayerNo = 0;
 
 
@@ -2436,7 +2436,7 @@ namespace Rsn.UIForm
                     int layerNo = m_RsnCommon.GetLayerNo(EditData.Type, m_RsnCommon.EditCityCode);
                     int linkCodeNo = 0;
                     int code = 0;
-                    CULayCommon.SepLinkCode(am.LinkCode, out linkCodeNo, out ParamUFigureType, out code);
+                    CULayCommon.SepLinkCode(am.LinkCode, ref linkCodeNo, ref ParamUFigureType, ref code);
                     if (linkCodeNo == layerNo) {
                         am.BorderColor = _EnvInfo.GetTikaBorderColor();
                     } else {
