@@ -90,9 +90,11 @@ namespace UnInstallAttr
                 {
                     defaultView = dataSource.DefaultView;
                     // DataView.Find searches on the sort key, so Sort must be Identity before Find
-                    // runs.
+                    // runs. The choice is read first: re-sorting the bound view moves the combo's
+                    // selection, and Find gives a position in the view, not in Rows.
+                    object identity = this.cboYear.SelectedValue;
                     defaultView.Sort = "Identity";
-                    DataRow row = dataSource.Rows[defaultView.Find(this.cboYear.SelectedValue)];
+                    DataRow row = defaultView[defaultView.Find(identity)].Row;
                     // Column 1 is the base folder and column 2 the year suffix. Base B with suffix
                     // 2005 gives B\AttMdb2005 and the table MAP_VIEW2005.
                     str = row[1].ToString() + System.IO.Path.DirectorySeparatorChar + "AttMdb" + row[2].ToString();

@@ -9,7 +9,8 @@ namespace Tests.p010
 {
 	/// <summary>
 	/// Answers the program's modal windows in turn: each step waits for the top window of the given type
-	/// (MessageBoxForm for a message box, DialogForm for a folder dialog) and acts on it.
+	/// (MessageBoxForm for a message box, DialogForm for a folder dialog) and acts on it; the next step may act
+	/// on the same window once the step before has returned.
 	/// The texts of the message boxes shown are collected in Messages.
 	/// </summary>
 	public sealed class Dialogs : IDisposable
@@ -76,7 +77,7 @@ namespace Tests.p010
 				Action<Form> act = steps.Dequeue().Value;
 				handled = top;
 				idle.Restart();
-				top.BeginInvoke(act, top);
+				top.BeginInvoke((Action)(() => { act(top); if (handled == top) handled = null; }));
 			}
 			else if (idle.Elapsed.TotalSeconds > 20)
 			{
