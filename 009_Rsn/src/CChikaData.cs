@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
 using ActiveMap.Map.MapObject;
+using Rsn.UIForm;
 
 namespace Rsn
 {

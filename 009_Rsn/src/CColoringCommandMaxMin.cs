@@ -2,13 +2,8 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
-using ActiveMap.Map;                               //ActiveMapのMap名前空間
-using ActiveMap.Map.MapCommon;
-using ActiveMap.Map.MapMap;
 using ActiveMap.Map.MapObject;                     //ActiveMapのObject名前空間
-using ActiveMap.Map.MapView;
 using ActiveMap.Map.MapFigure;
-using ActiveMap.Map.MapLayer;
 
 namespace Rsn
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
 
-using ActiveMap.Map.Layer;
 using ActiveMap.Map.MapObject;
 
 namespace Rsn

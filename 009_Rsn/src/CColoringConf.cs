@@ -1,8 +1,4 @@
-using MapFigure;
 using System.Windows.Forms;
-using MapCommon;
-using MapRemote;
-using MapView;
 using MapShape;
 
 namespace Rsn

@@ -2,14 +2,6 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapLayer;
-using ActiveMap.Map.MapBrush;
-using ActiveMap.Map.MapPen;
-using ActiveMap.Map.MapFont;
-using ActiveMap.Map.MapDrawObject;
-using ActiveMap.Map.MapView;
-using Am.AmCommon;
-using MapCommon;
 namespace Rsn
 {
 	/// <summary>

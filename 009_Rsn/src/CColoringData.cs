@@ -1,15 +1,11 @@
 using System.Collections;
 using System.ComponentModel;
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapCommon;
 using ActiveMap.Map.MapFigure;
-using ActiveMap.Map.MapView;
-using ActiveMap.Map.MapRsnFigure;
-using ActiveMap.Rsn;
 
 namespace Rsn
 {
+#if !RSNVIEW
     /// <summary>
     /// 色塗り小地域の共通クラス    2006.11.12
     /// </summary>
@@ -105,6 +101,7 @@ namespace Rsn
             return null;
         }
     }
+#endif
 
     /// <summary>
     /// 色塗り小地域のクラス(理事線)    2006.11.12

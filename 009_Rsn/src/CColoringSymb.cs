@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using MapUpdate;
-using MapCommon;
 using System.ComponentModel;
 
 namespace Rsn

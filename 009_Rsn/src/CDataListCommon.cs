@@ -1,11 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using ActiveMap.Map.MapComponents;
 using ActiveMap.Map.MapObject;
 using ActiveMap.Map.MapFigure;
-using ActiveMap.Map.Chart;
-using ActiveMap.Map.MapObject.DrawFigure;
 
 namespace Rsn
 {

@@ -4,7 +4,6 @@ using ActiveMap.Map.MapObject;
 using Rsn.UIForm;
 using System.Windows.Forms;
 using System.Drawing;
-using ActiveMap.Map;
 
 namespace Rsn
 {

@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using ActiveMap.Rsn;
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapCommon;
-using ActiveMap.Map.MapView;
 
 namespace Rsn
 {

@@ -1,6 +1,5 @@
 namespace Rsn
 {
-    using ActiveMap.CustomControl;
     using ActiveMap.Map.MapObject;
     using System;
     using System.Collections;

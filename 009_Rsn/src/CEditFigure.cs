@@ -5,9 +5,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using ActiveMap.Map.MapObject;
 using Microsoft.Win32;
-using AmPrinter;
 using System.Data;
-using Rsn.Common.SimpleCheck;
 
 namespace Rsn
 {
@@ -1620,6 +1618,34 @@ namespace Rsn
 			foreach(int CityCode in m_RsnCommon.MapClients.Keys)
 			{
 				if (CityCode != 1) SetULayerDraw(CityCode);
+			}
+		}
+
+		/// <summary>
+		/// 指定地区の主題レイヤを描画可にする（SetULayerHide の逆）。
+		/// 図形ごとの表示・非表示は DrawObject が環境設定（bDisp*）で決める。
+		/// </summary>
+		public void SetULayerDraw(int CityCode)
+		{
+			MapCtrl mapCtrl1 = m_RsnCommon.MapCtrl1;
+			CMapClient mapClient = m_RsnCommon.GetMapClient(CityCode);
+
+			if (mapCtrl1 == null || mapClient == null)
+			{
+				return;
+			}
+
+			int ClientId = mapClient.MapClientID;
+			DataKind[] kinds = { DataKind.Rsn, DataKind.Szk, DataKind.Hjn, DataKind.Rij, DataKind.Bairitu };
+			foreach (DataKind dk in kinds)
+			{
+				mapCtrl1.SetDrawULayer(ClientId, m_RsnCommon.GetLayerNo(dk, CityCode), true);
+			}
+
+			int LayerNo = m_RsnCommon.GetLayerNo(DataKind.Tika, CityCode);
+			for (int LayerNo2 = LayerNo; LayerNo2 < LayerNo+6; LayerNo2 ++)
+			{
+				mapCtrl1.SetDrawULayer(LayerNo2, true);
 			}
 		}
 

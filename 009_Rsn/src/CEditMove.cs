@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapTools;
 
 namespace Rsn
 {

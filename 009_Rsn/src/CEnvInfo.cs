@@ -4,18 +4,10 @@ using System.Data.OleDb;
 
 using System.Windows.Forms;
 
-using ActiveMap.Map;
-using ActiveMap.Map.Windows;
-using ActiveMap.Map.MapAccess;
 using ActiveMap.Map.MapObject;
 
-using ActiveMap.AxMap;
-using ActiveMap.Shape;
 
 using Rsn.Factor;
-using Rsn.Env;
-using Rsn.Parts;
-using Rsn.Printer;
 
 namespace Rsn {
     public class CEnvInfo {

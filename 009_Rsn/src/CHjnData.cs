@@ -5,9 +5,7 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapLayer;
 
-using MapCommon.Figure;
 
 using Rsn.UIForm;
 

@@ -6,7 +6,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapCommon;
 using ActiveMap.Map.MapFigure;
 namespace Rsn {
 

@@ -15,7 +15,9 @@ namespace Rsn
     {
 		CRsnCommon m_RsnCommon;
 		MapCtrl MapCtrl1;
+#if !RSNVIEW	// 参照プログラム（RsnView）には frmMain がない
 		Rsn.UIForm.frmMain m_MainForm;
+#endif
 
 		public CMainCommand(AppMode mode, System.Windows.Forms.Form frm, CRsnCommon cmn)
 		{
@@ -28,7 +30,9 @@ namespace Rsn
 					break;
 
 				case AppMode.EditAll:
+#if !RSNVIEW	// 参照プログラム（RsnView）には frmMain がない
 					m_MainForm = frm as Rsn.UIForm.frmMain;
+#endif
 					break;
 
 				default:
@@ -157,6 +161,7 @@ namespace Rsn
 				param.ControlBox = false;
 			}
 
+#if !RSNVIEW	// 参照プログラム（RsnView）には frmMain がない
             if (m_MainForm != null)
             {
                 // The search window sits below the toolbar, leaving one menu height above and one
@@ -168,6 +173,7 @@ namespace Rsn
                 param.Top = m_MainForm.tbrMain.Top + m_MainForm.tbrMain.Height + nHeightMenu;
                 param.Left = m_MainForm.Left;
             }
+#endif
             com.MapFind(param);
             // A handler is added on every call that opens the window, so repeated opens stack up
             // handlers.

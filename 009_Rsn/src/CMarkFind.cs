@@ -404,7 +404,7 @@ namespace Rsn
 
             MapCtrl1        = cmn.MapCtrl1;
             m_Cmn           = cmn;
-	        if(cmn.AppMode == eAppMode.eSchoolDefiner)
+	        if(cmn.AppMode == AppMode.SchoolDefiner)
 	        {
 	            //学校定義バージョンでOpenしたときは学校のみ抽出 2005.07.25
 	            rdoSchool.Checked           = true;
@@ -563,7 +563,7 @@ namespace Rsn
             m_MarkCtgy = new DataTable();
             da.Fill(m_MarkCtgy);
 
-	        if(m_Cmn.AppMode == eAppMode.eSchoolDefiner)
+	        if(m_Cmn.AppMode == AppMode.SchoolDefiner)
 	        {
 	            //学校定義バージョンでOpenしたときは学校のみ抽出 2005.07.25
 			    rdoSchool.Checked = true;

@@ -39,6 +39,17 @@ namespace Rsn
 			get { return m_TextLength; }
 		}
 
+		// テキスト長のない列（数値など）
+		public CMemoHeaderDefinition(int headerNo, string headerName, HeaderDataType dataType)
+			: this(headerNo, headerName, "", dataType, null)
+		{
+		}
+
+		public CMemoHeaderDefinition(int headerNo, string headerName, string unit, HeaderDataType dataType)
+			: this(headerNo, headerName, unit, dataType, null)
+		{
+		}
+
 		/// <summary>
 		/// Uses an empty unit, so GetHeaderNameWithUnit returns just the name.
 		/// </summary>

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Text.RegularExpressions;
 
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
 using Rsn.Factor;
 using Rsn.UIForm;

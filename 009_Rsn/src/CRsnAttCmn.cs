@@ -5,10 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.Chart;
 using ActiveMap.Map.MapFigure;
-using ActiveMap.Map.MapLayer;
-using ActiveMap.Map.MapWindow;
 
 namespace Rsn
 {

@@ -6,8 +6,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Text.RegularExpressions;
 
-using MapCommon;
-using MapRemote;
 using Rsn.UIForm;
 
 
@@ -87,6 +85,7 @@ namespace Rsn
 
 	}
 
+#if !RSNVIEW
 	/// <summary>
 	/// 日付入力用のユーザーコントロール
 	/// </summary>
@@ -745,4 +744,5 @@ namespace Rsn
 
 		
 	}
+#endif
 }

@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Xml;
 using System.Text;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapRemote;
 using Rsn.Factor;
 using Rsn.UIForm;
 
@@ -53,6 +52,11 @@ namespace Rsn
 
 		public const string COMBINCITYINFO_TBLNAME = "合併Info";
 		public const string COMBINCITYLIST_TBLNAME = "合併List";
+
+		// 属性データの種類（1:路線価　2:標準宅地　3:相続税路線価）
+		public const int MODE_ROSEN = 1;
+		public const int MODE_HYOJUN = 2;
+		public const int MODE_SOUZOKU = 3;
 
 		// 路線価図の記号文字サイズ
 		public const int SYMBOL_HJN_SIZE = 8;

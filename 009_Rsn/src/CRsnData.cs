@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Common;
 using System.Data;
 using System.Data.OleDb;
 using Rsn.UIForm;
@@ -800,7 +799,7 @@ namespace Rsn
 			
 			// The history list replaces the attribute form only in Local mode and only when
 			// MakeRsnDataList produced a table.
-			if(m_frmPastList == null && isCreatList && m_RsnCommon.AppMode == CommonConst.ApplicationMode.Local){
+			if(m_frmPastList == null && isCreatList && m_RsnCommon.AppMode == AppMode.EditAll){
 
 				if(m_frmAttRsn != null){
 					// The Closed handler is detached before closing, so closing this form here
@@ -816,7 +815,7 @@ namespace Rsn
 				m_frmPastList.Show();
 				m_frmPastList.Closed += new System.EventHandler(this.m_frmPastList_Closed);
 			}
-			else if(m_frmPastList != null && isCreatList && m_RsnCommon.AppMode == CommonConst.ApplicationMode.Local){
+			else if(m_frmPastList != null && isCreatList && m_RsnCommon.AppMode == AppMode.EditAll){
 				m_frmPastList.SetData(this.m_ListDispTbl);
 			}
 			else if(m_frmAttRsn == null)
@@ -829,7 +828,7 @@ namespace Rsn
 					m_frmPastList.Dispose();
 					m_frmPastList = null;
 				}
-				if(m_EditFigure.RsnCommon.AppMode == CommonConst.ApplicationMode.Local)
+				if(m_EditFigure.RsnCommon.AppMode == AppMode.EditAll)
 				{
 					m_frmAttRsn	= new frmAttRsn(mode,this);
 					m_frmAttRsn.Owner = (Form)m_EditFigure.RsnCommon.MainForm;

@@ -7,8 +7,6 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;
 using ActiveMap.Map.MapObject;
-using ActiveMap;
-using ActiveMap.ControlLibrary;
 namespace Rsn
 {
     public class CRsnMemoCommon : IDrawAMObject
@@ -1034,7 +1032,7 @@ namespace Rsn
             CUText
                 uText = new CUText();
 
-            CMemoHyojunFont
+            CFontStyle
                 font = this.m_RsnCommon.EnvInfo.HjnFont;
 
             uText.LayerNo = MEMO_LAYER_NO;

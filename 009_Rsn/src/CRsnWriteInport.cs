@@ -6,11 +6,7 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.IO;
 using System.Text;
-using ActiveMap;
-using ActiveMap.Map;
-using ActiveMap.Map.Client;
 using ActiveMap.Map.MapObject;
-using ActiveMap.GIS;
 
 namespace Rsn
 {

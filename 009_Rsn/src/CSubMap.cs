@@ -741,7 +741,7 @@ namespace Rsn
                 return;
             }
             // 画面に表示するデータの作成
-            if (m_Mode == FormMode.New)
+            if (m_Mode == FormMode.View)
             {
                 bPrev = MakeDataList(iCode, m_LinkCode);
             }

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ActiveMap.Map;
-using ActiveMap.Map.Operation;
 using ActiveMap.Map.MapObject;
 
 namespace Rsn
@@ -70,7 +68,10 @@ namespace Rsn
 		/// <summary>
 		/// Implicitly 1.
 		/// </summary>
-		ViewOnly		/* 参照モードの時 */ 
+		ViewOnly,		/* 参照モードの時 */ 
+		// 別名（呼び出し側の綴り）: 編集プログラム = EditAll、参照 = ViewOnly
+		Edit = EditAll, GUI = EditAll, Open = EditAll, RsnAtt = EditAll, View = ViewOnly,
+		SchoolDefiner = 2	/* 学校定義バージョン（CMarkFind が参照、本プログラムでは設定しない） */
 		};
 
 	//フォームの状態
@@ -100,7 +101,8 @@ namespace Rsn
 		DoColoring,
 		DoColoringEditCity,
 		MemoAttrView,
-		MemoMapLink
+		MemoMapLink,
+		Original = None		// 別名（通常の地図操作）
 	};
 
 	//データの種別
@@ -121,6 +123,7 @@ namespace Rsn
 		Kouji = 7,
 		UserFigure = 8,
 		Bairitu = 9,
+		User = UserFigure,	// 別名
 	};
 
 
@@ -160,7 +163,8 @@ namespace Rsn
 	{
 		CitySplit = 0,		//　地区分割
 		AreaSplit,			//　３倍角(m長さ指定可)
-		None				//　分割しない
+		None,				//　分割しない
+		City = CitySplit	// 別名
 	};
 	public enum ImportDataCodeEnum
 	{
@@ -238,7 +242,8 @@ namespace Rsn
 		FillDefault = 4,
 		FillDefaultSzk = 5,
 		FillDefaultSzkCompDiff = 6,
-		FillMaxMin = 7
+		FillMaxMin = 7,
+		Normal = FillDefault, eNaN = None	// 別名
 	}
 
 	public enum EditActionMode
@@ -311,7 +316,8 @@ namespace Rsn
 		Default = 0,
 		MaxMin = 1,
 		Meta = 2,
-		Diff = 3
+		Diff = 3,
+		Kakaku = Default	// 別名（価格の凡例）
 	}
 
 	public enum RsnDispMode

@@ -4,12 +4,12 @@ using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using System.IO;
-using ActiveMap;
 using System.Collections;
 using Rsn.UIForm;
 
 namespace Rsn
 {
+#if !RSNVIEW
     ////////////////////////////////////////////////////////////////////////////////
     /// <summary>表示用自治体アイテム</summary>
     ////////////////////////////////////////////////////////////////////////////////
@@ -60,6 +60,7 @@ namespace Rsn
             get { return m_SubValueMember; }
         }
     }
+#endif
 
     ////////////////////////////////////////////////////////////////////////////////
     /// <summary>表示対象地域を設定するクラス</summary>

@@ -538,7 +538,7 @@ namespace Rsn
 		/// </summary>
 		private void ShowMessage (string sMsg)
 		{
-			if (	m_EditFigure.RsnCommon.AppMode == CRsnCommon.ApplicationMode.Independent)
+			if (	m_EditFigure.RsnCommon.AppMode == AppMode.EditAll)
 			{
 				MessageBox.Show (sMsg, "シミュレーションプログラム", MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 			}

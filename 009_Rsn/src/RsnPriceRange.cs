@@ -3,11 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
 
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
 using ActiveMap.Map.MapFigure;
-using ActiveMap.Map.MapDataBase;
-using ActiveMap.Map.MapUpdate;
 
 namespace Rsn
 {
@@ -127,6 +124,7 @@ namespace Rsn
         }
     }
 
+#if !RSNVIEW
     /// <summary>
     /// 位置データ（点）編集用クラス
     /// </summary>
@@ -753,4 +751,5 @@ namespace Rsn
             m_MaxMinColors[1] = Color.SkyBlue;
         }
     }
+#endif
 }

@@ -27,7 +27,7 @@ namespace Rsn.Factor {
             : this(name) {
             // 要因基本情報に情報をセットする。
             if (dr.Is要因条件名称Null() || dr.Is要因条件項目Null() || dr.Is要因条件項目CODENull() || dr.Is要因項目TableNoNull()) return;
-            m_BaseInfo = new CRsnFactorBase(dr.要因条件名称, dr.要因条件項目, dr.要因条件項目CODE, EFactorType.Mtrx_Nmbr, dr.要因項目TableNo);
+            m_BaseInfo = new CRsnFactorBase(dr.要因条件名称, dr.要因条件項目, dr.要因条件項目CODE, EFactorType.MtrxNmbr, dr.要因項目TableNo);
             if (!dr.Is価格形成要因値Null()) m_BaseInfo.FactorValue = dr.価格形成要因値;
         }
 

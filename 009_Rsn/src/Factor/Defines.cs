@@ -1,5 +1,3 @@
-using ActiveMap.Map;
-using ActiveMap.Map.Operation;
 using ActiveMap.Map.MapObject;
 
 namespace Rsn.Factor

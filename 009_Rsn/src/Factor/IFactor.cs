@@ -1,5 +1,4 @@
 using System.IO;
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
 
 namespace Rsn.Factor

@@ -1,46 +1,5 @@
-namespace Torrorex
+namespace Rsn
 {
-    using AmGlobal.CDTP;
-    using AmGlobal.Common.Borland;
-    using AmGlobal.Common.BoundCheck;
-    using AmGlobal.Common.CheckDigit;
-    using AmGlobal.Common.CultureInfo;
-    using AmGlobal.Common.DateTime;
-    using AmGlobal.Common.Error;
-    using AmGlobal.Common.Message;
-    using AmGlobal.DataBase;
-    using AmGlobal.DataBase.ComLink.BCL;
-    using AmGlobal.DataBase.ComLink.BCL.IO;
-    using AmGlobal.DataBase.ComLink.Excel;
-    using AmGlobal.DataBase.ComLink.FEL;
-    using AmGlobal.DataBase.ComLink.FEL.IO;
-    using AmGlobal.DataBase.ComLink.FEL2BCL;
-    using AmGlobal.DataBase.ComLink.XML;
-    using AmGlobal.DataBase.DBCommon;
-    using AmGlobal.DataBase.DBConnect.SqlServer;
-    using AmGlobal.DataBase.DBControl.Common;
-    using AmGlobal.DataBase.DBControl.SqlServer;
-    using AmGlobal.DataBase.DBControl.Template;
-    using AmGlobal.DataBase.DBSqlExec;
-    using AmGlobal.DataBase.DBTable.SqlServer;
-    using AmGlobal.DataBase.DBTable.Template;
-    using AmGlobal.DataBase.General;
-    using AmGlobal.DataBase.PrinterData;
-    using AmGlobal.File;
-    using AmGlobal.GExcel;
-    using AmGlobal.Map.AmPrinter;
-    using AmGlobal.Map.Common;
-    using AmGlobal.Map.MapCache;
-    using AmGlobal.Map.MapCalc;
-    using AmGlobal.Map.MapClient;
-    using AmGlobal.Map.MapFigure;
-    using AmGlobal.Map.MapLayer;
-    using AmGlobal.Map.MapRemote;
-    using AmGlobal.Map.MapShape;
-    using AmGlobal.Map.MapUpdate;
-    using AmGlobal.Map.MapView;
-    using AmGlobal.Print.Excel;
-    using AmGlobal.Print.XML;
     using Microsoft.Win32;
     using System;
     using System.CodeDom.Compiler;
@@ -53,7 +12,7 @@ namespace Torrorex
     using System.Timers;
     using System.Windows.Forms;
     
-    public class CTorrorexMarkFind : CMarkFind
+    public class CRsnMarkFind : CMarkFind
     {
         /// <summary>
         /// 選択中の市区町村コード
@@ -79,7 +38,7 @@ namespace Torrorex
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public CTorrorexMarkFind()
+        public CRsnMarkFind()
         {
             InitializeComponent();
         }
@@ -102,12 +61,12 @@ namespace Torrorex
         /// </summary>
         /// <param name="cmn">共通情報</param>
         /// <returns>基底クラスの初期化結果</returns>
-        public override bool Init(CTorrorexCommon cmn)
+        public override bool Init(CRsnCommon cmn)
         {
             bool ret = base.Init(cmn);
 
             // 市区町村リストの設定
-            CTorrorexAttCmn.SetCmbBoxSelectCityList(this.cboCity, CTorrorexAttCmn.GetSelectCityList(m_Cmn));
+            CRsnAttCmn.SetCmbBoxSelectCityList(this.cboCity, CRsnAttCmn.GetSelectCityList(m_Cmn));
             m_SelectCityCode = m_Cmn.EditCityCode;
             this.cboCity.SelectedValue = m_SelectCityCode.ToString();
             this.cboCity.SelectedIndexChanged += new System.EventHandler(this.cboCity_SelectedIndexChanged);
@@ -319,14 +278,14 @@ namespace Torrorex
             this.cboCity.Size = new System.Drawing.Size(168, 20);
             this.cboCity.TabIndex = 28;
             // 
-            // CTorrorexMarkFind
+            // CRsnMarkFind
             // 
             this.Controls.Add(this.lblCity);
             this.Controls.Add(this.cboCity);
             this.Controls.Add(this.btnClose);
-            this.Name = "CTorrorexMarkFind";
+            this.Name = "CRsnMarkFind";
             this.Size = new System.Drawing.Size(464, 392);
-            this.VisibleChanged += new System.EventHandler(this.CTorrorexMarkFind_VisibleChanged);
+            this.VisibleChanged += new System.EventHandler(this.CRsnMarkFind_VisibleChanged);
             this.Controls.SetChildIndex(this.pnlMain, 0);
             this.Controls.SetChildIndex(this.btnClose, 0);
             this.Controls.SetChildIndex(this.cboCity, 0);
@@ -375,7 +334,7 @@ namespace Torrorex
             }
             catch (Exception ex)
             {
-                CTorrorexCommon.ShowErrMessage(ex);
+                CRsnCommon.ShowErrMessage(ex);
             }
         }
         private void MapCtrl1_MouseDown(object sender, MouseEventArgs e)
@@ -413,7 +372,7 @@ namespace Torrorex
                 }
             }
         }
-        private void CTorrorexMarkFind_VisibleChanged(object sender, System.EventArgs e)
+        private void CRsnMarkFind_VisibleChanged(object sender, System.EventArgs e)
         {
             if (m_Cmn != null)
             {
@@ -439,7 +398,7 @@ namespace Torrorex
             }
             catch (System.Exception ex)
             {
-                CTorrorexCommon.ShowErrMessage(ex);
+                CRsnCommon.ShowErrMessage(ex);
             }
         }
 

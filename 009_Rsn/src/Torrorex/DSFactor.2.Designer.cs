@@ -1,4 +1,4 @@
-namespace Torrorex {
+namespace Rsn {
     
     
     /// <summary>

@@ -1,9 +1,9 @@
-namespace Torrorex {
+namespace Rsn {
     
     
     public partial class DSFactor : global::System.Data.DataSet {
 
-        public partial class 直接格差率DataTable : global::Torrorex.Factor.FactorDetailsTBL, global::System.Collections.IEnumerable {
+        public partial class 直接格差率DataTable : global::Rsn.Factor.FactorDetailsTBL, global::System.Collections.IEnumerable {
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public static global::System.Xml.Schema.XmlSchemaComplexType GetTypedTableSchema(global::System.Xml.Schema.XmlSchemaSet xs) {
@@ -71,7 +71,7 @@ namespace Torrorex {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         [global::System.Serializable()]
         [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
-        public partial class 要因数値DataTable : global::Torrorex.Factor.FactorDetailsTBL, global::System.Collections.IEnumerable {
+        public partial class 要因数値DataTable : global::Rsn.Factor.FactorDetailsTBL, global::System.Collections.IEnumerable {
             
             private global::System.Data.DataColumn columnコード;
             
@@ -314,7 +314,7 @@ namespace Torrorex {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         [global::System.Serializable()]
         [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedTableSchema")]
-        public class 要因コードDataTable : global::Torrorex.Factor.FactorDetailsTBL, global::System.Collections.IEnumerable {
+        public class 要因コードDataTable : global::Rsn.Factor.FactorDetailsTBL, global::System.Collections.IEnumerable {
             
             private global::System.Data.DataColumn columnコード;
             

@@ -82,6 +82,7 @@ namespace Rsn.UIForm
 		}
 	}
 
+#if !RSNVIEW
     /// <summary>
     /// バラツキ率・スラズレ率編集クラス
     /// </summary>
@@ -434,4 +435,5 @@ namespace Rsn.UIForm
 			}
 		}
 	}
+#endif
 }

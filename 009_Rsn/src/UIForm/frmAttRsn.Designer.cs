@@ -462,7 +462,7 @@ namespace Rsn.UIForm
 			// 
 			// chkOldAttrDisp
 			// 
-			this.chkOldAttrDisp.BackColor = System.Windows.Forms.SystemColors.Control;
+			this.chkOldAttrDisp.BackColor = System.Drawing.SystemColors.Control;
 			this.chkOldAttrDisp.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
 			this.chkOldAttrDisp.Location = new System.Drawing.Point(8, 89);
 			this.chkOldAttrDisp.Name = "chkOldAttrDisp";
@@ -505,7 +505,7 @@ namespace Rsn.UIForm
 			// 
 			// pnlMain
 			// 
-			this.pnlMain.BackColor = System.Windows.Forms.SystemColors.Control;
+			this.pnlMain.BackColor = System.Drawing.SystemColors.Control;
 			this.pnlMain.Controls.Add(this.lblRsnJkoNo);
 			this.pnlMain.Controls.Add(this.label2);
 			this.pnlMain.Controls.Add(this.label10);

@@ -1,11 +1,10 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Data;
 using System.Windows.Forms;
 
 using Rsn;
-using ActiveMap;
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
 
 
@@ -95,7 +94,7 @@ namespace Rsn.UIForm
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.cuCheckAttr1 = new Rsn.UIForm.CUCheckAttr();
+            this.cuCheckAttr1 = new Rsn.CUCheckAttr();
             this.SuspendLayout();
             // 
             // cuCheckAttr1
@@ -107,9 +106,9 @@ namespace Rsn.UIForm
             this.cuCheckAttr1.Name = "cuCheckAttr1";
             this.cuCheckAttr1.Size = new System.Drawing.Size(680, 248);
             this.cuCheckAttr1.TabIndex = 0;
-            this.cuCheckAttr1.CheckAttrJump += new Rsn.UIForm.CUCheckAttr.CheckAttrJumpHandler(this.cuCheckAttr1_CheckAttrJump);
+            this.cuCheckAttr1.CheckAttrJump += new Rsn.CUCheckAttr.CheckAttrJumpHandler(this.cuCheckAttr1_CheckAttrJump);
             this.cuCheckAttr1.Load += new System.EventHandler(this.cuCheckAttr1_Load);
-            this.cuCheckAttr1.CheckAttrEdit += new Rsn.UIForm.CUCheckAttr.CheckAttrEditHandler(this.cuCheckAttr1_CheckAttrEdit);
+            this.cuCheckAttr1.CheckAttrEdit += new Rsn.CUCheckAttr.CheckAttrEditHandler(this.cuCheckAttr1_CheckAttrEdit);
             this.cuCheckAttr1.CheckAttrClose += new System.EventHandler(this.cuCheckAttr1_CheckAttrClose);
             // 
             // frmCheckAttr

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map;
 using Rsn;
 
 namespace Rsn.UIForm

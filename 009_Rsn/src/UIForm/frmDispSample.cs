@@ -28,7 +28,7 @@ namespace Rsn.UIForm {
         }
 
 		private void InitializeComponent() {
-            this.cDispSample1 = new Rsn.UIForm.CDispSample();
+            this.cDispSample1 = new Rsn.CDispSample();
             this.SuspendLayout();
             // 
             // cDispSample1

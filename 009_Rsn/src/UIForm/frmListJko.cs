@@ -6,22 +6,15 @@ using System.Data;
 using System.Windows.Forms;
 
 // MapCalc
-using ActiveMap.Calculate;
 
 // MapCommon
-using ActiveMap.Maps.MapCommon;
-using ActiveMap.Maps.MapCommon.NewMap;
-using ActiveMap.Maps.MapCommon.NewMap.Layers;
 
 // MapCache
-using ActiveMap.Maps.MapCache.NamesAndObjects;
 
 // MapObject
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
 
 // MapView
-using ActiveMap.Maps.MapView;
 
 namespace Rsn.UIForm
 {

@@ -16,7 +16,7 @@ namespace Rsn.UIForm
 		public System.Windows.Forms.Button btn_dispmap;
 		public System.Windows.Forms.Button btn_close;
 		private System.ComponentModel.IContainer components;
-		private Rsn.UIForm.CDataListCommon m_DataListCommon;
+		private Rsn.CDataListCommon m_DataListCommon;
 		public System.Windows.Forms.Button btnAttFactor;
 		private System.Windows.Forms.DataGrid RsnDataGrid;
 		public System.Windows.Forms.Button Prnbtn;

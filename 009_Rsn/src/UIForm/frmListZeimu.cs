@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Rsn.UIClass;
 namespace Rsn.UIForm
 {
 	public class frmListZeimu : System.Windows.Forms.Form

@@ -332,7 +332,7 @@ namespace Rsn.UIForm
             this.cmdInsertMHjn = new System.Data.OleDb.OleDbCommand();
             this.cmdSelectMHjn = new System.Data.OleDb.OleDbCommand();
             this.MapCtrl1 = new ActiveMap.Map.MapObject.MapCtrl();
-            this.dsRsn = new Rsn.UIForm.DSRsn();
+            this.dsRsn = new Rsn.DSRsn();
             this.menuItem19 = new System.Windows.Forms.MenuItem();
             this.mnuMemoView = new System.Windows.Forms.MenuItem();
             ((System.ComponentModel.ISupportInitialize)(this.dsRsn)).BeginInit();

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
 using System.Threading;
-using ActiveMap.SchemaType;
 using ActiveMap.Map.MapObject;
-using Rsn.UIControl;
 
 namespace Rsn.UIForm
 {

@@ -7,11 +7,7 @@ using System.Data.OleDb;
 using System.IO;
 using System.Resources;
 
-using ERImageLib;
 
-using ActiveMap;
-using ActiveMap.Common.Misc;
-using ActiveMap.Map.MapCommon;
 using ActiveMap.Map.MapObject;
 
 using Rsn.UIForm;

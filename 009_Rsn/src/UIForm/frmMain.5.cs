@@ -4,10 +4,8 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 
-using ActiveMap.Map.RemoteObject;
 using ActiveMap.Map.MapObject;
 
-using MapView;
 
 namespace Rsn.UIForm
 {

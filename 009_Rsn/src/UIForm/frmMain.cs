@@ -3,12 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.IO;
-using AmObject;
-using ActiveMap;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapLayer;
-using ActiveMap.Map.MapCache;
-using ActiveMap.Map.MapCalc;
 
 namespace Rsn.UIForm
 {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.IO;
 using System.Text;
-using ActiveMap.Map;
+using MapObject = ActiveMap.Map.MapObject;
 
 namespace Rsn.UIForm {
 	#region 地図データ初期化画面

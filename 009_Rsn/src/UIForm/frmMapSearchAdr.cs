@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ActiveMap;
 
 namespace Rsn.UIForm {
 	#region 地図表示市町村選択画面クラス定義

@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ActiveMap.Map.MapLayer;
 using ActiveMap.Map.MapObject;
-using RsnDao.Base;
 
 namespace Rsn.UIForm
 {

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using ActiveMap.Map.MapView.SpecialCtrl;
-using ActiveMap.Map;
 
 
 namespace Rsn.UIForm

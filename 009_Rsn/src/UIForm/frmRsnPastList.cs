@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using SIMA.Framework;
 
 namespace Rsn.UIForm
 {

@@ -3,9 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using MapCommon;
 
-using Data;
 
 namespace Rsn.UIForm
 {

@@ -5,9 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using MapCommon;
-using MapCache;
-using MapRemote;
 
 namespace Rsn.UIForm
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 
-using MapPrinter;
 using System.Timers;
 
 namespace Rsn.UIForm
