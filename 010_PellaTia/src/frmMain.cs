@@ -716,6 +716,8 @@ namespace PellaTia
 					}
 					else
 					{
+						// 上書きを選んだ移動先に同名のファイルがあればMoveは失敗するので先に消す
+						if(File.Exists(dist)) File.Delete(dist);
 						File.Move(f.FullName, dist);
 					}
 				}

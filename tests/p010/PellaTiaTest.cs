@@ -122,19 +122,22 @@ INSERT INTO AttMdbView VALUES('t', '{4}', 'k', 0, '13101', '{2}');", title, root
 		}
 
 		[Fact]
-		public void MoveChangesTheGroupFolder()
+		public void MoveOverAnOldCopyChangesTheGroupFolder()
 		{
 			string dest = Path.Combine(root, "mv");
-			Directory.CreateDirectory(dest);
+			string old = Path.Combine(dest, "AttMdb001", "13", "13101.mdb");
+			Directory.CreateDirectory(Path.GetDirectoryName(old));
+			File.WriteAllText(old, "old");
 			Run(d => d.On("frmTop", f => Dialogs.Click(f, "btnCopy"))
 				.On("frmMain", f => Dialogs.Click(f, "btnTitleList"))
 				.On("frmTitleList", f => { Dialogs.Get<ListBox>(f, "lstTitle").SelectedIndex = 0; Dialogs.Click(f, "btnOK"); })
 				.On("frmMain", f => { Dialogs.Get<RadioButton>(f, "rdoMove").Checked = true; Dialogs.Click(f, "btnSelectRootFolder"); })
 				.Folder(dest)
 				.On("frmMain", f => Dialogs.Click(f, "btnOpration"))
+				.Answer(DialogResult.Yes)
 				.Answer(DialogResult.OK)
 				.On("frmMain", f => Dialogs.Click(f, "btnExit")));
-			Assert.True(File.Exists(Path.Combine(dest, "AttMdb001", "13", "13101.mdb")));
+			Assert.Equal("R1", Dialogs.Sql(old, "SELECT 路線番号 FROM M_ROSEN;"));
 			Assert.False(Directory.Exists(Path.Combine(root, "AttMdb001")));
 			Assert.Equal(dest, Rsnk("SELECT RootPath FROM AttMdb WHERE Identity = '001';"));
 		}
