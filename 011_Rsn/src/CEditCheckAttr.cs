@@ -243,7 +243,7 @@ namespace Rsn
 			//カーソルをいじる
 			if(!m_bCursorKeep)
 			{
-				CRsnCommon.ChangeMouseScroollMode(MouseScroolMode.ScroolMove);
+				CRsnCommon.ChangeMouseScroollMode((int)MouseScroolMode.ScroolMove);
 			}
 			// Help is kept so that view-only mode keeps its pointer across restarts of the search.
 			if(d.MousePointer != Cursors.Help)

@@ -200,7 +200,7 @@ namespace Rsn
             d.ClearSelectItem();
             if (m_bCursorKeep == false)
             {
-                CRsnCommon.ChangeMouseScroollMode(ScroolMode.None);
+                CRsnCommon.ChangeMouseScroollMode((int)ScroolMode.None);
             }
             if (d.MousePointer != Cursors.Help)
             {

@@ -190,7 +190,7 @@ namespace Rsn
             map.ClearSelectItem();
             if (!m_bCursorKeep)
             {
-                CRsnCommon.ChangeMouseScroollMode(MouseScroollMultiType.Off);
+                CRsnCommon.ChangeMouseScroollMode((int)MouseScroollMultiType.Off);
             }
             if (map.MousePointer != Cursors.Help)
             {

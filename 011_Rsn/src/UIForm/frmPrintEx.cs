@@ -586,7 +586,7 @@ namespace Rsn.UIForm
 					return;
 
 				//用紙サイズに合わせて縦横の数を計算していただく
-				int	iNum	=  m_cPrin.GetKuwariCalcEx(cboPeper.SelectedItem.ToString()); 
+				int	iNum	=  m_cPrin.GetKuwariCalcEx(cboPeper.SelectedItem.ToString(), PrintSplitType.City, null); 
 				// Only counts of 2 or more proceed. 0 means no sheet layout fits the scale, and 1
 				// means the scale is too large for any split.
 				if(iNum == 0)

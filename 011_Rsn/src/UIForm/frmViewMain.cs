@@ -2317,7 +2317,7 @@ namespace Rsn.UIForm
             {
                 if (dispCityCode != 1)
                 {
-                    SetULayerDraw(dispCityCode);
+                    m_EditFigure.SetULayerDraw(dispCityCode);
                 }
             }
 
