@@ -218,8 +218,8 @@ namespace RosenInstall
 					if(Buff.StartsWith(ds))
 					{
 						int index = Buff.LastIndexOf(strip);
-						string targetfil = Buff.Remove(0,index);
-						Table[Down] = ds + targetDB.TargetPath + targetfil;
+						string targetfil = Buff.Remove(0,index + 1);
+						Table[Down] = ds + Path.Combine(targetDB.TargetPath, targetfil);
 					}
 				}
 				string DataSource = null;
@@ -908,7 +908,7 @@ namespace RosenInstall
 				coninfo["ファイルパス"] = m_TargetPath;
 				if(Convert.ToInt32(coninfo["種類"]) == 15)
 				{
-					coninfo["ファイルパス"] += "\\TOPOGRA";
+					coninfo["ファイルパス"] = Path.Combine(coninfo["ファイルパス"].ToString(), "TOPOGRA");
 				}
 				targetDB.M_MapFigureWrite(coninfo);
 				InstallFiles.Add(coninfo["ファイル名"].ToString(), coninfo);
@@ -959,7 +959,7 @@ namespace RosenInstall
 							coninfo["ファイルパス"] = targetDB.TargetPath;
 							if(Convert.ToInt32(coninfo["種類"]) == 15)
 							{
-								coninfo["ファイルパス"] += "\\TOPOGRA";
+								coninfo["ファイルパス"] = Path.Combine(coninfo["ファイルパス"].ToString(), "TOPOGRA");
 							}
 							targetDB.M_MapFigureWriteEx(coninfo, true);
 							CDictionary coninf = (CDictionary)InstallInfo["登録"];
@@ -986,7 +986,7 @@ namespace RosenInstall
 					coninfo["ファイルパス"] = targetDB.TargetPath;
 					if(Convert.ToInt32(coninfo["種類"]) == 15)
 					{
-						coninfo["ファイルパス"] += "\\TOPOGRA";
+						coninfo["ファイルパス"] = Path.Combine(coninfo["ファイルパス"].ToString(), "TOPOGRA");
 					}
 					targetDB.M_MapFigureWriteEx(coninfo, false);
 					CDictionary coninf3 = (CDictionary)InstallInfo["登録"];
@@ -1037,7 +1037,7 @@ namespace RosenInstall
 					coninfo.Add("種類", Convert.ToInt32(kind));
 					LocalPath = m_TargetPath;
 					if(Convert.ToInt32(kind) == 15)
-						LocalPath += "\\TOPOGRA";
+						LocalPath = Path.Combine(LocalPath, "TOPOGRA");
 					coninfo.Add("ローカルパス", LocalPath);
 					coninfo.Add("図数", Convert.ToInt32(odr["図数"].ToString()));
 					coninfo.Add("デフォルト文字サイズ", "1");
@@ -4454,7 +4454,7 @@ namespace RosenInstall
 			#region リストがある場合、更新
 			else
 			{
-				ssql.Append("UPDATE MAP_VIEW SET ");
+				ssql.Append("UPDATE " + GetMapViewTableName(Year) + " SET ");
 				ssql.Append(" CODE = '");
 				ssql.Append(InstallInfo.strNewCode);
 				ssql.Append("'");
@@ -4489,7 +4489,7 @@ namespace RosenInstall
 					ssql.Append(",統廃合CODE = null");
 				}
 				ssql.Append(" WHERE CODE = '");
-				ssql.Append(InstallInfo.strTopoCityCode);
+				ssql.Append(InstallInfo.strNewCode);
 				ssql.Append("'");
 			}
 			#endregion

@@ -97,7 +97,7 @@ namespace RosenInstall
 		public string GetRsnKConStr()
 		{
             // RsnK.MDB is always looked up in the application startup folder.
-            return MDB_PROVIDER + this.m_BasePath + @"\RsnK.MDB";
+            return MDB_PROVIDER + Path.Combine(this.m_BasePath, "RsnK.MDB");
 		}
 		public string GetULayerConStr(int CityCode)
 		{

@@ -400,7 +400,7 @@ System.Diagnostics.Debug.WriteLine("********************************************
 		{
 			try
 			{
-				string MdbFile = Path.Combine(m_TargetPath,"Town.MDB");
+				string MdbFile = Path.Combine(m_TargetPath,"TOWN.MDB");
 				if(!System.IO.File.Exists(MdbFile))
 					return;
 
@@ -589,7 +589,7 @@ System.Diagnostics.Debug.WriteLine("********************************************
 			int cnt = 0;
 			foreach(string citycode in citycodelist)
 			{
-				mapmdb = System.IO.Path.Combine( System.IO.Path.Combine(m_SourcePath,citycode), "MapInfoR.mdb" );
+				mapmdb = System.IO.Path.Combine( System.IO.Path.Combine(m_SourcePath,citycode), "MAPINFOR.MDB" );
 				if( System.IO.File.Exists(mapmdb) )
 					cnt++;
 			}

@@ -25,7 +25,7 @@ namespace RosenInstall
 		private const string TOWN_MDB    = "TOWN.MDB";
 		private const string ULAYER_MDB  = "ULAYER.MDB";
 		private const string MAPTEMP_DIR = "MAPTEMP";
-		private const string RSNK_MDB    = "RSNK.MDB";
+		private const string RSNK_MDB    = "RsnK.MDB";
 
 		/// <summary>
 		/// This is the number of SetProgress calls one full run is divided into.
@@ -595,8 +595,8 @@ namespace RosenInstall
 				// because compaction must write to a file that does not yet exist. Only .MDB files
 				// directly in the target folder are compacted.
 				strTempName = "Temp" + info["Name"];
-				strTargetPath = m_TargetPath + "\\" + info["Name"];
-				strSourcePath = m_TargetPath + "\\" + strTempName;
+				strTargetPath = Path.Combine(m_TargetPath, info["Name"].ToString());
+				strSourcePath = Path.Combine(m_TargetPath, strTempName);
 
 				JRO.JetEngine jetEngine = new JetEngineClass();
 				File.Move(strTargetPath,strSourcePath);
@@ -687,7 +687,7 @@ namespace RosenInstall
 		private bool CheckULayFile(int ULayCDNo)
 		{
 
-			string strFolderName = m_SourcePath+"\\" + ULAY_DIR;
+			string strFolderName = Path.Combine(m_SourcePath, ULAY_DIR);
 			DirectoryInfo dir = new DirectoryInfo(strFolderName);
 			
 			// The only way out of this loop is for the folder to appear. Each pass asks the user
@@ -712,7 +712,7 @@ namespace RosenInstall
 		private bool CheckMapFile(int MapCDNo, string strCityCode)
 		{
 
-			string strFolderName = m_SourcePath + "\\" + strCityCode;
+			string strFolderName = Path.Combine(m_SourcePath, strCityCode);
 			DirectoryInfo dir = new DirectoryInfo(strFolderName);
 			
 			while (dir.Exists == false)
@@ -738,7 +738,7 @@ namespace RosenInstall
 
 			if (SubDir.Length > 0)
 			{
-                sourcepath = m_SourcePath + "\\" + SubDir;
+                sourcepath = Path.Combine(m_SourcePath, SubDir);
 			}
 			else
 			{
@@ -763,8 +763,8 @@ namespace RosenInstall
             // eight digits.
             strDate = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00");
 
-            strDirName = m_TargetPath + "\\MapTemp\\14\\" + strDate;
-            strTargetPath = m_TargetPath + "\\MapTemp\\14";
+            strDirName = Path.Combine(Path.Combine(Path.Combine(m_TargetPath, "MapTemp"), "14"), strDate);
+            strTargetPath = Path.Combine(Path.Combine(m_TargetPath, "MapTemp"), "14");
 
             DirectoryInfo dir1 = new DirectoryInfo(strDirName);
             DirectoryInfo dir2 = new DirectoryInfo(strTargetPath);
@@ -801,7 +801,7 @@ namespace RosenInstall
 			//インストールフォルダにコピー
 			m_LogBuffer.Append("ｲﾝｽﾄｰﾙﾌｫﾙﾀﾞへｺﾋﾟｰ\n");
 
-			index = SourceFile.LastIndexOf("\\");
+			index = SourceFile.LastIndexOf(Path.DirectorySeparatorChar);
 			DirPath=SourceFile.Remove(index,SourceFile.Length-index);
 
 			string targetdir = m_InstallTempPath + DirPath.Replace(sourcepath,"");
@@ -893,14 +893,14 @@ namespace RosenInstall
 
 			if (SubDir.Length > 0)
 			{
-				sourcepath = m_SourcePath + "\\" + SubDir;
+				sourcepath = Path.Combine(m_SourcePath, SubDir);
 			}
 			else
 			{
 				sourcepath = m_SourcePath;
 			}
 
-			index = SourceFile.LastIndexOf("\\");
+			index = SourceFile.LastIndexOf(Path.DirectorySeparatorChar);
 			DirPath=SourceFile.Remove(index,SourceFile.Length-index);
 
 			string targetdir = m_TargetPath + DirPath.Replace(sourcepath,"");
@@ -924,7 +924,7 @@ namespace RosenInstall
                 sourcepath = m_SourcePath;
                 string SourceCopyPathTemp = SourceFile.ToUpper();
                 index = SourceCopyPathTemp.LastIndexOf(MAPTEMP_DIR);
-                DirPath = SourceFile.Remove(index, SourceFile.Length - index) + "\\MAPTEMP";
+                DirPath = SourceFile.Remove(index, SourceFile.Length - index) + Path.DirectorySeparatorChar + "MAPTEMP";
                 targetdir = m_TargetPath + DirPath.Replace(sourcepath, "");
                 DirAttri(targetdir);
                 m_bMapTempCopyFlg = true;
@@ -999,14 +999,14 @@ namespace RosenInstall
 
 			if (SubDir.Length > 0)
 			{
-				sourcepath = m_SourcePath + "\\" + SubDir;
+				sourcepath = Path.Combine(m_SourcePath, SubDir);
 			}
 			else
 			{
 				sourcepath = m_SourcePath;
 			}
 
-			index = SourceFile.LastIndexOf("\\");
+			index = SourceFile.LastIndexOf(Path.DirectorySeparatorChar);
 			DirPath=SourceFile.Remove(index,SourceFile.Length-index);
 
 			string targetdir = m_TargetPath + DirPath.Replace(sourcepath,"");
@@ -1292,9 +1292,9 @@ namespace RosenInstall
 							//地図データ
 							
 							//インストール作業用パス
-                            string targetfile = file.FullName.Replace(m_SourcePath + "\\" + SubPath + "\\", "");
+                            string targetfile = file.FullName.Replace(Path.Combine(m_SourcePath, SubPath) + Path.DirectorySeparatorChar, "");
 							//作業用パスからTOPOGRAを削除
-							string Subfolder  = targetfile.Replace("TOPOGRA\\","");
+							string Subfolder  = targetfile.Replace("TOPOGRA" + Path.DirectorySeparatorChar,"");
 							
 							//除外データの作成
 							CDictionary ExceptFile=(CDictionary)InstallInfo["除外"];
@@ -1459,7 +1459,7 @@ namespace RosenInstall
 			this.SetSubProgress(0);
 
 			//インストール情報作成
-			string strFolderName = m_SourcePath + "\\" + ULAY_DIR;
+			string strFolderName = Path.Combine(m_SourcePath, ULAY_DIR);
 			DirectoryInfo dir = new DirectoryInfo(strFolderName);
 			if (dir.Exists == true)
 			{
@@ -1873,7 +1873,7 @@ namespace RosenInstall
 
 		private void OutputLog()
 		{
-            string strPathName = m_TargetAppPath + "\\" + "Install.log";
+            string strPathName = Path.Combine(m_TargetAppPath, "Install.log");
             StreamWriter LogFile=new StreamWriter(strPathName,false,System.Text.Encoding.GetEncoding("SHIFT_JIS"));
 			m_LogBuffer.Replace("\n","\r\n");
 			LogFile.Write(m_LogBuffer.ToString());
@@ -2052,15 +2052,15 @@ namespace RosenInstall
             }
 
             //インストール先の定義を取得
-            string strDataFolder = this.m_TargetDataPath +			//データフォルダ格納場所
-                "\\" + ULAY_DIR +			//ATTMDB
-                this.m_Year +		//年度
-                "\\" + strTopoCode;		//都道府県
+            string strDataFolder = Path.Combine(Path.Combine(this.m_TargetDataPath,			//データフォルダ格納場所
+                ULAY_DIR +			//ATTMDB
+                this.m_Year),		//年度
+                strTopoCode);		//都道府県
 
             // Year is appended to ATTMDB with no separator. For example, data path D, year Y and
             // prefecture 13 give D\ATTMDBY\13\13ULayer.MDB.
-            string strTargetPath = strDataFolder +		//都道府県単位のディレクトリ
-                "\\" + strTopoCode + ULAY_MDB;		//ULayer.mdb
+            string strTargetPath = Path.Combine(strDataFolder,		//都道府県単位のディレクトリ
+                strTopoCode + ULAY_MDB);		//ULayer.mdb
 
 
             //インストール情報作成
@@ -2849,7 +2849,7 @@ namespace RosenInstall
 				m_TargetPath = value;
 				// Setting TargetPath also moves InstallTemp, so it must be set before copying
 				// starts.
-				m_InstallTempPath = m_TargetPath + "\\InstallTemp";
+				m_InstallTempPath = Path.Combine(m_TargetPath, "InstallTemp");
 			}
 			get
 			{

@@ -22,7 +22,7 @@ namespace RosenInstall
 		/// <summary>
 		/// RSNファイル名
 		/// </summary>
-		private const string RSNK_MDB = "RSNK.MDB";
+		private const string RSNK_MDB = "RsnK.MDB";
 		/// <summary>
 		/// RSNKファイル名
 		/// </summary>
@@ -30,7 +30,7 @@ namespace RosenInstall
 		/// <summary>
 		/// MapInfoRファイル名
 		/// </summary>
-		private const string MAPINFO_MDB = "MapInfoR.MDB";
+		private const string MAPINFO_MDB = "MAPINFOR.MDB";
 		/// <summary>
 		/// MapInfoRファイル名（配布元）
 		/// </summary>
@@ -1667,7 +1667,7 @@ namespace RosenInstall
             System.IO.DirectoryInfo info = new System.IO.DirectoryInfo(Path);
             string drive = info.Root.Name;
             // Keeps only the drive letter and colon, for example "C:" from "C:\".
-            drive = drive.Substring(0, 2);
+            drive = drive.Substring(0, Math.Min(2, drive.Length));
             long freeSpace = CReadIniFile.GetDiskFreeSpace(drive);
             // Bytes are converted to whole MB with truncation. Example: 1,572,864,000 bytes gives
             // 1500.

@@ -1,0 +1,1 @@
+RsnK.MDB.sql

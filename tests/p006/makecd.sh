@@ -1,0 +1,66 @@
+#!/bin/sh
+# Makes a small install CD folder for RosenInstall (006): two cities of Tokyo (13101, 13102), each with its map
+# information (MAPINFOR.MDB), town data (TOWN.MDB) and one map file, the prefecture's user layer and the cities'
+# attribute databases (ATTMDB\13), the setup files. Usage: makecd.sh <bin folder> <new CD folder>
+set -e
+BIN=$1; CD=$2
+mkdir -p "$CD/ATTMDB/13"
+printf '[MAP]\r\nIdentity=2601\r\nTitle=TestMap\r\n[DATA]\r\nIdentity=2601\r\n' > "$CD/SETUP.INI"
+printf '2601,テスト年度\r\n13,13101,東京都,千代田区,13101,千代田区,9,1,1,1\r\n13,13102,東京都,中央区,13102,中央区,9,1,1,1\r\n' \
+	| iconv -f UTF-8 -t SHIFT_JIS > "$CD/SETUP.DAT"
+sqlite3 "$CD/CITYRECT.MDB" < "$BIN/../data/CITYRECT.mdb.sql"
+sqlite3 "$CD/CITYRECT.MDB" "INSERT INTO 市区町村範囲 VALUES (13101,1000,1000,2000,2000),(13102,2000,1000,3000,2000);"
+sqlite3 "$CD/MapSize.mdb" "CREATE TABLE TOWNⅡ (Identity VARCHAR(4), 市区町村コード VARCHAR(5), DSPサイズ INTEGER, サイズ INTEGER);
+	INSERT INTO TOWNⅡ VALUES ('2601','13101',10,20),('2601','13102',10,30);"
+for C in 13101 13102; do
+	N=${C#13}; X=$(( (N - 100) * 1000 ))
+	mkdir -p "$CD/$C/TOPOGRA"
+	printf 'MAP %s\n' $C > "$CD/$C/TOPOGRA/$C.MAP"
+	cp "$BIN/MapInfoR.dat" "$CD/$C/MAPINFOR.MDB"
+	sqlite3 "$CD/$C/MAPINFOR.MDB" "
+	INSERT INTO 接続情報 VALUES (1,'TOWN','Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\MAP\\TOWN.MDB;Mode=Read');
+	INSERT INTO 図 VALUES ('$C.MAP','C:\\MAP\\TOPOGRA',$N,9,15,20240401,'$C',NULL,NULL,NULL,$X,1000,$X,2000,$((X+1000)),1000,$((X+1000)),2000);
+	INSERT INTO 市区町村範囲 VALUES ($C,$X,1000,$((X+1000)),2000);
+	INSERT INTO 地図種類 VALUES (15,'広域地図','20240401','C:\\MAP\\TOPOGRA',1,1,0,0,0,0,1,0.05,10,1,$X,1000,$((X+1000)),2000);
+	INSERT INTO 地図レイヤ VALUES (15,1,1,0,0);"
+	sqlite3 "$CD/$C/TOWN.MDB" "
+	CREATE TABLE 行政界管理 (座標系 SMALLINT, 代表図番号 INTEGER, 代表属性番号 INTEGER, グループ図番号 INTEGER, グループ属性番号 INTEGER);
+	CREATE TABLE 市区町村 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
+	CREATE TABLE 大字 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
+	CREATE TABLE 字丁目 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
+	CREATE TABLE 街区 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER, 街区コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
+	CREATE TABLE 目標物 (座標系 SMALLINT, 図番号 INTEGER, 図内属性番号 INTEGER, 別記内属性番号 INTEGER, 拡張市区町村コード INTEGER);
+	CREATE TABLE 都道府県 (都道府県コード SMALLINT, 都道府県名 VARCHAR(8));
+	CREATE TABLE 特別行政界 (都道府県コード SMALLINT, 特別行政界コード SMALLINT);
+	CREATE TABLE 属性管理 (属性番号 INTEGER);
+	CREATE TABLE 属性情報データ (データファイル VARCHAR(255), 都道府県市区町村コード INTEGER);
+	INSERT INTO 行政界管理 VALUES (9,$N,1,$N,1);
+	INSERT INTO 市区町村 VALUES (13,0,$N,$N,1,9);
+	INSERT INTO 大字 VALUES (13,0,$N,1,$N,2,9);
+	INSERT INTO 都道府県 VALUES (13,'東京都');"
+	sqlite3 "$CD/ATTMDB/13/$C.mdb" "
+	CREATE TABLE M_ROSEN (EL VARCHAR(31), LINKCODE INTEGER, 路線番号 VARCHAR(10), 路線価格 INTEGER);
+	CREATE TABLE M_HYOJN (EL VARCHAR(31), LINKCODE INTEGER, 標準宅地番号 VARCHAR(10), 価格 INTEGER);
+	CREATE TABLE M_RUIJI (EL VARCHAR(31), LINKCODE INTEGER, JkoNo VARCHAR(10));
+	CREATE TABLE M_CHOSA (EL VARCHAR(31), LINKCODE INTEGER);
+	CREATE TABLE M_KOUJI1 (EL VARCHAR(31), LINKCODE INTEGER);
+	CREATE TABLE M_KOUJI2 (EL VARCHAR(31), LINKCODE INTEGER);
+	CREATE TABLE M_KOUJI3 (EL VARCHAR(31), LINKCODE INTEGER);
+	CREATE TABLE M_SOUZOKU (EL VARCHAR(31), LINKCODE INTEGER);
+	CREATE TABLE S_InvDay (CODE VARCHAR(5), InvDay VARCHAR(20), ChikaInvDay VARCHAR(20), ChikaPubDay VARCHAR(20));
+	CREATE TABLE S_SozokDay (CODE VARCHAR(5), SozokDay VARCHAR(20));
+	INSERT INTO M_ROSEN VALUES ('R-A0000000$((2*N-201))',$((2*N-201)),'$N-1',100000),('R-A0000000$((2*N-200))',$((2*N-200)),'$N-2',120000);
+	INSERT INTO S_InvDay VALUES ('$C','R6.1.1','R5.7.1','R6.1.1');"
+done
+# The prefecture's user layer: for each city two road-price lines (layer 14) with their points, texts and groups
+# (地物); link codes run on over the cities (13101: 1-2, 13102: 3-4) as the attribute rows above.
+cp "$BIN/ULayer.DAT" "$CD/ATTMDB/13/13ULayer.MDB"
+for C in 13101 13102; do
+	N=${C#13}; X=$(( (N - 100) * 1000 )); A=$((2*N-201)); B=$((2*N-200))
+	sqlite3 "$CD/ATTMDB/13/13ULayer.MDB" "
+	INSERT INTO LINE14 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,PTCOUNT,FLGDRAW,NAME) VALUES ($X,1100,$((X+500)),1100,$A,2,$C,'$N-1'),($X,1200,$((X+500)),1200,$B,2,$C,'$N-2');
+	INSERT INTO LINE14_PT (CODE,SUBCODE,PTX0,PTY0,PTX1,PTY1) VALUES ($A,0,$X,1100,$((X+500)),1100),($B,0,$X,1200,$((X+500)),1200);
+	INSERT INTO TEXT14 (LINKCODE,STRTEXT,FLGDRAW) VALUES ($A,'100',$C),($B,'120',$C);
+	INSERT INTO GROUP14 (LINKCODE,PARENTCODE,FLGDRAW) VALUES ($A,0,$C),($B,0,$C);
+	INSERT INTO GROUP14_EL VALUES ($A,1,$A,0,0,$C),($A,5,$A,0,0,$C),($B,1,$B,0,0,$C),($B,5,$B,0,0,$C);"
+done
