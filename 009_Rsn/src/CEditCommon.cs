@@ -2744,7 +2744,7 @@ namespace Rsn
 
             ArrayList dis = new ArrayList();
 
-            double dHoseiX, dHoseiY;
+            double dHoseiX = 0, dHoseiY = 0;
             double dHalfWidth, dHalfHeight;
             double dis_buff = 0;
             double angle_buff = 0;
@@ -2775,7 +2775,7 @@ namespace Rsn
 
 
             // 図形補正値取得
-            CMapCalc.GetHosei(Point, out dHoseiX, out dHoseiY);
+            CMapCalc.GetHosei(Point, ref dHoseiX, ref dHoseiY);
             //補正飲み図形
             Reversible_Convertpoint(1, distinctPoint, BeforeconPoint, dHoseiX, dHoseiY);
 

@@ -34,7 +34,7 @@ namespace Rsn.UIForm
         {
             get
             {
-                return this.DAMRuiji;
+                return this.daMRuiji;
             }
         }
         #endregion
