@@ -216,6 +216,8 @@ namespace Rsn
 			// Default AttMdb location; InitAttMdbViewMain may later replace it with a root path
 			// read from the database.
 			m_AttMdbFullPath = m_BasePath + Path.DirectorySeparatorChar + CRsnCommon.ATT_MDB;
+			// 使用するデータグループ（AttMdb の RootPath・Identity）から属性フォルダ・MAP_VIEW・背景図を決める
+			InitAttMdbViewMain();
 			m_Mode = OpMode.None;
 			m_ColorLight = Color.Silver;
 			m_MapAttrs = new CMapAttrInfos();
@@ -1078,7 +1080,7 @@ namespace Rsn
 					if( viewIdentity == row["Identity"].ToString().Trim() ) {
 						strPath	= row["RootPath"].ToString();
 						Identity = row["Identity"].ToString();
-						m_AttMdbFullPath = strPath + @"\AttMdb" + Identity;
+						m_AttMdbFullPath = Path.Combine(strPath, "AttMdb" + Identity);
 						m_MapViewTblName = "MAP_VIEW" + Identity;
 						//背景図のIdentityも取得する
 						m_MapIdentity =  GetMapIdentity(Identity);
@@ -1100,7 +1102,7 @@ namespace Rsn
 					if( "0052" == row["Identity"].ToString().Trim() ) {
 						strPath	= row["RootPath"].ToString();
 						Identity = row["Identity"].ToString();
-						m_AttMdbFullPath = strPath + @"\AttMdb" + Identity;
+						m_AttMdbFullPath = Path.Combine(strPath, "AttMdb" + Identity);
 						m_MapViewTblName = "MAP_VIEW" + Identity;
 						//背景図のIdentityも取得する
 						m_MapIdentity =  GetMapIdentity(Identity);
@@ -1108,7 +1110,7 @@ namespace Rsn
 					}
 				}
 			}
-			m_AttMdbFullPath = strPath + @"\AttMdb" + Identity;
+			m_AttMdbFullPath = Path.Combine(strPath, "AttMdb" + Identity);
 			m_MapViewTblName = "MAP_VIEW" + Identity;
 			//背景図のIdentityも取得する
 			m_MapIdentity =  GetMapIdentity(Identity);
