@@ -8,7 +8,8 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Data.OleDb;
+using System.Data.Common;
+using System.Reflection;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
@@ -42,7 +43,7 @@ namespace ActiveMap.Map.MapObject
 
 		public static string MakeLinkCode(int layerNo, FigureType type, int code)
 		{
-			return MakeLinkCode(layerNo, MakeLinkCode((UFigureType)(int)type, code, false));
+			return MakeLinkCode(layerNo, MakeLinkCode(ToUFigureType(type), code, false));
 		}
 
 		/// <summary>"14-G00000012" → 14, "G00000012"</summary>
@@ -97,7 +98,20 @@ namespace ActiveMap.Map.MapObject
 
 		public static FigureType GetFigureType(UFigureType type)
 		{
-			return (FigureType)(int)type;
+			if (type == UFigureType.None) return FigureType.None;
+			if (type == UFigureType.Group) return FigureType.Group;
+			if (type == UFigureType.Polygon) return FigureType.Polygon;
+			if (type == UFigureType.Rect) return FigureType.Rect;
+			return (FigureType)(100 + (int)type);
+		}
+
+		internal static UFigureType ToUFigureType(FigureType type)
+		{
+			for (UFigureType t = UFigureType.Line; t <= UFigureType.Group; t++)
+			{
+				if (GetFigureType(t) == type) return t;
+			}
+			return UFigureType.None;
 		}
 
 		/// <summary>データベースに保存する前の（地図上だけの）図形か</summary>
@@ -187,10 +201,18 @@ namespace ActiveMap.Map.MapObject
 			return value == null || value is DBNull || value.ToString().Length == 0;
 		}
 
-		/// <summary>接続先にテーブルがあるか</summary>
-		public static bool CheckTableExist(OleDbConnection con, string table)
+		/// <summary>
+		/// 接続先にテーブルがあるか。接続は呼び出し側の OleDbConnection（各プログラムが Jet の代わりを
+		/// 自分に持つので、その GetOleDbSchemaTable を名前で呼ぶ）。
+		/// </summary>
+		public static bool CheckTableExist(DbConnection con, string table)
 		{
-			DataTable dt = con.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, table, null });
+			Type t = con.GetType();
+			Type guids = t.Assembly.GetType(t.Namespace + ".OleDbSchemaGuid");
+			MethodInfo m = t.GetMethod("GetOleDbSchemaTable");
+			if (guids == null || m == null) return false;
+			object tables = guids.GetField("Tables").GetValue(null);
+			DataTable dt = (DataTable)m.Invoke(con, new object[] { tables, new object[] { null, null, table, null } });
 			try
 			{
 				foreach (DataRow r in dt.Rows)
@@ -494,6 +516,8 @@ namespace ActiveMap.Map.MapObject
 		public void ConvertMap(int x, int y, ref int cx, ref int cy) { cx = x; cy = y; }
 		/// <summary>地図座標 → XY（点をそのまま書き換える）</summary>
 		public void ConvertMap(IVertex v) { }
+		/// <summary>地図座標 → XY（矩形をそのまま書き換える）</summary>
+		public void ConvertMap(IRect r) { }
 		/// <summary>XY → 地図座標</summary>
 		public void ReConvertMap(int x, int y, ref int cx, ref int cy) { cx = x; cy = y; }
 	}

@@ -26,16 +26,16 @@ namespace ActiveMap.Map.MapObject
 		bool MoveDrawLayer(MapNoMode mapNo, ZukeiMode mode, int layerNo, out bool draw);
 	}
 
-	/// <summary>ユーザレイヤ図形の表示可否（図形名で判定）</summary>
+	/// <summary>ユーザレイヤ図形の表示可否（リンクコードで判定）</summary>
 	public interface IULayerVisibleFilter
 	{
-		bool VisibleFilter(string name);
+		bool VisibleFilter(string linkCode);
 	}
 
 	/// <summary>ユーザレイヤ編集の通知先</summary>
 	public interface IULayerEditInfo
 	{
-		void EditULayer(CULayerEditContents contents);
+		bool EditULayer(CULayerEditContents contents);
 	}
 
 	/// <summary>編集中図形の頂点の描き方</summary>
@@ -56,17 +56,25 @@ namespace ActiveMap.Map.MapObject
 		public int Progress { get; internal set; }
 		public int MaxCnt { get; internal set; }
 		public int LayerNo { get; internal set; }
-		public MIUpdateMode Mode { get; internal set; }
-		public string Message { get; internal set; } = "";
+		public MakeCacheMode Mode { get; internal set; }
+		/// <summary>背景地図の種類（背景地図のキャッシュのときだけ）</summary>
+		public CZuInfo ZuData { get; internal set; }
 	}
 	public delegate void MakeCacheEventHandler(object sender, MakeCacheEventArgs e);
 
 	/// <summary>リンクコードの付け替え（保存前の仮コード→保存後のコード）</summary>
 	public class CULinkCode
 	{
-		public CULinkCode(string before, string after) { BeforeCode = before; AfterCode = after; }
-		public string BeforeCode { get; }
+		internal CULinkCode(ULayerEditMode mode, string before, string after, CIRect rect)
+		{
+			EditMode = mode; BeforeCode = before; AfterCode = after; AfterRect = new CIRect(rect);
+		}
+		public ULayerEditMode EditMode { get; }
+		/// <summary>保存前のコード（"#G00000003" など、レイヤ番号なし）</summary>
+		internal string BeforeCode { get; }
+		/// <summary>保存後のコード（"G00000012" など、レイヤ番号なし）</summary>
 		public string AfterCode { get; }
+		public CIRect AfterRect { get; }
 	}
 
 	/// <summary>ユーザレイヤをデータベースへ書いたとき</summary>
@@ -98,25 +106,25 @@ namespace ActiveMap.Map.MapObject
 
 	public class SelectItemResultEventArgs : EventArgs
 	{
-		public SelectItemResultEventArgs(CAMObjects items, SelectModeEnum mode) { SelectItem = items; SelectMode = mode; }
-		public CAMObjects SelectItem { get; }
+		public SelectItemResultEventArgs(CAMObject item, SelectModeEnum mode) { SelectItem = item; SelectMode = mode; }
+		public CAMObject SelectItem { get; }
 		public SelectModeEnum SelectMode { get; }
 	}
 	public delegate void SelectItemResultEventHandler(object sender, SelectItemResultEventArgs e);
 
 	public class ItemResultEventArgs : EventArgs
 	{
-		public ItemResultEventArgs(CAMObjects items) { AMObjects = items; }
-		public CAMObjects AMObjects { get; }
+		public ItemResultEventArgs(CAMObject[] items) { AMObjects = items; }
+		public CAMObject[] AMObjects { get; }
 	}
 	public delegate void ItemResultEventHandler(object sender, ItemResultEventArgs e);
 
 	public class ChangeModeEventArgs : EventArgs
 	{
-		public ChangeModeEventArgs(OperationMode before, OperationMode mode, SubModeEnum sub) { BeforeMode = before; Mode = mode; SubMode = sub; }
+		public ChangeModeEventArgs(OperationMode before, OperationMode mode, int sub) { BeforeMode = before; Mode = mode; SubMode = sub; }
 		public OperationMode BeforeMode { get; }
 		public OperationMode Mode { get; }
-		public SubModeEnum SubMode { get; }
+		public int SubMode { get; }
 	}
 	public delegate void ChangeModeEventHandler(object sender, ChangeModeEventArgs e);
 
@@ -136,7 +144,7 @@ namespace ActiveMap.Map.MapObject
 		/// <summary>用紙上の地図の枠（印刷単位）</summary>
 		public Rectangle rtPrint { get; internal set; }
 		/// <summary>用紙上の地図の枠（印刷単位）</summary>
-		public Rectangle rtMap { get; internal set; }
+		public CIRect rtMap { get; internal set; }
 		/// <summary>印刷した地図の範囲（地図座標）</summary>
 		public CIRect rtMapPos { get; internal set; }
 		public SelectModeEnum SelectMode { get; internal set; }

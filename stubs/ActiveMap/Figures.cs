@@ -95,29 +95,47 @@ namespace ActiveMap.Map.MapObject
 		public override string ToString() { return m_LinkCode; }
 	}
 
-	/// <summary>図形の集まり</summary>
+	/// <summary>図形の集まり。添字は 1 から Count まで。</summary>
 	public class CAMObjects : CollectionBase
 	{
 		public CAMObjects() { }
 
 		public CAMObject this[int index]
 		{
-			get { return (CAMObject)List[index]; }
-			set { List[index] = value; }
+			get { return (CAMObject)List[index - 1]; }
+			set { List[index - 1] = value; }
 		}
 
-		public int Add(CAMObject am) { return List.Add(am); }
-		public int IndexOf(CAMObject am) { return List.IndexOf(am); }
+		public int Add(CAMObject am) { return List.Add(am) + 1; }
+		public void Remove(CAMObject am) { List.Remove(am); }
+
+		/// <summary>位置（1 から、無ければ 0）</summary>
+		public int IndexOf(CAMObject am) { return List.IndexOf(am) + 1; }
+
+		/// <summary>リンクコードの位置（1 から、無ければ 0）</summary>
+		public int IndexOf(string linkCode)
+		{
+			for (int i = 0; i < List.Count; i++)
+			{
+				if (((CAMObject)List[i]).LinkCode == linkCode) return i + 1;
+			}
+			return 0;
+		}
 
 		/// <summary>同じリンクコードの図形があるか</summary>
-		public bool Exist(CAMObject am)
+		public bool Exist(string linkCode) { return IndexOf(linkCode) > 0; }
+
+		public bool Exist(CAMObject am) { return am != null && (List.Contains(am) || Exist(am.LinkCode)); }
+
+		/// <summary>指定種別（CAMObject.Type）の図形を集める</summary>
+		public CAMObjects Search(FigureType type)
 		{
-			if (am == null) return false;
+			CAMObjects ret = new CAMObjects();
 			foreach (CAMObject o in List)
 			{
-				if (o == am || o.LinkCode == am.LinkCode) return true;
+				if (o.Type == type) ret.Add(o);
 			}
-			return false;
+			return ret;
 		}
 
 		/// <summary>指定種別のユーザレイヤ図形を集める</summary>
@@ -131,7 +149,16 @@ namespace ActiveMap.Map.MapObject
 			return ret;
 		}
 
-		public void Sort(IComparer comparer) { InnerList.Sort(comparer); }
+		/// <summary>リンクコードの順に並べる</summary>
+		public void Sort() { InnerList.Sort(new LinkCodeOrder()); }
+
+		private class LinkCodeOrder : IComparer
+		{
+			public int Compare(object a, object b)
+			{
+				return string.CompareOrdinal(((CAMObject)a).LinkCode, ((CAMObject)b).LinkCode);
+			}
+		}
 	}
 
 	/// <summary>座標を１点持つユーザレイヤ図形（文字、記号、プロット）</summary>
@@ -207,23 +234,28 @@ namespace ActiveMap.Map.MapObject
 		}
 	}
 
-	/// <summary>文字</summary>
-	public class CUText : CULayerObject, IPointFigure
+	/// <summary>文字の共通属性</summary>
+	public abstract class CUTextCommon : CULayerObject
+	{
+		public Color ForeColor { get; set; } = Color.Black;
+		public Color BackColor { get; set; } = Color.Transparent;
+		public string FontName { get; set; } = "MS UI Gothic";
+		/// <summary>文字の高さ（地図単位）</summary>
+		public short Size { get; set; } = 30;
+		internal bool FontBold { get; set; }
+		public bool FontItalic { get; set; }
+		internal bool FontStrikethru { get; set; }
+		public bool FontUnderline { get; set; }
+		/// <summary>角度（0.1度単位、反時計回り）</summary>
+		public int Orientation { get; set; }
+	}
+
+	/// <summary>文字（X, Y は文字の左上）</summary>
+	public class CUText : CUTextCommon, IPointFigure
 	{
 		public int X { get; set; }
 		public int Y { get; set; }
 		public string Text { get; set; } = "";
-		/// <summary>文字の高さ（地図単位）</summary>
-		public short Size { get; set; } = 30;
-		public Color ForeColor { get; set; } = Color.Black;
-		public Color BackColor { get; set; } = Color.Transparent;
-		public string FontName { get; set; } = "MS UI Gothic";
-		public bool Bold { get; set; }
-		public bool Italic { get; set; }
-		public bool Strikethru { get; set; }
-		public bool Underline { get; set; }
-		/// <summary>角度（0.1度単位）</summary>
-		public int Orientation { get; set; }
 		public bool Visible { get; set; } = true;
 		public override UFigureType Type { get { return UFigureType.TEXT; } }
 		IVertex IVertex.GetNewObject() { return new CIVertex(X, Y); }

@@ -19,6 +19,9 @@ namespace ActiveMap.Map.MapObject
 		int Top { get; set; }
 		int Right { get; set; }
 		int Bottom { get; set; }
+		int Width { get; }
+		int Height { get; }
+		void InflateClient(int dx, int dy);
 	}
 
 	/// <summary>地図上の１点</summary>
@@ -29,6 +32,7 @@ namespace ActiveMap.Map.MapObject
 
 		public CIVertex() { }
 		public CIVertex(int x, int y) { m_X = x; m_Y = y; }
+		public CIVertex(Point pt) { m_X = pt.X; m_Y = pt.Y; }
 
 		public virtual int X { get { return m_X; } set { m_X = value; } }
 		public virtual int Y { get { return m_Y; } set { m_Y = value; } }
@@ -48,6 +52,10 @@ namespace ActiveMap.Map.MapObject
 		{
 			m_Left = left; m_Top = top; m_Right = right; m_Bottom = bottom;
 		}
+		public CIRect(Rectangle rect)
+		{
+			m_Left = rect.Left; m_Top = rect.Top; m_Right = rect.Right; m_Bottom = rect.Bottom;
+		}
 		public CIRect(IRect rect)
 		{
 			if (rect != null)
@@ -63,6 +71,16 @@ namespace ActiveMap.Map.MapObject
 
 		public int Width { get { return Math.Abs(m_Right - m_Left); } }
 		public int Height { get { return Math.Abs(m_Top - m_Bottom); } }
+
+		public CIRect GetNewObject() { return new CIRect(this); }
+
+		/// <summary>上下左右に広げる（Top は大きい方へ）</summary>
+		public void InflateClient(int dx, int dy)
+		{
+			int l = Math.Min(m_Left, m_Right), r = Math.Max(m_Left, m_Right);
+			int t = Math.Max(m_Top, m_Bottom), b = Math.Min(m_Top, m_Bottom);
+			m_Left = l - dx; m_Right = r + dx; m_Top = t + dy; m_Bottom = b - dy;
+		}
 
 		public bool IsEmpty { get { return m_Left == 0 && m_Top == 0 && m_Right == 0 && m_Bottom == 0; } }
 
@@ -91,11 +109,18 @@ namespace ActiveMap.Map.MapObject
 		public CVertices ToVertices()
 		{
 			CVertices v = new CVertices();
+			ToVertices(v);
+			return v;
+		}
+
+		/// <summary>左上から時計回りの４点を v に入れる</summary>
+		public void ToVertices(CVertices v)
+		{
+			v.Clear();
 			v.Add(m_Left, m_Top);
 			v.Add(m_Right, m_Top);
 			v.Add(m_Right, m_Bottom);
 			v.Add(m_Left, m_Bottom);
-			return v;
 		}
 
 		public CIVertex GetCenter()
@@ -116,6 +141,15 @@ namespace ActiveMap.Map.MapObject
 		{
 			return Math.Min(r.Left, r.Right) <= Math.Max(m_Left, m_Right) && Math.Max(r.Left, r.Right) >= Math.Min(m_Left, m_Right)
 				&& Math.Min(r.Top, r.Bottom) <= Math.Max(m_Top, m_Bottom) && Math.Max(r.Top, r.Bottom) >= Math.Min(m_Top, m_Bottom);
+		}
+
+		/// <summary>外接矩形（空の矩形は無視）</summary>
+		public static CIRect operator |(CIRect a, CIRect b)
+		{
+			CIRect r = new CIRect(a);
+			if (a == null || a.IsEmpty) return new CIRect(b);
+			if (b != null && !b.IsEmpty) r.MergeClient(b);
+			return r;
 		}
 
 		public override string ToString() { return "(" + m_Left + "," + m_Top + ")-(" + m_Right + "," + m_Bottom + ")"; }
@@ -183,32 +217,27 @@ namespace ActiveMap.Map.MapObject
 			foreach (IVertex vt in m_List) dst.Add(vt.GetNewObject());
 		}
 
-		/// <summary>点列の外接矩形</summary>
-		public CIRect GetRect()
+		/// <summary>点を System.Drawing.Point の配列にする</summary>
+		public Point[] GetPoints()
 		{
-			CIRect r = new CIRect();
-			if (m_List.Count == 0) return r;
-			int l = int.MaxValue, t = int.MinValue, rr = int.MinValue, b = int.MaxValue;
-			foreach (IVertex v in m_List)
-			{
-				l = Math.Min(l, v.X); rr = Math.Max(rr, v.X);
-				b = Math.Min(b, v.Y); t = Math.Max(t, v.Y);
-			}
-			return new CIRect(l, t, rr, b);
+			Point[] p = new Point[m_List.Count];
+			for (int i = 0; i < p.Length; i++) p[i] = new Point(((IVertex)m_List[i]).X, ((IVertex)m_List[i]).Y);
+			return p;
 		}
 
 		public IEnumerator GetEnumerator() { return m_List.GetEnumerator(); }
 	}
 
-	/// <summary>点列のリスト（多重ポリゴンの穴など）</summary>
+	/// <summary>点列のリスト（ポリゴンの穴など）。添字は 1 から。</summary>
 	public class CVerticesList : CollectionBase
 	{
 		public CVertices this[int index]
 		{
-			get { return (CVertices)List[index]; }
-			set { List[index] = value; }
+			get { return (CVertices)List[index - 1]; }
+			set { List[index - 1] = value; }
 		}
-		public int Add(CVertices v) { return List.Add(v); }
+		public int Add(CVertices v) { return List.Add(v) + 1; }
+		public void Delete(int index) { List.RemoveAt(index - 1); }
 	}
 
 	/// <summary>整数のリスト（レイヤ番号など）</summary>
@@ -217,6 +246,16 @@ namespace ActiveMap.Map.MapObject
 		public int this[int index] { get { return (int)List[index]; } set { List[index] = value; } }
 		public int Add(int value) { return List.Add(value); }
 		public bool Exist(int value) { return List.Contains(value); }
+
+		/// <summary>両方の値を合わせたリスト（重複なし）</summary>
+		public static CMapIntList operator |(CMapIntList a, CMapIntList b)
+		{
+			CMapIntList r = new CMapIntList();
+			if (a != null) foreach (int v in a) if (!r.Exist(v)) r.Add(v);
+			if (b != null) foreach (int v in b) if (!r.Exist(v)) r.Add(v);
+			return r;
+		}
+
 		public int[] IntArrayList
 		{
 			get { int[] a = new int[List.Count]; List.CopyTo(a, 0); return a; }

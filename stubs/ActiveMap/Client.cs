@@ -1,0 +1,410 @@
+// Stand-in for the outside GIS engine: map clients (a connection to a map database and to a
+// user-layer database), the cache builder and the address search.
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.OleDb;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace ActiveMap.Map.MapObject
+{
+	/// <summary>地図クライアント：背景地図 DB とユーザレイヤ DB への接続</summary>
+	public class CMapClient
+	{
+		private static int s_NextID = 1;
+		private readonly ArrayList m_Views = new ArrayList();
+		private readonly CMapRemote m_Remote = new CMapRemote();
+
+		public CMapClient() { MapClientID = s_NextID++; }
+
+		public int MapClientID { get; }
+		/// <summary>背景地図（MAPINFOR.MDB）の接続文字列</summary>
+		public string ConnectMap { get; set; } = "";
+		/// <summary>ユーザレイヤ DB の接続文字列</summary>
+		public string ConnectULayer { get; set; } = "";
+		public string CacheFolderName { get; set; } = "";
+		public int ThreadCount { get; set; } = 1;
+		public string SymbolFile { get; set; } = "";
+		public bool IsConnect { get; private set; }
+
+		public event MapErrorEventHandler MapError;
+		public event UlayerEditEventHandler UlayerEdit;
+
+		/// <summary>ユーザレイヤの図形（接続中のみ）</summary>
+		internal ULayerStore Store { get; private set; }
+
+		/// <summary>接続してユーザレイヤの図形を読み込む</summary>
+		public void Connect()
+		{
+			try
+			{
+				Store = new ULayerStore(this);
+				Store.Load();
+				if (!string.IsNullOrEmpty(CacheFolderName) && !Directory.Exists(CacheFolderName)) Directory.CreateDirectory(CacheFolderName);
+				IsConnect = true;
+			}
+			catch (Exception ex)
+			{
+				Store = null;
+				OnMapError(ex);
+				throw;
+			}
+		}
+
+		public void Disconnect()
+		{
+			IsConnect = false;
+			Store = null;
+		}
+
+		public void UnInitialize()
+		{
+			foreach (MapCtrl v in (ArrayList)m_Views.Clone()) DeleteMapView(v);
+			Disconnect();
+		}
+
+		/// <summary>地図コントロールにこのクライアントを表示させる</summary>
+		public void SetMapView(MapCtrl view)
+		{
+			if (view == null || m_Views.Contains(view)) return;
+			m_Views.Add(view);
+			view.AddClient(this);
+		}
+
+		public void DeleteMapView(MapCtrl view)
+		{
+			if (view == null) return;
+			m_Views.Remove(view);
+			view.RemoveClient(this);
+		}
+
+		/// <summary>読み込んだ図形を捨て、DB から読み直す</summary>
+		public void ClearMemCache()
+		{
+			if (Store == null) return;
+			Store = new ULayerStore(this);
+			Store.Load();
+			foreach (MapCtrl v in m_Views) v.InvalidateCtrl();
+		}
+
+		public CMapRemote GetMapRemote() { return m_Remote; }
+
+		/// <summary>記号番号ごとの形</summary>
+		public CSymbolLists GetSymbolDatas(CMapShortList names)
+		{
+			CSymbolLists l = new CSymbolLists();
+			foreach (short n in names) l[n] = CAmSymbol.GetShapes(n);
+			return l;
+		}
+
+		internal void OnMapError(Exception ex)
+		{
+			if (MapError != null) MapError(this, new MapErrorEventArgs(ex));
+		}
+
+		internal void OnUlayerEdit(UlayerEditEventArgs e)
+		{
+			if (UlayerEdit != null) UlayerEdit(this, e);
+		}
+
+		internal bool LinkCodeRecycle { get { return m_Remote.LinkCodeRecycleMode; } }
+	}
+
+	/// <summary>地図サーバ側の設定</summary>
+	public class CMapRemote
+	{
+		/// <summary>削除したリンクコードを再び使うか</summary>
+		public bool LinkCodeRecycleMode { get; set; }
+	}
+
+	/// <summary>地図の共通設定（MapConfig.xml）</summary>
+	public class CMapCommonInfoSV
+	{
+		public string ConnectULayer { get; set; } = "";
+		public string MapTempPath { get; set; } = "";
+		internal string ConnectMap { get; set; } = "";
+	}
+
+	/// <summary>MapConfig.xml の読み込み</summary>
+	public class CMapConfig
+	{
+		/// <summary>
+		/// MapConfig.xml（&lt;MapConfig&gt;&lt;ConnectMap/&gt;&lt;ConnectULayer/&gt;&lt;MapTempPath/&gt;&lt;/MapConfig&gt;）を読む。
+		/// 読めなければ偽。
+		/// </summary>
+		public static bool GetMapConfigSA(string path, CMapCommonInfoSV info)
+		{
+			try
+			{
+				if (!File.Exists(path)) return false;
+				XmlDocument doc = new XmlDocument();
+				doc.Load(path);
+				XmlElement root = doc.DocumentElement;
+				if (root == null) return false;
+				info.ConnectMap = Value(root, "ConnectMap", info.ConnectMap);
+				info.ConnectULayer = Value(root, "ConnectULayer", info.ConnectULayer);
+				info.MapTempPath = Value(root, "MapTempPath", info.MapTempPath);
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		private static string Value(XmlElement root, string name, string def)
+		{
+			XmlNode n = root.SelectSingleNode(name);
+			return n == null ? def : n.InnerText;
+		}
+	}
+
+	/// <summary>キャッシュ作成の段階</summary>
+	public enum MakeCacheMode
+	{
+		UpdateLayerStart = 0,
+		MakeLayer = 1,
+		MakeLayerEnd = 2,
+	}
+
+	/// <summary>
+	/// 地図キャッシュの作成：ユーザレイヤ DB の各レイヤの図形を読み、レイヤごとの索引
+	/// （CacheFolderName\ULayer&lt;n&gt;.idx：種別、リンクコード、外接矩形）を書く。進み具合を MakeCache で知らせる。
+	/// </summary>
+	public class CMIUpdateInfo
+	{
+		private readonly string m_StartupPath;
+		private readonly CMapCommonInfoSV m_Info;
+		private string m_ConnectULayer, m_CacheFolder, m_ConnectMap;
+
+		public CMIUpdateInfo(string startupPath) : this(startupPath, null) { }
+		public CMIUpdateInfo(string startupPath, CMapCommonInfoSV info)
+		{
+			m_StartupPath = startupPath ?? "";
+			m_Info = info;
+		}
+
+		public event MakeCacheEventHandler MakeCache;
+
+		public string ConnectULayer { get { return m_ConnectULayer ?? (m_Info != null ? m_Info.ConnectULayer : ""); } set { m_ConnectULayer = value; } }
+		public string CacheFolderName { get { return m_CacheFolder ?? (m_Info != null ? m_Info.MapTempPath : ""); } set { m_CacheFolder = value; } }
+		public string ConnectMap { get { return m_ConnectMap ?? (m_Info != null ? m_Info.ConnectMap : ""); } set { m_ConnectMap = value; } }
+		public bool MakeULayerCache { get; set; }
+		public CMapIntList ULayerCacheList { get; set; } = new CMapIntList();
+
+		/// <summary>起動フォルダの MapConfig.xml を読む</summary>
+		public void ReadMapConfig()
+		{
+			CMapCommonInfoSV info = new CMapCommonInfoSV();
+			if (!CMapConfig.GetMapConfigSA(Path.Combine(m_StartupPath, "MapConfig.xml"), info)) return;
+			if (m_ConnectMap == null && info.ConnectMap.Length > 0) m_ConnectMap = info.ConnectMap;
+			if (m_ConnectULayer == null && info.ConnectULayer.Length > 0) m_ConnectULayer = info.ConnectULayer;
+			if (m_CacheFolder == null && info.MapTempPath.Length > 0) m_CacheFolder = info.MapTempPath;
+		}
+
+		public void MapUpdate(MIUpdateMode mode)
+		{
+			if (mode == MIUpdateMode.GetSize) return;
+			string con = ConnectULayer;
+			if (string.IsNullOrEmpty(con))
+			{
+				MapCacheBackground();
+				return;
+			}
+			using (OleDbConnection cn = new OleDbConnection(con))
+			{
+				cn.Open();
+				ArrayList tables = ULayerStore.TableNames(cn);
+				ArrayList layers = new ArrayList();
+				if (MakeULayerCache && ULayerCacheList != null && ULayerCacheList.Count > 0)
+				{
+					foreach (int l in ULayerCacheList) if (!layers.Contains(l)) layers.Add(l);
+				}
+				else
+				{
+					foreach (string t in tables)
+					{
+						UFigureType ft; int l;
+						if (ULayerStore.ParseTable(t, out ft, out l) && !layers.Contains(l)) layers.Add(l);
+					}
+					layers.Sort();
+				}
+				if (mode == MIUpdateMode.InsertULayerMesh)
+				{
+					InsertMesh(cn, tables, layers);
+					return;
+				}
+				string folder = CacheFolderName;
+				if (!string.IsNullOrEmpty(folder) && !Directory.Exists(folder)) Directory.CreateDirectory(folder);
+				for (int li = 0; li < layers.Count; li++)
+				{
+					int layer = (int)layers[li];
+					Raise(MakeCacheMode.UpdateLayerStart, layer, 0, layers.Count);
+					StreamWriter w = string.IsNullOrEmpty(folder) ? null : new StreamWriter(Path.Combine(folder, "ULayer" + layer + ".idx"));
+					try
+					{
+						for (UFigureType t = UFigureType.Line; t <= UFigureType.Group; t++)
+						{
+							string table = CULayCommon.TableBase(t) + layer;
+							if (!ULayerStore.Contains(tables, table)) continue;
+							DataTable dt = ULayerStore.Query(cn, "SELECT * FROM [" + table + "]");
+							int n = dt.Rows.Count;
+							for (int i = 0; i < n; i++)
+							{
+								DataRow r = dt.Rows[i];
+								if (w != null)
+								{
+									w.WriteLine(CULayCommon.MakeLinkCode(layer, CULayCommon.MakeLinkCode(t, ULayerStore.Int(r, "LINKCODE"), false))
+										+ "," + ULayerStore.Int(r, "RCLEFT") + "," + ULayerStore.Int(r, "RCTOP")
+										+ "," + ULayerStore.Int(r, "RCRIGHT") + "," + ULayerStore.Int(r, "RCBOTTOM"));
+								}
+								Raise(MakeCacheMode.MakeLayer, layer, i + 1, n);
+							}
+						}
+					}
+					finally
+					{
+						if (w != null) w.Close();
+					}
+					Raise(MakeCacheMode.MakeLayerEnd, layer, li + 1, layers.Count);
+				}
+			}
+		}
+
+		/// <summary>背景地図のキャッシュ：地図種類ごとに進み具合を知らせる</summary>
+		private void MapCacheBackground()
+		{
+			string con = ConnectMap;
+			if (string.IsNullOrEmpty(con)) return;
+			using (OleDbConnection cn = new OleDbConnection(con))
+			{
+				cn.Open();
+				if (!ULayerStore.Contains(ULayerStore.TableNames(cn), "地図種類")) return;
+				DataTable dt = ULayerStore.Query(cn, "SELECT 種類 FROM 地図種類");
+				for (int i = 0; i < dt.Rows.Count; i++)
+				{
+					MakeCacheEventArgs e = new MakeCacheEventArgs();
+					e.Mode = MakeCacheMode.UpdateLayerStart;
+					e.ZuData = new CZuInfo();
+					e.ZuData.MapNo = (MapNoMode)Convert.ToInt32(dt.Rows[i][0]);
+					e.Progress = i;
+					e.MaxCnt = dt.Rows.Count;
+					OnMakeCache(e);
+					Raise(MakeCacheMode.MakeLayerEnd, 0, i + 1, dt.Rows.Count);
+				}
+			}
+		}
+
+		/// <summary>ULAYER_MESH に無いレイヤの行を足す（メッシュは 10000 単位）</summary>
+		private void InsertMesh(OleDbConnection cn, ArrayList tables, ArrayList layers)
+		{
+			if (!ULayerStore.Contains(tables, "ULAYER_MESH")) return;
+			foreach (int l in layers)
+			{
+				OleDbCommand cmd = cn.CreateCommand();
+				cmd.CommandText = "SELECT COUNT(*) FROM ULAYER_MESH WHERE LAYERNO = ?";
+				cmd.Parameters.AddWithValue("p1", l);
+				if (Convert.ToInt32(cmd.ExecuteScalar()) > 0) continue;
+				cmd = cn.CreateCommand();
+				cmd.CommandText = "INSERT INTO ULAYER_MESH (LAYERNO, MESHSIZE, BLOCKSIZE) VALUES (?, ?, ?)";
+				cmd.Parameters.AddWithValue("p1", l);
+				cmd.Parameters.AddWithValue("p2", (int)CellSize.Size10000);
+				cmd.Parameters.AddWithValue("p3", 1);
+				cmd.ExecuteNonQuery();
+			}
+		}
+
+		private void Raise(MakeCacheMode mode, int layer, int progress, int max)
+		{
+			MakeCacheEventArgs e = new MakeCacheEventArgs();
+			e.Mode = mode;
+			e.LayerNo = layer;
+			e.Progress = progress;
+			e.MaxCnt = Math.Max(1, max);
+			OnMakeCache(e);
+		}
+
+		private void OnMakeCache(MakeCacheEventArgs e)
+		{
+			if (MakeCache != null) MakeCache(this, e);
+		}
+	}
+
+	/// <summary>住所検索：背景地図 DB の 大字・字丁目 表を引く</summary>
+	public class CMapFindCom
+	{
+		private readonly CMapClient m_Client;
+		private readonly Form m_Owner;
+		private Form m_Form;
+
+		public CMapFindCom(CMapClient client) { m_Client = client; }
+		public CMapFindCom(Form owner, CMapClient client, int mapCtrlID, bool bModal)
+		{
+			m_Owner = owner;
+			m_Client = client;
+		}
+
+		public event MapErrorEventHandler MapError;
+		public event EventHandler FormClosed;
+
+		/// <summary>検索画面を表示中か</summary>
+		public bool MapFindShow { get { return m_Form != null && m_Form.Visible; } }
+
+		public void DeleteMapClient(int mapClientID) { }
+
+		/// <summary>
+		/// 住所の表：cho が空なら市区町村の 大字、そうでなければ 大字 cho の 字丁目。表が無ければ表の無い DataSet。
+		/// </summary>
+		public DataSet GetAddressData(MapNoMode mode, string pref, string city, string cho, string aza, string gaiku)
+		{
+			DataSet ds = new DataSet();
+			string con = m_Client == null ? "" : m_Client.ConnectMap;
+			if (string.IsNullOrEmpty(con)) return ds;
+			try
+			{
+				using (OleDbConnection cn = new OleDbConnection(con))
+				{
+					cn.Open();
+					string table = string.IsNullOrEmpty(cho) ? "大字" : "字丁目";
+					if (!ULayerStore.Contains(ULayerStore.TableNames(cn), table)) return ds;
+					OleDbCommand cmd = cn.CreateCommand();
+					cmd.CommandText = "SELECT * FROM [" + table + "] WHERE 都道府県コード = ? AND 市区町村コード = ?"
+						+ (string.IsNullOrEmpty(cho) ? "" : " AND 大字コード = ?");
+					cmd.Parameters.AddWithValue("p1", int.Parse(pref));
+					cmd.Parameters.AddWithValue("p2", int.Parse(city));
+					if (!string.IsNullOrEmpty(cho)) cmd.Parameters.AddWithValue("p3", int.Parse(cho));
+					OleDbDataAdapter da = new OleDbDataAdapter(cmd);
+					da.Fill(ds, table);
+				}
+			}
+			catch (Exception ex)
+			{
+				if (MapError != null) MapError(this, new MapErrorEventArgs(ex));
+			}
+			return ds;
+		}
+
+		/// <summary>住所検索画面を開く（大字の一覧）</summary>
+		public void MapFind(CMapFindMode param)
+		{
+			if (MapFindShow) return;
+			m_Form = new Form();
+			m_Form.Text = param.FormText ?? "";
+			m_Form.ControlBox = param.ControlBox;
+			if (param.FormIcon != null) m_Form.Icon = param.FormIcon;
+			m_Form.StartPosition = FormStartPosition.Manual;
+			m_Form.Left = param.Left;
+			m_Form.Top = param.Top;
+			m_Form.Width = 300;
+			if (param.Height > 0) m_Form.Height = param.Height;
+			m_Form.Tag = param.Tag;
+			ListBox list = new ListBox();
+			list.Dock = DockStyle.Fill;
+			m_Form.Controls.Add(list);
+			m_Form.FormClosed += delegate { m_Form = null; if (FormClosed != null) FormClosed(this, EventArgs.Empty); };
+			m_Form.Show(m_Owner);
+		}
+	}
+}
