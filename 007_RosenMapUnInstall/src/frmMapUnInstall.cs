@@ -51,9 +51,9 @@ namespace RosenMapUnInstall
 			// 
 			// lblMap
 			// 
+			this.lblMap.AutoSize = true;
 			this.lblMap.Location = new System.Drawing.Point(8, 12);
 			this.lblMap.Name = "lblMap";
-			this.lblMap.Size = new System.Drawing.Size(64, 16);
 			this.lblMap.Text = "地図：";
 			// 
 			// cmbMap
@@ -100,9 +100,9 @@ namespace RosenMapUnInstall
 			// 
 			// lblStatus
 			// 
-			this.lblStatus.Location = new System.Drawing.Point(8, 280);
+			this.lblStatus.Location = new System.Drawing.Point(8, 276);
 			this.lblStatus.Name = "lblStatus";
-			this.lblStatus.Size = new System.Drawing.Size(424, 16);
+			this.lblStatus.Size = new System.Drawing.Size(424, 20);
 			// 
 			// btnUnInstall
 			// 
