@@ -429,9 +429,9 @@ namespace ActiveMap.Map.MapObject
 	/// <summary>経度または緯度の度分秒</summary>
 	public class CEN
 	{
-		public int Degree;
-		public int Minute;
-		public double Second;
+		internal int Degree;
+		internal int Minute;
+		internal double Second;
 
 		internal double ToDegree() { return Degree + Minute / 60.0 + Second / 3600.0; }
 

@@ -266,12 +266,12 @@ namespace ActiveMap.Map.MapObject
 	{
 		public int X { get; set; }
 		public int Y { get; set; }
-		public int SymbolNo { get; set; }
-		public int Size { get; set; } = 20;
-		public int Orientation { get; set; }
-		public int BorderWidth { get; set; } = 1;
-		public Color BorderColor { get; set; } = Color.Black;
-		public int AValue { get; set; }
+		internal int SymbolNo { get; set; }
+		internal int Size { get; set; } = 20;
+		internal int Orientation { get; set; }
+		internal int BorderWidth { get; set; } = 1;
+		internal Color BorderColor { get; set; } = Color.Black;
+		internal int AValue { get; set; }
 		public override UFigureType Type { get { return UFigureType.Symbol; } }
 		IVertex IVertex.GetNewObject() { return new CIVertex(X, Y); }
 	}

@@ -333,6 +333,7 @@ namespace ActiveMap.Map.MapObject
 				{
 					if (c.ULayerObject == null) continue;
 					if (CULayCommon.IsLocal(c.LinkCode) || c.ULayerObject.Code <= 0) Insert(cn, c, e);
+					else Update(cn, c, e);
 				}
 			}
 			string table = CULayCommon.TableBase(uo.Type) + uo.LayerNo;
