@@ -144,7 +144,7 @@ namespace Rsn
 				m_RsnCommon.MainForm.SetMenuEnabled(false);
 			mapCtrl.ClearSelectItem();		//選択状態を解除
 			if(!m_bCursorKeep)
-				CRsnCommon.ChangeMouseScroollMode((int)eMouseScrollMode.NoScroll);
+				CRsnCommon.ChangeMouseScroollMode((int)MouseScrollMode.DoNothing);
 
 			// A Help cursor set by a successive search is kept.
 			if(mapCtrl.MousePointer!=Cursors.Help)

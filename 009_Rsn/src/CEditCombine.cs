@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using ActiveMap.Map.MapObject;
+using ActiveMap.Map.MapFigure;
 
 namespace Rsn
 {
@@ -301,7 +302,7 @@ namespace Rsn
                 return 0;
             }
 
-            nRc = ActiveMap.Map.MapFigure.CCalculation.Combine(am1, am2, false, out geoRtn);
+            nRc = ActiveMap.Map.MapFigure.CCalculation.Combine(am1, am2, false, ref geoRtn);
             if(nRc != 0)
             {
                 return nRc;

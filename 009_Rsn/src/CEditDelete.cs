@@ -174,7 +174,7 @@ namespace Rsn
         {
             MapCtrl mapCtrl1 = this.m_RsnCommon.MapCtrl1;
             IRect rect;
-            DataKind figureType = this.m_EditData.GetFigureType();
+            FigureType figureType = this.m_EditData.GetFigureType();
             // m_bDoing blocks re-entry. Both mouse handlers ignore clicks until the delete has
             // finished.
             if (!this.m_bDoing)

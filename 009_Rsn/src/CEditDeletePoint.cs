@@ -288,7 +288,7 @@ namespace Rsn
 			MapCtrl pMapCtrl = m_RsnCommon.MapCtrl1;
 
 			//対象図形の図形情報を取得
-			UFigureType eFigType = m_EditData.GetFigureType();
+			FigureType eFigType = m_EditData.GetFigureType();
 			//編集時の図形矩形を確定サイズに修正する
 			SetMouseRect( false );
 			//図形を更新状態にセット

@@ -164,7 +164,7 @@ namespace Rsn
             string linkCode;
             int addr;
             int code;
-            FigureType type = 0;
+            UFigureType type = 0;
 
             try
             {
@@ -1152,7 +1152,7 @@ namespace Rsn
         {
             string strEL = "";
             int sheetNo = 0;
-            FigureType type = 0;
+            UFigureType type = 0;
             int linkCode = 0;
             string strSQL;
             CIRect hyojunRect = new CIRect();

@@ -182,7 +182,7 @@ namespace Rsn
 		public const string RSNMAP_INI = "ROSENMAP.ini";
 		public const string RSN_INI = "ROSEN.ini";
 		public const string MAPINFOR_MDB = "MAPINFOR.MDB";
-		public const string RSNK_MDB = "RsnK.mdb";
+		public const string RSNK_MDB = "RsnK.MDB";
 		private const string NAME_RSN = "Rsn";
 		private const string NAME_HJN = "Hjn";
 		private const string RSN_SYM = "RsnSymb.sym";
@@ -6128,7 +6128,7 @@ namespace Rsn
 					{
 						nPref = Convert.ToInt32(Harfrow[0].ToString());
 						Paths.Add( new InsertSozokuData(
-								Path.Combine(title, nPref.ToString("00") + "\\" + nPref.ToString("00") + "ULayer.MDB"),
+								Path.Combine(title, nPref.ToString("00"), nPref.ToString("00") + "ULayer.MDB"),
 								nPref));
 					}
 				}

@@ -1291,8 +1291,8 @@ namespace Rsn
                         texts = "";
                     int
                         grpID = 0;
-                    FigureType
-                        type = default(FigureType);
+                    UFigureType
+                        type = default(UFigureType);
                     int
                         seqno = 0;
                     int

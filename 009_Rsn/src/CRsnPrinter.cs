@@ -1720,8 +1720,8 @@ namespace Rsn
 				inix = e.rtMap.Left + boxhh;
 				iniy = e.rtMap.Bottom + boxline / 2;
 				//道路
-				_ = this.ArrowLine(e,env.GetRsnBorderColor(true),env.GetRsnBorderStyle(true), "主要な道路",inix, iniy + boxh / 3) ;
-				int tmpx =  this.ArrowLine(e,env.GetRsnBorderColor(false),env.GetRsnBorderStyle(false), "その他の街路",inix, iniy + boxh / 3*2) ;
+				_ = this.ArrowLine(e,env.GetRsnBorderColor(true),(System.Drawing.Drawing2D.DashStyle)env.GetRsnBorderStyle(true), "主要な道路",inix, iniy + boxh / 3) ;
+				int tmpx =  this.ArrowLine(e,env.GetRsnBorderColor(false),(System.Drawing.Drawing2D.DashStyle)env.GetRsnBorderStyle(false), "その他の街路",inix, iniy + boxh / 3*2) ;
 				
 				//基準宅地・標準宅地
 				inix = tmpx + boxhh;		

@@ -265,7 +265,7 @@ namespace Rsn.UIForm
 			}
 
 			//ホイールの処理を仮動作に変更（姿勢変更のキャンセル＆拡大縮小）
-			CRsnCommon.ChangeMouseScroollMode( MouseScrollMode.DoNothing );
+			CRsnCommon.ChangeMouseScroollMode( (int)MouseScrollMode.DoNothing );
 		}
 
 		/// <summary>
@@ -289,7 +289,7 @@ namespace Rsn.UIForm
 			m_RsnCommon.SetMainText("");
 
 			//ホイールの処理で姿勢変更のキャンセルを可に戻す
-			CRsnCommon.ChangeMouseScroollMode( MouseScrollMode.NotKeepRotation );
+			CRsnCommon.ChangeMouseScroollMode( (int)MouseScrollMode.NotKeepRotation );
 		}
 	}
 }

@@ -300,7 +300,7 @@ namespace Rsn.UIForm
 		{
 			// ズーム範囲の場合
 			if ( e.BeforeMode == OperationMode.RectZoomIn &&
-				e.Mode == OperationMode.Simple && e.SubMode == SimpleModeEnum.Normal ||
+				e.Mode == OperationMode.Simple && e.SubMode == (int)SimpleModeEnum.Normal ||
 				e.BeforeMode == OperationMode.Simple && e.Mode == OperationMode.Simple )
 			{
 				// Put back the drag-move setting saved in mnuZoomArea_Click when leaving rectangle

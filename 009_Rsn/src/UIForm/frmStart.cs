@@ -200,7 +200,7 @@ namespace Rsn.UIForm
 		private void frmStart_Load(object sender, System.EventArgs e)
 		{
 			string sKeyPath = CRsnCommon.GetPrivateProfileString( "SET", "Path", "ROSEN.ini");
-			sKeyPath = System.IO.Path.Combine(sKeyPath, "RsnK.mdb");
+			sKeyPath = System.IO.Path.Combine(sKeyPath, "RsnK.MDB");
 			if(File.Exists(sKeyPath))
 			{
 				// DB内のAttMdbテーブルからデータを取得
