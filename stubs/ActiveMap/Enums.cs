@@ -21,6 +21,7 @@ namespace ActiveMap.Map.MapObject
 		RoadLine = Line,
 		Arrow = Line,
 		ugArc = Line,
+		Ef = Line,
 		Polygon = 2,
 		POLYGON = Polygon,
 		Poly = Polygon,
@@ -53,11 +54,10 @@ namespace ActiveMap.Map.MapObject
 		mapUText = Text,
 		Label = Text,
 		Number = Text,
+		Point = Text,
+		Dir = Text,
 		TypePlot = 6,
-		Point = TypePlot,
 		CenterPoint = TypePlot,
-		Dir = TypePlot,
-		Ef = TypePlot,
 		Bitmap = 7,
 		TypeBitmap = Bitmap,
 		Symbol = 8,
@@ -338,17 +338,15 @@ namespace ActiveMap.Map.MapObject
 		dmJump = 20,
 		dmmFissionMove = 21,
 	}
-	/// <summary>how the mouse works on an edited user layer</summary>
+	/// <summary>how the mouse works on the edited user layer</summary>
 	public enum ULayerModeEnum
 	{
-		None = 0,
-		Normal = None,
-		ReadOnly = None,
-		Nomenu = None,
-		AllMenuno = None,
-		Original = None,
-		Reflesh = None,
-		ReProcMode = None,
+		Nomenu = 0,
+		None = Nomenu,
+		Normal = Nomenu,
+		ReadOnly = Nomenu,
+		Original = Nomenu,
+		Reflesh = Nomenu,
 		Edit = 1,
 		EditOn = Edit,
 		UlayEdit = Edit,
@@ -360,7 +358,9 @@ namespace ActiveMap.Map.MapObject
 		ULayerModeAdd = mapEditPoly,
 		SelPointRect = mapEditPoly,
 		mapEditPoint = 4,
-		mapEditEntry = mapEditPoint,
+		mapEditEntry = 5,
+		ReProcMode = 6,
+		AllMenuno = 7,
 	}
 	/// <summary>what an edit did</summary>
 	public enum ULayerEditMode
@@ -439,13 +439,14 @@ namespace ActiveMap.Map.MapObject
 		cmLine = 7,
 		csNormal = 8,
 	}
+	/// <summary>what a click on the map did</summary>
 	public enum SelectModeEnum
 	{
-		DoubleClick = 0,
-		Move = 1,
-		Select = 2,
-		SelectItem = 3,
-		SelectShape = 4,
+		SelectItem = 0,
+		Select = SelectItem,
+		DoubleClick = 1,
+		Move = 2,
+		SelectShape = 3,
 	}
 	public enum OperationMode
 	{

@@ -100,6 +100,22 @@ namespace ActiveMap.Map.MapObject
 			if (!ts.Visible || ts.Common == CommonDispMode.Nodisp) return;
 			bool common = ts.Common != CommonDispMode.Off;
 			DrawFigure(g, draw, ts, common, ls);
+			if (ts.PointAttr != null && ts.PointAttr.PointMode != DrawPointMode.None) DrawPoints(g, draw, ts.PointAttr);
+		}
+
+		/// <summary>図形の頂点を描く（DrawPoint があればそれに任せる）</summary>
+		private void DrawPoints(Graphics g, CAMObject am, CDrawPointAttr attr)
+		{
+			if (!(am.ULayerObject is CULine) && !(am.ULayerObject is CUPoly)) return;
+			int half = Math.Max(1, attr.PointSize / 2);
+			foreach (Point p in ToPixels(am.Vertices))
+			{
+				using (Pen pen = new Pen(Color.Black, Math.Max(1, attr.PointWidth)))
+				{
+					if (attr.DrawPoint != null) attr.DrawPoint.DrawPoint(g, p, pen, attr, am);
+					else g.DrawRectangle(pen, p.X - half, p.Y - half, 2 * half, 2 * half);
+				}
+			}
 		}
 
 		private void DrawFigure(Graphics g, CAMObject am, TypeSetting ts, bool common, LayerSetting ls)

@@ -2,6 +2,7 @@
 // coordinates, drag scrolling, wheel zoom, drawing new figures on the edited layer, moving
 // figures and vertices, selection, item search and distance/area measuring).
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -188,6 +189,10 @@ namespace ActiveMap.Map.MapObject
 			{
 				Invalidate();
 			}
+			else if (e.Button == MouseButtons.None)
+			{
+				ShowToolTip(e.Location, x, y);
+			}
 			m_LastPixel = e.Location;
 		}
 
@@ -290,20 +295,35 @@ namespace ActiveMap.Map.MapObject
 				AddItem(am, true);
 				return;
 			}
-			if (Editing && e.Button == MouseButtons.Left)
+			if ((Editing || m_EditMode == ULayerModeEnum.ReProcMode) && e.Button == MouseButtons.Left)
 			{
-				CMapLayerLists ll = new CMapLayerLists();
-				CMapLayerList l = new CMapLayerList(-1);
-				l.LayerList.Add(m_EditLayer);
-				ll.Add(l);
-				CAMObjects found = FindItem(ll, true, 3, vt.X, vt.Y);
-				if (found.Count > 0)
+				CAMObject hit = HitOnEditLayer(vt);
+				if (hit != null)
 				{
-					if (UAddSelectMode) AddSelectItem(found[1]);
-					else SelectItem = found[1];
+					if (UAddSelectMode) AddSelectItem(hit);
+					else SelectItem = hit;
 				}
-				if (SelectItemResult != null) SelectItemResult(this, new SelectItemResultEventArgs(SelectItem, SelectModeEnum.Select));
+				if (hit != null && SelectItemResult != null) SelectItemResult(this, new SelectItemResultEventArgs(SelectItem, SelectModeEnum.SelectItem));
+				return;
 			}
+			if (m_EditMode == ULayerModeEnum.AllMenuno && e.Button == MouseButtons.Left && SelectItem != null)
+			{
+				// 選んだ図形をつかむと Move を知らせる（受け手が MoveItem を呼び、次のクリックで置く）
+				CAMObject hit = HitOnEditLayer(vt);
+				if (hit != null && hit.LinkCode == SelectItem.LinkCode && SelectItemResult != null)
+					SelectItemResult(this, new SelectItemResultEventArgs(SelectItem, SelectModeEnum.Move));
+			}
+		}
+
+		/// <summary>編集レイヤでクリックした点の図形</summary>
+		private CAMObject HitOnEditLayer(IVertex vt)
+		{
+			CMapLayerLists ll = new CMapLayerLists();
+			CMapLayerList l = new CMapLayerList(-1);
+			l.LayerList.Add(m_EditLayer);
+			ll.Add(l);
+			CAMObjects found = FindItem(ll, true, 3, vt.X, vt.Y);
+			return found.Count > 0 ? found[1] : null;
 		}
 
 		protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -312,6 +332,8 @@ namespace ActiveMap.Map.MapObject
 			if (e.Button != MouseButtons.Left) return;
 			if ((AddingLine || AddingPoly) && !m_Suspend) FixUFigure();
 			else if (DuringCalc) m_Calc = null;
+			else if ((Editing || m_EditMode == ULayerModeEnum.ReProcMode) && SelectItem != null && SelectItemResult != null)
+				SelectItemResult(this, new SelectItemResultEventArgs(SelectItem, SelectModeEnum.DoubleClick));
 			Invalidate();
 		}
 
@@ -322,6 +344,32 @@ namespace ActiveMap.Map.MapObject
 			MapScale = e.Delta > 0 ? MapScale / 2 : MapScale * 2;
 		}
 		#endregion
+
+		private ToolTip m_ToolTip;
+		private string m_ToolTipKey;
+
+		/// <summary>ツールチップのレイヤの図形の上なら、IDrawToolTip に文字を決めさせて出す</summary>
+		private void ShowToolTip(Point pixel, int x, int y)
+		{
+			if (m_DrawToolTip == null || m_ToolTipLayers.Count == 0) return;
+			CMapLayerLists layers = new CMapLayerLists();
+			foreach (KeyValuePair<int, CMapIntList> kv in m_ToolTipLayers)
+			{
+				CMapLayerList l = new CMapLayerList(kv.Key == 0 ? -1 : kv.Key);
+				l.LayerList = kv.Value;
+				layers.Add(l);
+			}
+			CAMObjects found = FindItem(layers, true, 3, x, y);
+			string key = found.Count > 0 ? found[1].LinkCode : null;
+			if (key == m_ToolTipKey) return;
+			m_ToolTipKey = key;
+			if (m_ToolTip == null) m_ToolTip = new ToolTip();
+			m_ToolTip.Hide(this);
+			if (found.Count == 0) return;
+			CToolTipInfo info = new CToolTipInfo();
+			if (m_DrawToolTip.DrawToolTip(found, info) && !string.IsNullOrEmpty(info.ToolTipText))
+				m_ToolTip.Show(info.ToolTipText, this, pixel.X, pixel.Y + info.OffsetY);
+		}
 
 		#region 移動・計測
 		private void CommitMove(IVertex to)
