@@ -695,7 +695,7 @@ namespace Rsn
         private static void MapCtrl1_FindItemResult(object sender, ItemResultEventArgs e)
         {
 
-            CAMObjects ams = e.AMObjects;
+            CAMObject[] ams = e.AMObjects;
 
             MapCtrl1.FindItemResult -= new ItemResultEventHandler(MapCtrl1_FindItemResult);
         }

@@ -711,7 +711,7 @@ namespace Rsn
 			// rt and option get values but are not read afterwards.
 			IRect rt = null;
 
-			int option = m_EditData.GetFigureType();
+			FigureType option = m_EditData.GetFigureType();
 
 			SetMouseRect(false);
 			m_EditFigure.UndoData = m_EditData;

@@ -617,7 +617,7 @@ namespace Rsn
         {
             MapCtrl d = m_RsnCommon.MapCtrl1;
             IRect rect = null;
-            UFigureType type;
+            FigureType type;
             type = m_EditData.GetFigureType();
             SetMouseRect(false);
             m_EditFigure.UndoData = m_EditData;

@@ -2904,7 +2904,7 @@ namespace Rsn.UIForm
 
         private void m_EditFigure_EditResult( object sender, System.EventArgs e )
         {
-            int iWork = m_EditFigure.ResultItem;
+            CAMObject iWork = m_EditFigure.ResultItem;
         }
 
         /// <summary>
