@@ -513,7 +513,7 @@ namespace Data_In_Out {
             CULine lin = null;
             CIRect rc;
             double lx = 0, ly = 0, rx = 0, ry = 0;
-            int plx, plxa, ply, plya;
+            int plx = 0, plxa = 0, ply = 0, plya = 0;
             string strSql;
             AmShape sh = new AmShape();
             ShapePolyLines shps = null;
@@ -657,8 +657,8 @@ namespace Data_In_Out {
                         // Plane coordinates are converted to map XY with the city's coordinate
                         // system and then through ReConvertMap. The export reverses this with
                         // ConvertMap followed by XYtoHEIMEN.
-                        CMapCalc.HEIMENtoXY(pt.X, pt.Y, sKei, out plx, out ply);
-                        mc.ReConvertMap(plx, ply, out plxa, out plya);
+                        CMapCalc.HEIMENtoXY(pt.X, pt.Y, sKei, ref plx, ref ply);
+                        mc.ReConvertMap(plx, ply, ref plxa, ref plya);
                         lin.Vertices.Add(plxa, plya);
                         if (ap == 0) {
                             lx = pt.Y;
@@ -831,8 +831,8 @@ namespace Data_In_Out {
         private int ImportText() {
             string strFile = null;
             string strKey = null;
-            int i = 0, x, y, rx, ry;
-            double dx,dy;
+            int i = 0, x = 0, y = 0, rx = 0, ry = 0;
+            double dx = 0, dy = 0;
             short sLayer;
             short sKei = 0;
             string strSql;
@@ -994,8 +994,8 @@ namespace Data_In_Out {
                 // The font is sized from 85% of the height. For example, 50 gives (int)42.5 = 42
                 // pixels. The full height is still what gets stored.
                 nDefFontWidth = (int)(nFontHight * 0.85d);
-                CMapCalc.HEIMENtoXY(shp.Point.X, shp.Point.Y, sKei, out x, out y);
-                mc.ReConvertMap(x, y, out rx, out ry);
+                CMapCalc.HEIMENtoXY(shp.Point.X, shp.Point.Y, sKei, ref x, ref y);
+                mc.ReConvertMap(x, y, ref rx, ref ry);
                 // ANG and POINT are cast without a try block, so a value that is not a string here
                 // throws out of the import.
                 strValue = (string)dtText.Rows[i]["ANG"];
@@ -1029,7 +1029,7 @@ namespace Data_In_Out {
                 sfr = grf.MeasureString(strCaptionStrBack, f, new System.Drawing.Point(0, 0), sf);
                 // GetHosei gives the scale at this point, which converts the measured pixel size
                 // into map units before the rectangle is rotated by AnglePoly.
-                CMapCalc.GetHosei(new  CIVertex(rx, ry), out dx, out dy);
+                CMapCalc.GetHosei(new  CIVertex(rx, ry), ref dx, ref dy);
                 rc = new CIRect();
                 rc.Left = rx;
                 rc.Top = ry;
@@ -1129,7 +1129,7 @@ namespace Data_In_Out {
             DataTable dtPoly = null;
             string strValue;
             string strLTP;
-            int x, y, rx, ry;
+            int x = 0, y = 0, rx = 0, ry = 0;
             CVertices vs = null;
             CMapConvert mc = new CMapConvert();
             string strLayer = null;
@@ -1224,8 +1224,8 @@ namespace Data_In_Out {
                         pol = new CUPoly();
                         for (ap = 0; ap < shpa.PartsData.Count; ap++) {
                             pt = (DPoint)shpa.PartsData[ap];
-                            CMapCalc.HEIMENtoXY(pt.X, pt.Y, sKei, out x, out y);
-                            mc.ReConvertMap(x, y, out rx, out ry);
+                            CMapCalc.HEIMENtoXY(pt.X, pt.Y, sKei, ref x, ref y);
+                            mc.ReConvertMap(x, y, ref rx, ref ry);
                             pol.Vertices.Add(rx, ry);
                         }
                     }
@@ -1233,8 +1233,8 @@ namespace Data_In_Out {
                         pol.Vertices.Add(-1, -1);
                         for (ap = 0; ap < shpa.PartsData.Count; ap++) {
                             pt = (DPoint)shpa.PartsData[ap];
-                            CMapCalc.HEIMENtoXY(pt.X, pt.Y, sKei, out x, out y);
-                            mc.ReConvertMap(x, y, out rx, out ry);
+                            CMapCalc.HEIMENtoXY(pt.X, pt.Y, sKei, ref x, ref y);
+                            mc.ReConvertMap(x, y, ref rx, ref ry);
                             pol.Vertices.Add(rx, ry);
                         }
                     }
@@ -1536,13 +1536,13 @@ namespace Data_In_Out {
             // The city's bounding box sets the shapefile header extent, converted the same way as
             // the vertices.
             rcPolyExt = m_DataCommon.GetBoudingBox(m_DataCommon.GetRsnConStr(), CityCode, out sKubun);
-            mc.ConvertMap(rcPolyExt.Left, rcPolyExt.Top, out nLeft, out nTop);
+            mc.ConvertMap(rcPolyExt.Left, rcPolyExt.Top, ref nLeft, ref nTop);
             // XYtoHEIMEN's two outputs are taken as (Y, X) here and passed to MainHeader as X then
             // Y. ExportPoly takes them in the other order and swaps them in its MainHeader call
             // instead.
-            CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, out dYMin, out dXMin);
-            mc.ConvertMap(rcPolyExt.Right, rcPolyExt.Bottom, out nLeft, out nTop);
-            CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, out dYMax, out dXMax);
+            CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, ref dYMin, ref dXMin);
+            mc.ConvertMap(rcPolyExt.Right, rcPolyExt.Bottom, ref nLeft, ref nTop);
+            CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, ref dYMax, ref dXMax);
             sh = new AmShape(new MainHeader((int)ShapeType.PolyLine, dXMin, dYMin, dXMax, dYMax));
             dtLineStart = OpenLine(strConn, CityCode);
             dtLinePoint = OpenLinePt(strConn, CityCode);
@@ -1736,7 +1736,7 @@ namespace Data_In_Out {
         /// <param name="nCount">pt座標数</param>
         /// <returns>ShapePolyLineオブジェクト</returns>
         private MapShape.ShapePolyLine GetLinePoints(int nLinkCode, short sKei, DataTable dtLinePt, int nCount) {
-            int nIharray, nIpt, x, y, nIparay;
+            int nIharray, nIpt = 0, x, y, nIparay = 0;
             double dx = 0.0, dy = 0.0;
             MapShape.ShapePolyLine shp = null;
             System.Collections.ArrayList als = new ArrayList();
@@ -1764,8 +1764,8 @@ namespace Data_In_Out {
                         shpas = null;
                     }
                     else {
-                        mc.ConvertMap(x, y, out nIparay, out nIpt);
-                        CMapCalc.XYtoHEIMEN(nIparay, nIpt, sKei, out dx, out dy);
+                        mc.ConvertMap(x, y, ref nIparay, ref nIpt);
+                        CMapCalc.XYtoHEIMEN(nIparay, nIpt, sKei, ref dx, ref dy);
                         if (nctp == 0) {
                             XMax = XMin = dx;
                             YMax = YMin = dy;
@@ -1908,10 +1908,10 @@ namespace Data_In_Out {
                 Messaging(this, mea);
             }
             rcPolyExt = m_DataCommon.GetBoudingBox(m_DataCommon.GetRsnConStr(), CityCode, out sKubun);
-            mc.ConvertMap(rcPolyExt.Left, rcPolyExt.Top, out nLeft, out nTop);
-            CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, out dXMin, out dYMin);
-            mc.ConvertMap(rcPolyExt.Right, rcPolyExt.Bottom, out nLeft, out nTop);
-            CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, out dXMax, out dYMax);
+            mc.ConvertMap(rcPolyExt.Left, rcPolyExt.Top, ref nLeft, ref nTop);
+            CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, ref dXMin, ref dYMin);
+            mc.ConvertMap(rcPolyExt.Right, rcPolyExt.Bottom, ref nLeft, ref nTop);
+            CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, ref dXMax, ref dYMax);
             sh = new AmShape(new MainHeader((int)ShapeType.Polygon, dYMin, dXMin, dYMax, dXMax));
             dtPolyStart = OpenPoly(strConn, CityCode);
             dtPolyPoint = OpenPolyPt(strConn, CityCode);
@@ -2136,7 +2136,7 @@ namespace Data_In_Out {
         /// <param name="nCount">pt座標数</param>
         /// <returns>ShapePolygonオブジェクト</returns>
         private MapShape.ShapePolygon GetPolyPoints(int nLinkCode, short sKei, DataTable dtPolyPt, int nCount) {
-            int nIharray, nIpt, x, y, nIparay;
+            int nIharray, nIpt = 0, x, y, nIparay = 0;
             double dx = 0.0, dy = 0.0;
             MapShape.ShapePolygon shp = null;
             System.Collections.ArrayList als = new ArrayList();
@@ -2169,8 +2169,8 @@ namespace Data_In_Out {
                         nctp++;
                     }
                     else {
-                        mc.ConvertMap(x, y, out nIparay, out nIpt);
-                        CMapCalc.XYtoHEIMEN(nIparay, nIpt, sKei, out dx, out dy);
+                        mc.ConvertMap(x, y, ref nIparay, ref nIpt);
+                        CMapCalc.XYtoHEIMEN(nIparay, nIpt, sKei, ref dx, ref dy);
                         if (nctp == 0) {
                             XMax = XMin = dx;
                             YMax = YMin = dy;
@@ -2316,10 +2316,10 @@ namespace Data_In_Out {
             }
             // Without a bounding box the header extent is written as zeros.
             if (rcPolyExt != null) {
-                mc.ConvertMap(rcPolyExt.Left, rcPolyExt.Top, out nLeft, out nTop);
-                CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, out dYMin, out dXMin);
-                mc.ConvertMap(rcPolyExt.Right, rcPolyExt.Bottom, out nLeft, out nTop);
-                CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, out dYMax, out dXMax);
+                mc.ConvertMap(rcPolyExt.Left, rcPolyExt.Top, ref nLeft, ref nTop);
+                CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, ref dYMin, ref dXMin);
+                mc.ConvertMap(rcPolyExt.Right, rcPolyExt.Bottom, ref nLeft, ref nTop);
+                CMapCalc.XYtoHEIMEN(nLeft, nTop, sKubun, ref dYMax, ref dXMax);
             }
             else {
                 dYMin = 0.0;
@@ -2451,7 +2451,7 @@ namespace Data_In_Out {
         private int ExportStarText(short sKei, DataTable dtText, DataTable dtGroupEL, DataTable dtRosen, ShapePoints sps, DataTable db) {
             int d = 0;
             int nLinkCode = 0;
-            int nx, ny, nIpar, nIt;
+            int nx, ny, nIpar = 0, nIt = 0;
             double dx = 0, dy = 0;
             short nAngle;
             double dAngle;
@@ -2476,8 +2476,8 @@ namespace Data_In_Out {
                 // is used as the exported point.
                 nx = (int)dr["PTX2"];
                 ny = (int)dr["PTY2"];
-                mc.ConvertMap(nx, ny, out nIpar, out nIt);
-                CMapCalc.XYtoHEIMEN(nIpar, nIt, sKei, out dx, out dy);
+                mc.ConvertMap(nx, ny, ref nIpar, ref nIt);
+                CMapCalc.XYtoHEIMEN(nIpar, nIt, sKei, ref dx, ref dy);
                 shp = new MapShape.ShapePoint((int)MapShape.ShapeType.Point, dx, dy);
                 sps.ShapePointsData.Add(shp);
                 try {

@@ -633,8 +633,8 @@ namespace Data_In_Out
                     {
                         // Map units are converted first, then converted to plane coordinates in
                         // zone sKei.
-                        conv.ConvertMap(nTmpx, nTmpy, out nX, out nY);
-                        ActiveMap.Map.MapObject.CMapCalc.XYtoHEIMEN(nX, nY, sKei, out dX, out dY);
+                        conv.ConvertMap(nTmpx, nTmpy, ref nX, ref nY);
+                        ActiveMap.Map.MapObject.CMapCalc.XYtoHEIMEN(nX, nY, sKei, ref dX, ref dY);
 
                         //最初のデータの場合比較する値が無いので格納しておく
                         if (nGetPtCount == 0)
