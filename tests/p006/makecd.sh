@@ -49,14 +49,15 @@ for C in 13101 13102; do
 	CREATE TABLE M_SOUZOKU (EL VARCHAR(31), LINKCODE INTEGER);
 	CREATE TABLE S_InvDay (CODE VARCHAR(5), InvDay VARCHAR(20), ChikaInvDay VARCHAR(20), ChikaPubDay VARCHAR(20));
 	CREATE TABLE S_SozokDay (CODE VARCHAR(5), SozokDay VARCHAR(20));
-	INSERT INTO M_ROSEN VALUES ('R-A0000000$((2*N-201))',$((2*N-201)),'$N-1',100000),('R-A0000000$((2*N-200))',$((2*N-200)),'$N-2',120000);
+	INSERT INTO M_ROSEN VALUES ('R-A000000$((2*N-191))',$((2*N-191)),'$N-1',100000),('R-A000000$((2*N-190))',$((2*N-190)),'$N-2',120000);
 	INSERT INTO S_InvDay VALUES ('$C','R6.1.1','R5.7.1','R6.1.1');"
 done
 # The prefecture's user layer: for each city two road-price lines (layer 14) with their points, texts and groups
-# (地物); link codes run on over the cities (13101: 1-2, 13102: 3-4) as the attribute rows above.
+# (地物); link codes run on over the cities (13101: 11-12, 13102: 13-14) as the attribute rows above; the installer
+# renumbers them after the codes already installed.
 cp "$BIN/ULayer.DAT" "$CD/ATTMDB/13/13ULayer.MDB"
 for C in 13101 13102; do
-	N=${C#13}; X=$(( (N - 100) * 1000 )); A=$((2*N-201)); B=$((2*N-200))
+	N=${C#13}; X=$(( (N - 100) * 1000 )); A=$((2*N-191)); B=$((2*N-190))
 	sqlite3 "$CD/ATTMDB/13/13ULayer.MDB" "
 	INSERT INTO LINE14 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,PTCOUNT,FLGDRAW,NAME) VALUES ($X,1100,$((X+500)),1100,$A,2,$C,'$N-1'),($X,1200,$((X+500)),1200,$B,2,$C,'$N-2');
 	INSERT INTO LINE14_PT (CODE,SUBCODE,PTX0,PTY0,PTX1,PTY1) VALUES ($A,0,$X,1100,$((X+500)),1100),($B,0,$X,1200,$((X+500)),1200);
