@@ -114,8 +114,8 @@ namespace ActiveMap.Map.MapObject
 
 	public class ItemResultEventArgs : EventArgs
 	{
-		public ItemResultEventArgs(CAMObject[] items) { AMObjects = items; }
-		public CAMObject[] AMObjects { get; }
+		public ItemResultEventArgs(CAMObjects items) { AMObjects = items; }
+		public CAMObjects AMObjects { get; }
 	}
 	public delegate void ItemResultEventHandler(object sender, ItemResultEventArgs e);
 

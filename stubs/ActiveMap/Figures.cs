@@ -149,6 +149,15 @@ namespace ActiveMap.Map.MapObject
 			return ret;
 		}
 
+		/// <summary>配列にする（[0] から）</summary>
+		public static implicit operator CAMObject[](CAMObjects ams)
+		{
+			if (ams == null) return null;
+			CAMObject[] a = new CAMObject[ams.Count];
+			ams.InnerList.CopyTo(a);
+			return a;
+		}
+
 		/// <summary>リンクコードの順に並べる</summary>
 		public void Sort() { InnerList.Sort(new LinkCodeOrder()); }
 

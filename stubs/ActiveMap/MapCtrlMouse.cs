@@ -265,9 +265,7 @@ namespace ActiveMap.Map.MapObject
 			if (m_FindLayers != null && e.Button == MouseButtons.Left)
 			{
 				CAMObjects found = FindItem(m_FindLayers, true, 3, vt.X, vt.Y);
-				CAMObject[] a = new CAMObject[found.Count];
-				for (int i = 0; i < a.Length; i++) a[i] = found[i + 1];
-				if (FindItemResult != null) FindItemResult(this, new ItemResultEventArgs(a));
+				if (FindItemResult != null) FindItemResult(this, new ItemResultEventArgs(found));
 				return;
 			}
 			if (m_Suspend) return;
