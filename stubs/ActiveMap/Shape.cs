@@ -215,7 +215,8 @@ namespace MapShape
 			DataTable dt = new DataTable(Path.GetFileNameWithoutExtension(path));
 			Encoding enc;
 			try { enc = Encoding.GetEncoding(932); } catch (Exception) { enc = Encoding.Default; }
-			using (DbfReader r = new DbfReader(path, enc))
+			using (FileStream fs = File.OpenRead(path))
+			using (DbfReader r = new DbfReader(fs, enc))
 			{
 				for (int i = 0; i < r.Fields.Count; i++) dt.Columns.Add(r.Fields[i].Name, typeof(string));
 				while (r.Read())
