@@ -62,7 +62,12 @@ namespace ActiveMap.Map.MapObject
 		public void SetULayerDrawOrder(int layer, int order) { Setting(layer).Order = order; }
 		public void SetULayerDrawOrder(int clientID, int layer, int order) { SetULayerDrawOrder(layer, order); }
 
-		public void SetULayerCommonDisp(int layer, UFigureType type, CommonDispMode mode) { Setting(layer).Type(type).Common = mode; }
+		/// <summary>共通表示の設定（種別 None はレイヤのすべての種別）</summary>
+		public void SetULayerCommonDisp(int layer, UFigureType type, CommonDispMode mode)
+		{
+			if (type != UFigureType.None) { Setting(layer).Type(type).Common = mode; return; }
+			for (UFigureType t = UFigureType.None; t <= UFigureType.Group; t++) Setting(layer).Type(t).Common = mode;
+		}
 		public void SetULayerCommonDisp(int clientID, int layer, UFigureType type, CommonDispMode mode) { SetULayerCommonDisp(layer, type, mode); }
 		public void SetULayerCommonDisp(int layer, int type, CommonDispMode mode) { SetULayerCommonDisp(layer, (UFigureType)type, mode); }
 		public CommonDispMode GetULayerCommonDisp(int layer, UFigureType type) { return Setting(layer).Type(type).Common; }
