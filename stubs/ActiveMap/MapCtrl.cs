@@ -156,7 +156,7 @@ namespace ActiveMap.Map.MapObject
 		internal void AddClient(CMapClient c)
 		{
 			m_Clients[c.MapClientID] = c;
-			if (m_Clients.Count == 1 && m_CenterX == 0 && m_CenterY == 0) FitToData();
+			if (m_CenterX == 0 && m_CenterY == 0) FitToData();
 			InvalidateCtrl();
 		}
 
