@@ -49,7 +49,7 @@ namespace Rsn
 		public const string RSNMAP_INI = "ROSENMAP.ini";
 		public const string RSN_INI = "ROSEN.ini";
 		public const string MAPINFOR_MDB = "MAPINFOR.MDB";
-		public const string RSNK_MDB = "RsnK.mdb";
+		public const string RSNK_MDB = "RsnK.MDB";
 		private const string RSN_SYM = "RsnSymb.sym";
 		public const int SCALE_MIN = 250;
 		public const int SCALE_MAX = 100000;
@@ -578,7 +578,7 @@ namespace Rsn
 		public static string GetULayerPath(string sIdentity, int PrefCode)
 		{
 			string sALLATTMDB = GetRootPath(sIdentity);
-			string sATTMDB = sALLATTMDB + Path.DirectorySeparatorChar + "ATTMDB" + sIdentity;
+			string sATTMDB = sALLATTMDB + Path.DirectorySeparatorChar + "AttMdb" + sIdentity;
 			string sATTMDBPREF = sATTMDB + Path.DirectorySeparatorChar + PrefCode.ToString("00");
 			return sATTMDBPREF + Path.DirectorySeparatorChar + PrefCode.ToString("00") + "ULayer.mdb";
 		}
@@ -6511,7 +6511,7 @@ namespace Rsn
 			{
 				xDataIdentity = dr["Identity"].ToString();
 				xmfTableName = "MAP_VIEW" + xDataIdentity;
-				xmf = Path.Combine(dr["RootPath"].ToString(), "ATTMDB" + xDataIdentity);
+				xmf = Path.Combine(dr["RootPath"].ToString(), "AttMdb" + xDataIdentity);
 				if(htbl.ContainsKey(xmfTableName))
 				{
 					DataTable dv = GetDataTable("SELECT DISTINCT 都道府県コード FROM " + xmfTableName, GetCatFileMdbConStr(rts));
