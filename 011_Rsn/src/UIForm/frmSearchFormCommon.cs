@@ -37,7 +37,8 @@ namespace Rsn.UIForm
 
 		private void frmSearchFormCommon_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			if (!m_bExit || m_RsnCommon == null || m_RsnCommon.MainForm == null)
+			// 地図を表示するとき（DialogResult が OK）は終了の確認をしない
+			if (!m_bExit || this.DialogResult == DialogResult.OK || m_RsnCommon == null || m_RsnCommon.MainForm == null)
 				return;
 			if (!m_RsnCommon.MainForm.Exit())
 				e.Cancel = true;
