@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ActiveMap.Map;
 using ActiveMap.Map.MapObject;
 using System.Data.OleDb;
 using System.Data;

@@ -20,6 +20,8 @@ namespace Tests.p010
 		readonly Stopwatch idle = Stopwatch.StartNew();
 		Form handled, seen;
 		public readonly List<string> Messages = new List<string>();
+		/// <summary>Exceptions out of the steps (the program's handlers run inside them).</summary>
+		public readonly List<string> Failures = new List<string>();
 
 		public Dialogs()
 		{
@@ -68,21 +70,25 @@ namespace Tests.p010
 			Form top = null;
 			for (int i = open.Count - 1; i >= 0 && top == null; i--)
 				if (open[i].Visible) top = open[i];
-			if (top == null || top == handled) return;
+			if (top == null) return;
 			if (top != seen && top.GetType().Name == "MessageBoxForm")
 				Messages.Add((string)top.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(top));
 			seen = top;
-			if (steps.Count > 0 && steps.Peek().Key == top.GetType().Name)
+			if (top != handled && steps.Count > 0 && steps.Peek().Key == top.GetType().Name)
 			{
 				Action<Form> act = steps.Dequeue().Value;
 				handled = top;
 				idle.Restart();
-				top.BeginInvoke((Action)(() => { act(top); if (handled == top) handled = null; }));
+				top.BeginInvoke((Action)(() =>
+				{
+					try { act(top); }
+					catch (Exception ex) { Failures.Add(ex.ToString()); top.Close(); }
+					if (handled == top) handled = null;
+				}));
 			}
 			else if (idle.Elapsed.TotalSeconds > 20)
 			{
 				// An unexpected window, or a step that never came: close it so that the test ends and fails.
-				handled = top;
 				idle.Restart();
 				top.BeginInvoke((Action)top.Close);
 			}

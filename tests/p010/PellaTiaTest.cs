@@ -82,6 +82,7 @@ INSERT INTO AttMdbView VALUES('t', '{4}', 'k', 0, '13101', '{2}');", title, root
 				d.On("PassForm", f => { ((PassForm)f).txtPassWord.Text = "pw"; ((PassForm)f).btnOK.PerformClick(); });
 				steps(d).On("frmTop", f => Dialogs.Click(f, "btnClose"));
 				Application.Run(new PassForm());
+				Assert.True(d.Failures.Count == 0, string.Join("\n", d.Failures));
 				Assert.True(d.Done);
 				return d;
 			}
