@@ -11,7 +11,6 @@ namespace PellaTia
 	public class frmTitleList : System.Windows.Forms.Form
 	{
 		private DataTable m_dt;
-		private Form m_Parent;
 
 		private System.Windows.Forms.ListBox lstTitle;
 		private System.Windows.Forms.Button btnOK;
@@ -25,7 +24,7 @@ namespace PellaTia
 		{
 			InitializeComponent();
 			m_dt = dt;
-			m_Parent = frm;
+			Owner = frm;
 			foreach( DataRow dr in m_dt.Rows )
 			{
 				lstTitle.Items.Add( dr[0].ToString() );

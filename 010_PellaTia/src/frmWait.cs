@@ -102,10 +102,7 @@ namespace PellaTia
 				if( m_tree != null )
 				{
 					// 列挙(foreach)はフォルダ作成のイベントを起こすので、サイズだけを数える
-					if( m_SourceFolder != null )
-						m_Result = m_tree.GetSize( new DirectoryInfo( m_SourceFolder ) );
-					else
-						m_Result = m_tree.GetSize();
+					m_Result = m_tree.GetSize( new DirectoryInfo( m_SourceFolder ) );
 				}
 				else
 				{
@@ -125,15 +122,15 @@ namespace PellaTia
 		/// </summary>
 		private static ulong GetDriveSpace( string folder )
 		{
-			string full = Path.GetFullPath( folder );
+			string sep = Path.DirectorySeparatorChar.ToString();
+			string full = Path.GetFullPath( folder ) + sep;
 			DriveInfo drive = null;
 			int len = -1;
 			foreach( DriveInfo d in DriveInfo.GetDrives() )
 			{
 				string root = d.RootDirectory.FullName;
-				bool under = full.StartsWith( root, StringComparison.OrdinalIgnoreCase ) &&
-					( full.Length == root.Length || root.EndsWith( Path.DirectorySeparatorChar.ToString() ) || full[root.Length] == Path.DirectorySeparatorChar );
-				if( under && root.Length > len && d.IsReady )
+				if( !root.EndsWith( sep ) ) root += sep;
+				if( full.StartsWith( root, StringComparison.OrdinalIgnoreCase ) && root.Length > len && d.IsReady )
 				{
 					drive = d;
 					len = root.Length;
