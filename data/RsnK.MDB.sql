@@ -22,7 +22,8 @@ INSERT INTO R_価格 VALUES (1, '円'), (1000, '千円');
 CREATE TABLE AttMdbSort (AscDesc YESNO, How INTEGER);
 INSERT INTO AttMdbSort VALUES (-1, 0);
 -- AttMdbView: files registered per data group (年度 = Identity) and city; removed with their group (008, 010).
-CREATE TABLE AttMdbView ([タイトル] VARCHAR(50), [パス] VARCHAR(255), [種類] VARCHAR(50), FLG YESNO, [市区町村コード] VARCHAR(5), [年度] VARCHAR(4));
+CREATE TABLE AttMdbView ([タイトル] VARCHAR(50), [パス] VARCHAR(255), [種類] VARCHAR(50), FLG YESNO, [市区町村コード] VARCHAR(5), [年度] VARCHAR(4),
+	ID INTEGER PRIMARY KEY AUTOINCREMENT);
 -- S_合併市区町村: merged cities per data group, written by position (新, 旧, Identity) (006, 010 frmMain).
 CREATE TABLE S_合併市区町村 ([新市区町村コード] VARCHAR(5), [旧市区町村コード] VARCHAR(5), [Identity] VARCHAR(4));
 -- MAP_VIEW_RESTORE: city extents kept for a restore, the MAP_VIEW<Identity> columns (006 R_MapInstall reads it).
