@@ -45,7 +45,7 @@ namespace PellaTia
 
         public string AttMdbCombinFolder(string RootPath, string Identity)
         {
-            return (RootPath + Path.DirectorySeparatorChar + "ATTMDB" + Identity);
+            return (RootPath + Path.DirectorySeparatorChar + "AttMdb" + Identity);
         }
 
         public string CityCodeToMDBPath(string AttMdbRootPath, string ciytcode)

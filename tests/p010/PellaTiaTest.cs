@@ -43,7 +43,7 @@ INSERT INTO R_SYUUSEIRITU VALUES('4', 'old', 'old', 'old', 1);
 		{
 			File.Delete(rsnk);
 			Dialogs.Sql(rsnk, Schema);
-			AddGroup("データA", "001", "AttMdb", "20200101");
+			AddGroup("データA", "001", "20200101");
 		}
 
 		public void Dispose()
@@ -53,9 +53,9 @@ INSERT INTO R_SYUUSEIRITU VALUES('4', 'old', 'old', 'old', 1);
 		}
 
 		/// <summary>A data group: its AttMdb row, MAP_VIEW table, merged-city row, listed file and city database.</summary>
-		string AddGroup(string title, string id, string folder, string date)
+		string AddGroup(string title, string id, string date)
 		{
-			string group = Path.Combine(root, folder + id);
+			string group = Path.Combine(root, "AttMdb" + id);
 			Directory.CreateDirectory(Path.Combine(group, "13"));
 			Dialogs.Sql(Path.Combine(group, "13", "13101.mdb"), City);
 			string listed = Path.Combine(group, "view" + id + ".dat");
@@ -146,7 +146,7 @@ INSERT INTO AttMdbView VALUES('t', '{4}', 'k', 0, '13101', '{2}');", title, root
 		[Fact]
 		public void DeleteRemovesTheGroupAndItsData()
 		{
-			string keep = AddGroup("データB", "002", "AttMdb", "20200202");
+			string keep = AddGroup("データB", "002", "20200202");
 			Run(d => d.On("frmTop", f => Dialogs.Click(f, "btnDelete"))
 				.On("frmEditEnv", f =>
 				{
@@ -183,8 +183,8 @@ INSERT INTO AttMdbView VALUES('t', '{4}', 'k', 0, '13101', '{2}');", title, root
 		[Fact]
 		public void SortOrderOrdersTheGroupLists()
 		{
-			AddGroup("データB", "002", "AttMdb", "20190101");
-			AddGroup("データC", "003", "AttMdb", "20210101");
+			AddGroup("データB", "002", "20190101");
+			AddGroup("データC", "003", "20210101");
 			string[] shown = null;
 			Run(d => d.On("frmTop", f => Dialogs.Click(f, "btnAsc"))
 				.On("frmAsc", f =>
@@ -202,12 +202,12 @@ INSERT INTO AttMdbView VALUES('t', '{4}', 'k', 0, '13101', '{2}');", title, root
 		[Fact]
 		public void SubmissionGroupIsMadeFromTheBaseGroup()
 		{
-			string baseGroup = AddGroup("基準", "3201", "ATTMDB", "20200101");
-			AddGroup("古い作業", "3202", "ATTMDB", "20200101");
+			string baseGroup = AddGroup("基準", "3201", "20200101");
+			AddGroup("古い作業", "3202", "20200101");
 			Run(d => d.On("frmTop", f => Dialogs.Click(f, "btnSubmit"))
 				.Answer(DialogResult.Yes)
 				.Answer(DialogResult.OK));
-			string city = Path.Combine(root, "ATTMDB3202", "13", "13101.mdb");
+			string city = Path.Combine(root, "AttMdb3202", "13", "13101.mdb");
 			Assert.Equal("平成24年度評価センター提供用作業データ|3202", Rsnk("SELECT Title, BaseIdentity FROM AttMdb WHERE Identity = '3202';"));
 			Assert.Equal("13101", Rsnk("SELECT CODE FROM MAP_VIEW3202;"));
 			Assert.Equal("4|||", Dialogs.Sql(city, "SELECT 時点修正率FLG, 路線価格, 時点修正率1, 時点修正3価格 FROM M_ROSEN;"));
