@@ -377,7 +377,7 @@ namespace Data_In_Out
                     Progressing(this, eArgs);
                 }
 
-                strSql = string.Format("SELECT TBL_WORK.* FROM {0};", "TBL_WORK");
+                strSql = string.Format("DELETE {0}.* FROM {0};", "TBL_WORK");
                 try
                 {
                     objAttCom.CommandText = strSql;

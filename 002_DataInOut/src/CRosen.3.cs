@@ -93,10 +93,10 @@ namespace Data_In_Out
 
 
             // 状況類似番号ごとに該当する路線を削除する。
-            if (!bBeforeDelete)
+            if (bBeforeDelete)
             {
                 // In this branch every M_ROSEN row whose 状況類似番号 is in alRuiji is removed, whatever
-                // dt holds. dt is only read when bBeforeDelete is true.
+                // dt holds. dt is only read when bBeforeDelete is false.
                 foreach (string strRuiji in alRuiji)
                 {
                     // A separate adapter and command are used for the select, so objCom stays free

@@ -707,10 +707,7 @@ namespace Data_In_Out
 			if( frm.ShowDialog() == DialogResult.OK )
 			{
 				// 選択したﾌｫﾙﾀﾞ名を作ります。
-				if( frm.SelectedPath.Substring(frm.SelectedPath.Length - 1,1) == "\\" )
-					strPath = string.Format("{0}{1:00000}", frm.SelectedPath, this.m_nCityCode);
-				else
-					strPath = string.Format("{0}\\{1:00000}", frm.SelectedPath, this.m_nCityCode);
+				strPath = System.IO.Path.Combine(frm.SelectedPath, string.Format("{0:00000}", this.m_nCityCode));
 				// ﾌｫﾙﾀﾞが存在しない場合
 				if( System.IO.Directory.Exists(strPath) == false )
 				{

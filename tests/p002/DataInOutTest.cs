@@ -1,0 +1,269 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Data_In_Out;
+using dBaseCtrl;
+using MapShape;
+using Xunit;
+
+namespace Tests.p002
+{
+	/// <summary>
+	/// The jobs of DataInOut.exe, run from its main window (frmMain) after the password as Main runs it, on a
+	/// RsnK.MDB beside the tests and a data group (prefecture layer and city attribute databases) the test makes.
+	/// Each import reads small shapefiles the test writes; the export of the imported data must give back the
+	/// same figures and attributes.
+	/// </summary>
+	[Collection("StartupPath")]
+	public class DataInOutTest : IDisposable
+	{
+		const int City = 13101;
+		readonly string rsnk = Path.Combine(Application.StartupPath, "RsnK.MDB");
+		readonly string root = Path.Combine(Path.GetTempPath(), "p002_" + Guid.NewGuid().ToString("N"));
+		readonly string inDir, outDir, layerDb, attDb;
+		readonly frmMain host;
+
+		// DBF fields of the route, lot and zone files (all type C)
+		static readonly string[] Rosen = { "EL", "ZNAME", "XMAX", "YMAX", "XMIN", "YMIN", "LTP", "LAY", "ANG", "POINT", "ROSEN_N", "GAIRO_F", "ROSEN_K", "YOUTO", "JITEN_K", "JITEN_1", "ROSEN_K_J1", "JITEN_2", "ROSEN_K_J2", "JITEN_3", "ROSEN_K_J3", "JYOU", "KAKUSA_A", "ROSEN_NK", "KAKUSA_T" };
+
+		static readonly string[] Hyojun = { "EL", "ZNAME", "XMAX", "YMAX", "XMIN", "YMIN", "LTP", "LAY", "ANG", "POINT", "HYOTK_N", "HYOTK_F", "SYOZAI", "YOUTO", "HYOTA_K", "JITEN_K", "JITEN_1", "HYOTA_K_J1", "JITEN_2", "HYOTA_K_J2", "JITEN_3", "HYOTA_K_J3", "JYOU" };
+		static readonly string[] Ruiji = { "EL", "ZNAME", "XMAX", "YMAX", "XMIN", "YMIN", "LTP", "LAY", "ANG", "POINT", "JKONO", "YOUTO", "JITEN_K", "JITEN_1", "JITEN_2", "JITEN_3", "GAIRO_N" };
+		static readonly string[] Etc = { "EL", "ZNAME", "XMAX", "YMAX", "XMIN", "YMIN", "LTP", "LAY", "ANG", "POINT", "ASTR" };
+
+		public DataInOutTest()
+		{
+			inDir = Path.Combine(root, "in");
+			outDir = Path.Combine(root, "out");
+			string pref = Path.Combine(root, "ATTMDB2005", "13");
+			Directory.CreateDirectory(inDir);
+			Directory.CreateDirectory(outDir);
+			Directory.CreateDirectory(pref);
+			layerDb = Path.Combine(pref, "13ULayer.mdb");
+			attDb = Path.Combine(pref, "13101.mdb");
+			File.Delete(rsnk);
+			Sql(rsnk, @"CREATE TABLE S_PassWord(PassWord VARCHAR(50)); INSERT INTO S_PassWord VALUES('pw');
+CREATE TABLE AttMdb(Title VARCHAR(50), RootPath VARCHAR(254), Identity VARCHAR(4), Date VARCHAR(8), BaseIdentity CHAR(255), DBVer CHAR(255), Map CHAR(4));
+INSERT INTO AttMdb VALUES('テスト', '" + root + @"', '2005', '20050101', '2005', '', '');
+CREATE TABLE MAP_VIEW2005(CODE VARCHAR(5), 都道府県コード VARCHAR(2), 都道府県名 VARCHAR(8), 市区町村コード VARCHAR(3), 市区町村名 VARCHAR(24),
+ 登録範囲LEFT INTEGER, 登録範囲TOP INTEGER, 登録範囲RIGHT INTEGER, 登録範囲BOTTOM INTEGER, 座標系 SMALLINT);
+INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区', 5030000, 1285000, 5032000, 1284000, 9);");
+			string pts = string.Join(", ", Enumerable.Range(0, 10).Select(i => "PTX" + i + " INTEGER, PTY" + i + " INTEGER"));
+			string pt4 = string.Join(", ", Enumerable.Range(0, 4).Select(i => "PTX" + i + " INTEGER, PTY" + i + " INTEGER"));
+			const string rc = "RCLEFT INTEGER, RCTOP INTEGER, RCRIGHT INTEGER, RCBOTTOM INTEGER, LINKCODE INTEGER";
+			const string tail = "FLGDRAW INTEGER, SELLSECOND INTEGER, SELLTHIRD INTEGER, SELLFOUR INTEGER";
+			string layers = "";
+			foreach (int n in new[] { 10, 14, 15, 16 })
+				layers += string.Format(@"
+CREATE TABLE LINE{0}({1}, PTCOUNT SMALLINT, PENCOLOR INTEGER, NPENSTYLE SMALLINT, NPENWIDTH SMALLINT, NARROWTYPE1 SMALLINT, NARROWTYPE2 SMALLINT, NARROWSIZE SMALLINT, {2}, NAME VARCHAR(255));
+CREATE TABLE LINE{0}_PT(CODE INTEGER, SUBCODE INTEGER, {3});
+CREATE TABLE POLY{0}({1}, PTCOUNT SMALLINT, HATCHCOLOR INTEGER, NHATCHSTYLE SMALLINT, NPENSTYLE SMALLINT, NPENWIDTH SMALLINT, PENCOLOR INTEGER, {2}, NAME VARCHAR(255));
+CREATE TABLE POLY{0}_PT(CODE INTEGER, SUBCODE INTEGER, {3});
+CREATE TABLE TEXT{0}({1}, FORECOLOR INTEGER, BACKCOLOR INTEGER, {4}, NSIZE SMALLINT, BFONTBOLD SMALLINT, BFONTITALIC SMALLINT, BFONTSTRIKETHRU SMALLINT, BFONTUNDERLINE SMALLINT, NORIENTATION SMALLINT, STRFONTNAME VARCHAR(32), STRTEXT VARCHAR(255), {2}, NAME VARCHAR(255));
+CREATE TABLE SYMBOL{0}({1}, NSYMBOL SMALLINT, NORIENTATION SMALLINT, NSIZE SMALLINT, NPENWIDTH SMALLINT, PENCOLOR INTEGER, {4}, {2}, AVALUE VARCHAR(255), NAME VARCHAR(255));
+CREATE TABLE GROUP{0}(LINKCODE INTEGER, PARENTCODE INTEGER, RCLEFT INTEGER, RCTOP INTEGER, RCRIGHT INTEGER, RCBOTTOM INTEGER, FLGDRAW INTEGER, NAME VARCHAR(255));
+CREATE TABLE GROUP{0}_EL(LINKCODE INTEGER, TYPE BYTE, CODE INTEGER, CELLSIZE BYTE, CELLNO INTEGER, FLGDRAW INTEGER);", n, rc, tail, pts, pt4);
+			Sql(layerDb, layers + "CREATE TABLE LINE10_DLC(LINKCODE INTEGER); CREATE TABLE POLY10_DLC(LINKCODE INTEGER); CREATE TABLE TEXT10_DLC(LINKCODE INTEGER);");
+			Sql(attDb, @"CREATE TABLE M_ROSEN(EL VARCHAR(31), ZNAME VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, 路線番号 VARCHAR(25), 主要街路FLG VARCHAR(1),
+ 路線価格 INTEGER, 用途区分 VARCHAR(3), 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(5), 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5), 状況類似番号 VARCHAR(25),
+ 総括格差率 DOUBLE, 新路線価 DOUBLE, 総合調整格差率 DOUBLE, 時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER, LINKCODE INTEGER, CODE VARCHAR(5));
+CREATE TABLE M_HYOJN(EL VARCHAR(31), ZNAME VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, 標準宅地番号 VARCHAR(25), 基準宅地FLG VARCHAR(1) DEFAULT '0', 住所 VARCHAR(254),
+ 地区区分 VARCHAR(3), 価格 INTEGER, 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(5), 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5), 時点修正1価格 INTEGER, 時点修正2価格 INTEGER,
+ 時点修正3価格 INTEGER, 状況類似番号 VARCHAR(25), LINKCODE INTEGER, CODE VARCHAR(5));
+CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, LTP SMALLINT, JKONO VARCHAR(25), 用途地域 SMALLINT, 時点修正率1 VARCHAR(5),
+ 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5), 主要街路路線番号 VARCHAR(25), 時点修正率FLG VARCHAR(1), LINKCODE INTEGER, CODE VARCHAR(5));");
+
+			host = new frmMain();
+			host.Show();
+			Get<TextBox>("txtPassWord").Text = "pw";
+			Get<Button>("btnLogin").PerformClick();
+		}
+
+		public void Dispose()
+		{
+			host.Dispose();
+			File.Delete(rsnk);
+			Directory.Delete(root, true);
+		}
+
+		T Get<T>(string name) where T : Control
+		{
+			return (T)host.Controls.Find(name, true)[0];
+		}
+
+		static string Sql(string db, string sql)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + db + "\"") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+			psi.StandardOutputEncoding = System.Text.Encoding.UTF8;
+			using (Process p = Process.Start(psi))
+			{
+				using (StreamWriter w = new StreamWriter(p.StandardInput.BaseStream, new System.Text.UTF8Encoding(false)))
+					w.Write(sql);
+				string o = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return o.Trim();
+			}
+		}
+
+		/// <summary>Writes name.SHP/.SHX (type 1 points, 3 lines, 5 polygons; each figure a list of parts of
+		/// (x, y) pairs) and name.DBF with the given C fields and rows.</summary>
+		static void Shape(string dir, string name, int type, double[][][] figs, string[] fields, params string[][] rows)
+		{
+			AmShape sh = new AmShape(new MainHeader(type, 0, 0, 0, 0));
+			ShapePoints sps = new ShapePoints();
+			ShapePolyLines sls = new ShapePolyLines();
+			ShapePolygons sgs = new ShapePolygons();
+			DRect box = null;
+			foreach (double[][] fig in figs)
+			{
+				ArrayList parts = new ArrayList();
+				foreach (double[] part in fig)
+				{
+					PartsPoints pp = new PartsPoints();
+					for (int i = 0; i < part.Length; i += 2)
+					{
+						pp.PartsData.Add(new DPoint(part[i], part[i + 1]));
+						if (box == null) box = new DRect(part[i], part[i + 1], part[i], part[i + 1]);
+						box.MergeClient(part[i], part[i + 1]);
+					}
+					parts.Add(pp);
+				}
+				if (type == 1) sps.ShapePointsData.Add(new ShapePoint(1, fig[0][0], fig[0][1]));
+				else if (type == 3) sls.ShapePolyLinesData.Add(new ShapePolyLine(3, 0, 0, 0, 0, parts));
+				else sgs.PolygonsData.Add(new ShapePolygon(5, 0, 0, 0, 0, parts));
+			}
+			sh.SetShapePoints(sps);
+			sh.SetShapePolyLines(sls);
+			sh.SetShapePolygons(sgs);
+			if (box != null) sh.SetBoundingBox(box);
+			sh.WriteShapeFile(Path.Combine(dir, name));
+			CdBase db = new CdBase();
+			foreach (string f in fields) db.AddField(new CFieldInfo(f, 'C', 31, 0));
+			DataTable dt = db.CreateDataTable();
+			foreach (string[] r in rows) dt.Rows.Add(r);
+			db.WriteDatabase(Path.Combine(dir, name + ".DBF"));
+		}
+
+		/// <summary>Row of the given fields: field=value pairs, the rest empty.</summary>
+		static string[] Row(string[] fields, params string[] pairs)
+		{
+			string[] r = fields.Select(f => "").ToArray();
+			for (int i = 0; i < pairs.Length; i += 2) r[Array.IndexOf(fields, pairs[i])] = pairs[i + 1];
+			return r;
+		}
+
+		static DataTable Dbf(string dir, string name)
+		{
+			return new CdBase().OpenDatabase(Path.Combine(dir, name + ".DBF"));
+		}
+
+		static ArrayList Figures(string dir, string name)
+		{
+			AmShape sh = new AmShape();
+			sh.OpenShapeFile(Path.Combine(dir, name + ".SHP"));
+			return sh.ShapeType == 1 ? sh.ShapePoints.ShapePointsData : sh.ShapeType == 3 ? sh.ShapePolyLines.ShapePolyLinesData : sh.ShapePolygones.PolygonsData;
+		}
+
+		static void SamePoint(double x, double y, DPoint p)
+		{
+			Assert.InRange(p.X, x - 0.5, x + 0.5);
+			Assert.InRange(p.Y, y - 0.5, y + 0.5);
+		}
+
+		void Import(InOutEnum rosen, InOutEnum hyojun, InOutEnum ruiji, InOutEnum etc)
+		{
+			CImport im = new CImport { FolderName = inDir, ImportRosen = rosen, ImportHyojun = hyojun, ImportRuiji = ruiji, ImportEtc = etc };
+			host.DoImport(im);
+		}
+
+		void Export(InOutEnum rosen, InOutEnum hyojun, InOutEnum ruiji, InOutEnum etc)
+		{
+			CExport ex = new CExport { FolderName = outDir, ExportRosen = rosen, ExportHyojun = hyojun, ExportRuiji = ruiji, ExportEtc = etc };
+			host.DoExport(ex);
+		}
+
+		[Fact]
+		public void RoutePricesImportThenExportGiveBackLinesAndAttributes()
+		{
+			Shape(inDir, "ROSN_LIN", 3, new[] { new[] { new[] { -35500.0, -9000.0, -35500.0, -8900.0, -35450.0, -8850.0 } } }, Rosen,
+				Row(Rosen, "ROSEN_N", "R001", "ROSEN_K", "250", "JYOU", "J01", "YOUTO", "1", "GAIRO_F", "1"));
+			Shape(inDir, "ROSN_SYM", 1, new double[0][][], Rosen);
+			Shape(inDir, "ROSN_ANN", 1, new[] { new[] { new[] { -35490.0, -8950.0 } } }, Rosen,
+				Row(Rosen, "ROSEN_N", "R001", "ZNAME", "250C", "ANG", "0", "POINT", "5"));
+
+			Import(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
+			Assert.Equal("R001|250|J01", Sql(attDb, "SELECT 路線番号, 路線価格, 状況類似番号 FROM M_ROSEN;"));
+			Export(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
+
+			ShapePolyLine line = (ShapePolyLine)Assert.Single(Figures(outDir, "ROSN_LIN"));
+			ArrayList pts = ((PartsPoints)Assert.Single(line.Parts)).PartsData;
+			Assert.Equal(3, pts.Count);
+			SamePoint(-35500.0, -9000.0, (DPoint)pts[0]);
+			SamePoint(-35450.0, -8850.0, (DPoint)pts[2]);
+			DataRow r = Assert.Single(Dbf(outDir, "ROSN_LIN").Rows.Cast<DataRow>());
+			Assert.Equal("R001 250 J01 1", string.Join(" ", r["ROSEN_N"], r["ROSEN_K"], r["JYOU"], r["YOUTO"]));
+		}
+
+		[Fact]
+		public void StandardLotsImportThenExportGiveBackSymbolsAndAttributes()
+		{
+			Shape(inDir, "HYOJ_SYM", 1, new[] { new[] { new[] { -35480.0, -8920.0 } } }, Hyojun,
+				Row(Hyojun, "HYOTK_N", "H01", "HYOTA_K", "300", "JYOU", "J01", "SYOZAI", "千代田1-1", "YOUTO", "1"));
+			Shape(inDir, "HYOJ_ANN", 1, new[] { new[] { new[] { -35470.0, -8910.0 } } }, Hyojun,
+				Row(Hyojun, "HYOTK_N", "H01", "ZNAME", "H01", "ANG", "0", "POINT", "5"));
+
+			Import(InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot);
+			Assert.Equal("H01|300|J01", Sql(attDb, "SELECT 標準宅地番号, 価格, 状況類似番号 FROM M_HYOJN;"));
+			Export(InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot);
+
+			SamePoint(-35480.0, -8920.0, ((ShapePoint)Assert.Single(Figures(outDir, "HYOJ_SYM"))).Point);
+			DataRow r = Assert.Single(Dbf(outDir, "HYOJ_SYM").Rows.Cast<DataRow>());
+			Assert.Equal("H01 300 J01 千代田1-1", string.Join(" ", r["HYOTK_N"], r["HYOTA_K"], r["JYOU"], r["SYOZAI"]));
+		}
+
+		[Fact]
+		public void ZonesImportThenExportGiveBackPolygonsAndAttributes()
+		{
+			double[] ring = { -35520.0, -9020.0, -35520.0, -8820.0, -35420.0, -8820.0, -35420.0, -9020.0, -35520.0, -9020.0 };
+			Shape(inDir, "JYOU_LIN", 5, new[] { new[] { ring } }, Ruiji, Row(Ruiji, "JKONO", "J01", "YOUTO", "2", "GAIRO_N", "R001"));
+			Shape(inDir, "JYOU_ANN", 1, new[] { new[] { new[] { -35470.0, -8920.0 } } }, Ruiji, Row(Ruiji, "JKONO", "J01", "ZNAME", "J01", "ANG", "0", "POINT", "5"));
+
+			Import(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot);
+			Assert.Equal("J01|2|R001", Sql(attDb, "SELECT JKONO, 用途地域, 主要街路路線番号 FROM M_RUIJI;"));
+			Export(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot);
+
+			ShapePolygon poly = (ShapePolygon)Assert.Single(Figures(outDir, "JYOU_LIN"));
+			ArrayList pts = ((PartsPoints)Assert.Single(poly.Parts)).PartsData;
+			Assert.Equal(5, pts.Count);
+			for (int i = 0; i < 4; i++)
+				Assert.Contains(pts.Cast<DPoint>(), p => Math.Abs(p.X - ring[2 * i]) < 0.5 && Math.Abs(p.Y - ring[2 * i + 1]) < 0.5);
+			DataRow r = Assert.Single(Dbf(outDir, "JYOU_LIN").Rows.Cast<DataRow>());
+			Assert.Equal("J01 2 R001", string.Join(" ", r["JKONO"], r["YOUTO"], r["GAIRO_N"]));
+		}
+
+		[Fact]
+		public void AddedRoadsBuildingsTextsImportThenExportGiveBackFigures()
+		{
+			double[] ring = { -35520.0, -9020.0, -35520.0, -8980.0, -35480.0, -8980.0, -35480.0, -9020.0, -35520.0, -9020.0 };
+			Shape(inDir, "DOUR_LIN", 3, new[] { new[] { new[] { -35500.0, -9000.0, -35400.0, -9000.0 } } }, Etc, Row(Etc, "LTP", "001"));
+			Shape(inDir, "TATE_POL", 5, new[] { new[] { ring } }, Etc, Row(Etc, "LTP", "002"));
+			Shape(inDir, "ASTR_ANN", 1, new[] { new[] { new[] { -35450.0, -8950.0 } } }, Etc, Row(Etc, "ASTR", "駅前", "ANG", "0", "POINT", "7", "LTP", "003"));
+
+			Import(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll);
+			Export(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll);
+
+			ArrayList line = ((PartsPoints)Assert.Single(((ShapePolyLine)Assert.Single(Figures(outDir, "DOUR_LIN"))).Parts)).PartsData;
+			SamePoint(-35500.0, -9000.0, (DPoint)line[0]);
+			SamePoint(-35400.0, -9000.0, (DPoint)line[1]);
+			ArrayList poly = ((PartsPoints)Assert.Single(((ShapePolygon)Assert.Single(Figures(outDir, "TATE_POL"))).Parts)).PartsData;
+			Assert.Equal(5, poly.Count);
+			Assert.Equal("001", Assert.Single(Dbf(outDir, "DOUR_LIN").Rows.Cast<DataRow>())["LTP"]);
+			Assert.Equal("002", Assert.Single(Dbf(outDir, "TATE_POL").Rows.Cast<DataRow>())["LTP"]);
+			Assert.Single(Figures(outDir, "ASTR_ANN"));
+			Assert.Equal("駅前", Assert.Single(Dbf(outDir, "ASTR_ANN").Rows.Cast<DataRow>())["ASTR"]);
+		}
+	}
+}
