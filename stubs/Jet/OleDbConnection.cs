@@ -15,6 +15,7 @@ namespace System.Data.OleDb
 		SqliteConnection inner;
 		readonly Dictionary<string, string> attached = new Dictionary<string, string>();
 		internal OleDbTransaction Txn;
+		internal readonly List<OleDbDataReader> Readers = new List<OleDbDataReader>();
 
 		public OleDbConnection() { }
 
@@ -77,6 +78,11 @@ namespace System.Data.OleDb
 
 		public override void Close()
 		{
+			if (inner == null) return;
+			// as with Jet, closing the connection ends its readers (SQLite would keep their locks)
+			foreach (OleDbDataReader r in Readers.ToArray())
+				r.Close();
+			Readers.Clear();
 			if (inner == null) return;
 			inner.Close();
 			inner.Dispose();

@@ -23,6 +23,7 @@ namespace System.Data.OleDb
 			this.rd = rd;
 			this.behavior = behavior;
 			this.connection = connection;
+			connection.Readers.Add(this);
 			types = new OleDbType[rd.FieldCount];
 			sizes = new int[rd.FieldCount];
 			for (int i = 0; i < types.Length; i++)
@@ -52,6 +53,7 @@ namespace System.Data.OleDb
 		{
 			if (closed) return;
 			closed = true;
+			connection.Readers.Remove(this);
 			rd.Close();
 			command.Dispose();
 			if ((behavior & CommandBehavior.CloseConnection) != 0)
