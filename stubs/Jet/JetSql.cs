@@ -278,6 +278,8 @@ namespace System.Data.OleDb
 				return i;		// a unary +
 			while (l >= 2 && t[l - 1] == ".")
 				l -= 2;
+			if ((t[r] == "-" || t[r] == "+") && r + 1 < t.Count)
+				r++;		// a + -2
 			while (r + 2 < t.Count && t[r + 1] == ".")
 				r += 2;
 			if (r + 1 < t.Count && t[r + 1] == "(" && IsWord(t[r][0]))
