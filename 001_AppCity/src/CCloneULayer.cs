@@ -8,14 +8,9 @@ using System.Drawing;
 
 using System.Windows.Forms;
 
-using ActiveMap.Map.MapUpdate;
-using ActiveMap.Map.MapUpdate.CInsatsu;
 using ActiveMap.Map.MapObject;
-using ActiveMap.Map.MapShape;
 
 
-using ActiveMap.Map.MapCache;
-using ActiveMap.Map.MapCache.MapMakeLayer;
 
 namespace AppCity
 {

@@ -83,8 +83,8 @@ namespace AppCity
 			DirectoryInfo dir = new DirectoryInfo(Path);
 			string driveName = dir.Root.Name;
 			// Keeps only the drive letter and colon, such as C:, which WMI needs quoted as the
-			// key; UNC paths do not fit this form.
-			driveName = driveName.Substring(0,2);
+			// key; a root of one character ("/") is kept whole. UNC paths do not fit this form.
+			driveName = driveName.Substring(0, System.Math.Min(2, driveName.Length));
 			driveName = '"' + driveName + '"';
 			string driveID = string.Format("Win32_LogicalDisk={0}", driveName);
 			ManagementObject target = null;
