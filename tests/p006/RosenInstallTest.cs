@@ -1,0 +1,189 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using RosenInstall;
+using Tests.p010;
+using Xunit;
+
+namespace Tests.p006
+{
+	/// <summary>
+	/// The jobs of RosenInstall.exe run from its start as Main runs it (back cover, then frmSetUp), on the CD folder
+	/// tests/p006/makecd.sh makes. The application folder (ROSEN.INI [SET] Path) is Application.StartupPath, where the
+	/// installer also looks for RsnK.MDB; the test puts it there with the templates, as they lie beside the exe in bin/.
+	/// </summary>
+	[Collection("StartupPath")]
+	public class RosenInstallTest : IDisposable
+	{
+		static readonly string[] Copied = { "RsnK.MDB", "MapInfoR.dat", "ULayer.DAT", "adjustment.mdb" };
+		readonly string app = Application.StartupPath;
+		readonly string dir = Path.Combine(Path.GetTempPath(), "p006_" + Guid.NewGuid().ToString("N"));
+		readonly string cd, map, data, windir = Environment.GetEnvironmentVariable("WINDIR");
+
+		public RosenInstallTest()
+		{
+			cd = Path.Combine(dir, "cd");
+			map = Path.Combine(dir, "map");
+			data = Path.Combine(dir, "data");
+			Directory.CreateDirectory(data);
+			string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
+			foreach (string f in Copied)
+				File.Copy(Path.Combine(bin, f), Path.Combine(app, f), true);
+			using (Process p = Process.Start("sh", "\"" + Path.Combine(bin, "..", "tests", "p006", "makecd.sh") + "\" \"" + bin + "\" \"" + cd + "\""))
+				p.WaitForExit();
+			File.WriteAllText(Path.Combine(dir, "ROSEN.INI"), "[SET]\r\nPath=" + app + "\r\n[SETUP]\r\nPath=" + cd + "\r\n");
+			Environment.SetEnvironmentVariable("WINDIR", dir);
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("WINDIR", windir);
+			foreach (string f in new[] { "Install.log", "UlayerVer.dat", "RosenMapUnInstallKey.dat" })
+				File.Delete(Path.Combine(app, f));
+			foreach (string f in Copied)
+				File.Delete(Path.Combine(app, f));
+			Directory.Delete(dir, true);
+		}
+
+		static void Run(Dialogs d)
+		{
+			using (d)
+			{
+				frmBackCover cover = new frmBackCover();
+				cover.Show();
+				Application.Run(new frmSetUp(cover));
+				Assert.True(d.Done);
+			}
+		}
+
+		[Fact]
+		public void SetupInstallsTheSelectedCitiesFromTheCd()
+		{
+			Dialogs d = new Dialogs();
+			Run(d.On("frmSetUp", f =>
+				{
+					Dialogs.Click(f, "btnAllSelect");
+					Dialogs.Click(f, "btnInstallPath");
+					Dialogs.Click(f, "btnInstallDataPath");
+					Dialogs.Click(f, "btnSetUp");
+				})
+				.Folder(map)
+				.Folder(data)
+				.Answer(DialogResult.Yes)
+				.Answer(DialogResult.OK));
+			Assert.Equal("インストールが終了しました。", d.Messages[d.Messages.Count - 1]);
+
+			string rsnk = Path.Combine(app, "RsnK.MDB");
+			Assert.Equal("テスト年度|" + data + "|2601", Dialogs.Sql(rsnk, "SELECT Title, RootPath, Map FROM AttMdb;"));
+			Assert.Equal("2601|TestMap|" + map, Dialogs.Sql(rsnk, "SELECT * FROM MAP_PATH;"));
+			Assert.Equal("13101|千代田区|1000|1000|2000|2000\n13102|中央区|2000|1000|3000|2000",
+				Dialogs.Sql(rsnk, "SELECT CODE, 市区町村名, 登録範囲LEFT, 登録範囲TOP, 登録範囲RIGHT, 登録範囲BOTTOM FROM MAP_VIEW2601 ORDER BY CODE;"));
+			Assert.Contains("Path=" + map, File.ReadAllText(Path.Combine(dir, "ROSENMAP.INI")));
+
+			// the map: the cities' map information merged, their town data and map files
+			string mapinfo = Path.Combine(map, "MAPINFOR.MDB");
+			Assert.Equal("13101.MAP|" + map + "/TOPOGRA\n13102.MAP|" + map + "/TOPOGRA",
+				Dialogs.Sql(mapinfo, "SELECT ファイル名, ファイルパス FROM 図 ORDER BY ファイル名;"));
+			Assert.Equal("13101\n13102", Dialogs.Sql(mapinfo, "SELECT 都道府県市区町村コード FROM 市区町村範囲 ORDER BY 1;"));
+			Assert.Equal("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + map + "/TOWN.MDB;Mode=Read", Dialogs.Sql(mapinfo, "SELECT 接続文字 FROM 接続情報;"));
+			Assert.Equal("14|2|1000|1000|3000|2000\n15|2|1000|1000|3000|2000", Dialogs.Sql(mapinfo,
+				"SELECT 種類, 図数, 登録地図範囲LEFT, 登録地図範囲TOP, 登録地図範囲RIGHT, 登録地図範囲BOTTOM FROM 地図種類 ORDER BY 種類;"));
+			Assert.True(File.Exists(Path.Combine(map, "TOPOGRA", "13102.MAP")));
+			Assert.Equal("101\n102", Dialogs.Sql(Path.Combine(map, "TOWN.MDB"), "SELECT 市区町村コード FROM 市区町村 ORDER BY 1;"));
+			Assert.False(Directory.Exists(Path.Combine(map, "InstallTemp")));
+
+			// the data: the user layer of the prefecture with both cities' figures, the cities' attribute databases
+			string group = Path.Combine(data, "ATTMDB2601", "13");
+			string ulayer = Path.Combine(group, "13ULayer.MDB");
+			// link codes follow on from the installed ones whichever city comes first, and stay joined:
+			// lines and points, group elements, groups and the city's attribute rows
+			Assert.Equal("1|2|3|4", Dialogs.Sql(ulayer, "SELECT group_concat(LINKCODE, '|') FROM (SELECT LINKCODE FROM LINE14 ORDER BY 1);"));
+			foreach (string city in new[] { "13101", "13102" })
+			{
+				string lines = Dialogs.Sql(ulayer, "SELECT group_concat(LINKCODE) FROM (SELECT LINKCODE FROM LINE14 WHERE FLGDRAW = " + city + " ORDER BY 1);");
+				Assert.Equal(lines, Dialogs.Sql(ulayer, "SELECT group_concat(CODE) FROM (SELECT CODE FROM LINE14_PT WHERE CODE IN (" + lines + ") ORDER BY 1);"));
+				Assert.Equal(lines, Dialogs.Sql(ulayer, "SELECT group_concat(CODE) FROM (SELECT CODE FROM GROUP14_EL WHERE TYPE = 1 AND FLGDRAW = " + city + " ORDER BY 1);"));
+				string groups = Dialogs.Sql(ulayer, "SELECT group_concat(LINKCODE) FROM (SELECT LINKCODE FROM GROUP14 WHERE FLGDRAW = " + city + " ORDER BY 1);");
+				Assert.Equal(groups, Dialogs.Sql(Path.Combine(group, city + ".mdb"), "SELECT group_concat(LINKCODE) FROM (SELECT LINKCODE FROM M_ROSEN ORDER BY 1);"));
+			}
+			Assert.Equal("29", Dialogs.Sql(ulayer, "SELECT COUNT(*) FROM ULAYER_MESH;"));
+			Assert.Contains("●インストール作業完了", File.ReadAllText(Path.Combine(app, "Install.log"), System.Text.Encoding.GetEncoding("shift_jis")));
+		}
+
+		[Fact]
+		public void SelectAllClearAllFolderChoiceAndFreeSpace()
+		{
+			string other = Path.Combine(dir, "other");
+			Directory.CreateDirectory(other);
+			File.WriteAllText(Path.Combine(other, "MAPINFOR.MDB"), "");
+			ListBox list = null;
+			bool[] states = new bool[2];
+			int[] counts = new int[2];
+			string path = null, refused = null, space = null;
+			Dialogs d = new Dialogs();
+			Run(d.On("frmSetUp", f =>
+				{
+					list = Dialogs.Get<ListBox>(f, "lbxInstallList");
+					Dialogs.Click(f, "btnAllSelect");
+					counts[0] = list.SelectedIndices.Count;
+					states[0] = Dialogs.Get<Button>(f, "btnSetUp").Enabled;
+					Dialogs.Click(f, "btnAllCancel");
+					counts[1] = list.SelectedIndices.Count;
+					states[1] = Dialogs.Get<Button>(f, "btnSetUp").Enabled;
+					path = Dialogs.Get<TextBox>(f, "txtInstallPath").Text;
+					Dialogs.Click(f, "btnInstallPath");
+				})
+				.Folder(other)
+				.Answer(DialogResult.OK)
+				.On("frmSetUp", f =>
+				{
+					refused = Dialogs.Get<TextBox>(f, "txtInstallPath").Text;
+					Dialogs.Click(f, "btnInstallPath");
+				})
+				.Folder(map)
+				.On("frmSetUp", f =>
+				{
+					path = Dialogs.Get<TextBox>(f, "txtInstallPath").Text;
+					space = Dialogs.Get<Label>(f, "lblSpaceValue").Text;
+					Dialogs.Click(f, "btnExit");
+				}));
+			Assert.Equal(new[] { "千代田区", "中央区" }, new[] { (string)list.Items[0], (string)list.Items[1] });
+			Assert.Equal(new[] { 2, 0 }, counts);
+			Assert.Equal(new[] { true, false }, states);
+			Assert.Equal(Path.Combine(app, "Map2601"), refused);
+			Assert.StartsWith("このフォルダには、既に年度が違う地図環境が存在します。", d.Messages[0]);
+			Assert.Equal(map, path);
+			long free = new DriveInfo("/").AvailableFreeSpace / 1024 / 1024;
+			Assert.Matches("^ +/：残り" + "[0-9]+MB$", space);
+			Assert.InRange(long.Parse(space.Trim().Substring(4).TrimEnd('M', 'B')), free - 100, free + 100);
+		}
+
+		[Fact]
+		public void MapUnInstallButtonStartsTheUnInstaller()
+		{
+			string key = Path.Combine(app, "RosenMapUnInstallKey.dat"), exe = Path.Combine(app, "RosenMapUnInstall.exe");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RosenMapUnInstall.exe"), exe, true);
+			Dialogs d = new Dialogs();
+			Run(d.On("frmSetUp", f => Dialogs.Click(f, "btnMapUnInstall")));
+			// the uninstaller takes the key file the button leaves for it, then waits on its window
+			Stopwatch w = Stopwatch.StartNew();
+			while (File.Exists(key) && w.Elapsed.TotalSeconds < 60)
+				System.Threading.Thread.Sleep(200);
+			int started = 0;
+			foreach (Process p in Process.GetProcesses())
+			{
+				string cmd = "";
+				try { cmd = File.ReadAllText("/proc/" + p.Id + "/cmdline"); } catch (Exception) { }
+				if (cmd.Contains(exe))
+				{
+					p.Kill();
+					started++;
+				}
+			}
+			File.Delete(exe);
+			Assert.Equal(1, started);
+			Assert.False(File.Exists(key));
+		}
+	}
+}
