@@ -1331,8 +1331,8 @@ namespace AppCity
                 oleDbCommand = oleDbConnection.CreateCommand();
                 // 補助管理ファイルの管理情報登録
                 m_VertNo = m_Key19.ToString();
-                oleDbCommand.CommandText = "DELETE FROM S_合併市区町村";
-                oleDbCommand.ExecuteNonQuery();
+                ExecuteWithParams(oleDbCommand, "DELETE FROM S_合併市区町村 WHERE 新市区町村コード = ? AND Identity = ?", m_NewCityCode, strTable);
+                ExecuteWithParams(oleDbCommand, "INSERT INTO S_合併市区町村 (新市区町村コード, 旧市区町村コード, Identity) VALUES (?, ?, ?)", m_NewCityCode, strCityCode, strTable);
 
 
                 // 市区町村一覧ファイルにレコードを作成
@@ -1607,7 +1607,7 @@ namespace AppCity
             {
 
                 //路線番号、
-                if (InsertRijFlg == true)
+                if (InsertRsnFlg == true)
                 {
                     Data = new DataTable();
                     Command.SelectCommand.CommandText = "SELECT 路線番号 FROM M_ROSEN WHERE (Len([路線番号])) > 20";

@@ -1551,7 +1551,7 @@ namespace AppCity
                 
 
                 // 回転した後の頂点座標を取得
-                angle = (double)(reStrCate.Norientation / 10d) + (double)(reStrCate.Norientation % 10);
+                angle = (double)(reStrCate.Norientation / 10d);
                 vertices = CTool.AnglePoly(replatrect, 7, angle, dhaba, dhabg);
 
                 // 文字列回転後矩形
