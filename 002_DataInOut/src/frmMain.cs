@@ -159,7 +159,7 @@ namespace Data_In_Out
 		{
 			DataRow dr = m_dtGroup.Rows[cboGroup.SelectedIndex];
 			string strIdentity = dr["Identity"].ToString().Trim();
-			m_DataCommon.AttMdbFullPath = Path.Combine(dr["RootPath"].ToString().Trim(), "ATTMDB" + strIdentity);
+			m_DataCommon.AttMdbFullPath = Path.Combine(dr["RootPath"].ToString().Trim(), "AttMdb" + strIdentity);
 			m_DataCommon.MapViewTblName = "MAP_VIEW" + strIdentity;
 			m_DataCommon.BaseIdentity = dr["BaseIdentity"].ToString().Trim();
 			m_dtPref = m_DataCommon.GetPrefList();

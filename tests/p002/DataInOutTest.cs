@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -38,7 +39,7 @@ namespace Tests.p002
 		{
 			inDir = Path.Combine(root, "in");
 			outDir = Path.Combine(root, "out");
-			string pref = Path.Combine(root, "ATTMDB2005", "13");
+			string pref = Path.Combine(root, "AttMdb2005", "13");
 			Directory.CreateDirectory(inDir);
 			Directory.CreateDirectory(outDir);
 			Directory.CreateDirectory(pref);
@@ -173,6 +174,92 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 			Assert.InRange(p.Y, y - 0.5, y + 0.5);
 		}
 
+
+		/// <summary>Clicks a button of the main window and answers the modal windows it opens, in turn: each step
+		/// acts on the top window when it is of the given type (MessageBoxForm for a message box, DialogForm for a
+		/// folder dialog). A window left waiting 10 s is cancelled, so a failing run ends.</summary>
+		void Drive(string button, params KeyValuePair<string, Action<Form>>[] steps)
+		{
+			Queue<KeyValuePair<string, Action<Form>>> q = new Queue<KeyValuePair<string, Action<Form>>>(steps);
+			Form busy = null;
+			Exception error = null;
+			int idle = 0;
+			Timer t = new Timer { Interval = 50 };
+			t.Tick += delegate
+			{
+				Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+				if (top == null || top == host || top == busy) return;
+				if (q.Count > 0 && q.Peek().Key == top.GetType().Name)
+				{
+					Action<Form> act = q.Dequeue().Value;
+					busy = top;
+					idle = 0;
+					top.BeginInvoke((Action)(() =>
+					{
+						try { act(top); }
+						catch (Exception e) { error = e; top.DialogResult = DialogResult.Cancel; }
+						busy = null;
+					}));
+				}
+				else if (++idle > 200) top.DialogResult = DialogResult.Cancel;
+			};
+			t.Start();
+			Get<Button>(button).PerformClick();
+			t.Stop();
+			if (error != null) throw error;
+			Assert.Empty(q);
+		}
+
+		static KeyValuePair<string, Action<Form>> On(string form, Action<Form> act)
+		{
+			return new KeyValuePair<string, Action<Form>>(form, act);
+		}
+
+		static T Find<T>(Form f, string name) where T : Control
+		{
+			return (T)f.Controls.Find(name, true)[0];
+		}
+
+		/// <summary>Answers a folder dialog with OK and the given folder.</summary>
+		static KeyValuePair<string, Action<Form>> Folder(string path)
+		{
+			return On("DialogForm", f =>
+			{
+				object dialog = f.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+				typeof(FolderBrowserDialog).GetField("selectedPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(dialog, path);
+				f.DialogResult = DialogResult.OK;
+			});
+		}
+
+		static double[][] Line(double x, double y)
+		{
+			return new[] { new[] { x, y, x, y + 100.0, x + 50.0, y + 150.0 } };
+		}
+
+		/// <summary>Route files: one line and one price text per route; each route is (number, zone).</summary>
+		void Routes(params string[] routes)
+		{
+			double[][][] lines = new double[routes.Length / 2][][];
+			double[][][] texts = new double[routes.Length / 2][][];
+			string[][] rows = new string[routes.Length / 2][];
+			string[][] textRows = new string[routes.Length / 2][];
+			for (int i = 0; i < routes.Length / 2; i++)
+			{
+				lines[i] = Line(-35500.0 + 100.0 * i, -9000.0);
+				texts[i] = new[] { new[] { -35490.0 + 100.0 * i, -8950.0 } };
+				rows[i] = Row(Rosen, "ROSEN_N", routes[2 * i], "ROSEN_K", "250", "JYOU", routes[2 * i + 1]);
+				textRows[i] = Row(Rosen, "ROSEN_N", routes[2 * i], "ANG", "0", "POINT", "5");
+			}
+			Shape(inDir, "ROSN_LIN", 3, lines, Rosen, rows);
+			Shape(inDir, "ROSN_SYM", 1, new double[0][][], Rosen);
+			Shape(inDir, "ROSN_ANN", 1, texts, Rosen, textRows);
+		}
+
+		static string[] Names(string dir, string name, string field)
+		{
+			return Dbf(dir, name).Rows.Cast<DataRow>().Select(r => (string)r[field]).ToArray();
+		}
+
 		void Import(InOutEnum rosen, InOutEnum hyojun, InOutEnum ruiji, InOutEnum etc)
 		{
 			CImport im = new CImport { FolderName = inDir, ImportRosen = rosen, ImportHyojun = hyojun, ImportRuiji = ruiji, ImportEtc = etc };
@@ -264,6 +351,74 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 			Assert.Equal("002", Assert.Single(Dbf(outDir, "TATE_POL").Rows.Cast<DataRow>())["LTP"]);
 			Assert.Single(Figures(outDir, "ASTR_ANN"));
 			Assert.Equal("駅前", Assert.Single(Dbf(outDir, "ASTR_ANN").Rows.Cast<DataRow>())["ASTR"]);
+		}
+
+		[Fact]
+		public void ByZoneImportReplacesTheZonesRoutesAndLotsAndExportByZoneGivesThemBack()
+		{
+			double[] ring = { -35620.0, -9020.0, -35620.0, -8820.0, -35320.0, -8820.0, -35320.0, -9020.0, -35620.0, -9020.0 };
+			Shape(inDir, "JYOU_LIN", 5, new[] { new[] { ring } }, Ruiji, Row(Ruiji, "JKONO", "J01", "YOUTO", "2"));
+			Shape(inDir, "JYOU_ANN", 1, new[] { new[] { new[] { -35470.0, -8920.0 } } }, Ruiji, Row(Ruiji, "JKONO", "J01", "ANG", "0", "POINT", "5"));
+			Shape(inDir, "HYOJ_SYM", 1, new[] { new[] { new[] { -35480.0, -8920.0 } } }, Hyojun, Row(Hyojun, "HYOTK_N", "H01", "HYOTA_K", "300", "JYOU", "J01"));
+			Shape(inDir, "HYOJ_ANN", 1, new[] { new[] { new[] { -35470.0, -8910.0 } } }, Hyojun, Row(Hyojun, "HYOTK_N", "H01", "ANG", "0", "POINT", "5"));
+			Routes("R001", "J01", "R002", "J01");
+			Import(InOutEnum.ioAll, InOutEnum.ioAll, InOutEnum.ioAll, InOutEnum.ioNot);
+			Routes("R001", "J01");
+
+			host.DoImport(new CImport { FolderName = inDir, ImportRuiji = InOutEnum.ioSelect, BeforeDelete = true });
+			Assert.Equal("R001", Sql(attDb, "SELECT 路線番号 FROM M_ROSEN;"));
+			Assert.Equal("H01", Sql(attDb, "SELECT 標準宅地番号 FROM M_HYOJN;"));
+			host.DoExport(new CExport { FolderName = outDir, ExportRuiji = InOutEnum.ioSelect, RuijiList = new ArrayList { "J01" } });
+
+			Assert.Equal(new[] { "R001" }, Names(outDir, "ROSN_LIN", "ROSEN_N"));
+			Assert.Single(Figures(outDir, "ROSN_LIN"));
+			Assert.Equal(new[] { "H01" }, Names(outDir, "HYOJ_SYM", "HYOTK_N"));
+			Assert.Equal(new[] { "J01" }, Names(outDir, "JYOU_LIN", "JKONO"));
+		}
+
+		[Fact]
+		public void RoutesImportedByNumberStayAndTheRouteChosenInTheExportDialogIsWrittenAfterTheOverwriteQuestion()
+		{
+			foreach (string[] routes in new[] { new[] { "R001", "J01", "R002", "J01" }, new[] { "R002", "J01" }, new[] { "R001", "J01" } })
+			{
+				Routes(routes);
+				Import(InOutEnum.ioSelect, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
+			}
+			string folder = Path.Combine(root, "13101");
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "ROSN_LIN.SHP"), "");
+			int listed = 0;
+			string asked = null;
+
+			Drive("btnExport",
+				On("frmDataOut", f => { Find<CheckBox>(f, "chkRosenkaButton").Checked = true; Find<Button>(f, "cmdOK").PerformClick(); }),
+				On("frmRosen", f =>
+				{
+					ListView lv = Find<ListView>(f, "listView1");
+					listed = lv.Items.Count;
+					lv.Items.Cast<ListViewItem>().Single(i => i.Text == "R002").Selected = true;
+					Find<Button>(f, "cmdOK").PerformClick();
+				}),
+				Folder(root),
+				On("MessageBoxForm", f => { asked = f.Text; f.DialogResult = DialogResult.Yes; }));
+
+			Assert.Equal(2, listed);
+			Assert.NotNull(asked);
+			Assert.Equal(new[] { "R002" }, Names(folder, "ROSN_LIN", "ROSEN_N"));
+			Assert.Single(Figures(folder, "ROSN_LIN"));
+		}
+
+		[Fact]
+		public void ExportLeavesOutARouteWithoutAttributesAndLogsIt()
+		{
+			Routes("R001", "J01");
+			Import(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
+			Sql(attDb, "DELETE FROM M_ROSEN;");
+			Export(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
+
+			Assert.Empty(Figures(outDir, "ROSN_LIN"));
+			string log = File.ReadAllText(Path.Combine(Application.StartupPath, "log", "出力", "13101.Log"), System.Text.Encoding.GetEncoding("sjis"));
+			Assert.Contains("[14-G00000001]の属性が存在しません", log);
 		}
 	}
 }
