@@ -18,6 +18,9 @@ CREATE TABLE R_フォント ([フォント] VARCHAR(50));
 INSERT INTO R_フォント VALUES ('ＭＳ ゴシック'), ('ＭＳ 明朝'), ('MS UI Gothic');
 CREATE TABLE R_価格 (CODE INTEGER, [項目] VARCHAR(10));
 INSERT INTO R_価格 VALUES (1, '円'), (1000, '千円');
+-- 市区町村位置情報: the centre of each city (緯度/経度 as text, degrees), where the map opens on the edit city; the
+-- cities' rows come with their data (none shipped).
+CREATE TABLE 市区町村位置情報 (CODE VARCHAR(5), [緯度] VARCHAR(20), [経度] VARCHAR(20));
 -- AttMdbSort: the order of the data-group lists (How 0 title / 1 date; AscDesc true ascending), one row (010 frmAsc).
 CREATE TABLE AttMdbSort (AscDesc YESNO, How INTEGER);
 INSERT INTO AttMdbSort VALUES (-1, 0);

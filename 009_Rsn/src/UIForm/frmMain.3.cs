@@ -74,7 +74,7 @@ namespace Rsn.UIForm
 		private void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// Exit returning false cancels the close, so the form stays open.
-			if (!Exit())
+			if (!m_bExit && !Exit())
 			{
 				e.Cancel = true;
 			}

@@ -551,6 +551,7 @@ namespace Rsn.UIForm
             DialogResult ret = MessageBox.Show("シミュレーションプログラム" + "を終了します。\nよろしいですか？", "シミュレーションプログラム", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (ret == DialogResult.Yes)
             {
+                m_bExit = true;
                 Application.Exit();
                 bRet = true;
             }

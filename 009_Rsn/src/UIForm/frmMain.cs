@@ -24,6 +24,7 @@ namespace Rsn.UIForm
 		/// resets it to false.
 		/// </summary>
 		private bool m_bZoomRect = false;		//ズーム矩形（２回目のクリック待ち）表示フラグ
+		private bool m_bExit = false;			//終了確認済み（Application.Exit で閉じる時は再確認しない）
 
 		/// <summary>
 		/// The dialog fields here stay null until each dialog is first opened. Code that uses them

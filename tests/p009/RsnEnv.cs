@@ -1,0 +1,208 @@
+extern alias Rsn009;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Tests.p010;
+using Xunit;
+using RU = Rsn009::Rsn.UIForm;
+
+namespace Tests.p009
+{
+	/// <summary>
+	/// The installed state Rsn.exe starts from, made beside the tests (Application.StartupPath): RsnK.MDB (the shipped
+	/// schema) with the password "pw" and data group 2601 whose MAP_VIEW2601 holds the edit city 13101, ROSEN.INI in
+	/// $WINDIR naming that folder, Checked.txt (UpdateCityRect has run), and the group's folder with the city's
+	/// attribute database and the prefecture's user layer.
+	/// </summary>
+	public class RsnEnv : IDisposable
+	{
+		public static readonly string App = Application.StartupPath;
+		/// <summary>bin/, where the build puts the shipped databases (the tests run from bin/tests/).</summary>
+		public static readonly string Bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..");
+		public readonly string Rsnk = Path.Combine(App, "RsnK.MDB");
+		public readonly string Root = Path.Combine(Path.GetTempPath(), "p009_" + Guid.NewGuid().ToString("N"));
+		public string City { get { return Path.Combine(Root, "AttMdb2601", "13", "13101.mdb"); } }
+
+		const string CitySchema = @"
+CREATE TABLE M_ROSEN (EL VARCHAR(31), LINKCODE INTEGER, 路線番号 VARCHAR(25), 路線価格 INTEGER, 主要街路FLG VARCHAR(1), 用途区分 VARCHAR(3),
+	時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(5), 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5), 時点修正1価格 INTEGER, 時点修正2価格 INTEGER,
+	時点修正3価格 INTEGER, 状況類似番号 VARCHAR(25), 新路線価 DOUBLE, 総合調整格差率 DOUBLE, 総括格差率 DOUBLE, CODE VARCHAR(5));
+INSERT INTO M_ROSEN (EL, LINKCODE, 路線番号, 路線価格, 主要街路FLG, 状況類似番号, CODE) VALUES
+	('14-G00000001', 1, '101-1', 100000, '1', 'J1', '13101'), ('14-G00000002', 2, '101-2', 120000, '2', 'J1', '13101');
+CREATE TABLE M_HYOJN (EL VARCHAR(31), LINKCODE INTEGER, 標準宅地番号 VARCHAR(25), 価格 INTEGER, 住所 VARCHAR(254), 地区区分 VARCHAR(3),
+	基準宅地FLG VARCHAR(1), 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(5), 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5),
+	時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER, 状況類似番号 VARCHAR(25), CODE VARCHAR(5));
+CREATE TABLE M_RUIJI (EL VARCHAR(31), LINKCODE INTEGER, JkoNo VARCHAR(25), LTP VARCHAR(10), 用途地域 VARCHAR(10), 主要街路路線番号 VARCHAR(25), CODE VARCHAR(5));
+CREATE TABLE M_SOUZOKU (EL VARCHAR(31), LINKCODE VARCHAR(10), CODE VARCHAR(5));
+CREATE TABLE M_CHOSA (EL VARCHAR(31), LINKCODE INTEGER);
+CREATE TABLE M_KOUJI1 (EL VARCHAR(31), LINKCODE INTEGER);
+CREATE TABLE S_InvDay (CODE VARCHAR(5), InvDay VARCHAR(20), ChikaInvDay VARCHAR(20), ChikaPubDay VARCHAR(20));
+INSERT INTO S_InvDay VALUES ('13101', 'R5.1.1', 'R4.7.1', 'R5.1.1'), ('13101', 'R6.1.1', 'R5.7.1', 'R6.1.1');
+CREATE TABLE S_SozokDay (CODE VARCHAR(5), SozokDay VARCHAR(20));
+INSERT INTO S_SozokDay VALUES ('13101', 'R6.1.1');
+CREATE TABLE S_路線価格端数処理 (端数単位 INTEGER, 端数処理 INTEGER);
+INSERT INTO S_路線価格端数処理 VALUES (1, 2);
+CREATE TABLE R_SYUUSEIRITU (CODE VARCHAR(1), 期間１ VARCHAR(30), 期間2 VARCHAR(30), 期間3 VARCHAR(30), FLG INTEGER);
+INSERT INTO R_SYUUSEIRITU VALUES ('1', 'R6.1.1', 'R6.7.1', 'R7.1.1', 1);
+";
+
+		public RsnEnv()
+		{
+			File.Copy(Path.Combine(Bin, "RsnK.MDB"), Rsnk, true);
+			Sql(Rsnk, @"
+INSERT INTO S_PassWord VALUES ('pw', NULL);
+INSERT INTO AttMdb VALUES ('テストデータ', '" + Root + @"', '2601', '20240401', '2601', '', '2601');
+CREATE TABLE MAP_VIEW2601 (CODE VARCHAR(5), 都道府県コード VARCHAR(2), 市区町村コード VARCHAR(3), 都道府県名 VARCHAR(8), 市区町村名 VARCHAR(24),
+	編集地区 YESNO, 表示地区 YESNO, 統廃合CODE VARCHAR(5), 座標系 SMALLINT, 登録範囲LEFT INTEGER, 登録範囲TOP INTEGER, 登録範囲RIGHT INTEGER, 登録範囲BOTTOM INTEGER);
+INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田区', -1, 0, '13101', 9, 1000, 2000, 2000, 1000),
+	('13102', '13', '102', '東京都', '中央区', 0, 0, '13102', 9, 2000, 2000, 3000, 1000);");
+			Directory.CreateDirectory(Path.GetDirectoryName(City));
+			Sql(City, CitySchema);
+			File.Copy(Path.Combine(Bin, "ULayer.DAT"), Path.Combine(Root, "AttMdb2601", "13", "13ULayer.mdb"));
+			string win = Path.Combine(Root, "win");
+			Directory.CreateDirectory(win);
+			File.WriteAllText(Path.Combine(win, "ROSEN.INI"), "[SET]\r\nPath=" + App + "\r\n");
+			Environment.SetEnvironmentVariable("WINDIR", win);
+			File.WriteAllText(Path.Combine(App, "Checked.txt"), "");
+			foreach (string shipped in new[] { "HYOJN.dat", "MapInfoR.dat" })
+				File.Copy(Path.Combine(Bin, shipped), Path.Combine(App, shipped), true);
+		}
+
+		public void Dispose()
+		{
+			File.Delete(Rsnk);
+			File.Delete(Path.Combine(App, "Checked.txt"));
+			if (Directory.Exists(Root)) Directory.Delete(Root, true);
+		}
+
+		public static string Sql(string file, string sql)
+		{
+			return Dialogs.Sql(file, sql);
+		}
+
+		/// <summary>
+		/// Starts Rsn.exe at its Main (frmStart.Main: single-run checks, RsnK.MDB upgrade, the start window), enters the
+		/// password, runs the steps on the windows that follow, and ends through 終了 with its confirmation.
+		/// </summary>
+		public Steps Run(Func<Steps, Steps> steps)
+		{
+			using (Steps s = new Steps())
+			{
+				s.On("frmPassWord", f => { Steps.Get<TextBox>(f, "txtPassWord").Text = "pw"; Steps.Click(f, "btnOK"); });
+				steps(s).On("frmMain", f => Steps.Menu(f, "mnuExit")).Answer(DialogResult.Yes);
+				typeof(RU.frmStart).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+				Assert.True(s.Done, "steps left: " + s.Left + " / windows: " + string.Join(", ", s.Windows) + " / messages: " + string.Join(" | ", s.Messages));
+				return s;
+			}
+		}
+
+		/// <summary>Runs a menu item of the main window, then the steps of the windows it opens.</summary>
+		public Steps RunMenu(string item, Func<Steps, Steps> steps)
+		{
+			return Run(s => steps(s.On("frmMain", f => Steps.Menu(f, item))));
+		}
+	}
+
+	/// <summary>
+	/// Acts on the program's windows in turn: each step waits until a visible window of the given type is open and has
+	/// not been acted on by the step before, then acts on it (MessageBoxForm for a message box). The texts of the message
+	/// boxes are kept in Messages. A window that no step waits for within 20 seconds is closed, so the test ends.
+	/// </summary>
+	public sealed class Steps : IDisposable
+	{
+		readonly Queue<KeyValuePair<string, Action<Form>>> steps = new Queue<KeyValuePair<string, Action<Form>>>();
+		readonly Timer timer = new Timer { Interval = 100 };
+		readonly Stopwatch idle = Stopwatch.StartNew();
+		readonly HashSet<Form> seen = new HashSet<Form>();
+		Form busy;
+		public readonly List<string> Messages = new List<string>();
+		public readonly List<string> Windows = new List<string>();
+
+		public Steps()
+		{
+			timer.Tick += Tick;
+			timer.Start();
+		}
+
+		public Steps On(string formType, Action<Form> act)
+		{
+			steps.Enqueue(new KeyValuePair<string, Action<Form>>(formType, act));
+			return this;
+		}
+
+		public Steps Answer(DialogResult r)
+		{
+			return On("MessageBoxForm", f => f.DialogResult = r);
+		}
+
+		public bool Done { get { return steps.Count == 0; } }
+		public string Left { get { return steps.Count > 0 ? steps.Peek().Key : ""; } }
+
+		public static T Get<T>(Form f, string name) where T : Control
+		{
+			return (T)f.Controls.Find(name, true)[0];
+		}
+
+		public static void Click(Form f, string button)
+		{
+			Get<Button>(f, button).PerformClick();
+		}
+
+		/// <summary>Clicks a menu item of the form (its field of that name).</summary>
+		public static void Menu(Form f, string item)
+		{
+			((MenuItem)f.GetType().GetField(item, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(f)).PerformClick();
+		}
+
+		public static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+		}
+
+		void Tick(object sender, EventArgs e)
+		{
+			if (busy != null) return;
+			FormCollection open = Application.OpenForms;
+			for (int i = open.Count - 1; i >= 0; i--)
+			{
+				Form f = open[i];
+				if (!f.Visible) continue;
+				if (!Windows.Contains(f.GetType().Name)) { Windows.Add(f.GetType().Name); Console.WriteLine("WIN " + f.GetType().Name); }
+				if (seen.Add(f))
+				{
+					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+					if (text != null) { Messages.Add((string)text.GetValue(f)); Console.WriteLine("MSG " + text.GetValue(f)); }
+				}
+				if (steps.Count > 0 && steps.Peek().Key == f.GetType().Name)
+				{
+					Action<Form> act = steps.Dequeue().Value;
+					Console.WriteLine("STEP " + f.GetType().Name + " " + f.Text);
+					busy = f;
+					idle.Restart();
+					f.BeginInvoke((Action)(() => { busy = null; try { act(f); } catch (Exception ex) { Messages.Add(ex.ToString()); } }));
+					return;
+				}
+			}
+			if (idle.Elapsed.TotalSeconds > 20 && open.Count > 0)
+			{
+				// A step that never came: close the top window so that the test ends and fails.
+				Form top = open[open.Count - 1];
+				idle.Restart();
+				top.BeginInvoke((Action)top.Close);
+			}
+		}
+
+		/// <summary>Stops, and closes the windows a run left open (the program's process would have ended).</summary>
+		public void Dispose()
+		{
+			timer.Stop();
+			timer.Dispose();
+			foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+				f.Dispose();
+		}
+	}
+}
