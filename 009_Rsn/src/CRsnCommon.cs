@@ -601,9 +601,7 @@ namespace Rsn
 		public static string GetULayerPath(string sIdentity, int PrefCode)
 		{
 			string path = GetRootPath(sIdentity);
-			// Spelled "ATTMDB" here but "AttMdb" in GetCityMdbPath and InitAttMdbViewMain; Windows
-			// paths are case-insensitive, so both resolve to the same folder.
-			string mdbpath = path + Path.DirectorySeparatorChar + "ATTMDB" + sIdentity;
+			string mdbpath = path + Path.DirectorySeparatorChar + "AttMdb" + sIdentity;
 			string prefpath = mdbpath + Path.DirectorySeparatorChar + PrefCode.ToString("00");
 			return prefpath + Path.DirectorySeparatorChar + PrefCode.ToString("00") + "ULayer.mdb";
 		}
@@ -6119,7 +6117,7 @@ namespace Rsn
 			{
 				ident = row["Identity"].ToString();
 				mapviewname = "MAP_VIEW" + ident;
-				title = Path.Combine(row["RootPath"].ToString(), "ATTMDB" + ident);
+				title = Path.Combine(row["RootPath"].ToString(), "AttMdb" + ident);
 
 				if( RsnKTableName.ContainsKey( mapviewname ) )
 				{
