@@ -104,7 +104,6 @@ namespace Data_In_Out
 			this.cmdCancel.Location = new System.Drawing.Point(420, 258);
 			this.cmdCancel.Size = new System.Drawing.Size(100, 23);
 			this.cmdCancel.Text = "ｷｬﾝｾﾙ";
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
 			this.CancelButton = this.cmdCancel;
 			this.ClientSize = new System.Drawing.Size(532, 292);
 			this.ControlBox = false;

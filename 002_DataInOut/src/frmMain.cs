@@ -122,7 +122,6 @@ namespace Data_In_Out
 			this.lstMessage.Name = "lstMessage";
 			this.lstMessage.Size = new System.Drawing.Size(398, 160);
 			this.AcceptButton = this.btnLogin;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
 			this.ClientSize = new System.Drawing.Size(422, 374);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblPassWord, this.txtPassWord, this.btnLogin, this.lblGroup, this.cboGroup, this.lblPref, this.cboPref, this.lblCity, this.cboCity, this.btnImport, this.btnExport, this.btnClose, this.progressBar1, this.lstMessage });
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;

@@ -52,7 +52,6 @@ namespace Data_In_Out
 			this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.cmdCancel.Location = new System.Drawing.Point(192, 288);
 			this.cmdCancel.Text = "ｷｬﾝｾﾙ";
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
 			this.CancelButton = this.cmdCancel;
 			this.ClientSize = new System.Drawing.Size(292, 319);
 			this.ControlBox = false;
