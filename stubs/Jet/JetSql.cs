@@ -26,8 +26,9 @@ namespace System.Data.OleDb
 	{
 		static readonly string[] Keywords = { "AND", "OR", "NOT", "IN", "WHERE", "SELECT", "VALUES", "ON", "SET", "WHEN", "THEN", "ELSE", "BY", "AS", "IS", "LIKE", "EXISTS", "FROM", "JOIN", "HAVING" };
 
-		/// <summary>Translates one Jet statement; attach gives the schema name of another database file.</summary>
-		public static JetStatement Translate(string sql, Func<string, string> attach)
+		/// <summary>Translates one Jet statement; attach gives the schema name of another database file; excel: a
+		/// workbook through Jet's Excel driver, whose sheet [name$] is the table name.</summary>
+		public static JetStatement Translate(string sql, Func<string, string> attach, bool excel)
 		{
 			List<string> t = Tokenize(sql);
 			while (t.Count > 0 && t[t.Count - 1] == ";")
@@ -39,6 +40,8 @@ namespace System.Data.OleDb
 				string next = i + 1 < t.Count ? t[i + 1] : "";
 				if (s == "?")
 					t[i] = "@p" + (++st.ParamCount);
+				else if (excel && s.StartsWith("[") && s.EndsWith("$]"))
+					t[i] = s.Remove(s.Length - 2, 1);
 				else if ((Is(s, "TRUE") || Is(s, "FALSE")) && (i == 0 || t[i - 1] != "."))
 					t[i] = Is(s, "TRUE") ? "-1" : "0";		// Jet's True is -1
 				else if (Is(s, "MEMO") && (Is(t[0], "CREATE") || Is(t[0], "ALTER")))

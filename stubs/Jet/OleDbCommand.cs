@@ -65,7 +65,7 @@ namespace System.Data.OleDb
 			if (connection == null || connection.State != ConnectionState.Open)
 				throw new InvalidOperationException("ExecuteReader: Connection プロパティが開いていません。");
 			string sql = CommandType == CommandType.TableDirect ? "SELECT * FROM [" + JetSql.Unquote(commandText) + "]" : commandText;
-			return JetSql.Translate(sql, connection.Attach);
+			return JetSql.Translate(sql, connection.Attach, connection.Excel);
 		}
 
 		SqliteCommand Sqlite(string sql, int paramCount)

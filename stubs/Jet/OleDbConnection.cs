@@ -15,6 +15,7 @@ namespace System.Data.OleDb
 		SqliteConnection inner;
 		readonly Dictionary<string, string> attached = new Dictionary<string, string>();
 		internal OleDbTransaction Txn;
+		internal bool Excel;
 		internal readonly List<OleDbDataReader> Readers = new List<OleDbDataReader>();
 
 		public OleDbConnection() { }
@@ -60,8 +61,8 @@ namespace System.Data.OleDb
 			if (inner != null) throw new InvalidOperationException("接続は既に開いています。");
 			JetSql.RegisterFunctions();
 			string path = JetSql.FilePath(dataSource);
-			bool excel = connectionString.IndexOf("Excel", StringComparison.OrdinalIgnoreCase) >= 0;
-			if (!excel && !File.Exists(path))
+			Excel = connectionString.IndexOf("Excel", StringComparison.OrdinalIgnoreCase) >= 0;
+			if (!Excel && !File.Exists(path))
 				throw new OleDbException("ファイル '" + dataSource + "' が見つかりませんでした。", null);
 			SqliteConnection c = new SqliteConnection("Data Source=" + path + ";Version=3;Default Timeout=5");
 			try
