@@ -46,6 +46,8 @@ namespace System.Data.OleDb
 					t[i] = Is(s, "TRUE") ? "-1" : "0";		// Jet's True is -1
 				else if (Is(s, "MEMO") && (Is(t[0], "CREATE") || Is(t[0], "ALTER")))
 					t[i] = "LONGTEXT";		// MEMO would give SQLite numeric affinity
+				else if ((Is(s, "YESNO") || Is(s, "BIT")) && (Is(t[0], "CREATE") || Is(t[0], "ALTER")) && (next == "" || next == "," || next == ")"))
+					t.InsertRange(i + 1, new[] { "NOT", "NULL", "DEFAULT", "0" });	// a Jet Yes/No is never Null
 				else if (Is(s, "LEFT") && next == "(")
 					t[i] = "JETLEFT";
 				else if (s.StartsWith("[") && next == "." && IsPath(Unquote(s)))

@@ -65,7 +65,7 @@ namespace System.Data.OleDb
 		public override string GetName(int ordinal) { return rd.GetName(ordinal); }
 		public override string GetDataTypeName(int ordinal) { return JetSql.TypeName(types[ordinal]); }
 		public override Type GetFieldType(int ordinal) { return JetSql.ClrType(types[ordinal]); }
-		public override bool IsDBNull(int ordinal) { return rd.IsDBNull(ordinal); }
+		public override bool IsDBNull(int ordinal) { return types[ordinal] != OleDbType.Boolean && rd.IsDBNull(ordinal); }
 
 		public override int GetOrdinal(string name)
 		{
@@ -79,6 +79,8 @@ namespace System.Data.OleDb
 		public override object GetValue(int ordinal)
 		{
 			object v = rd.GetValue(ordinal);
+			if (v is DBNull && types[ordinal] == OleDbType.Boolean)
+				return false;		// a Jet Yes/No is never Null
 			try
 			{
 				return JetSql.ToJet(v, types[ordinal]);
