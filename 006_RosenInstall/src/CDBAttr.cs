@@ -165,11 +165,12 @@ namespace RosenInstall
 		}
 
 		/// <summary>
-		/// 属性のリンクコードを図形の追加分ずらす
+		/// 属性のリンクコードを図形の追加分ずらす（EL の "-" の次の文字より後の８桁と LINKCODE）
 		/// </summary>
 		public void ConvertLinkCode(string strTbl, int nAdd)
 		{
-			Execute("UPDATE " + strTbl + " SET LINKCODE = LINKCODE + " + nAdd.ToString());
+			Execute("UPDATE " + strTbl + " SET EL=Left([EL],InStr([EL],\"-\")+1)+Format(CLng(Mid([EL],InStr([EL],\"-\")+2))+"
+				+ nAdd.ToString() + ",\"00000000\"), LINKCODE = LINKCODE + " + nAdd.ToString());
 		}
 
 		/// <summary>

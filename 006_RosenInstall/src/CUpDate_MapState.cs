@@ -101,7 +101,7 @@ namespace RosenInstall
 				return false;
 			}
 
-			// Each key is an AttMdb Identity and each value is its RootPath joined with "ATTMDB"
+			// Each key is an AttMdb Identity and each value is its RootPath joined with "AttMdb"
 			// plus that Identity; returns an empty table when no bit 1, 2 or 4 is set in
 			// DataInstType.
 			Hashtable AttMdbHash = GetDataGroupFolder( m_SetupItem.DataGroupIdentity
@@ -297,9 +297,9 @@ namespace RosenInstall
 		private string GetCityPath( int CityCode )
 		{
 			// The first two digits of a five-digit code give the prefecture folder; 13101 gives
-			// the path 13\13101.MDB.
+			// the path 13\13101.mdb.
 			int pref = CityCode / 1000;									//都道府県コード
-			return System.IO.Path.Combine( pref.ToString( "00" ), CityCode.ToString( "00000" ) + ".MDB" );
+			return System.IO.Path.Combine( pref.ToString( "00" ), CityCode.ToString( "00000" ) + ".mdb" );
 		}
 
 		/// <summary>
@@ -385,7 +385,7 @@ namespace RosenInstall
 			{
 				foreach( DataRow dr in tbl.Rows )
 				{
-					path = System.IO.Path.Combine( dr[0].ToString(), "ATTMDB" + dr[1].ToString() );
+					path = System.IO.Path.Combine( dr[0].ToString(), "AttMdb" + dr[1].ToString() );
 					// Hashtable.Add throws when the query returns the same Identity twice.
 					htFolders.Add( dr[1].ToString(), path );
 				}	

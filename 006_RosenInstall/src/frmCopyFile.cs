@@ -2053,14 +2053,14 @@ namespace RosenInstall
 
             //インストール先の定義を取得
             string strDataFolder = Path.Combine(Path.Combine(this.m_TargetDataPath,			//データフォルダ格納場所
-                ULAY_DIR +			//ATTMDB
+                "AttMdb" +			//AttMdb
                 this.m_Year),		//年度
                 strTopoCode);		//都道府県
 
-            // Year is appended to ATTMDB with no separator. For example, data path D, year Y and
-            // prefecture 13 give D\ATTMDBY\13\13ULayer.MDB.
+            // Year is appended to AttMdb with no separator. For example, data path D, year Y and
+            // prefecture 13 give D\AttMdbY\13\13ULayer.mdb.
             string strTargetPath = Path.Combine(strDataFolder,		//都道府県単位のディレクトリ
-                strTopoCode + ULAY_MDB);		//ULayer.mdb
+                strTopoCode + "ULayer.mdb");		//ULayer.mdb
 
 
             //インストール情報作成

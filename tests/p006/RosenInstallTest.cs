@@ -53,7 +53,7 @@ namespace Tests.p006
 				frmBackCover cover = new frmBackCover();
 				cover.Show();
 				Application.Run(new frmSetUp(cover));
-				Assert.True(d.Done);
+				Assert.True(d.Done, string.Join("|", d.Messages) + string.Join("|", d.Failures));
 			}
 		}
 
@@ -94,8 +94,8 @@ namespace Tests.p006
 			Assert.False(Directory.Exists(Path.Combine(map, "InstallTemp")));
 
 			// the data: the user layer of the prefecture with both cities' figures, the cities' attribute databases
-			string group = Path.Combine(data, "ATTMDB2601", "13");
-			string ulayer = Path.Combine(group, "13ULayer.MDB");
+			string group = Path.Combine(data, "AttMdb2601", "13");
+			string ulayer = Path.Combine(group, "13ULayer.mdb");
 			// link codes follow on from the installed ones whichever city comes first, and stay joined:
 			// lines and points, group elements, groups and the city's attribute rows
 			Assert.Equal("1|2|3|4", Dialogs.Sql(ulayer, "SELECT group_concat(LINKCODE, '|') FROM (SELECT LINKCODE FROM LINE14 ORDER BY 1);"));
@@ -106,6 +106,7 @@ namespace Tests.p006
 				Assert.Equal(lines, Dialogs.Sql(ulayer, "SELECT group_concat(CODE) FROM (SELECT CODE FROM GROUP14_EL WHERE TYPE = 1 AND FLGDRAW = " + city + " ORDER BY 1);"));
 				string groups = Dialogs.Sql(ulayer, "SELECT group_concat(LINKCODE) FROM (SELECT LINKCODE FROM GROUP14 WHERE FLGDRAW = " + city + " ORDER BY 1);");
 				Assert.Equal(groups, Dialogs.Sql(Path.Combine(group, city + ".mdb"), "SELECT group_concat(LINKCODE) FROM (SELECT LINKCODE FROM M_ROSEN ORDER BY 1);"));
+				Assert.Equal(groups, Dialogs.Sql(Path.Combine(group, city + ".mdb"), "SELECT group_concat(0 + substr(EL, 5)) FROM (SELECT EL FROM M_ROSEN WHERE EL LIKE '14-G%' ORDER BY 1);"));
 			}
 			Assert.Equal("29", Dialogs.Sql(ulayer, "SELECT COUNT(*) FROM ULAYER_MESH;"));
 			Assert.Contains("●インストール作業完了", File.ReadAllText(Path.Combine(app, "Install.log"), System.Text.Encoding.GetEncoding("shift_jis")));
