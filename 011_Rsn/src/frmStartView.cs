@@ -329,9 +329,10 @@ namespace Rsn
 					MessageBoxIcon.Information);
 
 				// Close alone does not end the run while the Closing handler cancels it unless
-				// DialogResult is OK, so Exit follows.
+				// DialogResult is OK, so ExitThread follows (Mono's Application.Exit raises Closing,
+				// which that handler cancels).
 				this.Close();
-				Application.Exit();
+				Application.ExitThread();
 				return false;
 			}
 			return true;
@@ -361,7 +362,8 @@ namespace Rsn
 					MessageBoxIcon.Information);
 
 				this.Close();
-				Application.Exit();
+				Application.ExitThread();
+				return;
 			}
 
 			// The splash bitmap is freed before the main window opens so its file is not kept
@@ -412,7 +414,7 @@ namespace Rsn
 				if (m_RsnCommon.EditCityCode == 0 && m_RsnCommon.DispMapCodes.Count < 1)
 				{
 					if(m_RsnCommon!=null)	m_RsnCommon.Disconnect();
-					Application.Exit();
+					Application.ExitThread();
 					return;
 				}
 			}

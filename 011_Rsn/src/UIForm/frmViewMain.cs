@@ -2913,7 +2913,8 @@ namespace Rsn.UIForm
         private void m_frmPassWordView_Closed( object sender, System.EventArgs e )
         {
             // Closing the password dialog always closes the back form, whatever the result.
-            DialogResult = DialogResult.Yes;
+            // The result is set on the back form: it is still in its Load handler here, where Mono ignores Close.
+            BackForm.DialogResult = DialogResult.Yes;
             BackForm.Close();
 
         }
@@ -3898,7 +3899,8 @@ namespace Rsn.UIForm
                         m_RsnCommon.RsnViewSttingSaveFile();
                         m_RsnCommon.Disconnect();
                     }
-                    Application.Exit();
+                    // ExitThread: Mono's Application.Exit raises the Closing events, which ask for the password again.
+                    Application.ExitThread();
                     bStat = true;
                     break;
                 }
