@@ -164,7 +164,7 @@ namespace ActiveMap.Map.MapObject
 			}
 		}
 
-		/// <summary>図形を地図に加える（bToDb と ToULayDatabase が真なら DB にも書く）</summary>
+		/// <summary>図形を地図に加える（bToDb が真で、そのレイヤの表が DB にあれば DB にも書く）</summary>
 		public void AddItem(CAMObject am, bool bToDb)
 		{
 			if (am == null || am.ULayerObject == null) return;
@@ -174,7 +174,7 @@ namespace ActiveMap.Map.MapObject
 			if (uo.LayerNo == 0 && am.Parent != null && am.Parent.ULayerObject != null) uo.LayerNo = am.Parent.ULayerObject.LayerNo;
 			SetLocalCodes(am, uo.LayerNo);
 			am.Rect = ULayerStore.FigureRect(am);
-			if (ToDb(s, am, bToDb && ToULayDatabase) && HasTable(s, uo))
+			if (ToDb(s, am, bToDb) && HasTable(s, uo))
 			{
 				WithDb(s, delegate (OleDbConnection cn, UlayerEditEventArgs e) { s.Insert(cn, am, e); }, uo.LayerNo);
 			}
@@ -215,7 +215,7 @@ namespace ActiveMap.Map.MapObject
 			foreach (CAMObject c in g.ULayerObjects) l.Top.RemoveAll(delegate (CAMObject t) { return t.LinkCode == c.LinkCode; });
 		}
 
-		/// <summary>同じリンクコードの図形を置き換える（bToDb と ToULayDatabase が真なら DB も）</summary>
+		/// <summary>同じリンクコードの図形を置き換える（bToDb が真なら DB も）</summary>
 		public void UpdateItem(CAMObject am, bool bToDb)
 		{
 			if (am == null) return;
@@ -229,7 +229,7 @@ namespace ActiveMap.Map.MapObject
 			if (uo.LayerNo == 0) uo.LayerNo = cur.ULayerObject.LayerNo;
 			SetLocalCodes(am, uo.LayerNo);
 			am.Rect = ULayerStore.FigureRect(am);
-			if (ToDb(s, am, bToDb && ToULayDatabase) && !CULayCommon.IsLocal(cur.LinkCode) && HasTable(s, uo))
+			if (ToDb(s, am, bToDb) && !CULayCommon.IsLocal(cur.LinkCode) && HasTable(s, uo))
 			{
 				WithDb(s, delegate (OleDbConnection cn, UlayerEditEventArgs e) { s.Update(cn, am, e); }, uo.LayerNo);
 			}
@@ -314,13 +314,19 @@ namespace ActiveMap.Map.MapObject
 			}
 		}
 
-		/// <summary>レイヤの図形をすべて地図から外す（DB はそのまま）</summary>
+		/// <summary>レイヤの図形をすべて消す（ToULayDatabase が真なら DB からも）</summary>
 		public void DeleteAllItem(int layer)
 		{
 			foreach (ULayerStore s in Stores())
 			{
 				ULayer l = s.Layer(layer, false);
 				if (l == null) continue;
+				if (ToULayDatabase && s.HasDatabase)
+				{
+					List<CAMObject> saved = l.Top.FindAll(delegate (CAMObject a) { return !CULayCommon.IsLocal(a.LinkCode); });
+					if (saved.Count > 0)
+						WithDb(s, delegate (OleDbConnection cn, UlayerEditEventArgs e) { foreach (CAMObject a in saved) s.Delete(cn, a, e); }, layer);
+				}
 				l.Top.Clear();
 				l.All.Clear();
 			}
@@ -366,9 +372,36 @@ namespace ActiveMap.Map.MapObject
 			return n;
 		}
 
-		/// <summary>レイヤの描き直し（種別は問わない）</summary>
-		public void FrushLayer(int layer, UFigureType type) { InvalidateCtrl(); }
-		public void FrushLayer(int layer, int type) { InvalidateCtrl(); }
+		/// <summary>
+		/// レイヤの保存していない図形を、加えた順に DB へ書き（種別は問わない）、DB のリンクコードにする。
+		/// クライアントの UlayerEdit（mapAdd）でコードを知らせる。
+		/// </summary>
+		public void FrushLayer(int layer, UFigureType type)
+		{
+			foreach (ULayerStore s in Stores())
+			{
+				ULayer l = s.Layer(layer, false);
+				if (l == null || !s.HasDatabase) continue;
+				List<CAMObject> local = l.Top.FindAll(delegate (CAMObject a) { return CULayCommon.IsLocal(a.LinkCode) && a.ULayerObject != null; });
+				local.RemoveAll(delegate (CAMObject a) { return !HasTable(s, a.ULayerObject); });
+				if (local.Count == 0) continue;
+				WithDb(s, delegate (OleDbConnection cn, UlayerEditEventArgs e)
+				{
+					foreach (CAMObject a in local)
+					{
+						string old = a.LinkCode;
+						l.Unindex(a);
+						s.Insert(cn, a, e);
+						l.Index(a);
+						CAMObject f;
+						if (m_Fill.TryGetValue(old, out f)) { m_Fill.Remove(old); f.LinkCode = a.LinkCode; m_Fill[a.LinkCode] = f; }
+					}
+				}, layer);
+			}
+			InvalidateCtrl();
+		}
+
+		public void FrushLayer(int layer, int type) { FrushLayer(layer, (UFigureType)type); }
 
 		/// <summary>選んだ図形（AddSelectItem）をまとめたグループを作る</summary>
 		public void CreateGroup()
@@ -391,7 +424,7 @@ namespace ActiveMap.Map.MapObject
 			grp.MapClientID = first.MapClientID;
 			grp.ULayerObject = g;
 			ClearSelectItem();
-			AddItem(grp, true);
+			AddItem(grp, ToULayDatabase);
 		}
 		#endregion
 

@@ -113,7 +113,7 @@ namespace ActiveMap.Map.MapObject
 			if (c == null || c.AMObject == null) return;
 			int need = c.AMObject.ULayerObject is CUPoly ? 3 : 2;
 			if (CCalcUtil.DistinctCount(c.AMObject.Vertices) < need) { InvalidateCtrl(); return; }
-			AddItem(c.AMObject, true);
+			AddItem(c.AMObject, ToULayDatabase);
 		}
 
 		private void CancelEdit()
@@ -290,7 +290,7 @@ namespace ActiveMap.Map.MapObject
 				am.ULayerObject = s;
 				am.Type = FigureType.Symbol;
 				am.MapClientID = DefaultMapClientID;
-				AddItem(am, true);
+				AddItem(am, ToULayDatabase);
 				return;
 			}
 			if ((Editing || m_EditMode == ULayerModeEnum.ReProcMode) && e.Button == MouseButtons.Left)
@@ -385,7 +385,7 @@ namespace ActiveMap.Map.MapObject
 			{
 				Shift(am, dx, dy);
 			}
-			UpdateItem(am, true);
+			UpdateItem(am, ToULayDatabase);
 		}
 
 		private static void Shift(CAMObject am, int dx, int dy)
