@@ -106,10 +106,10 @@ namespace AppCity
         public string GetCityMdbPath(string CityCode)
         {
             // int.Parse throws on text that is not numeric. Padding to five digits turns "123"
-            // into "00123.MDB".
+            // into "00123.mdb".
             int nCityCode = int.Parse(CityCode);
             string strCode = nCityCode.ToString("00000");
-            return (GetAttrPath(nCityCode) + System.IO.Path.DirectorySeparatorChar + strCode + ".MDB");
+            return (GetAttrPath(nCityCode) + System.IO.Path.DirectorySeparatorChar + strCode + ".mdb");
         }
         public string GetCityMdbConStr(string CityCode)
         {

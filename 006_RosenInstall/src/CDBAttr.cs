@@ -167,10 +167,13 @@ namespace RosenInstall
 		/// <summary>
 		/// 属性のリンクコードを図形の追加分ずらす（EL の "-" の次の文字より後の８桁と LINKCODE）
 		/// </summary>
+		/// <remarks>ずらす途中の値が EL の一意索引に掛からないよう、索引を外して付け直す。</remarks>
 		public void ConvertLinkCode(string strTbl, int nAdd)
 		{
+			Execute("DROP INDEX EL ON " + strTbl);
 			Execute("UPDATE " + strTbl + " SET EL=Left([EL],InStr([EL],\"-\")+1)+Format(CLng(Mid([EL],InStr([EL],\"-\")+2))+"
 				+ nAdd.ToString() + ",\"00000000\"), LINKCODE = LINKCODE + " + nAdd.ToString());
+			Execute("CREATE UNIQUE INDEX EL ON " + strTbl + "(EL)");
 		}
 
 		/// <summary>

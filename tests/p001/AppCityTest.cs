@@ -64,7 +64,7 @@ INSERT INTO S_都道府県市区町村Org VALUES('13999', '旧町'); INSERT INTO
 		/// <summary>A city: its attribute database with one road price row and its figures in the user layer, all under one link code.</summary>
 		void City(string code, int link, string rsn)
 		{
-			Dialogs.Sql(Path.Combine(pref, code + ".MDB"), Mdb + string.Format(@"
+			Dialogs.Sql(Path.Combine(pref, code + ".mdb"), Mdb + string.Format(@"
 INSERT INTO M_ROSEN VALUES('{0}', '14-G0000000{1}', {1}, '{2}', 100000, 0.9, 0.8, 0.7, 'J{1}');
 INSERT INTO M_RUIJI VALUES('{0}', '16-G0000000{1}', {1}, 'J{1}', 405, '{2}', 0.9, 0.8, 0.7);", code, link, rsn));
 			Dialogs.Sql(Path.Combine(pref, "13ULayer.mdb"), string.Format(@"
@@ -154,10 +154,10 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 				Assert.Equal(new[] { "合併が終了しました。" }, d.Messages);
 			}
 			finally { File.Delete(Path.Combine(Application.StartupPath, CCityCombin.ULAYER_VER_FILE)); }
-			Assert.Equal("13101|1001|14-G00001001|13101R1|J1\n13101|1002|14-G00001002|13102R2|J2", Q("13101.MDB", "SELECT CODE, LINKCODE, EL, 路線番号, 状況類似番号 FROM M_ROSEN ORDER BY LINKCODE;"));
-			Assert.Equal("1001|R1\n1002|R2", Q("13101.MDB", "SELECT LINKCODE, 路線番号 FROM M_ROSEN_OLD ORDER BY LINKCODE;"));
-			Assert.Equal("13101,13102|13101|新市", Q("13101.MDB", "SELECT (SELECT group_concat(CODE) FROM (SELECT CODE FROM 合併List ORDER BY 1)), (SELECT CODE FROM 合併Info), (SELECT 市区町村名 FROM 合併Info);"));
-			Assert.False(File.Exists(Path.Combine(pref, "13102.MDB")));
+			Assert.Equal("13101|1001|14-G00001001|13101R1|J1\n13101|1002|14-G00001002|13102R2|J2", Q("13101.mdb", "SELECT CODE, LINKCODE, EL, 路線番号, 状況類似番号 FROM M_ROSEN ORDER BY LINKCODE;"));
+			Assert.Equal("1001|R1\n1002|R2", Q("13101.mdb", "SELECT LINKCODE, 路線番号 FROM M_ROSEN_OLD ORDER BY LINKCODE;"));
+			Assert.Equal("13101,13102|13101|新市", Q("13101.mdb", "SELECT (SELECT group_concat(CODE) FROM (SELECT CODE FROM 合併List ORDER BY 1)), (SELECT CODE FROM 合併Info), (SELECT 市区町村名 FROM 合併Info);"));
+			Assert.False(File.Exists(Path.Combine(pref, "13102.mdb")));
 			Assert.Equal("13101|新市|9|100|50|300|200\n13103|港区|9|0|0|10|10\n14101|川崎区|9|0|0|10|10",
 				Dialogs.Sql(rsnk, "SELECT CODE, 市区町村名, 座標系, 登録範囲LEFT, 登録範囲TOP, 登録範囲RIGHT, 登録範囲BOTTOM FROM MAP_VIEW001 ORDER BY CODE;"));
 			Assert.Equal("13101|1|001\n14100|0|001", Dialogs.Sql(rsnk, "SELECT 新市区町村コード, 旧市区町村コード IN ('13101,13102', '13102,13101'), Identity FROM S_合併市区町村 ORDER BY 1;"));
@@ -181,24 +181,24 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 				.On("FormCheck", f => { lines = Dialogs.Get<ListBox>(f, "listCheck").Items.Cast<string>().ToArray(); f.Close(); }));
 			Assert.Equal(new[] { "番号の重複があるため合併はできません。" }, d.Messages);
 			Assert.Equal(new[] { "【千代田区】と【新宿区】", "路線価線番号の重複番号", "R1" }, lines);
-			Assert.Equal("R1", Q("13101.MDB", "SELECT 路線番号 FROM M_ROSEN;"));
+			Assert.Equal("R1", Q("13101.mdb", "SELECT 路線番号 FROM M_ROSEN;"));
 		}
 
 		[Fact]
 		public void TooLongPrefixedRouteNumberStopsTheMerge()
 		{
-			Q("13102.MDB", "UPDATE M_ROSEN SET 路線番号 = '123456789012345678901';");
+			Q("13102.mdb", "UPDATE M_ROSEN SET 路線番号 = '123456789012345678901';");
 			Dialogs d = Run(x => Merge(x, "13101", new[] { 0, 1 }, "chkRsn").Answer(DialogResult.OK));
 			Assert.Equal(new[] { "合併に失敗しました。ERRLOGフォルダのログを確認してください。" }, d.Messages);
 			Assert.Contains("25桁を超える路線価番号が存在します。(中央区:123456789012345678901)",
 				File.ReadAllText(Path.Combine(Application.StartupPath, "ERRLOG", "AppError.log"), System.Text.Encoding.GetEncoding("shift-jis")));
-			Assert.Equal("R1", Q("13101.MDB", "SELECT 路線番号 FROM M_ROSEN;"));
+			Assert.Equal("R1", Q("13101.mdb", "SELECT 路線番号 FROM M_ROSEN;"));
 		}
 
 		/// <summary>Makes 13101 a merged city of 13101 and 13102 whose road price R1 was 90000 before the merge.</summary>
 		void Merged()
 		{
-			Q("13101.MDB", @"CREATE TABLE 合併Info(CODE VARCHAR(5)); CREATE TABLE 合併List(CODE VARCHAR(5), 市区町村名 VARCHAR(24));
+			Q("13101.mdb", @"CREATE TABLE 合併Info(CODE VARCHAR(5)); CREATE TABLE 合併List(CODE VARCHAR(5), 市区町村名 VARCHAR(24));
 INSERT INTO 合併List VALUES('13101', '千代田区'), ('13102', '中央区');
 CREATE TABLE M_ROSEN_OLD AS SELECT * FROM M_ROSEN; UPDATE M_ROSEN_OLD SET 路線番号 = 'A1', 路線価格 = 90000;");
 		}
