@@ -47,7 +47,8 @@ INSERT INTO S_SozokDay VALUES ('13101', 'R6.1.1');
 CREATE TABLE S_路線価格端数処理 (端数単位 INTEGER, 端数処理 INTEGER);
 INSERT INTO S_路線価格端数処理 VALUES (1, 2);
 CREATE TABLE R_SYUUSEIRITU (CODE VARCHAR(1), 期間１ VARCHAR(30), 期間2 VARCHAR(30), 期間3 VARCHAR(30), FLG INTEGER);
-INSERT INTO R_SYUUSEIRITU VALUES ('1', 'R6.1.1', 'R6.7.1', 'R7.1.1', 1);
+INSERT INTO R_SYUUSEIRITU VALUES ('1', 'R5.1.1', 'R5.7.1', 'R6.1.1', 1), ('2', 'R6.1.1', 'R6.7.1', 'R7.1.1', 1);
+CREATE TABLE S_格差率計算方式 (計算方式 INTEGER, 小数点桁数 INTEGER, 小数点処理 INTEGER);
 ";
 
 		public RsnEnv()
@@ -166,21 +167,22 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 		void Tick(object sender, EventArgs e)
 		{
 			if (busy != null) return;
-			FormCollection open = Application.OpenForms;
+			List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+			foreach (Form f in open)
+			{
+				if (!Windows.Contains(f.GetType().Name)) Windows.Add(f.GetType().Name);
+				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+				if (seen.Add(f) && text != null) Messages.Add((string)text.GetValue(f));
+			}
+			// Only the top modal window takes input while one is open, as for a user.
+			Form modal = open.LastOrDefault(f => f.Modal);
 			for (int i = open.Count - 1; i >= 0; i--)
 			{
 				Form f = open[i];
-				if (!f.Visible) continue;
-				if (!Windows.Contains(f.GetType().Name)) { Windows.Add(f.GetType().Name); Console.WriteLine("WIN " + f.GetType().Name); }
-				if (seen.Add(f))
-				{
-					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-					if (text != null) { Messages.Add((string)text.GetValue(f)); Console.WriteLine("MSG " + text.GetValue(f)); }
-				}
+				if (modal != null && f != modal) continue;
 				if (steps.Count > 0 && steps.Peek().Key == f.GetType().Name)
 				{
 					Action<Form> act = steps.Dequeue().Value;
-					Console.WriteLine("STEP " + f.GetType().Name + " " + f.Text);
 					busy = f;
 					idle.Restart();
 					f.BeginInvoke((Action)(() => { busy = null; try { act(f); } catch (Exception ex) { Messages.Add(ex.ToString()); } }));
@@ -190,7 +192,7 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			if (idle.Elapsed.TotalSeconds > 20 && open.Count > 0)
 			{
 				// A step that never came: close the top window so that the test ends and fails.
-				Form top = open[open.Count - 1];
+				Form top = modal ?? open[open.Count - 1];
 				idle.Restart();
 				top.BeginInvoke((Action)top.Close);
 			}

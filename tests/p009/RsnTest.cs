@@ -1,6 +1,7 @@
 extern alias Rsn009;
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -74,6 +75,95 @@ namespace Tests.p009
 			Assert.Equal("new", Rsnk("SELECT PassWord FROM S_PassWord;"));
 			Assert.Equal("0", Rsnk("SELECT DispRsn FROM S_環境設定;"));
 			Assert.Equal("13102", Rsnk("SELECT CODE FROM MAP_VIEW2601 WHERE 表示地区;"));
+		}
+
+		/// <summary>データ基準日選択: the 固定資産税 date chosen is written to S_データ基準日 for the edit city.</summary>
+		[Fact]
+		public void SelectNendoWritesTheChosenDate()
+		{
+			env.RunMenu("mnuSetDate", s => s.On("frmSelectNendo", f =>
+			{
+				Steps.Get<ListBox>(f, "lstRsn").SelectedItem = "R5.1.1";
+				Steps.Click(f, "btnSet");
+			}));
+			Assert.Equal("13101|R5.1.1|R6.1.1", Rsnk("SELECT CODE, 固定資産税, 地価公示 FROM S_データ基準日;"));
+		}
+
+		/// <summary>表示切り替え: unticking 標準宅地 stores DispHjn off.</summary>
+		[Fact]
+		public void SelectLayerStoresTheTicks()
+		{
+			env.RunMenu("mnuSetLayer", s => s.On("frmSelectLayer", f =>
+			{
+				CheckedListBox layers = Steps.Get<CheckedListBox>(f, "lstLayer");
+				layers.SetItemChecked(layers.FindStringExact("標準宅地"), false);
+				Steps.Click(f, "btnSet");
+			}));
+			Assert.Equal("0|-1", Rsnk("SELECT DispHjn, DispRsn FROM S_環境設定;"));
+		}
+
+		/// <summary>凡例表示: the legend shows the price unit the settings choose.</summary>
+		[Fact]
+		public void LegendShowsThePriceUnit()
+		{
+			string unit = null;
+			env.RunMenu("mnuSetHanrei", s => s.On("frmDispSample", f => { unit = Steps.Get<Label>(f, "lblRsnTani2").Text; f.Close(); }));
+			Assert.Equal("千円", unit);
+		}
+
+		/// <summary>市区町村情報: name, counts and survey dates of the edit city.</summary>
+		[Fact]
+		public void CityInfoShowsTheEditCity()
+		{
+			string[] shown = null;
+			env.RunMenu("mnuSetCityInfo", s => s.On("frmAttAza", f =>
+			{
+				shown = new[] { "txtAzaname", "txtRsnCnt", "txtSozokDay", "txtInvDay" }.Select(n => Steps.Get<TextBox>(f, n).Text).ToArray();
+				Steps.Click(f, "btnClose");
+			}));
+			Assert.Equal(new[] { "東京都 千代田区", "2", "R6.1.1", "R5.1.1" }, shown);
+		}
+
+		/// <summary>格差率計算方式設定: method C, 2 digits, 切り上げ are stored as one row.</summary>
+		[Fact]
+		public void CalGapStoresTheMethod()
+		{
+			env.RunMenu("mnuSetKakusa", s => s.On("frmSetCalGap", f =>
+			{
+				Steps.Get<RadioButton>(f, "rdoCalcC").Checked = true;
+				Steps.Get<TextBox>(f, "txtSyosuu").Text = "2";
+				Steps.Get<RadioButton>(f, "rdoSyosuu3").Checked = true;
+				Steps.Click(f, "btnSet");
+			}));
+			Assert.Equal("3|2|3", City("SELECT * FROM S_格差率計算方式;"));
+		}
+
+		/// <summary>時点修正率設定: a period changed in the current year's row is written after the confirmation.</summary>
+		[Fact]
+		public void RlnTableWritesTheChangedPeriod()
+		{
+			env.RunMenu("mnuSetJiten", s => s.On("frmSetRlnTable", f =>
+			{
+				((System.Data.DataView)Steps.Get<DataGrid>(f, "grdCurrent").DataSource).Table.Rows[0]["期間2"] = "R6.8.1";
+				Steps.Click(f, "btnUpdateSyusei");
+			}).Answer(DialogResult.Yes).Answer(DialogResult.OK));
+			Assert.Equal("R5.7.1\nR6.8.1", City("SELECT 期間2 FROM R_SYUUSEIRITU ORDER BY CODE;"));
+		}
+
+		/// <summary>端数処理: 千円 and 四捨五入 are stored and read back by the next start.</summary>
+		[Fact]
+		public void FractionIsStoredAndReadBack()
+		{
+			env.RunMenu("mnuSetHasuu", s => s.On("frmSetKakakuFraction", f =>
+			{
+				Steps.Get<RadioButton>(f, "rdoF1000").Checked = true;
+				Steps.Get<RadioButton>(f, "rdoRoundOff").Checked = true;
+				Steps.Click(f, "btnOK");
+			}));
+			Assert.Equal("2|1", City("SELECT * FROM S_路線価格端数処理;"));
+			bool thousand = false;
+			env.RunMenu("mnuSetHasuu", s => s.On("frmSetKakakuFraction", f => { thousand = Steps.Get<RadioButton>(f, "rdoF1000").Checked; f.Close(); }));
+			Assert.True(thousand);
 		}
 	}
 }

@@ -212,7 +212,7 @@ namespace Rsn.UIForm
 			}
 			if (lst.Items.Count > 0)
 			{
-				int index = lst.Items.IndexOf(day);
+				int index = (day == null) ? -1 : lst.Items.IndexOf(day);
 				lst.SelectedIndex = (index < 0) ? lst.Items.Count - 1 : index;
 			}
 		}
