@@ -140,6 +140,18 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			return On("MessageBoxForm", f => f.DialogResult = r);
 		}
 
+		/// <summary>Names the file in the open or save dialog (Mono's DialogForm) and presses its open/save button.</summary>
+		public Steps FileName(string file)
+		{
+			return On("DialogForm", f =>
+			{
+				object dialog = Field<object>(f, "owner");
+				Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+				((ComboBox)field("fileNameComboBox")).Text = file;
+				((Button)field("openSaveButton")).PerformClick();
+			});
+		}
+
 		public bool Done { get { return steps.Count == 0; } }
 		public string Left { get { return steps.Count > 0 ? steps.Peek().Key : ""; } }
 

@@ -165,5 +165,34 @@ namespace Tests.p009
 			env.RunMenu("mnuSetHasuu", s => s.On("frmSetKakakuFraction", f => { thousand = Steps.Get<RadioButton>(f, "rdoF1000").Checked; f.Close(); }));
 			Assert.True(thousand);
 		}
+
+		/// <summary>路線価データ出力 to csv: the header names the survey periods, one line per route.</summary>
+		[Fact]
+		public void RouteExportWritesCsv()
+		{
+			string file = Path.Combine(env.Root, "rsn.csv");
+			env.RunMenu("mnuSetDataRsnOut", s => s.FileName(file).Answer(DialogResult.OK));
+			string[] lines = File.ReadAllLines(file, System.Text.Encoding.GetEncoding("shift-jis"));
+			Assert.Equal(new[] { "101-1,,1,主要な街路,100000,,未入力,,,,,,,,J1", "101-2,,2,その他の街路,120000,,未入力,,,,,,,,J1" }, lines.Skip(1));
+			Assert.EndsWith(",時点修正率(R7.1.1),時点修正価格(R7.1.1),状況類似地域番号", lines[0]);
+		}
+
+		/// <summary>
+		/// 路線価データ読込: after the overwrite question a known route takes its new price, an unknown number is
+		/// logged with its line, and the closing message counts both.
+		/// </summary>
+		[Fact]
+		public void RouteImportUpdatesAndLogsErrors()
+		{
+			string file = Path.Combine(env.Root, "rsn.csv");
+			File.WriteAllLines(file, new[] { "路線価番号,,,,,,,,,,,,,,状況類似地域番号", "101-1,,1,,110000,,,,,,,,,,", "999,,1,,1,,,,,,,,,," },
+				System.Text.Encoding.GetEncoding("shift-jis"));
+			Steps run = env.RunMenu("mnuSetDataRsnRead", s => s.FileName(file).Answer(DialogResult.Yes).Answer(DialogResult.OK));
+			string done = run.Messages[1];
+			Assert.Contains("更新件数:1 エラー件数:1", done);
+			string log = done.Substring(done.IndexOf("ログ保存先:") + 6);
+			Assert.Contains("3行目 路線価番号が一致しません。番号:999", File.ReadAllText(log, System.Text.Encoding.GetEncoding("shift-jis")));
+			Assert.Equal("110000|120000", City("SELECT group_concat(路線価格, '|') FROM (SELECT 路線価格 FROM M_ROSEN ORDER BY 路線番号);"));
+		}
 	}
 }
