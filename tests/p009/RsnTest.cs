@@ -194,5 +194,26 @@ namespace Tests.p009
 			Assert.Contains("3行目 路線価番号が一致しません。番号:999", File.ReadAllText(log, System.Text.Encoding.GetEncoding("shift-jis")));
 			Assert.Equal("110000|120000", City("SELECT group_concat(路線価格, '|') FROM (SELECT 路線価格 FROM M_ROSEN ORDER BY 路線番号);"));
 		}
+
+		/// <summary>
+		/// データ設定 (路線価): a new reference database is made from User.mdb under User/13/, registered for the edit city
+		/// and data group, and shown once ticked.
+		/// </summary>
+		[Fact]
+		public void ViewDataSetRegistersANewReferenceDatabase()
+		{
+			env.RunMenu("mnuSetDataRsnSet", s => s.On("frmViewDataSet", f =>
+			{
+				Steps.Get<TextBox>(f, "txtTitle").Text = "前年度";
+				Steps.Click(f, "btnNew");
+				((System.Data.DataTable)Steps.Get<DataGrid>(f, "dgData").DataSource).Rows[0]["FLG"] = true;
+				Steps.Click(f, "btnOK");
+			}));
+			string[] row = Rsnk("SELECT タイトル, 種類, FLG, 市区町村コード, 年度, パス FROM AttMdbView;").Split('|');
+			Assert.Equal(new[] { "前年度", "1", "-1", "13101", "2601" }, row.Take(5));
+			Assert.Equal(Path.Combine(RsnEnv.App, "User", "13"), Path.GetDirectoryName(row[5]));
+			Assert.Equal("0", RsnEnv.Sql(row[5], "SELECT COUNT(*) FROM M_ROSEN;"));
+			File.Delete(row[5]);
+		}
 	}
 }
