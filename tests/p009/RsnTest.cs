@@ -215,5 +215,34 @@ namespace Tests.p009
 			Assert.Equal("0", RsnEnv.Sql(row[5], "SELECT COUNT(*) FROM M_ROSEN;"));
 			File.Delete(row[5]);
 		}
+
+		/// <summary>
+		/// CDからデータ設定: the disc (Setup.dat, ATTMDB/13/13101.MDB) is checked, and its routes go into a new reference
+		/// database, matched to the local figures by number.
+		/// </summary>
+		[Fact]
+		public void CdDataSetImportsTheDiscRoutes()
+		{
+			string cd = Path.Combine(env.Root, "cd");
+			Directory.CreateDirectory(Path.Combine(cd, "ATTMDB", "13"));
+			File.WriteAllText(Path.Combine(cd, "Setup.dat"), "");
+			string disc = Path.Combine(cd, "ATTMDB", "13", "13101.MDB");
+			File.Copy(env.City, disc);
+			RsnEnv.Sql(disc, "UPDATE M_ROSEN SET EL = NULL, 路線価格 = 路線価格 + 5000;");
+			string check = null;
+			env.RunMenu("mnuSetDataCD", s => s.On("frmViewCdDataSet", f =>
+			{
+				Steps.Get<TextBox>(f, "txtPath").Text = cd;
+				Steps.Click(f, "btnCheck");
+				check = Steps.Get<Label>(f, "lblKakunin").Text;
+				Steps.Get<TextBox>(f, "txtTitle").Text = "CD";
+				Steps.Click(f, "btnInport");
+			}).Answer(DialogResult.OK).On("frmViewCdDataSet", f => f.Close()));
+			Assert.Equal("路線価線属性データを読み込みますか？", check);
+			string[] row = Rsnk("SELECT タイトル, 種類, パス FROM AttMdbView;").Split('|');
+			Assert.Equal(new[] { "CD", "1" }, row.Take(2));
+			Assert.Equal("14-G00000001|105000\n14-G00000002|125000", RsnEnv.Sql(row[2], "SELECT EL, 路線価格 FROM M_ROSEN ORDER BY EL;"));
+			File.Delete(row[2]);
+		}
 	}
 }
