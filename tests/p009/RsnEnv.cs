@@ -212,13 +212,14 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			}
 		}
 
-		/// <summary>Stops, and closes the windows a run left open (the program's process would have ended).</summary>
+		/// <summary>Stops, and disposes the windows a run left (the program's process would have ended).</summary>
 		public void Dispose()
 		{
 			timer.Stop();
 			timer.Dispose();
-			foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
-				f.Dispose();
+			// Also the closed dialogs the program leaves to the finalizer, which on Mono fails for an owned form.
+			foreach (Form f in Application.OpenForms.Cast<Form>().Concat(seen).ToList())
+				if (!f.IsDisposed) f.Dispose();
 		}
 	}
 }

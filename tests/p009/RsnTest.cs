@@ -244,5 +244,51 @@ namespace Tests.p009
 			Assert.Equal("14-G00000001|105000\n14-G00000002|125000", RsnEnv.Sql(row[2], "SELECT EL, 路線価格 FROM M_ROSEN ORDER BY EL;"));
 			File.Delete(row[2]);
 		}
+
+		/// <summary>
+		/// 価格形成要因: a matrix factor file of folder 1 (街路条件) is read into the list M_要因コード and its own table
+		/// 001要因コード, then written out again from them.
+		/// </summary>
+		[Fact]
+		public void FactorIsReadAndWrittenBack()
+		{
+			City(@"CREATE TABLE R_要因条件区分 (CODE VARCHAR(2), 項目 VARCHAR(50));
+INSERT INTO R_要因条件区分 VALUES ('01', '街路条件'), ('02', '交通・接近条件'), ('03', '環境条件'), ('04', '行政条件'), ('05', 'その他条件');
+CREATE TABLE M_要因コード (CodeNo VARCHAR(3), 名称 VARCHAR(50), 条件CODE VARCHAR(2), 条件項目 VARCHAR(50));
+CREATE TABLE M_要因数値 AS SELECT * FROM M_要因コード; CREATE TABLE M_要因計算 AS SELECT * FROM M_要因コード;
+CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
+			string root = Path.Combine(RsnEnv.App, "価格形成要因");
+			if (Directory.Exists(root)) Directory.Delete(root, true);
+			string file = Path.Combine(root, "1", "幅員.TXT");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("shift-jis");
+			File.WriteAllLines(file, new[] { "01\t街路条件\t幅員\t01\tマトリクス", "4m未満\t1\t0.95", "4m以上\t1.05\t1" }, sjis);
+			try
+			{
+				env.RunMenu("mnuSetDataYoin", s => s.On("frmYouinIO", f =>
+				{
+					Steps.Get<CheckBox>(f, "chkFactor").Checked = true;
+					Steps.Get<ListBox>(f, "lstGairo").SelectedIndex = 0;
+					Steps.Click(f, "btnSelectedRead");
+				}).Answer(DialogResult.Yes).Answer(DialogResult.OK).On("frmYouinIO", f =>
+				{
+					File.Delete(file);
+					Steps.Get<RadioButton>(f, "rdoOut").Checked = true;
+					Steps.Get<CheckBox>(f, "chkFactor").Checked = true;
+					Steps.Get<ListBox>(f, "lstGairo").SelectedIndex = 0;
+					Steps.Click(f, "btnSelectedRead");
+				}).Answer(DialogResult.Yes).Answer(DialogResult.OK).On("frmYouinIO", f => Steps.Click(f, "btnFinish")));
+				Assert.Equal("001|幅員|01|街路条件", City("SELECT * FROM M_要因コード;"));
+				Assert.Equal("02|4m以上|1.05|1.0|0.0", City("SELECT コード, 項目, \"01\", \"02\", \"03\" FROM [001要因コード] WHERE コード = '02';"));
+				string[] lines = File.ReadAllLines(file, sjis);
+				Assert.Equal("01\t街路条件\t幅員\t01\tマトリックス型(項目)", lines[0]);
+				Assert.StartsWith("4m未満\t1.000000\t0.950000\t0.000000\t", lines[1]);
+				Assert.Equal(3, lines.Length);
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
 	}
 }

@@ -142,7 +142,7 @@ namespace Rsn.UIForm
 			// Setting RootPath also creates the 1 to 5 factor folders and the 状況類似 and 路線現況
 			// folders, then rebuilds the tooltips and combo boxes. So this line needs the designer
 			// controls to exist already.
-			RootPath = Application.StartupPath + "\\価格形成要因";
+			RootPath = Path.Combine(Application.StartupPath, "価格形成要因");
 			if (!Directory.Exists(RootPath))
 			{
 				Directory.CreateDirectory(RootPath);
@@ -1127,19 +1127,19 @@ namespace Rsn.UIForm
 
 				string originName = m_JyokoAreaName;
 														
-				// The greedy pattern removes everything up to the last backslash and keeps only
+				// Everything up to the last separator is removed, keeping only
 				// the file name. For example, C:\old\状況類似.TXT becomes 状況類似.TXT, which is then
 				// re-rooted under the new folder.
-				originName = Regex.Replace(originName, @".*\\", "");
+				originName = Path.GetFileName(originName);
 
-				m_JyokoAreaName = RootPath + "\\" + originName;
+				m_JyokoAreaName = Path.Combine(RootPath, originName);
 					
 
 				originName = m_GnkyoDataName;
 									
-				originName = Regex.Replace(originName, @".*\\", "");
+				originName = Path.GetFileName(originName);
 
-				m_GnkyoDataName = RootPath + "\\" + originName;
+				m_GnkyoDataName = Path.Combine(RootPath, originName);
 					
 				//初期化
 				//
@@ -1166,10 +1166,10 @@ namespace Rsn.UIForm
 		private void txtJko_TextChanged(object sender, System.EventArgs e)
 		{
 			string path = m_JyokoAreaName;
-			// Keeps the directory up to the last backslash and replaces the file part with the
+			// Keeps the directory up to the last separator and replaces the file part with the
 			// text box value plus the current extension. For example, C:\r\状況類似\a.TXT with text b
 			// becomes C:\r\状況類似\b.TXT.
-			path = Regex.Replace(path, @"(.*\\).*","$1" + txtJko.Text);
+			path = Path.Combine(Path.GetDirectoryName(path), txtJko.Text);
 			path = path + m_ExtStr;
 			m_JyokoAreaName = path;
 			InitTooTip();
@@ -1178,7 +1178,7 @@ namespace Rsn.UIForm
 		private void txtGko_TextChanged(object sender, System.EventArgs e)
 		{
 			string path = m_GnkyoDataName;
-			path = Regex.Replace(path, @"(.*\\).*","$1" + txtGko.Text);
+			path = Path.Combine(Path.GetDirectoryName(path), txtGko.Text);
 			path = path + m_ExtStr;
 			m_GnkyoDataName = path;
 			InitTooTip();
@@ -1218,7 +1218,7 @@ namespace Rsn.UIForm
 		{
 			string sel = cboJko.SelectedText;	
 			ArrayList List = new ArrayList();
-			string path = RootPath + "\\"+ "状況類似";
+			string path = Path.Combine(RootPath, "状況類似");
 			DirectoryInfo dinfo = new DirectoryInfo(path);
 
 			bool bRet = IsFileExist(List, path);
@@ -1239,7 +1239,7 @@ namespace Rsn.UIForm
 		private void cboGko_DropDown(object sender, System.EventArgs e)
 		{
 			string sel = cboGko.SelectedText;	
-			string path = RootPath + "\\" + "路線現況";
+			string path = Path.Combine(RootPath, "路線現況");
 			ArrayList files = new ArrayList();
 			bool bRet = IsFileExist(files, path);
 			if (bRet)
@@ -1406,7 +1406,7 @@ namespace Rsn.UIForm
 						TextBox txt = c as TextBox;
 						string name = dlg.FileName;
 						toolTip1.SetToolTip(txtJko, name);
-						name = Regex.Replace(name, @".*\\", "");
+						name = Path.GetFileName(name);
 						name = Regex.Replace(name, @"\.\w{3}$", "");
 						txt.Text = name;
 					}
@@ -1459,7 +1459,7 @@ namespace Rsn.UIForm
 						TextBox txt = c as TextBox;
 						string name = dlg.FileName;
 						toolTip1.SetToolTip(txtGko, name);
-						name = Regex.Replace(name, @".*\\", "");
+						name = Path.GetFileName(name);
 						name = Regex.Replace(name, @"\.\w{3}$", "");
 						txt.Text = name;
 					}
@@ -2678,7 +2678,7 @@ namespace Rsn.UIForm
 			if (bErr)
 			{
 				// The log is rewritten on each run with errors, and it replaces any previous log.
-				string filename = RootPath + "\\価格形成要因ERR.LOG";
+				string filename = Path.Combine(RootPath, "価格形成要因ERR.LOG");
 				StreamWriter sw = new StreamWriter(filename,false, System.Text.Encoding.GetEncoding("shift-jis"));
 
 				sw.Write(m_LogErr);
@@ -2806,7 +2806,7 @@ namespace Rsn.UIForm
 								{
 									// {0:D1} of a parsed condition code drops the leading zero, so
 									// "03" becomes folder 3.
-									string path = RootPath + "\\" + string.Format("{0:D1}", int.Parse(row[2].ToString()));
+									string path = Path.Combine(RootPath, string.Format("{0:D1}", int.Parse(row[2].ToString())));
 									if (!System.IO.Directory.Exists(path))
 									{
 										System.IO.Directory.CreateDirectory(path);
@@ -2818,7 +2818,7 @@ namespace Rsn.UIForm
 									}
 									// Output file name is the factor name plus the current
 									// extension, inside the condition folder.
-									WriteFactor(path + "\\" + row[1] + m_ExtStr, row);
+									WriteFactor(Path.Combine(path, row[1] + m_ExtStr), row);
 								}
 							}
 							if (m_bCancel)
@@ -2875,7 +2875,7 @@ namespace Rsn.UIForm
 			}
 			if (bErr)
 			{
-				string filename = RootPath + "\\価格形成要因ERR.LOG";
+				string filename = Path.Combine(RootPath, "価格形成要因ERR.LOG");
 				StreamWriter sw = new StreamWriter(filename,false, System.Text.Encoding.GetEncoding("shift-jis"));
 
 				sw.Write(m_LogErr);
@@ -3471,7 +3471,7 @@ namespace Rsn.UIForm
 		private void AddFactorErr(string filename, string ext, string head, string message)
 		{
 			bErr = true;
-			string name = Regex.Replace(filename, @".*\\", "");
+			string name = Path.GetFileName(filename);
 			name = Regex.Replace(name, @"\.\w{3}", "");
 			m_LogErr += name + ext + head;
 			m_LogErr += message;
@@ -3659,7 +3659,7 @@ namespace Rsn.UIForm
 					{
 						bRet = false;
 						bErr = true;
-						string name = Regex.Replace(filename, @".*\\", "");
+						string name = Path.GetFileName(filename);
 						m_LogErr += name + ": ";
 						m_LogErr += "ファイルが空です";
 						m_LogErr += System.Environment.NewLine;
@@ -3975,7 +3975,7 @@ namespace Rsn.UIForm
 					{
 						bRet = false;
 						bErr = true;
-						string name = Regex.Replace(filename, @".*\\", "");
+						string name = Path.GetFileName(filename);
 						m_LogErr += name + ": ";
 						m_LogErr += "ファイルが空です";
 						m_LogErr += System.Environment.NewLine;
@@ -4007,7 +4007,7 @@ namespace Rsn.UIForm
 			{
 				name = m_GnkyoDataNameInfo.NoExtFile;
 			}
-			name = Regex.Replace(name, @".*\\", "");
+			name = Path.GetFileName(name);
 			// Example: 状況類似.TXT(5行目) :123 followed by a space, for line 5 with code 123.
 			return name + m_ExtStr + "(" + lineNo + "行目" + ") :" + sep + " ";
 		}
@@ -4340,11 +4340,11 @@ namespace Rsn.UIForm
 		{
 			toolTip1.SetToolTip(this.txtPath, "メインフォルダは" + RootPath + "です。");
 
-			string jkoPath = RootPath + "\\状況類似";
-			string gkoPath = RootPath + "\\路線現況";
+			string jkoPath = Path.Combine(RootPath, "状況類似");
+			string gkoPath = Path.Combine(RootPath, "路線現況");
 
-			toolTip1.SetToolTip(this.txtJko, jkoPath + "\\" + txtJko.Text + m_ExtStr + "を作成します。");
-			toolTip1.SetToolTip(this.txtGko, gkoPath + "\\" + txtGko.Text + m_ExtStr + "を作成します。");
+			toolTip1.SetToolTip(this.txtJko, Path.Combine(jkoPath, txtJko.Text + m_ExtStr) + "を作成します。");
+			toolTip1.SetToolTip(this.txtGko, Path.Combine(gkoPath, txtGko.Text + m_ExtStr) + "を作成します。");
 
 			
 
@@ -4384,7 +4384,7 @@ namespace Rsn.UIForm
 
 			// The area and route folders are created if missing. The file part comes from the text
 			// box when writing and from the combo selection when reading.
-			m_JyokoAreaName = RootPath + "\\" + "状況類似";
+			m_JyokoAreaName = Path.Combine(RootPath, "状況類似");
 
 			//フォルダを確認しておく
 			if (!System.IO.Directory.Exists(m_JyokoAreaName))
@@ -4401,7 +4401,7 @@ namespace Rsn.UIForm
 				m_JyokoAreaName += Path.DirectorySeparatorChar.ToString() + cboJko.SelectedText.ToString();
 			}
 
-			m_GnkyoDataName = RootPath + "\\" + "路線現況";
+			m_GnkyoDataName = Path.Combine(RootPath, "路線現況");
 
 			if (!System.IO.Directory.Exists(m_GnkyoDataName))
 			{
