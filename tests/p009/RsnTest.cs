@@ -290,5 +290,73 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				Directory.Delete(root, true);
 			}
 		}
+
+		/// <summary>The main map's scale and centre, "scale@x,y".</summary>
+		static string View(Form main)
+		{
+			ActiveMap.Map.MapObject.MapCtrl map = Steps.Field<ActiveMap.Map.MapObject.MapCtrl>(main, "MapCtrl1");
+			return map.MapScale + "@" + map.GetCenterXY().X + "," + map.GetCenterXY().Y;
+		}
+
+		/// <summary>Presses a button of the main window's tool bar (its field name).</summary>
+		static void Tool(Form main, string button)
+		{
+			main.GetType().GetMethod("tbrMain_ButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(main, new object[] { null, new ToolBarButtonClickEventArgs(Steps.Field<ToolBarButton>(main, button)) });
+		}
+
+		/// <summary>Left button pressed at one map point and released at another (a click when they are the same).</summary>
+		static void Drag(ActiveMap.Map.MapObject.MapCtrl map, int x1, int y1, int x2, int y2)
+		{
+			int[] p = new int[4];
+			map.MapXYToPixel(x1, y1, out p[0], out p[1]);
+			map.MapXYToPixel(x2, y2, out p[2], out p[3]);
+			foreach (var ev in new[] { Tuple.Create("OnMouseMove", MouseButtons.None, 0), Tuple.Create("OnMouseDown", MouseButtons.Left, 0),
+				Tuple.Create("OnMouseMove", MouseButtons.Left, 2), Tuple.Create("OnMouseUp", MouseButtons.Left, 2) })
+				typeof(Control).GetMethod(ev.Item1, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(map, new object[] { new MouseEventArgs(ev.Item2, 1, p[ev.Item3], p[ev.Item3 + 1], 0) });
+		}
+
+		/// <summary>
+		/// Map view: whole city, zoom ×2 and ½, the scale box, view undo, then jump to a clicked point, rectangle zoom and
+		/// a click on the wide-area map.
+		/// </summary>
+		[Fact]
+		public void MapViewZoomsMovesAndUndoes()
+		{
+			var views = new System.Collections.Generic.List<string>();
+			env.Run(s => s.On("frmMain", f =>
+			{
+				var map = Steps.Field<ActiveMap.Map.MapObject.MapCtrl>(f, "MapCtrl1");
+				Tool(f, "tbnCity"); views.Add(View(f));
+				Steps.Menu(f, "mnuZoomIn"); views.Add(View(f));
+				Steps.Menu(f, "mnuZoomOut"); Steps.Menu(f, "mnuZoomOut"); views.Add(View(f));
+				ComboBox scale = Steps.Get<ComboBox>(f, "cboZoom");
+				scale.SelectedIndex = scale.Items.IndexOf("1000"); views.Add(View(f) + " " + scale.Text);
+				Tool(f, "tbnUndo"); views.Add(View(f));
+				Tool(f, "tbnJump"); Drag(map, 1200, 1300, 1200, 1300); views.Add(View(f));
+				Steps.Menu(f, "mnuZoomArea"); Drag(map, 1100, 1400, 1300, 1200); views.Add(View(f));
+				Form sub = Application.OpenForms.Cast<Form>().First(w => w.GetType().Name == "frmSubMap");
+				Drag(Steps.Field<ActiveMap.Map.MapObject.MapCtrl>(sub, "MapCtrl1"), 1700, 1600, 1700, 1600); views.Add(View(f));
+				Form zoom = Application.OpenForms.Cast<Form>().First(w => w.GetType().Name == "frmZoom");
+				HScrollBar bar = Steps.Get<HScrollBar>(zoom, "hsbZoom");
+				bar.Value = 500;
+				zoom.GetType().GetMethod("hsbZoom_Scroll", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(zoom, new object[] { bar, new ScrollEventArgs(ScrollEventType.EndScroll, 500) });
+				views.Add(View(f).Split('@')[0] + " " + zoom.Text);
+			}));
+			Func<int, int> scale = i => int.Parse(views[i].Split('@')[0]);
+			Assert.EndsWith("@15000,15000", views[0]);
+			Assert.InRange(scale(1) * 2, scale(0) - 2, scale(0) + 2);
+			Assert.InRange(scale(2), scale(0) * 2 - 4, scale(0) * 2 + 4);
+			Assert.Equal("1000@15000,15000 1000", views[3]);
+			Assert.Equal("1000@1200,1300", views[5]);
+			Assert.EndsWith("@1200,1300", views[6]);
+			Assert.InRange(scale(6), 100, 999);
+			int[] sub = views[7].Split('@')[1].Split(',').Select(int.Parse).ToArray();
+			Assert.InRange(sub[0], 1690, 1710);
+			Assert.InRange(sub[1], 1590, 1610);
+			Assert.Equal("2000 拡大・縮小(1/2000)", views[8]);
+		}
 	}
 }
