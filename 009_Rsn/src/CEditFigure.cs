@@ -1520,7 +1520,7 @@ namespace Rsn
 						return;
 					}
 
-					for (int i=0; i<ResultGrp.ULayerObjects.Count; i++)
+					for (int i=1; i<=ResultGrp.ULayerObjects.Count; i++)
 					{
 						mapCtrl1.AddItem(ResultGrp.ULayerObjects[i], true);	
 					}
