@@ -28,18 +28,20 @@ namespace Tests.p009
 		public string City { get { return Path.Combine(Root, "AttMdb2601", "13", "13101.mdb"); } }
 
 		const string CitySchema = @"
-CREATE TABLE M_ROSEN (EL VARCHAR(31), LINKCODE INTEGER, 路線番号 VARCHAR(25), 路線価格 INTEGER, 主要街路FLG VARCHAR(1), 用途区分 VARCHAR(3),
-	時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(5), 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5), 時点修正1価格 INTEGER, 時点修正2価格 INTEGER,
-	時点修正3価格 INTEGER, 状況類似番号 VARCHAR(25), 新路線価 DOUBLE, 総合調整格差率 DOUBLE, 総括格差率 DOUBLE, CODE VARCHAR(5));
+CREATE TABLE M_ROSEN (EL VARCHAR(31) PRIMARY KEY, ZNAME VARCHAR(50), 路線番号 VARCHAR(25), 主要街路FLG VARCHAR(1), 路線価格 INTEGER,
+	用途区分 VARCHAR(3), 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(10), 時点修正1価格 INTEGER, 時点修正率2 VARCHAR(10),
+	時点修正2価格 INTEGER, 時点修正率3 VARCHAR(10), 時点修正3価格 INTEGER, 状況類似番号 VARCHAR(25), 総括格差率 DOUBLE,
+	新路線価 DOUBLE, 総合調整格差率 DOUBLE, LINKCODE INTEGER, CODE VARCHAR(5));
 INSERT INTO M_ROSEN (EL, LINKCODE, 路線番号, 路線価格, 主要街路FLG, 状況類似番号, CODE) VALUES
 	('14-G00000001', 1, '101-1', 100000, '1', 'J1', '13101'), ('14-G00000002', 2, '101-2', 120000, '2', 'J1', '13101');
-CREATE TABLE M_HYOJN (EL VARCHAR(31), LINKCODE INTEGER, 標準宅地番号 VARCHAR(25), 価格 INTEGER, 住所 VARCHAR(254), 地区区分 VARCHAR(3),
-	基準宅地FLG VARCHAR(1), 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(5), 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5),
-	時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER, 状況類似番号 VARCHAR(25), CODE VARCHAR(5));
-CREATE TABLE M_RUIJI (EL VARCHAR(31), LINKCODE INTEGER, JkoNo VARCHAR(25), LTP VARCHAR(10), 用途地域 VARCHAR(10), 主要街路路線番号 VARCHAR(25), CODE VARCHAR(5));
-CREATE TABLE M_SOUZOKU (EL VARCHAR(31), LINKCODE INTEGER, S_CODE VARCHAR(5), Z_CODE VARCHAR(5), LINKNO VARCHAR(10), ROSEN_K INTEGER,
-	ROSEN_K_1 INTEGER, ROSEN_K_2 INTEGER, SHAKUCHI VARCHAR(2), SHAKUCHI_1 VARCHAR(2), SHAKUCHI_2 VARCHAR(2), CHIKU_K SMALLINT,
-	CHIKU_K_1 SMALLINT, CHIKU_K_2 SMALLINT, COMMENT VARCHAR(100), CODE VARCHAR(5));
+CREATE TABLE M_HYOJN (EL VARCHAR(31) PRIMARY KEY, 標準宅地番号 VARCHAR(25), 基準宅地FLG VARCHAR(1), 住所 VARCHAR(254), 地区区分 VARCHAR(3),
+	価格 INTEGER, 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(10), 時点修正率2 VARCHAR(10), 時点修正率3 VARCHAR(10),
+	状況類似番号 VARCHAR(25), 時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER, LINKCODE INTEGER, CODE VARCHAR(5));
+CREATE TABLE M_RUIJI (LTP VARCHAR(10), EL VARCHAR(31) PRIMARY KEY, JkoNo VARCHAR(25), 用途地域 VARCHAR(3), 時点修正率1 VARCHAR(10),
+	時点修正率2 VARCHAR(10), 時点修正率3 VARCHAR(10), 主要街路路線番号 VARCHAR(25), 時点修正率FLG VARCHAR(1), LINKCODE INTEGER, CODE VARCHAR(5));
+CREATE TABLE M_SOUZOKU (EL VARCHAR(31), S_CODE VARCHAR(5), Z_CODE VARCHAR(5), LINKNO VARCHAR(10), ROSEN_K INTEGER, SHAKUCHI VARCHAR(2),
+	CHIKU_K SMALLINT, COMMENT VARCHAR(100), ROSEN_K_1 INTEGER, SHAKUCHI_1 VARCHAR(2), CHIKU_K_1 SMALLINT, ROSEN_K_2 INTEGER,
+	SHAKUCHI_2 VARCHAR(2), CHIKU_K_2 SMALLINT, LINKCODE INTEGER, CODE VARCHAR(5));
 CREATE TABLE M_CHOSA (EL VARCHAR(31), LINKCODE INTEGER);
 CREATE TABLE M_KOUJI1 (EL VARCHAR(31), LINKCODE INTEGER);
 CREATE TABLE S_InvDay (CODE VARCHAR(5), InvDay VARCHAR(20), ChikaInvDay VARCHAR(20), ChikaPubDay VARCHAR(20));
@@ -111,9 +113,10 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 	}
 
 	/// <summary>
-	/// Acts on the program's windows in turn: each step waits until a visible window of the given type is open and has
-	/// not been acted on by the step before, then acts on it (MessageBoxForm for a message box). The texts of the message
-	/// boxes are kept in Messages. A window that no step waits for within 20 seconds is closed, so the test ends.
+	/// Acts on the program's windows in turn: each step waits until a visible window of the given type can take input
+	/// (the top modal one; while a step still runs, one it opened), then acts on it (MessageBoxForm for a message box).
+	/// The texts of the message boxes are kept in Messages. A window that no step waits for within 20 seconds is closed,
+	/// so the test ends.
 	/// </summary>
 	public sealed class Steps : IDisposable
 	{
@@ -121,7 +124,9 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 		readonly Timer timer = new Timer { Interval = 100 };
 		readonly Stopwatch idle = Stopwatch.StartNew();
 		readonly HashSet<Form> seen = new HashSet<Form>();
-		Form busy;
+		bool posted;
+		int running;
+		HashSet<Form> before = new HashSet<Form>();
 		public readonly List<string> Messages = new List<string>();
 		public readonly List<string> Windows = new List<string>();
 
@@ -180,7 +185,7 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 
 		void Tick(object sender, EventArgs e)
 		{
-			if (busy != null) return;
+			if (posted) return;
 			List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
 			foreach (Form f in open)
 			{
@@ -194,12 +199,20 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			{
 				Form f = open[i];
 				if (modal != null && f != modal) continue;
+				// While a step runs (it may pump messages), only the windows it opened take the next steps.
+				if (running > 0 && before.Contains(f)) continue;
 				if (steps.Count > 0 && steps.Peek().Key == f.GetType().Name)
 				{
 					Action<Form> act = steps.Dequeue().Value;
-					busy = f;
+					if (running == 0) before = new HashSet<Form>(open);
+					posted = true;
 					idle.Restart();
-					f.BeginInvoke((Action)(() => { busy = null; try { act(f); } catch (Exception ex) { Messages.Add(ex.ToString()); } }));
+					f.BeginInvoke((Action)(() =>
+					{
+						posted = false;
+						running++;
+						try { act(f); } catch (Exception ex) { Messages.Add(ex.ToString()); } finally { running--; }
+					}));
 					return;
 				}
 			}
