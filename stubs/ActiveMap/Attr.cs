@@ -283,15 +283,17 @@ namespace ActiveMap.Map.MapObject
 		/// <summary>戻せる数（現在の項目を除く）</summary>
 		public int UnDoCount { get { return Math.Max(0, m_Items.Count - 1); } }
 
-		/// <summary>count 個戻し、戻した項目を返す（新しいもの順）。現在の項目は戻った先になる。</summary>
+		/// <summary>
+		/// count 個戻す。返すのは戻るたびに現在になった項目（[0] が１つ戻った先、[count-1] が最後に戻った先）。
+		/// </summary>
 		public object[] UnDo(int count)
 		{
 			count = Math.Min(count, UnDoCount);
 			object[] ret = new object[count];
 			for (int i = 0; i < count; i++)
 			{
-				ret[i] = m_Items[m_Items.Count - 1];
 				m_Items.RemoveAt(m_Items.Count - 1);
+				ret[i] = m_Items[m_Items.Count - 1];
 			}
 			return ret;
 		}

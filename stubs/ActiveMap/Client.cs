@@ -355,7 +355,9 @@ namespace ActiveMap.Map.MapObject
 		public void DeleteMapClient(int mapClientID) { }
 
 		/// <summary>
-		/// 住所の表：cho が空なら市区町村の 大字、そうでなければ 大字 cho の 字丁目。表が無ければ表の無い DataSet。
+		/// 住所の表：cho が空なら市区町村の 大字、そうでなければ 大字 cho の 字丁目。表は背景地図 DB の 接続情報
+		/// （種類 1 = TOWN、Area2 は 種類 14）が指す DB から読む。列は元の表の列に、名称（無ければ Null）、読み（Null）、
+		/// 経度、緯度（その行の 図番号 の図の中心、"度.分.秒"）を足したもの。表が無ければ表の無い DataSet。
 		/// </summary>
 		public DataSet GetAddressData(MapNoMode mode, string pref, string city, string cho, string aza, string gaiku)
 		{
@@ -364,19 +366,27 @@ namespace ActiveMap.Map.MapObject
 			if (string.IsNullOrEmpty(con)) return ds;
 			try
 			{
-				using (OleDbConnection cn = new OleDbConnection(con))
+				using (OleDbConnection map = new OleDbConnection(con))
 				{
-					cn.Open();
-					string table = string.IsNullOrEmpty(cho) ? "大字" : "字丁目";
-					if (!ULayerStore.Contains(ULayerStore.TableNames(cn), table)) return ds;
-					OleDbCommand cmd = cn.CreateCommand();
-					cmd.CommandText = "SELECT * FROM [" + table + "] WHERE 都道府県コード = ? AND 市区町村コード = ?"
-						+ (string.IsNullOrEmpty(cho) ? "" : " AND 大字コード = ?");
-					cmd.Parameters.AddWithValue("p1", int.Parse(pref));
-					cmd.Parameters.AddWithValue("p2", int.Parse(city));
-					if (!string.IsNullOrEmpty(cho)) cmd.Parameters.AddWithValue("p3", int.Parse(cho));
-					OleDbDataAdapter da = new OleDbDataAdapter(cmd);
-					da.Fill(ds, table);
+					map.Open();
+					string town = TownConnection(map, con, mode == MapNoMode.Area2 ? 14 : 1);
+					if (town == null) return ds;
+					using (OleDbConnection cn = new OleDbConnection(town))
+					{
+						cn.Open();
+						bool oaza = string.IsNullOrEmpty(cho);
+						string table = oaza ? "大字" : "字丁目";
+						if (!ULayerStore.Contains(ULayerStore.TableNames(cn), table)) return ds;
+						OleDbCommand cmd = cn.CreateCommand();
+						cmd.CommandText = "SELECT * FROM [" + table + "] WHERE 都道府県コード = ? AND 市区町村コード = ?"
+							+ (oaza ? "" : " AND 大字コード = ?");
+						cmd.Parameters.AddWithValue("p1", int.Parse(pref));
+						cmd.Parameters.AddWithValue("p2", int.Parse(city));
+						if (!oaza) cmd.Parameters.AddWithValue("p3", int.Parse(cho));
+						DataTable src = new DataTable(table);
+						new OleDbDataAdapter(cmd).Fill(src);
+						ds.Tables.Add(WithPlace(map, src, oaza ? "大字名称" : "字丁目名称"));
+					}
 				}
 			}
 			catch (Exception ex)
@@ -384,6 +394,80 @@ namespace ActiveMap.Map.MapObject
 				if (MapError != null) MapError(this, new MapErrorEventArgs(ex));
 			}
 			return ds;
+		}
+
+		/// <summary>接続情報 の 接続文字（その DB が無ければ背景地図 DB の隣の TOWN.MDB / AREA2.MDB）</summary>
+		private static string TownConnection(OleDbConnection map, string mapCon, int kind)
+		{
+			string s = null;
+			if (ULayerStore.Contains(ULayerStore.TableNames(map), "接続情報"))
+			{
+				OleDbCommand cmd = map.CreateCommand();
+				cmd.CommandText = "SELECT 接続文字 FROM 接続情報 WHERE 種類 = ?";
+				cmd.Parameters.AddWithValue("p1", kind);
+				object o = cmd.ExecuteScalar();
+				if (o != null && !(o is DBNull)) s = o.ToString();
+			}
+			if (!string.IsNullOrEmpty(s))
+			{
+				if (s.IndexOf("Data Source", StringComparison.OrdinalIgnoreCase) < 0) s = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + s;
+				if (File.Exists(DataSource(s))) return s;
+			}
+			string file = Path.Combine(Path.GetDirectoryName(DataSource(mapCon)) ?? "", kind == 14 ? "AREA2.MDB" : "TOWN.MDB");
+			return File.Exists(file) ? "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file : null;
+		}
+
+		private static string DataSource(string con)
+		{
+			System.Data.Common.DbConnectionStringBuilder b = new System.Data.Common.DbConnectionStringBuilder();
+			b.ConnectionString = con;
+			object v;
+			return b.TryGetValue("Data Source", out v) ? v.ToString().Replace('\\', Path.DirectorySeparatorChar) : "";
+		}
+
+		/// <summary>名称・読み・経度・緯度の列を足した表</summary>
+		private static DataTable WithPlace(OleDbConnection map, DataTable src, string nameColumn)
+		{
+			DataTable dt = src.Clone();
+			if (!dt.Columns.Contains(nameColumn)) dt.Columns.Add(nameColumn, typeof(string));
+			dt.Columns.Add("読み", typeof(string));
+			dt.Columns.Add("経度", typeof(string));
+			dt.Columns.Add("緯度", typeof(string));
+			bool sheets = ULayerStore.Contains(ULayerStore.TableNames(map), "図");
+			foreach (DataRow r in src.Rows)
+			{
+				DataRow n = dt.NewRow();
+				foreach (DataColumn c in src.Columns) n[c.ColumnName] = r[c];
+				IVertex centre = sheets && src.Columns.Contains("図番号") && !(r["図番号"] is DBNull) ? SheetCentre(map, Convert.ToInt32(r["図番号"])) : null;
+				if (centre != null)
+				{
+					CEN lon, lat;
+					CMapCalc.XYtoEN(centre.X, centre.Y, out lon, out lat);
+					n["経度"] = CEN.ENToENString(lon);
+					n["緯度"] = CEN.ENToENString(lat);
+				}
+				dt.Rows.Add(n);
+			}
+			return dt;
+		}
+
+		/// <summary>図 の四隅の平均</summary>
+		private static IVertex SheetCentre(OleDbConnection map, int sheet)
+		{
+			OleDbCommand cmd = map.CreateCommand();
+			cmd.CommandText = "SELECT * FROM 図 WHERE 図番号 = ?";
+			cmd.Parameters.AddWithValue("p1", sheet);
+			DataTable dt = new DataTable();
+			new OleDbDataAdapter(cmd).Fill(dt);
+			if (dt.Rows.Count == 0) return null;
+			DataRow r = dt.Rows[0];
+			long x = 0, y = 0;
+			foreach (string c in new string[] { "左上", "左下", "右上", "右下" })
+			{
+				x += ULayerStore.Int(r, c + "図郭座標X");
+				y += ULayerStore.Int(r, c + "図郭座標Y");
+			}
+			return new CIVertex((int)(x / 4), (int)(y / 4));
 		}
 
 		/// <summary>住所検索画面を開く（大字の一覧）</summary>

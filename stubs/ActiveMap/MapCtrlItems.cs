@@ -237,6 +237,7 @@ namespace ActiveMap.Map.MapObject
 			CAMObject copy = Copy(am);
 			copy.Parent = cur.Parent;
 			Replace(l, cur, copy);
+			for (CAMObject p = copy.Parent; p != null; p = p.Parent) p.Rect = ULayerStore.FigureRect(p);
 			Local(ULayerEditMode.Modify, Copy(copy));
 			InvalidateCtrl();
 		}
@@ -659,6 +660,7 @@ namespace ActiveMap.Map.MapObject
 			set
 			{
 				m_Selects.Clear();
+				m_SelectChild = null;
 				if (value != null) m_Selects.Add(value);
 				InvalidateCtrl();
 			}

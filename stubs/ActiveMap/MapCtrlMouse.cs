@@ -127,8 +127,16 @@ namespace ActiveMap.Map.MapObject
 		{
 			CAMObject sel = SelectItem;
 			if (sel == null) return;
-			CAMObject cur;
-			Find(sel, out cur);
+			CAMObject cur = null;
+			// SetSelectItem(parent, child) で要素が指定されていればその要素を動かす
+			if (!string.IsNullOrEmpty(m_SelectChild))
+			{
+				CAMObject key = new CAMObject();
+				key.LinkCode = m_SelectChild;
+				key.MapClientID = sel.MapClientID;
+				Find(key, out cur);
+			}
+			if (cur == null) Find(sel, out cur);
 			m_Moving = Copy(cur ?? sel);
 			m_MoveFrom = vt == null ? GetXY() : new CIVertex(vt.X, vt.Y);
 			m_MovePoint = 0;
