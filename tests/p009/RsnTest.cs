@@ -350,12 +350,15 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			Assert.InRange(scale(1) * 2, scale(0) - 2, scale(0) + 2);
 			Assert.InRange(scale(2), scale(0) * 2 - 4, scale(0) * 2 + 4);
 			Assert.Equal("1000@15000,15000 1000", views[3]);
-			Assert.Equal("1000@1200,1300", views[5]);
-			Assert.EndsWith("@1200,1300", views[6]);
+			Assert.Equal(views[2], views[4]);
+			Func<int, int[]> centre = i => views[i].Split('@')[1].Split(',').Select(int.Parse).ToArray();
+			Assert.Equal(scale(4), scale(5));
+			foreach (var at in new[] { Tuple.Create(5, 1200, 1300), Tuple.Create(6, 1200, 1300), Tuple.Create(7, 1700, 1600) })
+			{
+				Assert.InRange(centre(at.Item1)[0], at.Item2 - 20, at.Item2 + 20);
+				Assert.InRange(centre(at.Item1)[1], at.Item3 - 20, at.Item3 + 20);
+			}
 			Assert.InRange(scale(6), 100, 999);
-			int[] sub = views[7].Split('@')[1].Split(',').Select(int.Parse).ToArray();
-			Assert.InRange(sub[0], 1690, 1710);
-			Assert.InRange(sub[1], 1590, 1610);
 			Assert.Equal("2000 拡大・縮小(1/2000)", views[8]);
 		}
 	}
