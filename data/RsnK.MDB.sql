@@ -42,3 +42,9 @@ CREATE TABLE MAP_VIEW (CODE VARCHAR(5), [都道府県コード] VARCHAR(2), [市
 	[市区町村名] VARCHAR(24), [編集地区] YESNO, [表示地区] YESNO, [統廃合CODE] VARCHAR(5), [座標系] SMALLINT,
 	[登録範囲LEFT] INTEGER, [登録範囲TOP] INTEGER, [登録範囲RIGHT] INTEGER, [登録範囲BOTTOM] INTEGER);
 CREATE TABLE S_都道府県市区町村Org (CODE VARCHAR(5), [市区町村名] VARCHAR(24));
+-- S_目標物検索: the landmark categories of the search screens; 項目 is the category a button names, キーワード the
+-- comma separated words a landmark's name contains to belong to it (009/011 CMarkFind).
+CREATE TABLE S_目標物検索 ([項目] VARCHAR(50), [キーワード] VARCHAR(255));
+INSERT INTO S_目標物検索 VALUES ('郵便局', '郵便局'), ('駅', '駅'), ('消防署', '消防署'), ('学校', '学校'),
+	('公会堂・公民館', '公会堂,公民館'), ('幼稚園・保育園', '幼稚園,保育園'), ('神社・寺院', '神社,寺'), ('公園', '公園'),
+	('病院', '病院'), ('その他公共施設', '役所,役場,図書館'), ('警察署', '警察署');
