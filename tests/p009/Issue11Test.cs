@@ -1,0 +1,266 @@
+extern alias Rsn009;
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ActiveMap.Map.MapObject;
+using Xunit;
+
+namespace Tests.p009
+{
+	/// <summary>
+	/// The jobs of issue 11 (figure editing, colouring, factor pricing, simulation), each run from the main window (menus
+	/// and the edit palette) on the data RsnEnv makes plus the edit city's figures in its prefecture's user layer:
+	/// route 14-G00000001 (a line (1200,1500)-(1500,1500)-(1800,1500) and its text "100" at (1400,1580), 101-1, 100000 円, main street of J1; RsnEnv's route 101-2 has
+	/// no figure and is dropped), lot 15-G00000001
+	/// (a symbol at (1500,1300)) and area 16-G00000001 (the square (1100,1100)-(1900,1900), J1).
+	/// </summary>
+	[Collection("StartupPath")]
+	public class Issue11Test : IDisposable
+	{
+		readonly RsnEnv env = new RsnEnv();
+		string ULayer { get { return Path.Combine(env.Root, "AttMdb2601", "13", "13ULayer.mdb"); } }
+
+		public Issue11Test()
+		{
+			foreach (string shipped in new[] { "Sim.mdb", "SimULayer.mdb" })
+				File.Copy(Path.Combine(RsnEnv.Bin, shipped), Path.Combine(RsnEnv.App, shipped), true);
+			RsnEnv.Sql(ULayer, @"
+INSERT INTO GROUP14 VALUES (1, 0, 1200, 1580, 1800, 1500, 1, '');
+INSERT INTO GROUP14_EL VALUES (1, 1, 1, 0, 0, 13101), (1, 5, 1, 0, 0, 13101);
+INSERT INTO LINE14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW) VALUES (1200, 1500, 1800, 1500, 1, 3, 255, 0, 3, 13101);
+INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2) VALUES (1, 0, 1200, 1500, 1500, 1500, 1800, 1500);
+INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, PTX3, PTY3, NSIZE, NORIENTATION, STRFONTNAME, STRTEXT, FLGDRAW)
+	VALUES (1400, 1580, 1600, 1540, 1, 0, 1400, 1580, 40, 0, 'MS UI Gothic', '100', 13101);
+INSERT INTO GROUP15 VALUES (1, 0, 1490, 1310, 1510, 1290, 2, '');
+INSERT INTO GROUP15_EL VALUES (1, 8, 1, 0, 0, 13101);
+INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, PTX0, PTY0, FLGDRAW) VALUES (1490, 1310, 1510, 1290, 1, 1, 5, 255, 1500, 1300, 13101);
+INSERT INTO GROUP16 VALUES (1, 0, 1100, 1900, 1900, 1100, 13101, '');
+INSERT INTO GROUP16_EL VALUES (1, 2, 1, 0, 0, 13101);
+INSERT INTO POLY16 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, HATCHCOLOR, NHATCHSTYLE, NPENSTYLE, NPENWIDTH, PENCOLOR, FLGDRAW) VALUES (1100, 1900, 1900, 1100, 1, 5, 0, 0, 0, 1, 255, 13101);
+INSERT INTO POLY16_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2, PTX3, PTY3, PTX4, PTY4) VALUES (1, 0, 1100, 1100, 1900, 1100, 1900, 1900, 1100, 1900, 1100, 1100);");
+			City(@"
+DELETE FROM M_ROSEN WHERE EL = '14-G00000002';
+INSERT INTO M_HYOJN (EL, LINKCODE, 標準宅地番号, 価格, 状況類似番号, CODE) VALUES ('15-G00000001', 1, 'H1', 90000, 'J1', '13101');
+INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, CODE) VALUES ('16-G00000001', 1, 'J1', '1', '101-1', '13101');
+CREATE TABLE R_GAIRO (CODE VARCHAR(1), 項目 VARCHAR(20));
+INSERT INTO R_GAIRO VALUES ('1', '主要な街路'), ('2', 'その他の街路');
+CREATE TABLE R_ROSENYOUTO (CODE VARCHAR(3), 項目 VARCHAR(20));
+INSERT INTO R_ROSENYOUTO VALUES ('1', '住宅地区');
+CREATE TABLE R_KIJUNN (CODE VARCHAR(1), 項目 VARCHAR(20));
+INSERT INTO R_KIJUNN VALUES ('1', '基準宅地'), ('2', '');
+CREATE TABLE R_SHAKUCHI (CODE VARCHAR(2), COMMENT VARCHAR(100), NAME VARCHAR(20));
+CREATE TABLE R_YOUTO (CODE VARCHAR(3), 用途 VARCHAR(20));
+CREATE TABLE R_ZEIMUSYO (AREACODE VARCHAR(5), CODE VARCHAR(5), NAME VARCHAR(20), 国税局 VARCHAR(20));
+CREATE TABLE R_要因条件区分 (CODE VARCHAR(2), 項目 VARCHAR(50));
+CREATE TABLE M_要因 (EL VARCHAR(31), 要因項目CODE VARCHAR(2), 要因項目TableNo VARCHAR(3), 要因条件名称 VARCHAR(50), 要因条件項目 VARCHAR(50),
+	要因条件項目CODE VARCHAR(2), 価格形成要因CODE VARCHAR(10), 価格形成要因値 VARCHAR(20), 格差率 DOUBLE, 状況類似番号 VARCHAR(25));
+CREATE TABLE M_要因コード (CodeNo VARCHAR(3), 名称 VARCHAR(50), 条件CODE VARCHAR(2), 条件項目 VARCHAR(50));
+CREATE TABLE M_要因計算 AS SELECT * FROM M_要因コード;
+CREATE TABLE M_要因数値 AS SELECT * FROM M_要因コード;
+CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
+		}
+
+		public void Dispose()
+		{
+			env.Dispose();
+		}
+
+		string City(string sql) { return RsnEnv.Sql(env.City, sql); }
+		string UL(string sql) { return RsnEnv.Sql(ULayer, sql); }
+
+		/// <summary>Compares '|'-separated numbers allowing the pixel rounding of clicks (2 map units).</summary>
+		static void Near(string expected, string actual)
+		{
+			string[] e = expected.Split('|'), a = actual.Split('|');
+			Assert.True(e.Length == a.Length && e.Zip(a, (x, y) => Math.Abs(int.Parse(x) - int.Parse(y)) <= 2).All(b => b), "expected " + expected + ", got " + actual);
+		}
+
+		/// <summary>Sends the map of the main window a mouse event at a map point.</summary>
+		static void Mouse(Form main, string ev, MouseButtons b, int x, int y, int clicks = 1)
+		{
+			MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
+			int px, py;
+			map.MapXYToPixel(x, y, out px, out py);
+			typeof(Control).GetMethod(ev, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(map, new object[] { new MouseEventArgs(b, clicks, px, py, 0) });
+		}
+
+		/// <summary>A click of the map (move, press, release).</summary>
+		static void Click(Form main, int x, int y, MouseButtons b = MouseButtons.Left)
+		{
+			Mouse(main, "OnMouseMove", MouseButtons.None, x, y);
+			Mouse(main, "OnMouseDown", b, x, y);
+			Mouse(main, "OnMouseUp", b, x, y);
+		}
+
+		/// <summary>A double click of the map (press, double click, release), after a first click.</summary>
+		static void DoubleClick(Form main, int x, int y)
+		{
+			Click(main, x, y);
+			Mouse(main, "OnMouseDown", MouseButtons.Left, x, y, 2);
+			Mouse(main, "OnMouseDoubleClick", MouseButtons.Left, x, y, 2);
+			Mouse(main, "OnMouseUp", MouseButtons.Left, x, y, 2);
+		}
+
+		/// <summary>
+		/// 路線価線入力: the attributes are entered, the line drawn inside area J1 and confirmed; the line, its text and
+		/// their group land in the user layer and the route in M_ROSEN with that group's code and J1.
+		/// </summary>
+		[Fact]
+		public void AddRoute()
+		{
+			env.RunMenu("mnuZukeiRsnAdd", s => s
+				.On("frmAttRsn", f =>
+				{
+					Steps.Get<TextBox>(f, "txtRsnNum").Text = "101-3";
+					Steps.Get<TextBox>(f, "txtRsnPrice").Text = "80";
+					Steps.Get<ComboBox>(f, "cboGairo").SelectedValue = "2";
+					Steps.Click(f, "btnEdit");
+				})
+				.On("frmMain", f =>
+				{
+					Click(f, 1300, 1700);
+					DoubleClick(f, 1700, 1700);
+					Click(f, 1500, 1700);
+				})
+				.Answer(DialogResult.No));
+			Assert.Equal("14-G00000002|101-3|J1", City("SELECT EL, 路線番号, 状況類似番号 FROM M_ROSEN WHERE 路線番号 = '101-3';"));
+			Assert.Equal("1300|1700|1700|1700", UL("SELECT PTX0, PTY0, PTX1, PTY1 FROM LINE14_PT WHERE CODE = 2;"));
+			Assert.Equal("2", UL("SELECT COUNT(*) FROM GROUP14_EL WHERE LINKCODE = 2;"));
+		}
+
+		/// <summary>
+		/// 路線価線削除 then 元に戻す: the picked route goes from M_ROSEN and the user layer; undo puts both back.
+		/// </summary>
+		[Fact]
+		public void DeleteRouteAndUndo()
+		{
+			string afterDelete = null;
+			env.Run(s => s
+				.On("frmMain", f =>
+				{
+					Steps.Menu(f, "mnuZukeiRsnDel");
+					Click(f, 1500, 1500);
+					Click(f, 1500, 1500);
+					Click(f, 1500, 1500, MouseButtons.Right);
+					afterDelete = City("SELECT COUNT(*) FROM M_ROSEN WHERE EL = '14-G00000001';") + UL("SELECT COUNT(*) FROM LINE14;");
+					Steps.Menu(f, "mnuZukeiUndo");
+				}));
+			Assert.Equal("00", afterDelete);
+			Assert.Equal("101-1|100000", City("SELECT 路線番号, 路線価格 FROM M_ROSEN WHERE EL LIKE '14-G%' AND 路線番号 = '101-1';"));
+			Assert.Equal("1200|1500|1500|1500|1800|1500", UL("SELECT PTX0, PTY0, PTX1, PTY1, PTX2, PTY2 FROM LINE14_PT;"));
+		}
+
+		/// <summary>
+		/// 路線価線の点移動, 点追加, 点削除 in turn: the first point moves to (1250,1450), a point is put on the first side
+		/// and the middle one (1500,1500) is taken out.
+		/// </summary>
+		[Fact]
+		public void RouteVertexEdits()
+		{
+			env.Run(s => s
+				.On("frmMain", f =>
+				{
+					Steps.Menu(f, "mnuZukeiRsnEMove");
+					Click(f, 1200, 1500);
+					Click(f, 1250, 1450);
+					Click(f, 1300, 1300, MouseButtons.Right);
+					Steps.Menu(f, "mnuZukeiRsnEAdd");
+					Click(f, 1400, 1490);
+					Click(f, 1400, 1490);
+					Click(f, 1300, 1300, MouseButtons.Right);
+					Steps.Menu(f, "mnuZukeiRsnEDel");
+					Click(f, 1500, 1500);
+					Click(f, 1500, 1500);
+					Click(f, 1300, 1300, MouseButtons.Right);
+				}));
+			Near("3|1250|1450|1402|1480|1800|1500", UL("SELECT PTCOUNT, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2 FROM LINE14, LINE14_PT WHERE CODE = LINKCODE;"));
+		}
+
+		/// <summary>
+		/// Simulation: 開始, 最新データ読込 (the trial Sim.mdb/SimULayer.mdb get the city's route), the route deleted in the
+		/// trial only, 保存 (.rsd/.rsu), 終了, then シミュレーション結果反映 of that file: the route leaves the city database
+		/// and the user layer, each kept before as .bak.
+		/// </summary>
+		[Fact]
+		public void SimulationSavedAndReflected()
+		{
+			string rsd = Path.Combine(env.Root, "trial.rsd"), sim = Path.Combine(env.Root, "AttMdb2601", "Sim");
+			string trial = null, real = null;
+			env.Run(s => s
+				.On("frmMain", f =>
+				{
+					Steps.Menu(f, "mnuSimuStart");
+					Steps.Menu(f, "mnuSimuRead");
+					trial = RsnEnv.Sql(Path.Combine(sim, "Sim.mdb"), "SELECT 路線番号 FROM M_ROSEN;") + RsnEnv.Sql(Path.Combine(sim, "SimULayer.mdb"), "SELECT COUNT(*) FROM LINE14;");
+					Steps.Menu(f, "mnuSimuZRsnDel");
+					Click(f, 1500, 1500);
+					Click(f, 1500, 1500);
+					Click(f, 1300, 1300, MouseButtons.Right);
+					real = City("SELECT COUNT(*) FROM M_ROSEN;") + UL("SELECT COUNT(*) FROM LINE14;");
+					Steps.Menu(f, "mnuSimuSave");
+					Steps.Menu(f, "mnuSimuEnd");
+					Steps.Menu(f, "mnuSetSimulation");
+				})
+				.FileName(rsd).Answer(DialogResult.OK)
+				.Answer(DialogResult.No)
+				.FileName(rsd).Answer(DialogResult.Yes).Answer(DialogResult.OK));
+			Assert.Equal("101-11", trial);
+			Assert.Equal("11", real);
+			Assert.True(File.Exists(Path.ChangeExtension(rsd, ".rsu")));
+			Assert.Equal("00", City("SELECT COUNT(*) FROM M_ROSEN;") + UL("SELECT COUNT(*) FROM LINE14;"));
+			Assert.Equal("1", RsnEnv.Sql(env.City + ".bak", "SELECT COUNT(*) FROM M_ROSEN;"));
+		}
+
+		/// <summary>The map's fill list (MapCtrl.FillItem) by link code.</summary>
+		static System.Collections.IDictionary Fills(Form main)
+		{
+			return (System.Collections.IDictionary)typeof(MapCtrl).GetField("m_Fill", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Steps.Field<MapCtrl>(main, "MapCtrl1"));
+		}
+
+		/// <summary>
+		/// 路線価の価格帯の色塗り 市区町村内: the route (100000 円, the second band of S_価格色塗り) is drawn in that band's
+		/// colour and the legend opens; 色塗り図面消去 takes the colours off.
+		/// </summary>
+		[Fact]
+		public void ColourRoutePriceBandsAndClear()
+		{
+			Color line = Color.Empty;
+			int after = -1;
+			env.Run(s => s
+				.On("frmMain", f => Steps.Menu(f, "mnuColorRsnCity"))
+				.On("frmColorNote", f =>
+				{
+					Form main = Application.OpenForms["frmMain"];
+					CAMObject route = (CAMObject)Fills(main)["14-G00000001"];
+					line = ((CUGroup)route.ULayerObject).ULayerObjects.Cast<CAMObject>().First(c => c.Type == FigureType.Line).BorderColor;
+					Steps.Menu(main, "mnuColorDel");
+					after = Fills(main).Count;
+				}));
+			Assert.Equal(Color.FromArgb(255, 128, 0).ToArgb(), line.ToArgb());
+			Assert.Equal(0, after);
+		}
+
+		/// <summary>路線価線の全体移動 then 文字移動: the route moves 100 up, then its text 50 right.</summary>
+		[Fact]
+		public void RouteMoveAllAndText()
+		{
+			env.Run(s => s
+				.On("frmMain", f =>
+				{
+					Steps.Menu(f, "mnuZukeiRsnEAMove");
+					Click(f, 1700, 1500);
+					Click(f, 1500, 1640);
+					Click(f, 1300, 1300, MouseButtons.Right);
+					Steps.Menu(f, "mnuZukeiRsnETMove");
+					Click(f, 1430, 1660);
+					Click(f, 1480, 1660);
+					Click(f, 1300, 1300, MouseButtons.Right);
+				}));
+			Near("1200|1600|1800|1600", UL("SELECT PTX0, PTY0, PTX2, PTY2 FROM LINE14_PT;"));
+			Near("1450|1680", UL("SELECT PTX3, PTY3 FROM TEXT14;"));
+		}
+	}
+}
