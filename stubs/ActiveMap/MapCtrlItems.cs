@@ -510,16 +510,21 @@ namespace ActiveMap.Map.MapObject
 		public CAMObjects AreaSearchEx(CMapIntList clientIDs, CMapLayerLists layers, AreaSearchMode mode, int option,
 			bool bAll, bool bTop, IVertex basePoint, CVertices vts)
 		{
-			return AreaSearchEx(layers, mode, option, bAll, bTop, basePoint, vts);
+			return AreaSearch(clientIDs, layers, bAll, vts);
 		}
 
 		/// <summary>範囲 vts（地図座標）に入る（bAll）・交わる図形。basePoint は使わない。</summary>
 		public CAMObjects AreaSearchEx(CMapLayerLists layers, AreaSearchMode mode, int option,
 			bool bAll, bool bTop, IVertex basePoint, CVertices vts)
 		{
+			return AreaSearch(null, layers, bAll, vts);
+		}
+
+		private CAMObjects AreaSearch(CMapIntList clientIDs, CMapLayerLists layers, bool bAll, CVertices vts)
+		{
 			CAMObjects ret = new CAMObjects();
 			if (vts == null || vts.Count == 0) return ret;
-			foreach (KeyValuePair<ULayerStore, int> sl in Targets(layers))
+			foreach (KeyValuePair<ULayerStore, int> sl in Targets(layers, clientIDs))
 			{
 				ULayer l = sl.Key.Layer(sl.Value, false);
 				if (l == null) continue;
@@ -540,12 +545,26 @@ namespace ActiveMap.Map.MapObject
 
 		private CMapLayerLists m_FindLayers;
 
-		/// <summary>検索対象（図形置き場とレイヤ番号）。layers が空なら表示中の全レイヤ。</summary>
-		private IEnumerable<KeyValuePair<ULayerStore, int>> Targets(CMapLayerLists layers)
+		/// <summary>
+		/// 検索対象（図形置き場とレイヤ番号）。layers が空なら全レイヤ。clientIDs があればそのクライアントだけ
+		/// （レイヤリストの ID -1 は「そのクライアントすべて」）、無ければ表示中のすべて。
+		/// </summary>
+		private IEnumerable<KeyValuePair<ULayerStore, int>> Targets(CMapLayerLists layers, CMapIntList clientIDs = null)
 		{
+			List<ULayerStore> given = null;
+			if (clientIDs != null && clientIDs.Count > 0)
+			{
+				given = new List<ULayerStore>();
+				foreach (int id in clientIDs)
+				{
+					CMapClient c;
+					ULayerStore s = m_Clients.TryGetValue(id, out c) ? c.Store : (id <= 0 ? m_Local : null);
+					if (s != null && !given.Contains(s)) given.Add(s);
+				}
+			}
 			if (layers == null || layers.Count == 0)
 			{
-				foreach (ULayerStore s in Stores())
+				foreach (ULayerStore s in given ?? new List<ULayerStore>(Stores()))
 					foreach (int no in s.Layers.Keys) yield return new KeyValuePair<ULayerStore, int>(s, no);
 				yield break;
 			}
@@ -553,6 +572,7 @@ namespace ActiveMap.Map.MapObject
 			{
 				List<ULayerStore> stores = new List<ULayerStore>();
 				if (ll.MapClientID > 0) stores.Add(Store(ll.MapClientID));
+				else if (given != null) stores.AddRange(given);
 				else foreach (ULayerStore s in Stores()) stores.Add(s);
 				foreach (ULayerStore s in stores)
 					foreach (int no in ll.LayerList) yield return new KeyValuePair<ULayerStore, int>(s, no);
