@@ -625,8 +625,8 @@ namespace Rsn
                     // 追加２
                     if (rdr.IsDBNull(rdr.GetOrdinal("ROSEN_K_2")) == false)//路線価
                         m_RosenK3 = rdr["ROSEN_K_2"].ToString();
-                    if (rdr.IsDBNull(rdr.GetOrdinal("SHAKUCHI_1")) == false)//借地権割合
-                        m_Shakuchi3 = rdr["SHAKUCHI_1"].ToString();
+                    if (rdr.IsDBNull(rdr.GetOrdinal("SHAKUCHI_2")) == false)//借地権割合
+                        m_Shakuchi3 = rdr["SHAKUCHI_2"].ToString();
                     if (rdr.IsDBNull(rdr.GetOrdinal("CHIKU_K_2")) == false)//借地権 %
                         m_ChikakuK3 = rdr["CHIKU_K_2"].ToString();
 

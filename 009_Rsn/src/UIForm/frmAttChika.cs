@@ -1,82 +1,26 @@
 using System;
-using System.Drawing;
-using System.Data;
-using System.Data.OleDb;
 using System.Windows.Forms;
-using Rsn.Factor;
 
 namespace Rsn.UIForm
 {
 	/// <summary>
-	/// 地価公示・地価調査属性
-	/// 呼び出し側が使うメンバだけを持つ（画面の内容はこの画面の業務を受け持つ課題で作る）。
+	/// 地価公示・地価調査属性表示フォーム（表示のみ）
+	/// 項目の一覧は公開用の画面（frmAttChikaPub）と同じ。編集用のプログラムではメイン画面の上に開いたままにし、
+	/// 別の地点を選ぶと SetData で表示し直す。
 	/// </summary>
-	public class frmAttChika : System.Windows.Forms.Form
+	public class frmAttChika : frmAttChikaPub
 	{
-		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
-		private CChikaData m_ChikaData;
-
-		public frmAttChika(CChikaData data)
+		public frmAttChika(CChikaData data) : base(data, null)
 		{
-			InitializeComponent();
-			m_ChikaData = data;
-		}
-
-
-		/// <summary>表示中の画面に別の図形の属性を表示する</summary>
-		public void SetData()
-		{
-		}
-
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-		#region Windows フォーム デザイナで生成されたコード
-		private void InitializeComponent()
-		{
-			this.btnClose = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			// 
-			// btnClose
-			// 
-			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnClose.Location = new System.Drawing.Point(208, 96);
-			this.btnClose.Name = "btnClose";
-			this.btnClose.Size = new System.Drawing.Size(80, 28);
-			this.btnClose.TabIndex = 0;
-			this.btnClose.Text = "閉じる";
-			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
-			// 
-			// frmAttChika
-			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
-			this.CancelButton = this.btnClose;
-			this.ClientSize = new System.Drawing.Size(300, 136);
-			this.Controls.Add(this.btnClose);
-			this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
 			this.Name = "frmAttChika";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "地価公示・地価調査属性";
-			this.ResumeLayout(false);
-
+			this.BackColor = System.Drawing.SystemColors.Control;
+			this.ShowInTaskbar = false;
+			this.StartPosition = FormStartPosition.Manual;
+			this.Location = CRsnCommon.GetLocation();
+			this.btnClose.Click += new EventHandler(this.btnClose_Click);
 		}
-		#endregion
 
-		private void btnClose_Click(object sender, System.EventArgs e)
+		private void btnClose_Click(object sender, EventArgs e)
 		{
 			this.Close();
 		}

@@ -1,82 +1,51 @@
 using System;
-using System.Drawing;
-using System.Data;
-using System.Data.OleDb;
 using System.Windows.Forms;
-using Rsn.Factor;
 
 namespace Rsn.UIForm
 {
 	/// <summary>
-	/// 相続税路線価属性
-	/// 呼び出し側が使うメンバだけを持つ（画面の内容はこの画面の業務を受け持つ課題で作る）。
+	/// 相続税路線価属性表示フォーム（表示のみ）
+	/// CSozokData の値を一覧に出す。税務署・地区区分はコードを名称にして表示する。
+	/// 地図から別の路線を選ぶと SetData で表示し直す。
 	/// </summary>
-	public class frmAttSozok : System.Windows.Forms.Form
+	public class frmAttSozok : frmAttRsnPub
 	{
-		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CSozokData m_SozokData;
 
-		public frmAttSozok(CSozokData data)
+		public frmAttSozok(CSozokData data) : base(FormMode.View, null)
 		{
-			InitializeComponent();
 			m_SozokData = data;
-		}
-
-
-		/// <summary>表示中の画面に別の図形の属性を表示する</summary>
-		public void SetData()
-		{
-		}
-
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-		#region Windows フォーム デザイナで生成されたコード
-		private void InitializeComponent()
-		{
-			this.btnClose = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			// 
-			// btnClose
-			// 
-			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnClose.Location = new System.Drawing.Point(208, 96);
-			this.btnClose.Name = "btnClose";
-			this.btnClose.Size = new System.Drawing.Size(80, 28);
-			this.btnClose.TabIndex = 0;
-			this.btnClose.Text = "閉じる";
-			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
-			// 
-			// frmAttSozok
-			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
-			this.CancelButton = this.btnClose;
-			this.ClientSize = new System.Drawing.Size(300, 136);
-			this.Controls.Add(this.btnClose);
-			this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
 			this.Name = "frmAttSozok";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "相続税路線価属性";
-			this.ResumeLayout(false);
-
+			this.BackColor = System.Drawing.SystemColors.Control;
+			this.ShowInTaskbar = false;
+			this.StartPosition = FormStartPosition.Manual;
+			this.Location = CRsnCommon.GetLocation();
+			this.btnClose.Click += new EventHandler(this.btnClose_Click);
+			SetData();
 		}
-		#endregion
 
-		private void btnClose_Click(object sender, System.EventArgs e)
+		public override void SetData()
+		{
+			lvAttr.Items.Clear();
+			AddRow(lvAttr, "税務署", CRsnAttCmn.GetZCodeToZeimuName(m_SozokData.m_Zcode));
+			AddRow(lvAttr, "リンクNo", m_SozokData.m_LinkNo);
+			string[] price = { m_SozokData.m_RosenK1, m_SozokData.m_RosenK2, m_SozokData.m_RosenK3 };
+			string[] shakuchi = { m_SozokData.m_Shakuchi1, m_SozokData.m_Shakuchi2, m_SozokData.m_Shakuchi3 };
+			string[] chiku = { m_SozokData.m_ChikakuK1, m_SozokData.m_ChikakuK2, m_SozokData.m_ChikakuK3 };
+			for (int i = 0; i < 3; i++)
+			{
+				// ２つ目・３つ目の路線価は設定されているときだけ出す
+				if (i > 0 && price[i] == "" && shakuchi[i] == "" && chiku[i] == "") continue;
+				string no = (i == 0) ? "" : (i + 1).ToString();
+				AddRow(lvAttr, "路線価" + no, price[i]);
+				AddRow(lvAttr, "借地権割合" + no, shakuchi[i]);
+				AddRow(lvAttr, "地区区分" + no, CRsnAttCmn.ChikakuKCodeToString(chiku[i]));
+			}
+			AddRow(lvAttr, "備考", m_SozokData.m_Comment);
+		}
+
+		private void btnClose_Click(object sender, EventArgs e)
 		{
 			this.Close();
 		}

@@ -1,0 +1,205 @@
+extern alias Rsn009;
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ActiveMap.Map.MapObject;
+using Xunit;
+
+namespace Tests.p009
+{
+	/// <summary>
+	/// The jobs of issue 10 (attribute, search, list, check, print and memo screens), each run from the main window on
+	/// the data RsnEnv makes plus one record of each kind of the edit city 13101 and its figure in the prefecture's user
+	/// layer: route 101-1 (a line (1200,1500)-(1800,1500)), lot H1 (a symbol at (1500,1300)), area J1 (the square
+	/// (1100,1100)-(1900,1900)), land price point C1 (a symbol at (1300,1700)), inheritance-tax route 1 (a line
+	/// (1200,1200)-(1800,1200)), multiplier area (a text at (1700,1700)).
+	/// </summary>
+	[Collection("StartupPath")]
+	public class Issue10Test : IDisposable
+	{
+		readonly RsnEnv env = new RsnEnv();
+		string ULayer { get { return Path.Combine(env.Root, "AttMdb2601", "13", "13ULayer.mdb"); } }
+
+		public Issue10Test()
+		{
+			City(@"
+UPDATE M_ROSEN SET 時点修正率FLG = '1', 用途区分 = '1';
+INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, 時点修正率FLG, CODE) VALUES ('16-G00000001', 1, 'J1', '1', '101-1', '1', '13101');
+INSERT INTO M_HYOJN (EL, LINKCODE, 標準宅地番号, 価格, 住所, 地区区分, 基準宅地FLG, 時点修正率FLG, 状況類似番号, CODE)
+	VALUES ('15-G00000001', 1, 'H1', 90000, '千代田1-1', '1', '2', '1', 'J1', '13101');
+DROP TABLE M_CHOSA;
+CREATE TABLE M_CHOSA (EL VARCHAR(31), 標準地番号 VARCHAR(20), 調査年 VARCHAR(10), 所在 VARCHAR(100), 地価 INTEGER, 地積 VARCHAR(20), 形状 VARCHAR(20),
+	利用区分構造 VARCHAR(20), 前面道路 VARCHAR(20), 側面 VARCHAR(20), 給排水 VARCHAR(20), 最寄駅距離 VARCHAR(20), 法規制 VARCHAR(20), 建ぺい率_容積率 VARCHAR(20),
+	区域区分 VARCHAR(20), 利用現況 VARCHAR(20), 周辺地利用現況 VARCHAR(50), 建物名 VARCHAR(20), 変動率 VARCHAR(10), LINKCODE INTEGER, CODE VARCHAR(5));
+INSERT INTO M_CHOSA (EL, 標準地番号, 調査年, 所在, 地価, LINKCODE, CODE) VALUES ('17-G00000001', 'C1', 'R6', '千代田2-2', 150000, 1, '13101');
+INSERT INTO M_SOUZOKU (EL, S_CODE, Z_CODE, LINKNO, ROSEN_K, SHAKUCHI, CHIKU_K) VALUES ('30-G00000001', '1', '01', '5', 300, 'C', 7);
+CREATE TABLE R_GAIRO (CODE VARCHAR(1), 項目 VARCHAR(20));
+INSERT INTO R_GAIRO VALUES ('1', '主要な街路'), ('2', 'その他の街路');
+CREATE TABLE R_ROSENYOUTO (CODE VARCHAR(3), 項目 VARCHAR(20));
+INSERT INTO R_ROSENYOUTO VALUES ('1', '普通住宅地区'), ('2', '普通商業地区');
+CREATE TABLE R_KIJUNN (CODE VARCHAR(1), 項目 VARCHAR(20));
+INSERT INTO R_KIJUNN VALUES ('1', '基準宅地'), ('2', '標準宅地');
+CREATE TABLE R_YOUTO (CODE VARCHAR(3), 用途 VARCHAR(20));
+INSERT INTO R_YOUTO VALUES ('1', '住居');
+CREATE TABLE R_ZEIMUSYO (AREACODE VARCHAR(5), CODE VARCHAR(5), NAME VARCHAR(20), 国税局 VARCHAR(20));
+INSERT INTO R_ZEIMUSYO VALUES ('13101', '01', '麹町', '東京');
+CREATE TABLE R_CHIKU_K (CODE VARCHAR(1), NAME VARCHAR(20));
+INSERT INTO R_CHIKU_K VALUES ('7', '普通住宅地区');
+CREATE TABLE M_要因 (EL VARCHAR(31), 状況類似番号 VARCHAR(25), 要因項目CODE VARCHAR(2), 要因項目TableNo INTEGER, 要因条件名称 VARCHAR(50),
+	要因条件項目 VARCHAR(50), 要因条件項目CODE VARCHAR(10), 価格形成要因CODE VARCHAR(10), 価格形成要因値 VARCHAR(20), 格差率 DOUBLE);
+INSERT INTO M_要因 VALUES ('14-G00000001', 'J1', '1', 1, '幅員', '4m以上', '1', '1', '4.5', 100);");
+			RsnEnv.Sql(ULayer, @"
+INSERT INTO GROUP14 VALUES (1, 0, 1200, 1500, 1800, 1500, 13101, '');
+INSERT INTO GROUP14_EL VALUES (1, 1, 1, 0, 0, 13101);
+INSERT INTO LINE14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW) VALUES (1200, 1500, 1800, 1500, 1, 2, 255, 0, 1, 13101);
+INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (1, 0, 1200, 1500, 1800, 1500);
+INSERT INTO GROUP15 VALUES (1, 0, 1490, 1310, 1510, 1290, 13101, '');
+INSERT INTO GROUP15_EL VALUES (1, 8, 1, 0, 0, 13101);
+INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, FLGDRAW) VALUES (1490, 1310, 1510, 1290, 1, 1, 5, 255, 13101);
+INSERT INTO GROUP16 VALUES (1, 0, 1100, 1900, 1900, 1100, 13101, '');
+INSERT INTO GROUP16_EL VALUES (1, 2, 1, 0, 0, 13101);
+INSERT INTO POLY16 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, HATCHCOLOR, NHATCHSTYLE, NPENSTYLE, NPENWIDTH, PENCOLOR, FLGDRAW) VALUES (1100, 1900, 1900, 1100, 1, 5, 0, 0, 0, 1, 255, 13101);
+INSERT INTO POLY16_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2, PTX3, PTY3, PTX4, PTY4) VALUES (1, 0, 1100, 1100, 1900, 1100, 1900, 1900, 1100, 1900, 1100, 1100);
+INSERT INTO GROUP17 VALUES (1, 0, 1290, 1710, 1310, 1690, 13101, '');
+INSERT INTO GROUP17_EL VALUES (1, 8, 1, 0, 0, 13101);
+INSERT INTO SYMBOL17 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, FLGDRAW) VALUES (1290, 1710, 1310, 1690, 1, 1, 5, 255, 13101);
+INSERT INTO GROUP30 VALUES (1, 0, 1200, 1200, 1800, 1200, 13101, '');
+INSERT INTO GROUP30_EL VALUES (1, 1, 1, 0, 0, 13101);
+INSERT INTO LINE30 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW) VALUES (1200, 1200, 1800, 1200, 1, 2, 255, 0, 1, 13101);
+INSERT INTO LINE30_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (1, 0, 1200, 1200, 1800, 1200);
+INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKCOLOR, PTX3, PTY3, NSIZE, STRTEXT, FLGDRAW) VALUES (1680, 1720, 1720, 1680, 1, 0, -1, 1680, 1720, 40, '倍', 13101);");
+		}
+
+		public void Dispose()
+		{
+			env.Dispose();
+		}
+
+		string City(string sql) { return RsnEnv.Sql(env.City, sql); }
+
+		/// <summary>Runs an attribute menu of the main window and clicks its map at a map point (move, press, release).</summary>
+		static Action<Form> Pick(string menu, int x, int y)
+		{
+			return main =>
+			{
+				Steps.Menu(main, menu);
+				MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
+				int px, py;
+				map.MapXYToPixel(x, y, out px, out py);
+				foreach (string ev in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+					typeof(Control).GetMethod(ev, BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(map, new object[] { new MouseEventArgs(ev == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, 1, px, py, 0) });
+			};
+		}
+
+		static string[] Rows(Form f, string list)
+		{
+			return Steps.Get<ListView>(f, list).Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "=" + i.SubItems[1].Text).ToArray();
+		}
+
+		/// <summary>
+		/// 路線価線属性: a click on the route in edit mode opens its attributes; 要因 lists its price factor; a new price is
+		/// saved after the confirmation.
+		/// </summary>
+		[Fact]
+		public void RouteAttributesShowTheFactorAndSaveThePrice()
+		{
+			int factors = 0;
+			env.Run(s => s.On("frmMain", Pick("mnuAtriRsnEdit", 1500, 1500))
+				.On("frmAttRsn", f => { Steps.Click(f, "btnYouin"); })
+				.On("frmAttRsnFactor", f => { factors = ((System.Data.DataView)Steps.Get<DataGrid>(f, "grdFactor").DataSource).Count; f.Close(); })
+				.On("frmAttRsn", f => { Steps.Get<TextBox>(f, "txtRsnPrice").Text = "110000"; Steps.Click(f, "btnEdit"); })
+				.Answer(DialogResult.Yes)
+				.On("frmAttRsn", f => Steps.Click(f, "btnClose")));
+			Assert.Equal(1, factors);
+			Assert.Equal("110000", City("SELECT 路線価格 FROM M_ROSEN WHERE EL = '14-G00000001';"));
+		}
+
+		/// <summary>標準宅地属性: the lot is edited (number and price) and saved; the list of the number changes.</summary>
+		[Fact]
+		public void LotAttributesAreSaved()
+		{
+			string shown = null;
+			env.Run(s => s.On("frmMain", Pick("mnuAtriHjnEdit", 1500, 1300))
+				.On("frmAttHjn", f =>
+				{
+					shown = Steps.Get<TextBox>(f, "txtHjnNum").Text + "|" + Steps.Get<ComboBox>(f, "cboKijun").Text;
+					Steps.Get<TextBox>(f, "txtHjnNum").Text = "h2";
+					Steps.Get<TextBox>(f, "txtPrice").Text = "95000";
+					Steps.Click(f, "btnEdit");
+				})
+				.Answer(DialogResult.Yes)
+				.On("frmAttHjn", f => Steps.Click(f, "btnClose")));
+			Assert.Equal("H1|標準宅地", shown);
+			Assert.Equal("H2|95000", City("SELECT 標準宅地番号, 価格 FROM M_HYOJN;"));
+		}
+
+		/// <summary>状況類似地域属性: a new number is saved and handed on to the area's routes and lots.</summary>
+		[Fact]
+		public void AreaNumberIsSavedAndHandedOn()
+		{
+			env.Run(s => s.On("frmMain", Pick("mnuAtriAreaEdit", 1400, 1400))
+				.On("frmAttJko", f => { Steps.Get<TextBox>(f, "txtJkoNo").Text = "J2"; Steps.Click(f, "btnEdit"); })
+				.Answer(DialogResult.Yes)
+				.On("frmAttJko", f => Steps.Click(f, "btnClose")));
+			Assert.Equal("J2|J2|J2", City("SELECT (SELECT JkoNo FROM M_RUIJI), (SELECT 状況類似番号 FROM M_ROSEN LIMIT 1), (SELECT 状況類似番号 FROM M_HYOJN);"));
+		}
+
+		/// <summary>地価・相続税路線価属性: the point and the route show their records (tax office and district by name).</summary>
+		[Fact]
+		public void LandPriceAndInheritanceTaxAttributesAreShown()
+		{
+			string[] chika = null, szk = null;
+			env.Run(s => s.On("frmMain", Pick("mnuAtriTika", 1300, 1700))
+				.On("frmAttChika", f => { chika = Rows(f, "lvAttr"); Steps.Click(f, "btnClose"); })
+				.On("frmMain", Pick("mnuAtriSzk", 1500, 1200))
+				.On("frmAttSozok", f => { szk = Rows(f, "lvAttr"); Steps.Click(f, "btnClose"); }));
+			Assert.Contains("標準地番号=C1", chika);
+			Assert.Contains("地価=150000", chika);
+			Assert.Equal(new[] { "税務署=麹町", "リンクNo=5", "路線価=300", "借地権割合=C", "地区区分=普通住宅地区", "備考=" }, szk);
+		}
+
+		/// <summary>
+		/// 過去データ: with last year's data registered (AttMdbView), a route picked lists both years; the
+		/// older row opens read-only with its own price.
+		/// </summary>
+		[Fact]
+		public void PastDataListsTheRegisteredYear()
+		{
+			string old = Path.Combine(env.Root, "old.mdb");
+			File.Copy(env.City, old);
+			RsnEnv.Sql(old, "UPDATE M_ROSEN SET 路線価格 = 95000;");
+			RsnEnv.Sql(env.Rsnk, "INSERT INTO AttMdbView (タイトル, パス, 種類, FLG, 市区町村コード, 年度) VALUES ('前年度', '" + old + "', '1', -1, '13101', '2601');");
+			int rows = 0;
+			string price = null;
+			env.Run(s => s.On("frmMain", Pick("mnuAtriRsn", 1500, 1500))
+				.On("frmRsnPastList", f =>
+				{
+					DataGrid grid = Steps.Get<DataGrid>(f, "dataGrid1");
+					rows = ((System.Data.DataView)grid.DataSource).Count;
+					grid.CurrentRowIndex = 1;
+					Steps.Click(f, "Attbtn");
+				})
+				.On("frmAttRsn", f => { price = Steps.Get<TextBox>(f, "txtRsnPrice").Text; Steps.Click(f, "btnClose"); })
+				.On("frmRsnPastList", f => Steps.Click(f, "btnclose")));
+			Assert.Equal(2, rows);
+			Assert.Equal("95,000", price);
+		}
+
+		/// <summary>倍率地域属性: the multiplier area of a city with one tax office shows that office's table.</summary>
+		[Fact]
+		public void MultiplierAreaShowsTheTable()
+		{
+			string dir = Path.Combine(env.Root, "AttMdb2601", "13", "13101");
+			Directory.CreateDirectory(dir);
+			using (Bitmap b = new Bitmap(20, 20)) b.Save(Path.Combine(dir, "13101_01_1.png"), System.Drawing.Imaging.ImageFormat.Png);
+			string page = null;
+			env.Run(s => s.On("frmMain", Pick("mnuAtriBai", 1700, 1700))
+				.On("frmBairitsu", f => { page = Steps.Get<Label>(f, "lblPage").Text; f.Close(); }));
+			Assert.Equal("1 / 1", page);
+		}
+	}
+}
