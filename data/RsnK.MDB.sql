@@ -51,7 +51,8 @@ INSERT INTO S_目標物検索 VALUES ('郵便局', '郵便局'), ('駅', '駅'),
 -- 009 colouring (色塗り) settings: S_価格色塗り, the 11 upper limits of the route price bands (価格) and of the price
 -- differences (差額), by band (FillColor), FillDiffColor 1 opaque / 0 half transparent fill (CColoringCommand.Init,
 -- CRsnColoring.LoadDB; edited in 価格色塗り設定); S_相続価格色塗り the same for the inheritance-tax routes (相続税路線価の
--- 価格色塗り設定); S_地価変動率, the 7 bands of the land price change rate in % (以上, 未満; 地価変動率設定 updates by FillColor).
+-- 価格色塗り設定); S_地価変動率, the 7 bands of the land price change rate in % (以上, 未満, falling; the 4th is 0; 地価変動率設定 reads
+-- the columns by position and updates by FillColor).
 CREATE TABLE S_価格色塗り ([価格] INTEGER, [差額] INTEGER, FillColor INTEGER, FillDiffColor INTEGER);
 INSERT INTO S_価格色塗り VALUES (50000, 1000, 1, 1), (100000, 2000, 2, 1), (150000, 3000, 3, 1), (200000, 5000, 4, 1),
 	(300000, 10000, 5, 1), (400000, 20000, 6, 1), (500000, 30000, 7, 1), (700000, 50000, 8, 1), (1000000, 100000, 9, 1),
@@ -59,5 +60,5 @@ INSERT INTO S_価格色塗り VALUES (50000, 1000, 1, 1), (100000, 2000, 2, 1), 
 CREATE TABLE S_相続価格色塗り ([価格] INTEGER, [差額] INTEGER, FillColor INTEGER);
 INSERT INTO S_相続価格色塗り VALUES (50000, 1000, 1), (100000, 2000, 2), (150000, 3000, 3), (200000, 5000, 4), (300000, 10000, 5),
 	(400000, 20000, 6), (500000, 30000, 7), (700000, 50000, 8), (1000000, 100000, 9), (1500000, 200000, 10), (2000000, 300000, 11);
-CREATE TABLE S_地価変動率 ([以上] DOUBLE, [未満] DOUBLE, FillColor INTEGER);
-INSERT INTO S_地価変動率 VALUES (10, 100, 1), (5, 10, 2), (0.1, 5, 3), (0, 0.1, 4), (-5, 0, 5), (-10, -5, 6), (-100, -10, 7);
+CREATE TABLE S_地価変動率 (FillColor INTEGER, [以上] DOUBLE, [未満] DOUBLE);
+INSERT INTO S_地価変動率 VALUES (1, 10, 100), (2, 5, 10), (3, 0.1, 5), (4, 0, 0), (5, -5, -0.1), (6, -10, -5), (7, -100, -10);

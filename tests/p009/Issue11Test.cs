@@ -1,5 +1,6 @@
 extern alias Rsn009;
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -15,7 +16,8 @@ namespace Tests.p009
 	/// and the edit palette) on the data RsnEnv makes plus the edit city's figures in its prefecture's user layer:
 	/// route 14-G00000001 (a line (1200,1500)-(1500,1500)-(1800,1500) and its text "100" at (1400,1580), 101-1, 100000 円, main street of J1; RsnEnv's route 101-2 has
 	/// no figure and is dropped), lot 15-G00000001
-	/// (a symbol at (1500,1300)) and area 16-G00000001 (the square (1100,1100)-(1900,1900), J1).
+	/// (a symbol at (1500,1300)), area 16-G00000001 (the square (1100,1100)-(1900,1900), J1), land price 17-G00000001 (a symbol at
+	/// (1700,1300), C1) and inheritance-tax route 30-G00000001 (a line (1200,1400)-(1800,1400), 150 千円).
 	/// </summary>
 	[Collection("StartupPath")]
 	public class Issue11Test : IDisposable
@@ -36,13 +38,27 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, PTX3,
 	VALUES (1400, 1580, 1600, 1540, 1, 0, 1400, 1580, 40, 0, 'MS UI Gothic', '100', 13101);
 INSERT INTO GROUP15 VALUES (1, 0, 1490, 1310, 1510, 1290, 2, '');
 INSERT INTO GROUP15_EL VALUES (1, 8, 1, 0, 0, 13101);
-INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, PTX0, PTY0, FLGDRAW) VALUES (1490, 1310, 1510, 1290, 1, 1, 5, 255, 1500, 1300, 13101);
+INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, PTX0, PTY0, PTX2, PTY2, FLGDRAW) VALUES (1490, 1310, 1510, 1290, 1, 1, 5, 255, 1490, 1310, 1510, 1290, 13101);
+INSERT INTO GROUP17 VALUES (1, 0, 1690, 1310, 1710, 1290, 13101, '');
+INSERT INTO GROUP17_EL VALUES (1, 8, 1, 0, 0, 13101);
+INSERT INTO SYMBOL17 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, PTX0, PTY0, PTX2, PTY2, FLGDRAW) VALUES (1690, 1310, 1710, 1290, 1, 1, 5, 255, 1690, 1310, 1710, 1290, 13101);
+INSERT INTO GROUP30 VALUES (1, 0, 1200, 1400, 1800, 1400, 13101, '');
+INSERT INTO GROUP30_EL VALUES (1, 1, 1, 0, 0, 13101);
+INSERT INTO LINE30 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW) VALUES (1200, 1400, 1800, 1400, 1, 2, 255, 0, 3, 13101);
+INSERT INTO LINE30_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (1, 0, 1200, 1400, 1800, 1400);
 INSERT INTO GROUP16 VALUES (1, 0, 1100, 1900, 1900, 1100, 13101, '');
 INSERT INTO GROUP16_EL VALUES (1, 2, 1, 0, 0, 13101);
 INSERT INTO POLY16 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, HATCHCOLOR, NHATCHSTYLE, NPENSTYLE, NPENWIDTH, PENCOLOR, FLGDRAW) VALUES (1100, 1900, 1900, 1100, 1, 5, 0, 0, 0, 1, 255, 13101);
 INSERT INTO POLY16_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2, PTX3, PTY3, PTX4, PTY4) VALUES (1, 0, 1100, 1100, 1900, 1100, 1900, 1900, 1100, 1900, 1100, 1100);");
 			City(@"
 DELETE FROM M_ROSEN WHERE EL = '14-G00000002';
+UPDATE M_ROSEN SET 時点修正1価格 = 98000, 新路線価 = 105000;
+ALTER TABLE M_CHOSA ADD COLUMN 標準地番号 VARCHAR(10);
+ALTER TABLE M_CHOSA ADD COLUMN 地価 VARCHAR(12);
+INSERT INTO M_CHOSA VALUES ('17-G00000001', 1, 'C1', '200000');
+ALTER TABLE M_KOUJI1 ADD COLUMN 標準地番号 VARCHAR(10);
+ALTER TABLE M_KOUJI1 ADD COLUMN 地価 VARCHAR(12);
+INSERT INTO M_SOUZOKU (EL, LINKNO, ROSEN_K, LINKCODE, CODE) VALUES ('30-G00000001', '1', 150, 1, '13101');
 INSERT INTO M_HYOJN (EL, LINKCODE, 標準宅地番号, 価格, 状況類似番号, CODE) VALUES ('15-G00000001', 1, 'H1', 90000, 'J1', '13101');
 INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, CODE) VALUES ('16-G00000001', 1, 'J1', '1', '101-1', '13101');
 CREATE TABLE R_GAIRO (CODE VARCHAR(1), 項目 VARCHAR(20));
@@ -241,6 +257,57 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				}));
 			Assert.Equal(Color.FromArgb(255, 128, 0).ToArgb(), line.ToArgb());
 			Assert.Equal(0, after);
+		}
+
+		/// <summary>
+		/// 価格色塗り設定, 地価変動率設定 and 相続税路線価の価格色塗り設定: a changed limit is stored in RsnK.MDB (the other rows
+		/// and the band numbers stay).
+		/// </summary>
+		[Fact]
+		public void ColouringSettingsAreStored()
+		{
+			Action<Form, string, int, object> set = (f, grid, col, v) =>
+			{
+				System.Data.DataRowView row = ((System.Data.DataView)Steps.Get<DataGrid>(f, grid).DataSource)[0];
+				row[col] = v;
+				row.EndEdit();
+			};
+			env.Run(s => s
+				.On("frmMain", f => Steps.Menu(f, "mnuColorPrice"))
+				.On("frmRsnKakakuSet", f => { set(f, "grdKakakuSet", 0, 60000); Steps.Click(f, "btn_set"); })
+				.On("frmMain", f => Steps.Menu(f, "mnuColorTikaSet"))
+				.On("frmSetChikaHendo", f => { set(f, "grdChikaHendo", 1, 12.0); Steps.Click(f, "btnOK"); })
+				.On("frmMain", f => Steps.Menu(f, "mnuColorSzkSet"))
+				.On("frmSozokKakakuSet", f => { set(f, "grdSozokKakakuSet", 1, 1500); Steps.Click(f, "btn_set"); }));
+			Func<string, string> rsnk = sql => RsnEnv.Sql(env.Rsnk, sql);
+			Assert.Equal("60000|1000|1|1\n100000|2000|2|1", rsnk("SELECT * FROM S_価格色塗り WHERE FillColor <= 2 ORDER BY FillColor;"));
+			Assert.Equal("1|12.0|100.0\n2|5.0|10.0", rsnk("SELECT * FROM S_地価変動率 WHERE FillColor <= 2 ORDER BY FillColor;"));
+			Assert.Equal("11|50000|1500|2000000|300000", rsnk("SELECT COUNT(*), MIN(価格), MIN(差額), MAX(価格), MAX(差額) FROM S_相続価格色塗り;"));
+		}
+
+		/// <summary>
+		/// The other colourings of the whole city, each cleared before the next: bar graphs of the routes, the lots and the
+		/// land prices (bars added to the map), highest/lowest route and lot, 時点修正率１, 新路線価 and 相続税路線価 (the
+		/// figures filled). Each draws something and none reports an error.
+		/// </summary>
+		[Fact]
+		public void ColourVariants()
+		{
+			Dictionary<string, int> drawn = new Dictionary<string, int>();
+			Steps run = env.Run(s =>
+			{
+				foreach (string m in new[] { "mnuColorRsnGDisp", "mnuColorHjnG", "mnuColorTikaG", "mnuColorBorderRsnCity", "mnuColorBorderHjnCity",
+					"mnuColorJiten1City", "mnuColorNewCity", "mnuColorSzkCity" })
+					s.On("frmMain", f =>
+					{
+						Steps.Menu(f, m);
+						drawn[m] = Fills(f).Count + Steps.Field<MapCtrl>(f, "MapCtrl1").GetEditULayerCnt(1, UFigureType.Rect);
+						Steps.Menu(f, "mnuColorDel");
+					});
+				return s;
+			});
+			Assert.Equal(8, drawn.Count(d => d.Value > 0));
+			Assert.Single(run.Messages);
 		}
 
 		/// <summary>路線価線の全体移動 then 文字移動: the route moves 100 up, then its text 50 right.</summary>
