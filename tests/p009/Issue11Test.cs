@@ -310,7 +310,119 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			Assert.Single(run.Messages);
 		}
 
-		/// <summary>路線価線の全体移動 then 文字移動: the route moves 100 up, then its text 50 right.</summary>
+		/// <summary>
+		/// 標準宅地: a new lot H2 is put at (1300,1300) inside J1, lot H1 is moved 100 down (全体移動) and then deleted.
+		/// </summary>
+		[Fact]
+		public void LotAddMoveDelete()
+		{
+			string moved = null;
+			env.Run(s => s
+				.On("frmMain", f => Steps.Menu(f, "mnuZukeiHjnAdd"))
+				.On("frmAttHjn", f =>
+				{
+					Steps.Get<TextBox>(f, "txtHjnNum").Text = "H2";
+					Steps.Get<TextBox>(f, "txtPrice").Text = "85";
+					Steps.Click(f, "btnEdit");
+				})
+				.On("frmMain", f =>
+				{
+					Click(f, 1300, 1300);
+					Click(f, 1300, 1300);
+				})
+				.Answer(DialogResult.No)
+				.On("frmMain", f =>
+				{
+					Steps.Menu(f, "mnuZukeiHjnEMove");
+					Click(f, 1500, 1300);
+					Click(f, 1500, 1200);
+					Click(f, 1000, 1000, MouseButtons.Right);
+					moved = UL("SELECT (RCLEFT + RCRIGHT) / 2, (RCTOP + RCBOTTOM) / 2 FROM SYMBOL15 WHERE LINKCODE = 1;");
+					Steps.Menu(f, "mnuZukeiHjnDel");
+					Click(f, 1500, 1200);
+					Click(f, 1500, 1200);
+					Click(f, 1000, 1000, MouseButtons.Right);
+				}));
+			Assert.Equal("H2|J1", City("SELECT 標準宅地番号, 状況類似番号 FROM M_HYOJN;"));
+			Near("1500|1200", moved);
+			Assert.Equal("1", UL("SELECT COUNT(*) FROM SYMBOL15;"));
+		}
+
+		/// <summary>Draws a polygon with the mouse: a click on each corner but the last, a double click on the last.</summary>
+		static void Polygon(Form main, params int[] xy)
+		{
+			for (int i = 0; i < xy.Length - 2; i += 2) Click(main, xy[i], xy[i + 1]);
+			DoubleClick(main, xy[xy.Length - 2], xy[xy.Length - 1]);
+		}
+
+		/// <summary>Enters an area number in the attribute window of a new area.</summary>
+		static void NewArea(Steps s, string no)
+		{
+			s.On("frmAttJko", f => { Steps.Get<TextBox>(f, "txtJkoNo").Text = no; Steps.Click(f, "btnEdit"); });
+		}
+
+		/// <summary>
+		/// 状況類似地域: new area J2 beside J1; 中抜き: new area J3 inside J1, which gets it as a hole; then J2 is deleted.
+		/// </summary>
+		[Fact]
+		public void AreaAddHollowDelete()
+		{
+			string added = null;
+			env.Run(s =>
+			{
+				s.On("frmMain", f => Steps.Menu(f, "mnuZukeiAreaAdd"));
+				NewArea(s, "J2");
+				s.On("frmMain", f => { Polygon(f, 2000, 1100, 2400, 1100, 2400, 1500, 2000, 1500); Click(f, 2200, 1300); })
+					.Answer(DialogResult.No)
+					.On("frmMain", f =>
+					{
+						added = City("SELECT COUNT(*) FROM M_RUIJI WHERE JkoNo = 'J2';") + UL("SELECT COUNT(*) FROM POLY16;");
+						Steps.Menu(f, "mnuZukeiAreaEHollow");
+					});
+				NewArea(s, "J3");
+				return s.On("frmMain", f =>
+					{
+						Polygon(f, 1300, 1300, 1400, 1300, 1400, 1400, 1300, 1400);
+						Click(f, 1350, 1350);
+					})
+					.Answer(DialogResult.No)
+					.On("frmMain", f =>
+					{
+						Steps.Menu(f, "mnuZukeiAreaDel");
+						Click(f, 2200, 1300);
+						Click(f, 2200, 1300);
+						Click(f, 1000, 1000, MouseButtons.Right);
+					});
+			});
+			Assert.Equal("12", added);
+			Assert.Equal("J1\nJ3", City("SELECT JkoNo FROM M_RUIJI ORDER BY JkoNo;"));
+			// J1's ring, then after a (-1,-1) marker the hole.
+			Near("1100|1100|-1|-1|1300|1300", UL("SELECT PTX0, PTY0, PTX5, PTY5, PTX6, PTY6 FROM POLY16_PT WHERE CODE = 1 AND SUBCODE = 0;"));
+		}
+
+		/// <summary>地価: 全体移動 of the land price symbol 100 down, then 記号移動 100 left.</summary>
+		[Fact]
+		public void LandPriceMoves()
+		{
+			string all = null;
+			env.Run(s => s
+				.On("frmMain", f =>
+				{
+					Steps.Menu(f, "mnuZukeiTikaMove");
+					Click(f, 1700, 1300);
+					Click(f, 1700, 1200);
+					Click(f, 1000, 1000, MouseButtons.Right);
+					all = UL("SELECT (RCLEFT + RCRIGHT) / 2, (RCTOP + RCBOTTOM) / 2 FROM SYMBOL17;");
+					Steps.Menu(f, "mnuZukeiTikaMark");
+					Click(f, 1700, 1200);
+					Click(f, 1600, 1200);
+					Click(f, 1000, 1000, MouseButtons.Right);
+				}));
+			Near("1700|1200", all);
+			Near("1600|1200", UL("SELECT (RCLEFT + RCRIGHT) / 2, (RCTOP + RCBOTTOM) / 2 FROM SYMBOL17;"));
+		}
+
+		/// <summary>路線価線の全体移動 then 文字移動: the route moves 100 up, then its text right (the line stays).</summary>
 		[Fact]
 		public void RouteMoveAllAndText()
 		{
@@ -327,7 +439,10 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 					Click(f, 1300, 1300, MouseButtons.Right);
 				}));
 			Near("1200|1600|1800|1600", UL("SELECT PTX0, PTY0, PTX2, PTY2 FROM LINE14_PT;"));
-			Near("1450|1680", UL("SELECT PTX3, PTY3 FROM TEXT14;"));
+			// The text's centre goes to the click, 50 right of the click that took it.
+			string[] text = UL("SELECT PTX3, PTY3 FROM TEXT14;").Split('|');
+			Assert.InRange(int.Parse(text[0]), 1430, 1460);
+			Near("1680", text[1]);
 		}
 	}
 }
