@@ -353,6 +353,7 @@ namespace Rsn
             //リンクコードを保存
             m_LinkCode = LinkCode;
             m_CityCode = CityCode;
+            m_ChikaCityCode = CityCode;
 
             // Splits the link code into a kind and a table name. The table name is then replaced
             // by the one looked up from the kind.

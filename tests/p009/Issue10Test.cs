@@ -31,10 +31,10 @@ INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号
 INSERT INTO M_HYOJN (EL, LINKCODE, 標準宅地番号, 価格, 住所, 地区区分, 基準宅地FLG, 時点修正率FLG, 状況類似番号, CODE)
 	VALUES ('15-G00000001', 1, 'H1', 90000, '千代田1-1', '1', '2', '1', 'J1', '13101');
 DROP TABLE M_CHOSA;
-CREATE TABLE M_CHOSA (EL VARCHAR(31), 標準地番号 VARCHAR(20), 調査年 VARCHAR(10), 所在 VARCHAR(100), 地価 INTEGER, 地積 VARCHAR(20), 形状 VARCHAR(20),
+CREATE TABLE M_CHOSA (EL VARCHAR(31), 標準地番号 VARCHAR(20), 調査年 VARCHAR(10), 所在 VARCHAR(100), 地価 VARCHAR(12), 地積 VARCHAR(20), 形状 VARCHAR(20),
 	利用区分構造 VARCHAR(20), 前面道路 VARCHAR(20), 側面 VARCHAR(20), 給排水 VARCHAR(20), 最寄駅距離 VARCHAR(20), 法規制 VARCHAR(20), 建ぺい率_容積率 VARCHAR(20),
 	区域区分 VARCHAR(20), 利用現況 VARCHAR(20), 周辺地利用現況 VARCHAR(50), 建物名 VARCHAR(20), 変動率 VARCHAR(10), LINKCODE INTEGER, CODE VARCHAR(5));
-INSERT INTO M_CHOSA (EL, 標準地番号, 調査年, 所在, 地価, LINKCODE, CODE) VALUES ('17-G00000001', 'C1', 'R6', '千代田2-2', 150000, 1, '13101');
+INSERT INTO M_CHOSA (EL, 標準地番号, 調査年, 所在, 地価, LINKCODE, CODE) VALUES ('17-G00000001', 'C1', 'R6', '千代田2-2', '150000', 1, '13101');
 INSERT INTO M_SOUZOKU (EL, S_CODE, Z_CODE, LINKNO, ROSEN_K, SHAKUCHI, CHIKU_K) VALUES ('30-G00000001', '1', '01', '5', 300, 'C', 7);
 CREATE TABLE R_GAIRO (CODE VARCHAR(1), 項目 VARCHAR(20));
 INSERT INTO R_GAIRO VALUES ('1', '主要な街路'), ('2', 'その他の街路');
@@ -200,6 +200,177 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			env.Run(s => s.On("frmMain", Pick("mnuAtriBai", 1700, 1700))
 				.On("frmBairitsu", f => { page = Steps.Get<Label>(f, "lblPage").Text; f.Close(); }));
 			Assert.Equal("1 / 1", page);
+		}
+
+		/// <summary>
+		/// 検索: each search finds its record by a condition and lists it; 地図表示 of the list centres the map on it.
+		/// </summary>
+		[Fact]
+		public void SearchesListTheHitAndJumpToIt()
+		{
+			var searches = new[] {
+				new { Menu = "mnuSearchRsn", Form = "frmSearchRsn", Box = "txtRsnNo", Text = "1-1", List = "frmListRsn", Map = "btn_dispmap", Close = "btn_close" },
+				new { Menu = "mnuSearchHjn", Form = "frmSearchHjn", Box = "txtJyuusyo", Text = "千代田", List = "frmListHjn", Map = "btn_dispmap", Close = "btn_close" },
+				new { Menu = "mnuSearchArea", Form = "frmSearchJko", Box = "txtJkoNo", Text = "j", List = "frmListJko", Map = "btnDispmap", Close = "BtnClose" },
+				new { Menu = "mnuSearchSzk", Form = "frmSearchSozok", Box = "txtPriceMin", Text = "200", List = "frmListSozok", Map = "btnDispmap", Close = "BtnClose" } };
+			var centres = new System.Collections.Generic.List<string>();
+			env.Run(s =>
+			{
+				foreach (var q in searches)
+				{
+					s.On("frmMain", f => Steps.Menu(f, q.Menu))
+						.On(q.Form, f =>
+						{
+							Steps.Get<TextBox>(f, q.Box).Text = q.Text;
+							if (q.Form == "frmSearchSozok") Steps.Get<TextBox>(f, "txtPriceMax").Text = "400";
+							Steps.Click(f, "btnSearch");
+						})
+						.On(q.List, f =>
+						{
+							Steps.Click(f, q.Map);
+							CIRect r;
+							Steps.Field<MapCtrl>(f.Owner.Owner, "MapCtrl1").GetWindowRect(out r);
+							centres.Add((r.Left + r.Right) / 2 + "," + (r.Top + r.Bottom) / 2);
+							Steps.Click(f, q.Close);
+						})
+						.On(q.Form, f => Steps.Click(f, "btnClose"));
+				}
+				return s;
+			});
+			Assert.Equal(new[] { "1500,1500", "1500,1300", "1500,1500", "1500,1200" }, centres);
+		}
+
+		/// <summary>
+		/// 目標物検索: the school of the edit city is listed; 地図表示 centres the map on it (139°01'40", 35°58'20" =
+		/// 50050000, 12950000) and a left click on the map ends the search.
+		/// </summary>
+		[Fact]
+		public void LandmarkSearchJumpsToTheLandmark()
+		{
+			string town = Path.Combine(env.Root, "TOWN.MDB");
+			RsnEnv.Sql(town, @"CREATE TABLE 目標物 (目標物名称 VARCHAR(50), 経度 VARCHAR(10), 緯度 VARCHAR(9), 拡張市区町村コード INTEGER);
+INSERT INTO 目標物 VALUES ('千代田小学校', '1390140000', '355820000', 13101), ('千代田区役所', '1390100000', '355800000', 13101);");
+			RsnEnv.Sql(Path.Combine(RsnEnv.App, "MapInfoR.dat"), "INSERT INTO 接続情報 VALUES (1, 'TOWN', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + town + "');");
+			File.WriteAllText(Path.Combine(RsnEnv.App, "MapConfig.xml"), "<MapConfig><ConnectMap/><ConnectULayer/><MapTempPath/></MapConfig>");
+			string[] listed = null;
+			string centre = null;
+			try
+			{
+				env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSearchMark"))
+					.On("frmSearchObj", f =>
+					{
+						ListBox lst = Steps.Get<ListBox>(f, "lstObj");
+						listed = lst.Items.Cast<System.Data.DataRowView>().Select(r => r[0].ToString()).ToArray();
+						lst.SelectedIndex = 0;
+						Steps.Click(f, "btnDispMap");
+						MapCtrl map = Steps.Field<MapCtrl>(f.Owner ?? Application.OpenForms["frmMain"], "MapCtrl1");
+						IVertex c = map.GetCenterXY();
+						centre = c.X + "," + c.Y;
+						typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+							.Invoke(map, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+					}));
+			}
+			finally { File.Delete(Path.Combine(RsnEnv.App, "MapConfig.xml")); }
+			Assert.Equal(new[] { "千代田小学校" }, listed);
+			Assert.Equal("50050000,12950000", centre);
+		}
+
+		/// <summary>Prints the pages of frmDblistprint through its page handler on a bitmap (there is no printer here).</summary>
+		static int PrintPages(Form f)
+		{
+			MethodInfo page = f.GetType().GetMethod("docList_PrintPage", BindingFlags.Instance | BindingFlags.NonPublic);
+			f.GetType().GetMethod("docList_BeginPrint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, null });
+			int pages = 0;
+			using (Bitmap b = new Bitmap(827, 1169))
+			using (Graphics g = Graphics.FromImage(b))
+			{
+				System.Drawing.Printing.PrintPageEventArgs e;
+				do
+				{
+					e = new System.Drawing.Printing.PrintPageEventArgs(g, new Rectangle(40, 40, 747, 124), new Rectangle(0, 0, 827, 1169), null);
+					page.Invoke(f, new object[] { null, e });
+					pages++;
+				} while (e.HasMorePages && pages < 10);
+			}
+			return pages;
+		}
+
+		/// <summary>
+		/// 路線価一覧: lists the edit city's routes, 地図表示 centres the map on the current one, 一覧印刷 prints them, and
+		/// choosing another city (shown beside the edit city) lists that city's routes.
+		/// </summary>
+		[Fact]
+		public void RouteListJumpsPrintsAndSwitchesCity()
+		{
+			string other = Path.Combine(env.Root, "AttMdb2601", "13", "13102.mdb");
+			File.Copy(env.City, other);
+			RsnEnv.Sql(other, "DELETE FROM M_ROSEN WHERE EL = '14-G00000002'; UPDATE M_ROSEN SET 路線番号 = '102-1', CODE = '13102';");
+			RsnEnv.Sql(env.Rsnk, "UPDATE MAP_VIEW2601 SET 表示地区 = -1 WHERE CODE = '13102';");
+			City("INSERT INTO M_ROSEN (EL, 路線番号, 路線価格, 主要街路FLG, CODE) VALUES ('14-G00000003', '101-3', 1, '2', '13101'), ('14-G00000004', '101-4', 1, '2', '13101');");
+			int[] rows = new int[2];
+			string centre = null;
+			int pages = 0;
+			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuOptRsnList"))
+				.On("frmListRsn", f =>
+				{
+					DataGrid grid = Steps.Get<DataGrid>(f, "RsnDataGrid");
+					rows[0] = grid.BindingContext[grid.DataSource].Count;
+					Steps.Click(f, "btn_dispmap");
+					CIRect r;
+					Steps.Field<MapCtrl>(f.Owner, "MapCtrl1").GetWindowRect(out r);
+					centre = (r.Left + r.Right) / 2 + "," + (r.Top + r.Bottom) / 2;
+					Steps.Click(f, "Prnbtn");
+				})
+				.On("frmDblistprint", f => { pages = PrintPages(f); f.Close(); })
+				.On("frmListRsn", f =>
+				{
+					Steps.Get<ComboBox>(f, "cboCity").SelectedValue = "13102";
+					DataGrid grid = Steps.Get<DataGrid>(f, "RsnDataGrid");
+					rows[1] = grid.BindingContext[grid.DataSource].Count;
+					Steps.Click(f, "btn_close");
+				}));
+			Assert.Equal(new[] { 4, 1 }, rows);
+			Assert.Equal("1500,1500", centre);
+			Assert.Equal(2, pages);
+		}
+
+		/// <summary>地価公示標準地リスト: lists the public land price points with the prices of each year; 地図表示 centres the map.</summary>
+		[Fact]
+		public void PublicLandPriceListShowsTheYearsAndJumps()
+		{
+			City(@"DROP TABLE M_KOUJI1;
+CREATE TABLE M_KOUJI1 AS SELECT * FROM M_CHOSA WHERE 0;
+INSERT INTO M_KOUJI1 (EL, 標準地番号, 調査年, 所在, 地価, LINKCODE, CODE) VALUES ('18-G00000001', '千代田-1', 'R6', '千代田3-3', '300000', 1, '13101');
+CREATE TABLE M_KOUJI2 AS SELECT * FROM M_KOUJI1;
+UPDATE M_KOUJI2 SET 調査年 = 'R5', 地価 = '290000';");
+			RsnEnv.Sql(ULayer, @"INSERT INTO GROUP18 VALUES (1, 0, 1390, 1810, 1410, 1790, 13101, '');
+INSERT INTO GROUP18_EL VALUES (1, 8, 1, 0, 0, 13101);
+INSERT INTO SYMBOL18 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, FLGDRAW) VALUES (1390, 1810, 1410, 1790, 1, 1, 5, 255, 13101);");
+			string[] years = null;
+			string centre = null;
+			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuOptCikaList"))
+				.On("frmListChika", f =>
+				{
+					years = ((System.Data.DataTable)Steps.Get<DataGrid>(f, "grdHistory").DataSource).Rows.Cast<System.Data.DataRow>()
+						.Select(r => r["調査年"] + "=" + r["地価"]).ToArray();
+					Steps.Click(f, "btnDispMap");
+					CIRect r2;
+					Steps.Field<MapCtrl>(f.Owner, "MapCtrl1").GetWindowRect(out r2);
+					centre = (r2.Left + r2.Right) / 2 + "," + (r2.Top + r2.Bottom) / 2;
+					Steps.Click(f, "btnClose");
+				}));
+			Assert.Equal(new[] { "R6=300,000", "R5=290,000" }, years);
+			Assert.Equal("1400,1800", centre);
+		}
+
+		/// <summary>住所指定: opens the engine's address search window over the map.</summary>
+		[Fact]
+		public void AddressSearchOpensTheEngineWindow()
+		{
+			string title = null;
+			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSearchAddress"))
+				.On("Form", f => { title = f.Text + "|" + f.Tag; f.Close(); }));
+			Assert.Equal("住所検索|frmMapFind", title);
 		}
 	}
 }

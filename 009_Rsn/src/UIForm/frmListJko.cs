@@ -534,7 +534,7 @@ namespace Rsn.UIForm
 			m_tbl = CRsnAttCmn.GetAllJkoList( "M_RUIJI", m_SelectCityCode, m_RsnCommon );
 
 			// グリッドにデータセット
-			this.JkoDataGrid.DataSource = m_tbl;
+			this.JkoDataGrid.DataSource = m_tbl.DefaultView;
 
 			// 検索リストの初期選択リンクを設定
 			if( m_tbl.Rows.Count > 0 )

@@ -1,18 +1,25 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Data;
-using System.Data.OleDb;
 using System.Windows.Forms;
-using Rsn.Factor;
 
 namespace Rsn.UIForm
 {
 	/// <summary>
 	/// 相続税路線価検索
-	/// 呼び出し側が使うメンバだけを持つ（画面の内容はこの画面の業務を受け持つ課題で作る）。
+	/// 管轄税務署・リンクNo（部分一致）・路線価の範囲・借地権割合・地区区分で編集中の市区町村の相続税路線価を探し、
+	/// 見つかった路線を相続税路線価一覧（frmListSozok）に出す。一覧の「地図表示」で地図上の路線へ移動し強調表示する。
 	/// </summary>
 	public class frmSearchSozok : System.Windows.Forms.Form
 	{
+		private System.Windows.Forms.ComboBox cboZeimu;
+		private System.Windows.Forms.TextBox txtLinkNo;
+		private System.Windows.Forms.TextBox txtPriceMin;
+		private System.Windows.Forms.TextBox txtPriceMax;
+		private System.Windows.Forms.ComboBox cboShakuchi;
+		private System.Windows.Forms.ComboBox cboChiku;
+		private System.Windows.Forms.Button btnSearch;
 		private System.Windows.Forms.Button btnClose;
 		private System.ComponentModel.Container components = null;
 		private CRsnCommon m_RsnCommon;
@@ -23,9 +30,16 @@ namespace Rsn.UIForm
 			InitializeComponent();
 			m_RsnCommon = cmn;
 			m_Data = data;
+			ArrayList list = new ArrayList();
+			CRsnAttCmn.GetZeimusyoList(list, cmn.EditCityCode);
+			frmSearchRsn.AddAll(cboZeimu, list);
+			list = new ArrayList();
+			CRsnAttCmn.GetShakuchiList(list);
+			frmSearchRsn.AddAll(cboShakuchi, list);
+			list = new ArrayList();
+			CRsnAttCmn.GetChikakuKList(list);
+			frmSearchRsn.AddAll(cboChiku, list);
 		}
-
-
 
 		protected override void Dispose( bool disposing )
 		{
@@ -42,30 +56,61 @@ namespace Rsn.UIForm
 		#region Windows フォーム デザイナで生成されたコード
 		private void InitializeComponent()
 		{
+			this.cboZeimu = new System.Windows.Forms.ComboBox();
+			this.cboShakuchi = new System.Windows.Forms.ComboBox();
+			this.cboChiku = new System.Windows.Forms.ComboBox();
+			this.btnSearch = new System.Windows.Forms.Button();
 			this.btnClose = new System.Windows.Forms.Button();
 			this.SuspendLayout();
-			// 
-			// btnClose
-			// 
+			frmAttHjn.AddLabel(this, "管轄税務署", 12, 12);
+			this.cboZeimu.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cboZeimu.Location = new System.Drawing.Point(116, 12);
+			this.cboZeimu.Name = "cboZeimu";
+			this.cboZeimu.Size = new System.Drawing.Size(160, 20);
+			this.txtLinkNo = frmAttHjn.AddRow(this, "リンクNo", 36, 12, 80);
+			this.txtLinkNo.Name = "txtLinkNo";
+			this.txtPriceMin = frmAttHjn.AddRow(this, "路線価", 60, 12, 60);
+			this.txtPriceMin.Name = "txtPriceMin";
+			this.txtPriceMax = frmSearchRsn.AddMax(this, this.txtPriceMin);
+			this.txtPriceMax.Name = "txtPriceMax";
+			frmAttHjn.AddLabel(this, "借地権割合", 84, 12);
+			this.cboShakuchi.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cboShakuchi.Location = new System.Drawing.Point(116, 84);
+			this.cboShakuchi.Name = "cboShakuchi";
+			this.cboShakuchi.Size = new System.Drawing.Size(80, 20);
+			frmAttHjn.AddLabel(this, "地区区分", 108, 12);
+			this.cboChiku.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cboChiku.Location = new System.Drawing.Point(116, 108);
+			this.cboChiku.Name = "cboChiku";
+			this.cboChiku.Size = new System.Drawing.Size(160, 20);
+			this.btnSearch.Location = new System.Drawing.Point(120, 140);
+			this.btnSearch.Name = "btnSearch";
+			this.btnSearch.Size = new System.Drawing.Size(80, 28);
+			this.btnSearch.Text = "検索";
+			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnClose.Location = new System.Drawing.Point(208, 96);
+			this.btnClose.Location = new System.Drawing.Point(208, 140);
 			this.btnClose.Name = "btnClose";
 			this.btnClose.Size = new System.Drawing.Size(80, 28);
-			this.btnClose.TabIndex = 0;
 			this.btnClose.Text = "閉じる";
-			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
 			// 
 			// frmSearchSozok
 			// 
+			this.AcceptButton = this.btnSearch;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
 			this.CancelButton = this.btnClose;
-			this.ClientSize = new System.Drawing.Size(300, 136);
+			this.ClientSize = new System.Drawing.Size(300, 180);
+			this.Controls.Add(this.cboZeimu);
+			this.Controls.Add(this.cboShakuchi);
+			this.Controls.Add(this.cboChiku);
+			this.Controls.Add(this.btnSearch);
 			this.Controls.Add(this.btnClose);
 			this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "frmSearchSozok";
+			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "相続税路線価検索";
 			this.ResumeLayout(false);
@@ -73,9 +118,29 @@ namespace Rsn.UIForm
 		}
 		#endregion
 
-		private void btnClose_Click(object sender, System.EventArgs e)
+		private void btnSearch_Click(object sender, System.EventArgs e)
 		{
-			this.Close();
+			string price;
+			if (!frmSearchRsn.MinMax(txtPriceMin, txtPriceMax, "ROSEN_K", out price)) return;
+			string sql = "SELECT DISTINCT M_SOUZOKU.EL, M_SOUZOKU.S_CODE, R_ZEIMUSYO.NAME, LINKNO, R_CHIKU_K.NAME, ROSEN_K"
+				+ " FROM ((M_SOUZOKU LEFT JOIN R_CHIKU_K ON M_SOUZOKU.CHIKU_K = R_CHIKU_K.CODE)"
+				+ " LEFT JOIN R_ZEIMUSYO ON M_SOUZOKU.Z_CODE = R_ZEIMUSYO.CODE)"
+				+ frmSearchRsn.Where(CRsnAttCmn.MakeComboxSQL(cboZeimu, "M_SOUZOKU.Z_CODE"), CRsnAttCmn.MakeLikeSQL(txtLinkNo.Text, "LINKNO"), price,
+					CRsnAttCmn.MakeComboxSQL(cboShakuchi, "M_SOUZOKU.SHAKUCHI"), CRsnAttCmn.MakeComboxNumSQL(cboChiku, "M_SOUZOKU.CHIKU_K"))
+				+ " ORDER BY LINKNO";
+			try
+			{
+				DataTable tbl = CRsnCommon.GetDataTable(sql, m_RsnCommon.EditCityCode);
+				if (!frmSearchRsn.Found(tbl)) return;
+				using (frmListSozok frm = new frmListSozok(m_RsnCommon, m_Data, tbl))
+				{
+					frm.ShowDialog(this);
+				}
+			}
+			catch (Exception ex)
+			{
+				CRsnCommon.ShowErrMessage(ex);
+			}
 		}
 	}
 }
