@@ -337,6 +337,7 @@ namespace ActiveMap.Map.MapObject
 	{
 		private readonly CMapClient m_Client;
 		private readonly Form m_Owner;
+		private readonly int m_MapCtrlID;
 		private Form m_Form;
 
 		public CMapFindCom(CMapClient client) { m_Client = client; }
@@ -344,6 +345,7 @@ namespace ActiveMap.Map.MapObject
 		{
 			m_Owner = owner;
 			m_Client = client;
+			m_MapCtrlID = mapCtrlID;
 		}
 
 		public event MapErrorEventHandler MapError;
@@ -362,38 +364,45 @@ namespace ActiveMap.Map.MapObject
 		public DataSet GetAddressData(MapNoMode mode, string pref, string city, string cho, string aza, string gaiku)
 		{
 			DataSet ds = new DataSet();
+			DataTable dt = AddressTable(mode, int.Parse(pref), int.Parse(city), string.IsNullOrEmpty(cho) ? (int?)null : int.Parse(cho));
+			if (dt != null) ds.Tables.Add(dt);
+			return ds;
+		}
+
+		/// <summary>大字（oaza が null）または 字丁目 の表。pref・city が null ならすべての市区町村。</summary>
+		private DataTable AddressTable(MapNoMode mode, int? pref, int? city, int? oaza)
+		{
 			string con = m_Client == null ? "" : m_Client.ConnectMap;
-			if (string.IsNullOrEmpty(con)) return ds;
+			if (string.IsNullOrEmpty(con)) return null;
 			try
 			{
 				using (OleDbConnection map = new OleDbConnection(con))
 				{
 					map.Open();
 					string town = TownConnection(map, con, mode == MapNoMode.Area2 ? 14 : 1);
-					if (town == null) return ds;
+					if (town == null) return null;
 					using (OleDbConnection cn = new OleDbConnection(town))
 					{
 						cn.Open();
-						bool oaza = string.IsNullOrEmpty(cho);
-						string table = oaza ? "大字" : "字丁目";
-						if (!ULayerStore.Contains(ULayerStore.TableNames(cn), table)) return ds;
+						string table = oaza == null ? "大字" : "字丁目";
+						if (!ULayerStore.Contains(ULayerStore.TableNames(cn), table)) return null;
 						OleDbCommand cmd = cn.CreateCommand();
-						cmd.CommandText = "SELECT * FROM [" + table + "] WHERE 都道府県コード = ? AND 市区町村コード = ?"
-							+ (oaza ? "" : " AND 大字コード = ?");
-						cmd.Parameters.AddWithValue("p1", int.Parse(pref));
-						cmd.Parameters.AddWithValue("p2", int.Parse(city));
-						if (!oaza) cmd.Parameters.AddWithValue("p3", int.Parse(cho));
+						string where = "";
+						if (pref != null) { where += " AND 都道府県コード = ?"; cmd.Parameters.AddWithValue("p1", pref.Value); }
+						if (city != null) { where += " AND 市区町村コード = ?"; cmd.Parameters.AddWithValue("p2", city.Value); }
+						if (oaza != null) { where += " AND 大字コード = ?"; cmd.Parameters.AddWithValue("p3", oaza.Value); }
+						cmd.CommandText = "SELECT * FROM [" + table + "]" + (where.Length > 0 ? " WHERE" + where.Substring(4) : "");
 						DataTable src = new DataTable(table);
 						new OleDbDataAdapter(cmd).Fill(src);
-						ds.Tables.Add(WithPlace(map, src, oaza ? "大字名称" : "字丁目名称"));
+						return WithPlace(map, src, oaza == null ? "大字名称" : "字丁目名称");
 					}
 				}
 			}
 			catch (Exception ex)
 			{
 				if (MapError != null) MapError(this, new MapErrorEventArgs(ex));
+				return null;
 			}
-			return ds;
 		}
 
 		/// <summary>接続情報 の 接続文字（その DB が無ければ背景地図 DB の隣の TOWN.MDB / AREA2.MDB）</summary>
@@ -470,25 +479,68 @@ namespace ActiveMap.Map.MapObject
 			return new CIVertex((int)(x / 4), (int)(y / 4));
 		}
 
-		/// <summary>住所検索画面を開く（大字の一覧）</summary>
+		/// <summary>
+		/// 住所検索画面：背景地図の 大字 の一覧、選んだ 大字 の 字丁目 の一覧。ダブルクリック（または 表示）で
+		/// その行の 経度・緯度 へ地図（mapCtrlID の MapCtrl）を移す。閉じると FormClosed。
+		/// </summary>
 		public void MapFind(CMapFindMode param)
 		{
 			if (MapFindShow) return;
-			m_Form = new Form();
-			m_Form.Text = param.FormText ?? "";
-			m_Form.ControlBox = param.ControlBox;
-			if (param.FormIcon != null) m_Form.Icon = param.FormIcon;
-			m_Form.StartPosition = FormStartPosition.Manual;
-			m_Form.Left = param.Left;
-			m_Form.Top = param.Top;
-			m_Form.Width = 300;
-			if (param.Height > 0) m_Form.Height = param.Height;
-			m_Form.Tag = param.Tag;
-			ListBox list = new ListBox();
-			list.Dock = DockStyle.Fill;
-			m_Form.Controls.Add(list);
-			m_Form.FormClosed += delegate { m_Form = null; if (FormClosed != null) FormClosed(this, EventArgs.Empty); };
-			m_Form.Show(m_Owner);
+			Form f = new Form();
+			f.Text = param.FormText ?? "";
+			f.ControlBox = param.ControlBox;
+			if (param.FormIcon != null) f.Icon = param.FormIcon;
+			f.StartPosition = FormStartPosition.Manual;
+			f.Left = param.Left;
+			f.Top = param.Top;
+			f.Width = 320;
+			f.Height = param.Height > 0 ? param.Height : 480;
+			f.Tag = param.Tag;
+			ListBox oaza = new ListBox(), cho = new ListBox();
+			Button show = new Button();
+			show.Text = "表示";
+			show.Dock = DockStyle.Bottom;
+			cho.Dock = DockStyle.Fill;
+			oaza.Dock = DockStyle.Top;
+			oaza.Height = f.ClientSize.Height / 2;
+			f.Controls.Add(cho);
+			f.Controls.Add(show);
+			f.Controls.Add(oaza);
+			Bind(oaza, AddressTable(MapNoMode.WithIko, null, null, null), "大字名称", "大字コード");
+			oaza.SelectedIndexChanged += delegate
+			{
+				DataRowView r = oaza.SelectedItem as DataRowView;
+				if (r == null) return;
+				Bind(cho, AddressTable(MapNoMode.WithIko, Convert.ToInt32(r["都道府県コード"]), Convert.ToInt32(r["市区町村コード"]), Convert.ToInt32(r["大字コード"])), "字丁目名称", "字丁目コード");
+			};
+			EventHandler jump = delegate
+			{
+				DataRowView r = (cho.SelectedItem ?? oaza.SelectedItem) as DataRowView;
+				if (r == null || r["経度"] is DBNull || r["緯度"] is DBNull) return;
+				MapCtrl m = MapCtrl.FromID(m_MapCtrlID);
+				if (m != null) m.JumpMap(r["経度"] + "," + r["緯度"]);
+			};
+			oaza.DoubleClick += jump;
+			cho.DoubleClick += jump;
+			show.Click += jump;
+			f.FormClosed += delegate { m_Form = null; if (FormClosed != null) FormClosed(this, EventArgs.Empty); };
+			m_Form = f;
+			f.Show(m_Owner);
+		}
+
+		/// <summary>一覧に表を出す（名称が無ければ "市区町村コード-コード"）</summary>
+		private static void Bind(ListBox list, DataTable dt, string name, string code)
+		{
+			list.DataSource = null;
+			if (dt == null) return;
+			dt.Columns.Add("表示", typeof(string));
+			foreach (DataRow r in dt.Rows)
+			{
+				r["表示"] = r[name] is DBNull || r[name].ToString().Length == 0
+					? r["市区町村コード"] + "-" + r[code] : r[name].ToString();
+			}
+			list.DisplayMember = "表示";
+			list.DataSource = dt;
 		}
 	}
 }

@@ -21,6 +21,14 @@ namespace ActiveMap.Map.MapObject
 	public partial class MapCtrl : UserControl, IAmPrint
 	{
 		private static int s_NextCtrlID = 1;
+		private static readonly Dictionary<int, WeakReference> s_Ctrls = new Dictionary<int, WeakReference>();
+
+		/// <summary>MapCtrlID の地図</summary>
+		internal static MapCtrl FromID(int id)
+		{
+			WeakReference w;
+			return s_Ctrls.TryGetValue(id, out w) ? w.Target as MapCtrl : null;
+		}
 
 		// 表示の状態
 		private double m_CenterX, m_CenterY;
@@ -34,6 +42,7 @@ namespace ActiveMap.Map.MapObject
 		public MapCtrl()
 		{
 			MapCtrlID = s_NextCtrlID++;
+			s_Ctrls[MapCtrlID] = new WeakReference(this);
 			DoubleBuffered = true;
 			BackColor = Color.White;
 			SetStyle(ControlStyles.Selectable, true);

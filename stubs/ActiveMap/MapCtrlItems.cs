@@ -304,14 +304,24 @@ namespace ActiveMap.Map.MapObject
 			foreach (string c in codes) DeleteItem(c.Contains("-") ? c : CULayCommon.MakeLinkCode(layer, c));
 		}
 
+		/// <summary>図形を外す。グループの要素はグループから出て最上位の図形になる。</summary>
 		private static void Remove(ULayerStore s, CAMObject cur)
 		{
 			ULayer l = s.Layer(cur.ULayerObject.LayerNo, false);
 			if (l == null) return;
-			l.Unindex(cur);
-			if (!l.Top.Remove(cur) && cur.Parent != null && cur.Parent.ULayerObject is CUGroup)
+			l.All.Remove(cur.LinkCode);
+			int at = l.Top.IndexOf(cur);
+			if (at >= 0) l.Top.RemoveAt(at);
+			else if (cur.Parent != null && cur.Parent.ULayerObject is CUGroup)
 			{
 				((CUGroup)cur.Parent.ULayerObject).ULayerObjects.Remove(cur);
+			}
+			CUGroup g = cur.ULayerObject as CUGroup;
+			if (g == null) return;
+			foreach (CAMObject c in g.ULayerObjects)
+			{
+				c.Parent = null;
+				l.Top.Insert(at >= 0 ? at++ : l.Top.Count, c);
 			}
 		}
 
@@ -324,7 +334,7 @@ namespace ActiveMap.Map.MapObject
 				if (l == null) continue;
 				if (ToULayDatabase && s.HasDatabase)
 				{
-					List<CAMObject> saved = l.Top.FindAll(delegate (CAMObject a) { return !CULayCommon.IsLocal(a.LinkCode); });
+					List<CAMObject> saved = new List<CAMObject>(l.All.Values).FindAll(delegate (CAMObject a) { return !CULayCommon.IsLocal(a.LinkCode); });
 					if (saved.Count > 0)
 						WithDb(s, delegate (OleDbConnection cn, UlayerEditEventArgs e) { foreach (CAMObject a in saved) s.Delete(cn, a, e); }, layer);
 				}
@@ -630,11 +640,6 @@ namespace ActiveMap.Map.MapObject
 			CULayerObject uo = am.ULayerObject;
 			if (uo is CULine) return ActiveMap.Map.MapFigure.CMapSearch.AreaSearchLine(area, ((CULine)uo).Vertices, bAll, true);
 			if (uo is CUPoly) return ActiveMap.Map.MapFigure.CMapSearch.AreaSearchPoly(area, ((CUPoly)uo).Vertices, bAll, true);
-			if (area.Count < 3)
-			{
-				CIRect a = CCalcUtil.Bounds(area);
-				return a.Intersects(am.Rect);
-			}
 			return ActiveMap.Map.MapFigure.CMapSearch.AreaSearchPoly(area, am.Rect.ToVertices(), bAll, true);
 		}
 		#endregion

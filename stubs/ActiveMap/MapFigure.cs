@@ -200,7 +200,7 @@ namespace ActiveMap.Map.MapFigure
 		/// <summary>多角形 poly が範囲 area の中にあるか（bAllIn なら全体が中、偽なら重なれば真）</summary>
 		public static bool AreaSearchPoly(CVertices area, CVertices poly, bool bAllIn, bool bBorder)
 		{
-			Polygon a = Geo.Poly(area), p = Geo.Poly(poly);
+			Geometry a = Geo.Area(area), p = Geo.Area(poly);
 			if (a == null || p == null) return false;
 			return Match(a, p, bAllIn, bBorder);
 		}
@@ -208,7 +208,7 @@ namespace ActiveMap.Map.MapFigure
 		/// <summary>線 line が範囲 area の中にあるか（bAllIn なら全体が中、偽なら交われば真）</summary>
 		public static bool AreaSearchLine(CVertices area, CVertices line, bool bAllIn, bool bBorder)
 		{
-			Polygon a = Geo.Poly(area);
+			Geometry a = Geo.Area(area);
 			if (a == null || line == null || line.Count == 0) return false;
 			Geometry l = line.Count == 1 ? (Geometry)Geo.F.CreatePoint(new Coordinate(line[1].X, line[1].Y))
 				: Geo.F.CreateLineString(Geo.Coords(line, false));
@@ -253,6 +253,18 @@ namespace ActiveMap.Map.MapFigure
 			if (c.Length < 4) return null;
 			Polygon p = F.CreatePolygon(c);
 			return p.IsValid ? p : p.Buffer(0) as Polygon ?? p;
+		}
+
+		/// <summary>範囲：面積があれば多角形、無ければ（一直線・一点）その線か点</summary>
+		internal static Geometry Area(CVertices v)
+		{
+			if (v == null || v.Count == 0) return null;
+			Polygon p = Poly(v);
+			if (p != null && p.Area > 0) return p;
+			Coordinate[] c = Coords(v, false);
+			if (c.Length == 1) return F.CreatePoint(c[0]);
+			LineString l = F.CreateLineString(c);
+			return l.Length > 0 ? (Geometry)l : F.CreatePoint(c[0]);
 		}
 
 		internal static Polygon ToPolygon(CAMObject am)

@@ -343,13 +343,11 @@ namespace ActiveMap.Map.MapObject
 			if (e != null) e.ULinkCodes.Add(new CULinkCode(ULayerEditMode.Modify, LocalPart(am.LinkCode), LocalPart(am.LinkCode), am.Rect));
 		}
 
-		/// <summary>DB から消す（グループは要素も）</summary>
+		/// <summary>DB から消す（グループは GROUPn と GROUPn_EL の行だけ。要素の図形は残る）</summary>
 		internal void Delete(OleDbConnection cn, CAMObject am, UlayerEditEventArgs e)
 		{
 			CULayerObject uo = am.ULayerObject;
 			if (uo == null || uo.Code <= 0 || CULayCommon.IsLocal(am.LinkCode)) return;
-			CUGroup g = uo as CUGroup;
-			if (g != null) foreach (CAMObject c in g.ULayerObjects) if (c.ULayerObject != null) Delete(cn, c, e);
 			DeleteRows(cn, uo, CULayCommon.TableBase(uo.Type) + uo.LayerNo, true);
 			if (e != null) e.ULinkCodes.Add(new CULinkCode(ULayerEditMode.Delete, LocalPart(am.LinkCode), LocalPart(am.LinkCode), am.Rect));
 		}
