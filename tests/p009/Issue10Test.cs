@@ -26,10 +26,11 @@ namespace Tests.p009
 		public Issue10Test()
 		{
 			City(@"
-UPDATE M_ROSEN SET 時点修正率FLG = '1', 用途区分 = '1';
+UPDATE M_ROSEN SET 時点修正率FLG = '1', 用途区分 = '1', 時点修正率1 = '1.05', 時点修正率2 = '0.98';
 INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, 時点修正率FLG, CODE) VALUES ('16-G00000001', 1, 'J1', '1', '101-1', '1', '13101');
 INSERT INTO M_HYOJN (EL, LINKCODE, 標準宅地番号, 価格, 住所, 地区区分, 基準宅地FLG, 時点修正率FLG, 状況類似番号, CODE)
 	VALUES ('15-G00000001', 1, 'H1', 90000, '千代田1-1', '1', '2', '1', 'J1', '13101');
+UPDATE M_HYOJN SET 時点修正率1 = '1.01';
 DROP TABLE M_CHOSA;
 CREATE TABLE M_CHOSA (EL VARCHAR(31), 標準地番号 VARCHAR(20), 調査年 VARCHAR(10), 所在 VARCHAR(100), 地価 VARCHAR(12), 地積 VARCHAR(20), 形状 VARCHAR(20),
 	利用区分構造 VARCHAR(20), 前面道路 VARCHAR(20), 側面 VARCHAR(20), 給排水 VARCHAR(20), 最寄駅距離 VARCHAR(20), 法規制 VARCHAR(20), 建ぺい率_容積率 VARCHAR(20),
@@ -53,11 +54,15 @@ CREATE TABLE M_要因 (EL VARCHAR(31), 状況類似番号 VARCHAR(25), 要因項
 INSERT INTO M_要因 VALUES ('14-G00000001', 'J1', '1', 1, '幅員', '4m以上', '1', '1', '4.5', 100);");
 			RsnEnv.Sql(ULayer, @"
 INSERT INTO GROUP14 VALUES (1, 0, 1200, 1500, 1800, 1500, 13101, '');
-INSERT INTO GROUP14_EL VALUES (1, 1, 1, 0, 0, 13101);
+INSERT INTO GROUP14_EL VALUES (1, 1, 1, 0, 0, 13101), (1, 5, 1, 0, 0, 13101);
+INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, PTX3, PTY3, NSIZE, STRFONTNAME, STRTEXT, FLGDRAW)
+	VALUES (1400, 1580, 1600, 1540, 1, 0, 1400, 1580, 40, 'MS UI Gothic', '100', 13101);
 INSERT INTO LINE14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW) VALUES (1200, 1500, 1800, 1500, 1, 2, 255, 0, 1, 13101);
 INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (1, 0, 1200, 1500, 1800, 1500);
 INSERT INTO GROUP15 VALUES (1, 0, 1490, 1310, 1510, 1290, 13101, '');
-INSERT INTO GROUP15_EL VALUES (1, 8, 1, 0, 0, 13101);
+INSERT INTO GROUP15_EL VALUES (1, 8, 1, 0, 0, 13101), (1, 5, 1, 0, 0, 13101);
+INSERT INTO TEXT15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, PTX3, PTY3, NSIZE, STRFONTNAME, STRTEXT, FLGDRAW)
+	VALUES (1520, 1320, 1580, 1300, 1, 0, 1520, 1320, 20, 'MS UI Gothic', 'H1', 13101);
 INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, FLGDRAW) VALUES (1490, 1310, 1510, 1290, 1, 1, 5, 255, 13101);
 INSERT INTO GROUP16 VALUES (1, 0, 1100, 1900, 1900, 1100, 13101, '');
 INSERT INTO GROUP16_EL VALUES (1, 2, 1, 0, 0, 13101);
@@ -80,19 +85,25 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 
 		string City(string sql) { return RsnEnv.Sql(env.City, sql); }
 
-		/// <summary>Runs an attribute menu of the main window and clicks its map at a map point (move, press, release).</summary>
+		/// <summary>Runs a menu of the main window and clicks its map at a map point (move, press, release).</summary>
 		static Action<Form> Pick(string menu, int x, int y)
 		{
 			return main =>
 			{
 				Steps.Menu(main, menu);
-				MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
-				int px, py;
-				map.MapXYToPixel(x, y, out px, out py);
-				foreach (string ev in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
-					typeof(Control).GetMethod(ev, BindingFlags.Instance | BindingFlags.NonPublic)
-						.Invoke(map, new object[] { new MouseEventArgs(ev == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, 1, px, py, 0) });
+				ClickMap(main, x, y);
 			};
+		}
+
+		/// <summary>Clicks the main window's map at a map point.</summary>
+		static void ClickMap(Form main, int x, int y)
+		{
+			MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
+			int px, py;
+			map.MapXYToPixel(x, y, out px, out py);
+			foreach (string ev in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+				typeof(Control).GetMethod(ev, BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(map, new object[] { new MouseEventArgs(ev == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, 1, px, py, 0) });
 		}
 
 		static string[] Rows(Form f, string list)
@@ -371,6 +382,127 @@ INSERT INTO SYMBOL18 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE
 			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSearchAddress"))
 				.On("Form", f => { title = f.Text + "|" + f.Tag; f.Close(); }));
 			Assert.Equal("住所検索|frmMapFind", title);
+		}
+
+		/// <summary>
+		/// 時点修正率表示: a click on the route draws its two rates with their periods beside it, a click on the lot its
+		/// rate; 一括削除 clears them.
+		/// </summary>
+		[Fact]
+		public void TimeAdjustedRatesAreDrawnAndCleared()
+		{
+			string[] drawn = null;
+			int left = -1;
+			env.Run(s => s.On("frmMain", f =>
+			{
+				Pick("mnuAtriJitenRsn", 1500, 1500)(f);
+				Pick("mnuAtriJitenHjn", 1500, 1300)(f);
+				MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
+				drawn = ((System.Data.DataTable)typeof(Rsn009::Rsn.CDrawJiten).GetProperty("Alreadys").GetValue(null, null)).Rows.Cast<System.Data.DataRow>()
+					.SelectMany(r => r.ItemArray.Skip(1)).Where(o => !(o is DBNull)).Select(o =>
+					{
+						CAMObject a = new CAMObject();
+						a.LinkCode = o.ToString();
+						return ((CUText)map.GetItem(a)[1].ULayerObject).Text;
+					}).ToArray();
+				Steps.Menu(f, "mnuAtriJitenDel");
+			}).Answer(DialogResult.Yes)
+				.On("frmMain", f => left = Steps.Field<MapCtrl>(f, "MapCtrl1").GetEditULayerCnt(1, UFigureType.Point)));
+			Assert.Equal(new[] { "時点修正率1: 1.05(R5.1.1)", "時点修正率2: 0.98(R5.7.1)", "時点修正率1: 1.01(R5.1.1)" }, drawn);
+			Assert.Equal(0, left);
+		}
+
+		/// <summary>
+		/// 状況類似地域指定: a click on area J1 opens the check of its routes and lots: route 101-2 of J1 lies outside the
+		/// area, and the logical check of the area counts its lots and routes; CSV出力 writes the list.
+		/// </summary>
+		[Fact]
+		public void AreaCheckListsTheAreaAndWritesCsv()
+		{
+			RsnEnv.Sql(ULayer, @"INSERT INTO GROUP14 VALUES (2, 0, 2000, 1500, 2100, 1500, 13101, '');
+INSERT INTO GROUP14_EL VALUES (2, 1, 2, 0, 0, 13101);
+INSERT INTO LINE14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW) VALUES (2000, 1500, 2100, 1500, 2, 2, 255, 0, 1, 13101);
+INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000, 1500, 2100, 1500);");
+			string csv = Path.Combine(env.Root, "J1.csv");
+			string[] listed = null, logical = null;
+			env.Run(s => s.On("frmMain", Pick("mnuCheckConsiArea", 1400, 1400))
+				.On("frmCheckAttr", f =>
+				{
+					Func<string, string[]> items = n => Steps.Get<ListView>(f, n).Items.Cast<ListViewItem>()
+						.Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text))).ToArray();
+					listed = items("lvwCheckAttr");
+					logical = items("lvwLogicalCheck");
+					Steps.Click(f, "btnSaveCSV");
+				})
+				.FileName(csv).Answer(DialogResult.OK)
+				.On("frmCheckAttr", f => Steps.Click(f, "btnClose"))
+				.On("frmMain", f => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(Steps.Field<MapCtrl>(f, "MapCtrl1"), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) })));
+			Assert.Equal(new[] { "101-2|路線価線|J1|路線価線が状況類似地域外にあります。" }, listed);
+			Assert.Contains("路線価線|確認が必要な路線価線があります。|", logical);
+			Assert.Equal(new[] { "対象地域,J1", "番号,種類,状況類似番号,詳細情報", "101-2,路線価線,J1,路線価線が状況類似地域外にあります。" },
+				File.ReadAllLines(csv, System.Text.Encoding.GetEncoding("shift-jis")));
+		}
+
+		/// <summary>状況類似地域属性設定: the area list in check mode checks the area chosen in it.</summary>
+		[Fact]
+		public void AreaListInCheckModeChecksTheChosenArea()
+		{
+			City("DELETE FROM M_ROSEN WHERE EL = '14-G00000002';");
+			string status = null;
+			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuCheckConsiList"))
+				.On("frmListJko", f => Steps.Click(f, "btnCheckAttr"))
+				.On("frmCheckAttr", f => { status = Steps.Get<StatusBar>(f, "stbExplain").Text; f.Close(); })
+				.On("frmListJko", f => Steps.Click(f, "BtnClose")));
+			Assert.EndsWith("チェックしている状況類似番号：J1", status);
+		}
+
+		/// <summary>
+		/// バラツキ率・スラズレ率: a route (100,000), a lot (90,000) and an inheritance-tax route (300) picked in turn give
+		/// the ratios to the first as 10.
+		/// </summary>
+		[Fact]
+		public void PriceRatioOfThreePicks()
+		{
+			string[] ratios = null;
+			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuAtriPrice"))
+				.On("frmHirituSelect", f =>
+				{
+					foreach (var pick in new[] { new { B = "btnRsn", X = 1500, Y = 1500 }, new { B = "btnHjn", X = 1500, Y = 1300 }, new { B = "btnSzk", X = 1500, Y = 1200 } })
+					{
+						Steps.Click(f, pick.B);
+						ClickMap(f.Owner, pick.X, pick.Y);
+					}
+					ratios = new[] { "txt1", "txt2", "txt3", "lblCount" }.Select(n => Steps.Get<Control>(f, n).Text).ToArray();
+					Steps.Click(f, "btnClose");
+				}));
+			Assert.Equal(new[] { "10", "9", "0.03", "図形選択 3/3回目" }, ratios);
+		}
+
+		/// <summary>
+		/// 距離計測・面積計測: two clicks 6" of longitude apart near the equator measure about 185 m; three clicks measure
+		/// the triangle's area (half of 185 m x 185 m).
+		/// </summary>
+		[Fact]
+		public void DistanceAndAreaAreMeasured()
+		{
+			var shown = new System.Collections.Generic.List<double>();
+			Action<Form, string, int[]> measure = (f, menu, pts) =>
+			{
+				Steps.Menu(f, menu);
+				for (int i = 0; i < pts.Length; i += 2) ClickMap(f, pts[i], pts[i + 1]);
+			};
+			Action<Form> read = f =>
+			{
+				shown.Add(double.Parse(Steps.Get<TextBox>(f, "txtResult1").Text));
+				f.Close();
+			};
+			env.Run(s => s.On("frmMain", f => measure(f, "mnuOptCalDistance", new[] { 1200, 1500, 1800, 1500 }))
+				.On("frmCalc", read)
+				.On("frmMain", f => measure(f, "mnuOptCalArea", new[] { 1200, 1500, 1800, 1500, 1800, 2100 }))
+				.On("frmCalc", read));
+			Assert.InRange(shown[0], 184.5, 185.5);
+			Assert.InRange(shown[1], 17000, 17150);
 		}
 	}
 }
