@@ -13,6 +13,8 @@ CREATE TABLE S_環境設定Init (DispRsn YESNO, DispRsnNo YESNO, DispRsnNoKakaku
 INSERT INTO S_環境設定Init VALUES (-1, 0, 0, -1, 0, '', 1000, 0, 'ＭＳ ゴシック,9,0', 0, -1, 0, -1, 0, 0, '', 1000, 0, 'ＭＳ ゴシック,9,0', 0, -1, 0, -1, 0, 0, '', 1000, 0, 'ＭＳ ゴシック,9,0', 0, 0, -1, 'ＭＳ ゴシック,16,0', -1, 0, 0, -1, 'ＭＳ ゴシック,9,0', 0, 0, -1, 0, 0, 0, 0, 0, -1, -1, 0, 0, 0, -1, 0, 0, 0, -1, -1, -1, -1, -1, -1, 0, 0, -1, 0, -1);
 INSERT INTO S_環境設定 SELECT * FROM S_環境設定Init;
 CREATE TABLE S_UserAnn (UserLTP VARCHAR(10), FONT VARCHAR(255));
+-- the styles the map text input offers (009 frmFontSelect; the text keeps UserLTP as its Name and is drawn in that style).
+INSERT INTO S_UserAnn VALUES ('001', 'ＭＳ ゴシック,12,0'), ('002', 'ＭＳ 明朝,12,0'), ('003', 'ＭＳ ゴシック,20,255');
 CREATE TABLE S_データ基準日 (CODE INTEGER, [固定資産税] VARCHAR(20), [地価公示] VARCHAR(20), [地価調査] VARCHAR(20), [相続税] VARCHAR(20));
 CREATE TABLE R_フォント ([フォント] VARCHAR(50));
 INSERT INTO R_フォント VALUES ('ＭＳ ゴシック'), ('ＭＳ 明朝'), ('MS UI Gothic');

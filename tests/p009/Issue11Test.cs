@@ -400,6 +400,89 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			Near("1100|1100|-1|-1|1300|1300", UL("SELECT PTX0, PTY0, PTX5, PTY5, PTX6, PTY6 FROM POLY16_PT WHERE CODE = 1 AND SUBCODE = 0;"));
 		}
 
+		/// <summary>Answers the number and land-use windows a split or merge asks for each new area.</summary>
+		static Steps AreaNumber(Steps s, string no)
+		{
+			return s.On("frmInputNum", f => { Steps.Get<TextBox>(f, "txtNum").Text = no; Steps.Click(f, "btnOK"); })
+				.On("frmMapLayerSelect", f => Steps.Click(f, "btnSelect"));
+		}
+
+		/// <summary>
+		/// 状況類似地域の分割: J1 cut in two along x = 1500 (J4 west, J5 east), then 統合 of the two into J6.
+		/// </summary>
+		[Fact]
+		public void AreaSplitAndMerge()
+		{
+			string split = null;
+			env.Run(s =>
+			{
+				s.On("frmMain", f =>
+				{
+					Steps.Menu(f, "mnuZukeiAreaSep");
+					Click(f, 1100, 1500);
+					Polygon(f, 1500, 1000, 1500, 2000);
+					Click(f, 1000, 1000, MouseButtons.Right);
+					Click(f, 1000, 1000, MouseButtons.Right);
+				}).Answer(DialogResult.Yes);
+				AreaNumber(AreaNumber(s, "J4"), "J5");
+				s.On("frmMain", f =>
+				{
+					split = City("SELECT JkoNo FROM M_RUIJI ORDER BY JkoNo;") + UL("SELECT COUNT(*) FROM POLY16;");
+					Steps.Menu(f, "mnuZukeiAreaJoint");
+					Click(f, 1200, 1500);
+					Click(f, 1800, 1500);
+					Click(f, 1000, 1000, MouseButtons.Right);
+				}).Answer(DialogResult.Yes);
+				return AreaNumber(s, "J6");
+			});
+			Assert.Equal("J4\nJ52", split);
+			Assert.Equal("J6|1", City("SELECT JkoNo, COUNT(*) FROM M_RUIJI;") + "|" + UL("SELECT COUNT(*) FROM POLY16;"));
+		}
+
+		/// <summary>
+		/// その他図形 on the map layer: a road line (58), a building (82), a white fill and a text (style 001) are added; a
+		/// picked building is deleted, then 一括削除 empties the layer.
+		/// </summary>
+		[Fact]
+		public void MapLayerFigures()
+		{
+			string added = null, picked = null;
+			Func<string> count = () => string.Join("|", new[] { "LINE10", "POLY10", "TEXT10" }.Select(t => UL("SELECT COUNT(*) FROM " + t + ";")));
+			Action<Steps> cancel = s => s.On("frmMapLayerSelect", f => Steps.Click(f, "btnCancel"));
+			env.Run(s =>
+			{
+				s.On("frmMain", f => Steps.Menu(f, "mnuZukeiEtcLine")).On("frmMapLayerSelect", f => Steps.Click(f, "btnSelect"))
+					.On("frmMain", f => { Polygon(f, 1200, 1800, 1800, 1800); Click(f, 1500, 1800); });
+				cancel(s);
+				s.On("frmMain", f => Steps.Menu(f, "mnuZukeiEtcPoly")).On("frmMapLayerSelect", f => Steps.Click(f, "btnSelect"))
+					.On("frmMain", f => { Polygon(f, 1200, 1700, 1300, 1700, 1300, 1600); Click(f, 1250, 1650); });
+				cancel(s);
+				s.On("frmMain", f =>
+				{
+					Steps.Menu(f, "mnuZukeiEtcFill");
+					Polygon(f, 1600, 1700, 1700, 1700, 1700, 1600);
+					Click(f, 1650, 1650);
+					Click(f, 1000, 1000, MouseButtons.Right);
+					Steps.Menu(f, "mnuZukeiEtcText");
+				}).On("frmFontSelect", f => { Steps.Get<TextBox>(f, "txtText").Text = "公園"; Steps.Click(f, "btnOK"); })
+					.On("frmMain", f => { Click(f, 1500, 1200); Click(f, 1500, 1200); })
+					.On("frmFontSelect", f => Steps.Click(f, "btnClose"));
+				return s.On("frmMain", f =>
+				{
+					added = count() + "|" + UL("SELECT STRTEXT, NAME FROM TEXT10;");
+					Steps.Menu(f, "mnuZukeiEtcDelEach");
+					Click(f, 1200, 1700);
+					Click(f, 1200, 1700);
+					Click(f, 1000, 1000, MouseButtons.Right);
+					picked = count();
+					Steps.Menu(f, "mnuZukeiEtcDelAll");
+				}).Answer(DialogResult.Yes);
+			});
+			Assert.Equal("1|2|1|公園|001", added);
+			Assert.Equal("1|1|1", picked);
+			Assert.Equal("0|0|0", count());
+		}
+
 		/// <summary>地価: 全体移動 of the land price symbol 100 down, then 記号移動 100 left.</summary>
 		[Fact]
 		public void LandPriceMoves()
