@@ -26,3 +26,5 @@ CREATE TABLE R_YOUTO (CODE VARCHAR(3), 用途 VARCHAR(20));
 CREATE TABLE R_ZEIMUSYO (AREACODE VARCHAR(5), CODE VARCHAR(5), NAME VARCHAR(20), 国税局 VARCHAR(20));
 CREATE TABLE R_要因条件区分 (CODE VARCHAR(2), 項目 VARCHAR(50));
 CREATE TABLE S_市区町村 (CODE VARCHAR(5));
+-- S_格差率計算方式: how the new route price sums the factor gaps (新路線価計算 reads it from the trial; none set = sum, 0 digits).
+CREATE TABLE S_格差率計算方式 (計算方式 INTEGER, 小数点桁数 INTEGER, 小数点処理 INTEGER);

@@ -483,6 +483,42 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			Assert.Equal("0|0|0", count());
 		}
 
+		/// <summary>
+		/// 新路線価反映 puts the real route's 新路線価 (105000) into 路線価格. Then, in a simulation, 新路線価計算 of the city:
+		/// route 101-3 of J1 (direct factor 南, +5 against the main street's 北 in the table 001直接格差率) gets 100000 × 105 %
+		/// as 新路線価 and 105 as 総括格差率 in the trial data; 新路線価を表示 switches the labels to the new prices.
+		/// </summary>
+		[Fact]
+		public void NewRoutePrices()
+		{
+			City(@"
+INSERT INTO M_ROSEN (EL, 路線番号, 主要街路FLG, 路線価格, 状況類似番号, LINKCODE, CODE) VALUES ('14-G00000003', '101-3', '2', 95000, 'J1', 3, '13101');
+CREATE TABLE [001直接格差率] (コード VARCHAR(10), 項目 VARCHAR(50), 直接格差率 DOUBLE);
+INSERT INTO [001直接格差率] VALUES ('1', '北', 0), ('2', '南', 5);
+INSERT INTO M_直接格差率 VALUES ('001', '方位', '01', '街路条件');
+INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名称, 要因条件項目, 要因条件項目CODE, 価格形成要因CODE, 価格形成要因値, 状況類似番号) VALUES
+	('14-G00000001', '04', '001', '方位', '街路条件', '01', '1', '北', 'J1'), ('14-G00000003', '04', '001', '方位', '街路条件', '01', '2', '南', 'J1');");
+			string applied = null;
+			bool newShown = false;
+			env.Run(s => s
+				.On("frmMain", f => Steps.Menu(f, "mnuSetNew")).Answer(DialogResult.Yes).Answer(DialogResult.OK)
+				.On("frmMain", f =>
+				{
+					applied = City("SELECT 路線価格 FROM M_ROSEN WHERE EL = '14-G00000001';");
+					Steps.Menu(f, "mnuSimuStart");
+					Steps.Menu(f, "mnuSimuRead");
+					Steps.Menu(f, "mnuSimuNewCity");
+				}).Answer(DialogResult.Yes).Answer(DialogResult.OK)
+				.On("frmMain", f =>
+				{
+					newShown = Steps.Field<Rsn009::Rsn.CRsnCommon>(f, "m_RsnCommon").bNewRsn;
+					Steps.Menu(f, "mnuSimuEnd");
+				}).Answer(DialogResult.No));
+			Assert.Equal("105000", applied);
+			Assert.Equal("105000.0|105.0", RsnEnv.Sql(Path.Combine(env.Root, "AttMdb2601", "Sim", "Sim.mdb"), "SELECT 新路線価, 総括格差率 FROM M_ROSEN WHERE EL = '14-G00000003';"));
+			Assert.True(newShown);
+		}
+
 		/// <summary>地価: 全体移動 of the land price symbol 100 down, then 記号移動 100 left.</summary>
 		[Fact]
 		public void LandPriceMoves()
