@@ -519,6 +519,27 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 			Assert.True(newShown);
 		}
 
+		/// <summary>
+		/// 路線現況データ入力: area J1 picked, its attributes open with the factor picker below; the direct factor 001 方位 is
+		/// added to the area's routes (M_要因) and saved.
+		/// </summary>
+		[Fact]
+		public void RouteFactorsAdded()
+		{
+			City("INSERT INTO M_直接格差率 VALUES ('001', '方位', '01', '街路条件');");
+			env.Run(s => s
+				.On("frmMain", f => { Steps.Menu(f, "mnuSetPresent"); Click(f, 1150, 1150); })
+				.On("frmAddFactor", f =>
+				{
+					Steps.Get<RadioButton>(f, "M_直接格差率").Checked = true;
+					Steps.Field<DataGrid>(f, "grdFactorList").CurrentRowIndex = 0;
+					((Button)Steps.Field<Button>(f, "btnAddFactor")).PerformClick();
+				}).Answer(DialogResult.Yes).Answer(DialogResult.OK)
+				.On("frmAddFactor", f => Steps.Field<Button>(f, "btnUpdate").PerformClick())
+				.On("frmAttJko", f => f.Close()));
+			Assert.Equal("14-G00000001|04|001|方位|J1", City("SELECT EL, 要因項目CODE, 要因項目TableNo, 要因条件名称, 状況類似番号 FROM M_要因;"));
+		}
+
 		/// <summary>地価: 全体移動 of the land price symbol 100 down, then 記号移動 100 left.</summary>
 		[Fact]
 		public void LandPriceMoves()

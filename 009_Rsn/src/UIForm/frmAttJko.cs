@@ -34,6 +34,22 @@ namespace Rsn.UIForm
 			m_JkoData = data;
 			m_RsnCommon = data.EditFigure.RsnCommon;
 			SetData(mode);
+			// 路線現況データ入力：地域の主要な街路の価格形成要因を選ぶ画面をこの画面の下に出す
+			if (mode == FormMode.AddFactor) this.Load += new EventHandler(this.ShowAddFactor);
+		}
+
+		private void ShowAddFactor(object sender, EventArgs e)
+		{
+			string el;
+			using (System.Data.OleDb.OleDbCommand cmd = m_RsnCommon.GetConnection(m_JkoData.CityCode, true).CreateCommand())
+			{
+				cmd.CommandText = "SELECT EL FROM M_ROSEN WHERE 状況類似番号 = ? AND 主要街路FLG = '1'";
+				cmd.Parameters.AddWithValue("状況類似番号", m_JkoData.JkoNo ?? "");
+				el = cmd.ExecuteScalar() as string;
+			}
+			frmAddFactor frm = new frmAddFactor(m_JkoData, el, m_JkoData.CityCode, this);
+			frm.InitForm();
+			frm.Show(this);
 		}
 
 		/// <summary>
