@@ -154,21 +154,24 @@ namespace ActiveMap.Map.MapObject
 			return "";
 		}
 
-		/// <summary>図形として成り立つか（線は２点、ポリゴンは３点以上で面積がある）</summary>
+		/// <summary>図形として成り立たないときの結果</summary>
+		internal const CheckFigureResult Faulty = (CheckFigureResult)1;
+
+		/// <summary>図形として成り立つか（線は２点、ポリゴンは３点以上で面積がある）。成り立てば OK（= No、0）、でなければ 1。</summary>
 		public static CheckFigureResult CheckFigure(CULayerObject obj)
 		{
 			CULine line = obj as CULine;
 			if (line != null)
 			{
-				return CCalcUtil.DistinctCount(line.Vertices) >= 2 ? CheckFigureResult.OK : CheckFigureResult.No;
+				return CCalcUtil.DistinctCount(line.Vertices) >= 2 ? CheckFigureResult.OK : Faulty;
 			}
 			CUPoly poly = obj as CUPoly;
 			if (poly != null)
 			{
-				if (CCalcUtil.DistinctCount(poly.Vertices) < 3) return CheckFigureResult.No;
-				return Math.Abs(CCalcUtil.Area(poly.Vertices)) > 0 ? CheckFigureResult.OK : CheckFigureResult.No;
+				if (CCalcUtil.DistinctCount(poly.Vertices) < 3) return Faulty;
+				return Math.Abs(CCalcUtil.Area(poly.Vertices)) > 0 ? CheckFigureResult.OK : Faulty;
 			}
-			return obj == null ? CheckFigureResult.No : CheckFigureResult.OK;
+			return obj == null ? Faulty : CheckFigureResult.OK;
 		}
 	}
 

@@ -57,7 +57,6 @@ namespace ActiveMap.Map.MapObject
 		Point = Text,
 		Dir = Text,
 		TypePlot = 6,
-		CenterPoint = TypePlot,
 		Bitmap = 7,
 		TypeBitmap = Bitmap,
 		Symbol = 8,
@@ -65,6 +64,7 @@ namespace ActiveMap.Map.MapObject
 		USYMBOL = Symbol,
 		TypeSymbol = Symbol,
 		cTypeSymbol = Symbol,
+		CenterPoint = Symbol,
 		Group = 9,
 		GROUP = Group,
 		UGROUP = Group,
@@ -529,10 +529,11 @@ namespace ActiveMap.Map.MapObject
 		Size10000 = 10000,
 		CELLSIZE_10000 = Size10000,
 	}
+	/// <summary>0 is a good figure (OK and No both mean no fault); a faulty figure is 1</summary>
 	public enum CheckFigureResult
 	{
 		OK = 0,
-		No = 1,
+		No = OK,
 	}
 	public enum MoveMapMode
 	{
