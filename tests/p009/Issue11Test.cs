@@ -520,6 +520,34 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 		}
 
 		/// <summary>
+		/// 価格形成要因設定 (直接格差率): a factor 002 幅員 is named in the list, its table 比準表作成 with two rows (広い +3,
+		/// 狭い -2) and saved: M_直接格差率 lists it and the city database holds 002直接格差率.
+		/// </summary>
+		[Fact]
+		public void FactorTableCreated()
+		{
+			City("INSERT INTO R_要因条件区分 VALUES ('01', '街路条件');");
+			env.Run(s => s
+				.On("frmMain", f => Steps.Menu(f, "mnuSetYoinKakusa"))
+				.On("frmSetFactorCode", f =>
+				{
+					System.Data.DataTable list = (System.Data.DataTable)Steps.Get<DataGrid>(f, "grdFactorList").DataSource;
+					list.Rows.Add("002", "幅員", "01", "街路条件");
+					Steps.Click(f, "btnFactDetails");
+				})
+				.On("frmFactDetails", f =>
+				{
+					System.Data.DataTable table = ((System.Data.DataView)Steps.Field<DataGrid>(f, "gridFactorTable").DataSource).Table;
+					table.Rows.Add("1", "広い", 3.0);
+					table.Rows.Add("2", "狭い", -2.0);
+					Steps.Click(f, "btnUpdate");
+				})
+				.On("frmSetFactorCode", f => Steps.Click(f, "btnSave")));
+			Assert.Equal("002|幅員|01|街路条件", City("SELECT * FROM M_直接格差率;"));
+			Assert.Equal("1|広い|3.0\n2|狭い|-2.0", City("SELECT コード, 項目, 直接格差率 FROM [002直接格差率] ORDER BY コード;"));
+		}
+
+		/// <summary>
 		/// 路線現況データ入力: area J1 picked, its attributes open with the factor picker below; the direct factor 001 方位 is
 		/// added to the area's routes (M_要因) and saved.
 		/// </summary>
