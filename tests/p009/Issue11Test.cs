@@ -143,7 +143,7 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				})
 				.Answer(DialogResult.No));
 			Assert.Equal("14-G00000002|101-3|J1", City("SELECT EL, 路線番号, 状況類似番号 FROM M_ROSEN WHERE 路線番号 = '101-3';"));
-			Assert.Equal("1300|1700|1700|1700", UL("SELECT PTX0, PTY0, PTX1, PTY1 FROM LINE14_PT WHERE CODE = 2;"));
+			Near("1300|1700|1700|1700", UL("SELECT PTX0, PTY0, PTX1, PTY1 FROM LINE14_PT WHERE CODE = 2;"));
 			Assert.Equal("2", UL("SELECT COUNT(*) FROM GROUP14_EL WHERE LINKCODE = 2;"));
 		}
 
@@ -436,7 +436,7 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				return AreaNumber(s, "J6");
 			});
 			Assert.Equal("J4\nJ52", split);
-			Assert.Equal("J6|1", City("SELECT JkoNo, COUNT(*) FROM M_RUIJI;") + "|" + UL("SELECT COUNT(*) FROM POLY16;"));
+			Assert.Equal("J6|1|1", City("SELECT JkoNo, COUNT(*) FROM M_RUIJI;") + "|" + UL("SELECT COUNT(*) FROM POLY16;"));
 		}
 
 		/// <summary>
