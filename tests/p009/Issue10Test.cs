@@ -200,17 +200,31 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			Assert.Equal("95,000", price);
 		}
 
-		/// <summary>倍率地域属性: the multiplier area of a city with one tax office shows that office's table.</summary>
+		/// <summary>
+		/// 倍率地域属性: the multiplier area of a city with two tax offices lists them; the second office's table (two pages)
+		/// is shown.
+		/// </summary>
 		[Fact]
-		public void MultiplierAreaShowsTheTable()
+		public void MultiplierAreaShowsTheOfficeTable()
 		{
+			City("INSERT INTO R_ZEIMUSYO VALUES ('13101', '02', '神田', '東京');");
 			string dir = Path.Combine(env.Root, "AttMdb2601", "13", "13101");
 			Directory.CreateDirectory(dir);
-			using (Bitmap b = new Bitmap(20, 20)) b.Save(Path.Combine(dir, "13101_01_1.png"), System.Drawing.Imaging.ImageFormat.Png);
-			string page = null;
+			foreach (string page in new[] { "13101_01_1", "13101_02_1", "13101_02_2" })
+				using (Bitmap b = new Bitmap(20, 20)) b.Save(Path.Combine(dir, page + ".png"), System.Drawing.Imaging.ImageFormat.Png);
+			int offices = 0;
+			string page1 = null;
 			env.Run(s => s.On("frmMain", Pick("mnuAtriBai", 1700, 1700))
-				.On("frmBairitsu", f => { page = Steps.Get<Label>(f, "lblPage").Text; f.Close(); }));
-			Assert.Equal("1 / 1", page);
+				.On("frmListZeimu2", f =>
+				{
+					DataGrid grid = Steps.Get<DataGrid>(f, "dataGrid1");
+					offices = grid.BindingContext[grid.DataSource, grid.DataMember].Count;
+					grid.CurrentRowIndex = 1;
+					Steps.Click(f, "btnExcute");
+				})
+				.On("frmBairitsu", f => { page1 = Steps.Get<Label>(f, "lblPage").Text; f.Close(); }));
+			Assert.Equal(2, offices);
+			Assert.Equal("1 / 2", page1);
 		}
 
 		/// <summary>
@@ -258,10 +272,8 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 		[Fact]
 		public void LandmarkSearchJumpsToTheLandmark()
 		{
-			string town = Path.Combine(env.Root, "TOWN.MDB");
-			RsnEnv.Sql(town, @"CREATE TABLE 目標物 (目標物名称 VARCHAR(50), 経度 VARCHAR(10), 緯度 VARCHAR(9), 拡張市区町村コード INTEGER);
+			Town(@"CREATE TABLE 目標物 (目標物名称 VARCHAR(50), 経度 VARCHAR(10), 緯度 VARCHAR(9), 拡張市区町村コード INTEGER);
 INSERT INTO 目標物 VALUES ('千代田小学校', '1390140000', '355820000', 13101), ('千代田区役所', '1390100000', '355800000', 13101);");
-			RsnEnv.Sql(Path.Combine(RsnEnv.App, "MapInfoR.dat"), "INSERT INTO 接続情報 VALUES (1, 'TOWN', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + town + "');");
 			File.WriteAllText(Path.Combine(RsnEnv.App, "MapConfig.xml"), "<MapConfig><ConnectMap/><ConnectULayer/><MapTempPath/></MapConfig>");
 			string[] listed = null;
 			string centre = null;
@@ -374,14 +386,50 @@ INSERT INTO SYMBOL18 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE
 			Assert.Equal("1400,1800", centre);
 		}
 
-		/// <summary>住所指定: opens the engine's address search window over the map.</summary>
-		[Fact]
-		public void AddressSearchOpensTheEngineWindow()
+		/// <summary>The town database (TOWN.MDB) named by 接続情報 of the map database (by default the one beside the exe).</summary>
+		void Town(string sql, string map = null)
 		{
-			string title = null;
+			string town = Path.Combine(env.Root, "TOWN.MDB");
+			RsnEnv.Sql(town, sql);
+			RsnEnv.Sql(map ?? Path.Combine(RsnEnv.App, "MapInfoR.dat"), "INSERT INTO 接続情報 VALUES (1, 'TOWN', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + town + "');");
+		}
+
+		/// <summary>
+		/// 住所指定 (with the background map installed, ROSENMAP.INI naming its folder): the engine's address window lists
+		/// the 大字, then its 字丁目; 表示 centres the map on the 字丁目.
+		/// </summary>
+		[Fact]
+		public void AddressSearchJumpsToTheDistrict()
+		{
+			string map = Path.Combine(env.Root, "map");
+			Directory.CreateDirectory(map);
+			File.Copy(Path.Combine(RsnEnv.Bin, "MapInfoR.dat"), Path.Combine(map, "MAPINFOR.MDB"));
+			File.WriteAllText(Path.Combine(env.Root, "win", "ROSENMAP.INI"), "[SET]\r\nPath=" + map + "\r\n");
+			RsnEnv.Sql(env.Rsnk, "UPDATE AttMdb SET Map = '2003';");
+			Town(@"CREATE TABLE 大字 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 大字名称 VARCHAR(50), 図番号 INTEGER);
+INSERT INTO 大字 VALUES (13, 0, 101, 1, '千代田', 1);
+CREATE TABLE 字丁目 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER,
+	字丁目名称 VARCHAR(50), 図番号 INTEGER);
+INSERT INTO 字丁目 VALUES (13, 0, 101, 1, 1, '一丁目', 2);", Path.Combine(map, "MAPINFOR.MDB"));
+			RsnEnv.Sql(Path.Combine(map, "MAPINFOR.MDB"), @"INSERT INTO 図 (図番号, 左上図郭座標X, 左上図郭座標Y, 左下図郭座標X, 左下図郭座標Y, 右上図郭座標X, 右上図郭座標Y, 右下図郭座標X, 右下図郭座標Y)
+	VALUES (1, 1000, 2000, 1000, 1000, 2000, 2000, 2000, 1000), (2, 1400, 1900, 1400, 1700, 1600, 1900, 1600, 1700);");
+			string title = null, centre = null;
 			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSearchAddress"))
-				.On("Form", f => { title = f.Text + "|" + f.Tag; f.Close(); }));
-			Assert.Equal("住所検索|frmMapFind", title);
+				.On("Form", f =>
+				{
+					title = f.Text;
+					ListBox[] lists = f.Controls.OfType<ListBox>().ToArray();
+					ListBox oaza = lists.Single(l => l.Dock == DockStyle.Top);
+					oaza.SelectedIndex = -1;
+					oaza.SelectedIndex = 0;
+					lists.Single(l => l.Dock == DockStyle.Fill).SelectedIndex = 0;
+					f.Controls.OfType<Button>().Single().PerformClick();
+					IVertex c = Steps.Field<MapCtrl>(f.Owner, "MapCtrl1").GetCenterXY();
+					centre = c.X + "," + c.Y;
+					f.Close();
+				}));
+			Assert.Equal("住所検索", title);
+			Assert.Equal("1500,1800", centre);
 		}
 
 		/// <summary>
@@ -503,6 +551,49 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 				.On("frmCalc", read));
 			Assert.InRange(shown[0], 184.5, 185.5);
 			Assert.InRange(shown[1], 17000, 17150);
+		}
+
+		/// <summary>
+		/// 標準宅地メモ価格: a memo price of lot H1 is imported for the edit city (placed on the map at the lot, 選定区分 4
+		/// 所在図), listed, shown on the map, exported to text (with the point's place), and the city's memo prices and
+		/// points deleted.
+		/// </summary>
+		[Fact]
+		public void MemoPricesAreImportedShownExportedAndDeleted()
+		{
+			// The program keeps one memo store per run (a singleton) beside the exe: start both afresh.
+			typeof(Rsn009::Rsn.CRsnMemoCommon).GetField("m_RsnMemoCommon", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			string memo = Path.Combine(RsnEnv.App, "HYOJN_MEMO");
+			if (Directory.Exists(memo)) Directory.Delete(memo, true);
+			System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("shift-jis");
+			string import = Path.Combine(env.Root, "memo.txt"), export = Path.Combine(env.Root, "out.txt");
+			File.WriteAllLines(import, new[] {
+				string.Join(",", Enumerable.Range(1, 43).Select(i => "項目" + i)),
+				"13101,1,H1,千代田1-1,住宅,1,91000,90000" + new string(',', 33) + "2,4," }, sjis);
+			int[] rows = new int[2];
+			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuMemoView"))
+				.On("frmMemoMain", f => Steps.Click(f, "btnImport"))
+				.FileName(import).Answer(DialogResult.OK)
+				.On("frmMemoMain", f =>
+				{
+					rows[0] = ((System.Data.DataTable)Steps.Get<DataGrid>(f, "grdMemo").DataSource).Rows.Count;
+					Steps.Get<CheckBox>(f, "chkDisp").Checked = true;
+					Steps.Click(f, "btnExport");
+				})
+				.FileName(export).Answer(DialogResult.OK)
+				.On("frmMemoMain", f => Steps.Click(f, "btnDelete")).Answer(DialogResult.Yes)
+				.On("frmMemoMain", f =>
+				{
+					rows[1] = Steps.Get<DataGrid>(f, "grdMemo").DataSource == null ? 0 : -1;
+					f.Close();
+				}));
+			string[] lines = File.ReadAllLines(export, sjis);
+			Assert.Equal(new[] { 1, 0 }, rows);
+			Assert.Equal(2, lines.Length);
+			// the memo point placed at lot H1 (15", 13")
+			Assert.StartsWith("13101,1,H1,千代田1-1,住宅,1,91000,90000,", lines[1].Replace("\"", ""));
+			Assert.EndsWith(",0.00.15.000,0.00.13.000", lines[1]);
+			Assert.Equal("0|0", RsnEnv.Sql(Path.Combine(memo, "HYOJN.mdb"), "SELECT (SELECT COUNT(*) FROM HYOJN_MEMO), (SELECT COUNT(*) FROM GROUP35);"));
 		}
 	}
 }
