@@ -148,6 +148,27 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 		}
 
 		/// <summary>
+		/// 線追加: a line from route 101-1's end (1800,1500), the vertex offered there taken, to (1800,1300) joins the
+		/// route's group, with its price text.
+		/// </summary>
+		[Fact]
+		public void RouteLineAdded()
+		{
+			env.Run(s => s.On("frmMain", f =>
+			{
+				Steps.Menu(f, "mnuZukeiRsnELine");
+				Click(f, 1500, 1500);
+				Click(f, 1800, 1500);
+				Click(f, 1800, 1500);
+				DoubleClick(f, 1800, 1300);
+				Click(f, 1800, 1400);
+				Click(f, 1000, 1000, MouseButtons.Right);
+			}));
+			Assert.Equal("2|4", UL("SELECT COUNT(*) FROM LINE14;") + "|" + UL("SELECT COUNT(*) FROM GROUP14_EL WHERE LINKCODE = 1;"));
+			Near("1800|1500|1800|1300", UL("SELECT PTX0, PTY0, PTX1, PTY1 FROM LINE14_PT WHERE CODE = 2;"));
+		}
+
+		/// <summary>
 		/// 路線価線削除 then 元に戻す: the picked route goes from M_ROSEN and the user layer; undo puts both back.
 		/// </summary>
 		[Fact]
@@ -588,6 +609,32 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 				}));
 			Near("1700|1200", all);
 			Near("1600|1200", UL("SELECT (RCLEFT + RCRIGHT) / 2, (RCTOP + RCBOTTOM) / 2 FROM SYMBOL17;"));
+		}
+
+		/// <summary>
+		/// The colourings of a picked area: price bands of area J1 (a click on it),
+		/// highest/lowest in a drawn range (任意範囲), 現路線価と新路線価 of J1, 現路線価と読込み路線価 against the
+		/// registered data 前年 (the route's price 90000 there); each fills figures and none reports an error.
+		/// </summary>
+		[Fact]
+		public void ColourPickedAreas()
+		{
+			City("INSERT INTO M_ROSEN (EL, 路線番号, 主要街路FLG, 路線価格, 状況類似番号, LINKCODE, CODE) VALUES ('14-G00000003', '101-3', '2', 95000, 'J1', 3, '13101');");
+			string before = Path.Combine(env.Root, "before.mdb");
+			File.Copy(env.City, before);
+			RsnEnv.Sql(before, "UPDATE M_ROSEN SET 路線価格 = 90000;");
+			RsnEnv.Sql(env.Rsnk, "INSERT INTO AttMdbView (タイトル, パス, 種類, FLG, 市区町村コード, 年度) VALUES ('前年', '" + before + "', '1', -1, '13101', '2601');");
+			Dictionary<string, int> drawn = new Dictionary<string, int>();
+			Action<Form, string> note = (f, m) => { drawn[m] = Fills(f).Count; Steps.Menu(f, "mnuColorDel"); };
+			Steps run = env.Run(s => s
+				.On("frmMain", f => { Steps.Menu(f, "mnuColorRsnArea"); Click(f, 1150, 1150); note(f, "area"); })
+				.On("frmMain", f => { Steps.Menu(f, "mnuColorBorderRsnRect"); Polygon(f, 1150, 1150, 1850, 1150, 1850, 1850, 1150, 1850); note(f, "range"); })
+				.On("frmMain", f => { Steps.Menu(f, "mnuColorRsnNew"); Click(f, 1150, 1150); note(f, "new"); })
+				.On("frmMain", f => Steps.Menu(f, "mnuColorRsnRead"))
+				.On("frmRsnComparison", f => { Steps.Get<CheckedListBox>(f, "lstRsnData").SetItemChecked(0, true); Steps.Click(f, "btnExcute"); })
+				.On("frmMain", f => note(f, "read")));
+			Assert.Equal("area range new read", string.Join(" ", drawn.Where(d => d.Value > 0).Select(d => d.Key)));
+			Assert.Single(run.Messages);
 		}
 
 		/// <summary>路線価線の全体移動 then 文字移動: the route moves 100 up, then its text right (the line stays).</summary>
