@@ -589,6 +589,36 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 			Assert.Equal("14-G00000001|04|001|方位|J1", City("SELECT EL, 要因項目CODE, 要因項目TableNo, 要因条件名称, 状況類似番号 FROM M_要因;"));
 		}
 
+		/// <summary>
+		/// 状況類似地域の点追加 on the south side at x = 1500, 点移動 of the corner (1900,1900) to (1950,1950) (the single point
+		/// chosen, not the whole), then 点削除 of the added point.
+		/// </summary>
+		[Fact]
+		public void AreaVertexEdits()
+		{
+			string added = null;
+			env.Run(s => s.On("frmMain", f =>
+			{
+				Steps.Menu(f, "mnuZukeiAreaEAdd");
+				Click(f, 1500, 1110);
+				Click(f, 1500, 1110);
+				Click(f, 1000, 1000, MouseButtons.Right);
+				added = UL("SELECT PTCOUNT FROM POLY16;");
+				Steps.Menu(f, "mnuZukeiAreaEMove");
+				Click(f, 1900, 1900);
+				Click(f, 1900, 1900, MouseButtons.Right);
+				Click(f, 1900, 1900);
+				Click(f, 1950, 1950);
+				Click(f, 1000, 1000, MouseButtons.Right);
+				Steps.Menu(f, "mnuZukeiAreaEDel");
+				Click(f, 1500, 1100);
+				Click(f, 1500, 1100);
+				Click(f, 1000, 1000, MouseButtons.Right);
+			}));
+			Assert.Equal("6", added);
+			Near("5|1100|1100|1900|1100|1950|1950", UL("SELECT PTCOUNT, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2 FROM POLY16, POLY16_PT WHERE CODE = LINKCODE;"));
+		}
+
 		/// <summary>地価: 全体移動 of the land price symbol 100 down, then 記号移動 100 left.</summary>
 		[Fact]
 		public void LandPriceMoves()
