@@ -359,11 +359,11 @@ namespace ActiveMap.Map.MapObject
 		TrackRubberBand = mapEditLine,
 		mapEditPoly = 3,
 		ULayerModeAdd = mapEditPoly,
-		SelPointRect = mapEditPoly,
 		mapEditPoint = 4,
 		mapEditEntry = 5,
 		ReProcMode = 6,
 		AllMenuno = 7,
+		SelPointRect = 8,
 	}
 	/// <summary>what an edit did</summary>
 	public enum ULayerEditMode

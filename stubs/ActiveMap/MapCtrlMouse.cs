@@ -48,7 +48,7 @@ namespace ActiveMap.Map.MapObject
 		}
 
 		private bool AddingLine { get { return m_EditMode == ULayerModeEnum.mapEditLine; } }
-		private bool AddingPoly { get { return m_EditMode == ULayerModeEnum.mapEditPoly; } }
+		private bool AddingPoly { get { return m_EditMode == ULayerModeEnum.mapEditPoly || m_EditMode == ULayerModeEnum.SelPointRect; } }
 		private bool AddingPoint { get { return m_EditMode == ULayerModeEnum.mapEditPoint; } }
 		private bool Editing { get { return m_EditMode == ULayerModeEnum.Edit; } }
 
@@ -87,8 +87,14 @@ namespace ActiveMap.Map.MapObject
 			return c;
 		}
 
-		/// <summary>描いている図形に点を足す（IULayerEditInfo が取りやめれば足さない）</summary>
+		/// <summary>描いている図形に点を足す（プログラムが渡した点はそのまま）</summary>
 		public void SetULayerEditPoint(IVertex vt)
+		{
+			AddEditPoint(vt, false);
+		}
+
+		/// <summary>点を足す。bAsk ならクリックした点としてレイヤの IULayerEditInfo に渡し、取りやめれば足さない。</summary>
+		private void AddEditPoint(IVertex vt, bool bAsk)
 		{
 			CULayerEditContents c = GetULayerEditContents();
 			if (c == null || vt == null) return;
@@ -96,7 +102,7 @@ namespace ActiveMap.Map.MapObject
 			c.EditMode = ULayerEditMode.Add;
 			c.Cancel = false;
 			IULayerEditInfo info = Setting(m_EditLayer).EditInfo;
-			if (info != null) info.EditULayer(c);
+			if (bAsk && info != null) info.EditULayer(c);
 			if (!c.Cancel) c.AMObject.Vertices.Add(c.EditPoint.X, c.EditPoint.Y);
 			InvalidateCtrl();
 		}
@@ -105,10 +111,18 @@ namespace ActiveMap.Map.MapObject
 		public void SuspendEditULayer() { m_Suspend = true; }
 		public void ResumeEditULayer() { m_Suspend = false; }
 
-		/// <summary>描いている図形を確定し、地図に加える</summary>
+		/// <summary>描いている図形を確定し、地図に加える（SelPointRect では範囲として SelectItemResult で渡す）</summary>
 		public void FixUFigure()
 		{
 			CULayerEditContents c = m_Contents;
+			if (m_EditMode == ULayerModeEnum.SelPointRect)
+			{
+				bool ok = c != null && c.AMObject != null && CCalcUtil.DistinctCount(c.AMObject.Vertices) >= 3;
+				if (SelectItemResult != null) SelectItemResult(this, new SelectItemResultEventArgs(ok ? Copy(c.AMObject) : null, SelectModeEnum.Select));
+				m_Contents = null;
+				InvalidateCtrl();
+				return;
+			}
 			m_Contents = null;
 			if (c == null || c.AMObject == null) return;
 			int need = c.AMObject.ULayerObject is CUPoly ? 3 : 2;
@@ -279,7 +293,7 @@ namespace ActiveMap.Map.MapObject
 			if (m_Suspend) return;
 			if ((AddingLine || AddingPoly) && e.Button == MouseButtons.Left)
 			{
-				SetULayerEditPoint(vt);
+				AddEditPoint(vt, true);
 				return;
 			}
 			if ((AddingLine || AddingPoly) && e.Button == MouseButtons.Right)
