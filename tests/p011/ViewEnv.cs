@@ -1,6 +1,7 @@
 extern alias RsnView;
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Tests.p009;
 using Tests.p010;
@@ -32,10 +33,11 @@ INSERT INTO S_PassWord VALUES ('pw', NULL);
 INSERT INTO AttMdb VALUES ('テスト', '" + Root + @"', '2008', '20080101', '2008', '', '2003');
 CREATE TABLE MAP_VIEW2008 (CODE VARCHAR(5), 都道府県コード VARCHAR(2), 市区町村コード VARCHAR(3), 都道府県名 VARCHAR(8), 市区町村名 VARCHAR(24),
 	編集地区 YESNO, 表示地区 YESNO, 統廃合CODE VARCHAR(5), 座標系 SMALLINT, 登録範囲LEFT INTEGER, 登録範囲TOP INTEGER, 登録範囲RIGHT INTEGER, 登録範囲BOTTOM INTEGER);
-INSERT INTO MAP_VIEW2008 VALUES ('13101', '13', '101', '東京都', '千代田区', -1, -1, NULL, 9, 50000000, 13000000, 50100000, 12900000);");
+INSERT INTO MAP_VIEW2008 VALUES ('13101', '13', '101', '東京都', '千代田区', -1, -1, NULL, 9, 5000000, 1300000, 5010000, 1290000);");
 			Directory.CreateDirectory(Group);
 			Dialogs.Sql(City, File.ReadAllText(Path.Combine(Bin, "..", "tests", "p011", "city.sql")));
 			File.Copy(Path.Combine(Bin, "ULayer.DAT"), Path.Combine(Group, "13ULayer.mdb"));
+			Dialogs.Sql(Path.Combine(Group, "13ULayer.mdb"), File.ReadAllText(Path.Combine(Bin, "..", "tests", "p011", "ulayer.sql")));
 			Directory.CreateDirectory(Map);
 			File.Copy(Path.Combine(Bin, "MapInfoR.dat"), Path.Combine(Map, "MAPINFOR.MDB"));
 			Dialogs.Sql(Path.Combine(Map, "MAPINFOR.MDB"), "INSERT INTO 市区町村範囲 VALUES (13101, 50000000, 13000000, 50100000, 12900000);");
@@ -71,6 +73,22 @@ INSERT INTO MAP_VIEW2008 VALUES ('13101', '13', '101', '東京都', '千代田�
 					throw new Exception("steps left: " + s.Left + " / windows: " + string.Join(", ", s.Windows) + " / messages: " + string.Join(" | ", s.Messages));
 				return s;
 			}
+		}
+
+		/// <summary>The centre of the city in map units, where the map search jumps.</summary>
+		public const int X = 50050000, Y = 12950000;
+
+		/// <summary>
+		/// Steps from the home screen to the main screen (探す, 地図から探す, a click on the city's centre); the main
+		/// screen's step runs act.
+		/// </summary>
+		public static Steps ToMain(Steps s, Action<Form> act)
+		{
+			return s.On("frmTop", f => Steps.Field<Button>(f, "btnSearch").PerformClick())
+				.On("frmSelect", f => Steps.Field<Button>(f, "btnMap").PerformClick())
+				.On("frmSubMapScreen", f => f.GetType().GetMethod("MapCtrl1_MouseDownMap", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(f, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, X, Y, 0) }))
+				.On("frmViewMain", act);
 		}
 
 		/// <summary>The step that answers the exit password window.</summary>

@@ -2836,8 +2836,12 @@ namespace Rsn.UIForm
                 // keep the designer order (road, standard lot, inheritance, price).
                 int c = tbcDaysCaption.TabPages.Count;
                 tbcDaysCaption.TabPages.Add(tbp);
-                //TabPageを表示順序に従ってソートする
-                ArrayList.Adapter(this.tbcDaysCaption.TabPages).Sort(new TabComparer());
+                //TabPageを表示順序に従ってソートする（Mono の TabPageCollection は並べ替えの入れ替えを受け付けないので、並べて入れ直す）
+                TabPage[] pages = new TabPage[this.tbcDaysCaption.TabPages.Count];
+                ((ICollection)this.tbcDaysCaption.TabPages).CopyTo(pages, 0);
+                Array.Sort(pages, new TabComparer());
+                this.tbcDaysCaption.TabPages.Clear();
+                this.tbcDaysCaption.TabPages.AddRange(pages);
             } else {
                 tbcDaysCaption.TabPages.Remove(tbp);
                 if (this.tbcDaysCaption.SelectedTab != null) {
