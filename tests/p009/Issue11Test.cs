@@ -507,7 +507,8 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 		/// <summary>
 		/// 新路線価反映 puts the real route's 新路線価 (105000) into 路線価格. Then, in a simulation, 新路線価計算 of the city:
 		/// route 101-3 of J1 (direct factor 南, +5 against the main street's 北 in the table 001直接格差率) gets 100000 × 105 %
-		/// as 新路線価 and 105 as 総括格差率 in the trial data; 新路線価を表示 switches the labels to the new prices.
+		/// as 新路線価 and 105 as 総括格差率 in the trial data; 新路線価を表示 switches the labels to the new prices and 元の路線価を表示
+		/// back; 現路線価と新路線価の色塗り colours the routes on the screen.
 		/// </summary>
 		[Fact]
 		public void NewRoutePrices()
@@ -521,6 +522,7 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 	('14-G00000001', '04', '001', '方位', '街路条件', '01', '1', '北', 'J1'), ('14-G00000003', '04', '001', '方位', '街路条件', '01', '2', '南', 'J1');");
 			string applied = null;
 			bool newShown = false;
+			int compared = 0;
 			env.Run(s => s
 				.On("frmMain", f => Steps.Menu(f, "mnuSetNew")).Answer(DialogResult.Yes).Answer(DialogResult.OK)
 				.On("frmMain", f =>
@@ -532,12 +534,19 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 				}).Answer(DialogResult.Yes).Answer(DialogResult.OK)
 				.On("frmMain", f =>
 				{
-					newShown = Steps.Field<Rsn009::Rsn.CRsnCommon>(f, "m_RsnCommon").bNewRsn;
+					Rsn009::Rsn.CRsnCommon cmn = Steps.Field<Rsn009::Rsn.CRsnCommon>(f, "m_RsnCommon");
+					newShown = cmn.bNewRsn;
+					Steps.Menu(f, "mnuSimuColorNewDisp");
+					compared = Fills(f).Count;
+					Steps.Menu(f, "mnuSimuColorDel");
+					Steps.Menu(f, "mnuSimuOriginDisp");
+					newShown &= !cmn.bNewRsn;
 					Steps.Menu(f, "mnuSimuEnd");
 				}).Answer(DialogResult.No));
 			Assert.Equal("105000", applied);
 			Assert.Equal("105000.0|105.0", RsnEnv.Sql(Path.Combine(env.Root, "AttMdb2601", "Sim", "Sim.mdb"), "SELECT 新路線価, 総括格差率 FROM M_ROSEN WHERE EL = '14-G00000003';"));
 			Assert.True(newShown);
+			Assert.True(compared > 0);
 		}
 
 		/// <summary>
