@@ -2116,6 +2116,7 @@ namespace Rsn.UIForm
             // 
             this.mnuSimuZUndo.Index = 3;
             this.mnuSimuZUndo.Text = "削除やり直し(U)";
+            this.mnuSimuZUndo.Click += new System.EventHandler(this.mnuZukeiUndo_Click);
             // 
             // menuItem16
             // 
