@@ -169,21 +169,26 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 		}
 
 		/// <summary>
-		/// 路線価線削除 then 元に戻す: the picked route goes from M_ROSEN and the user layer; undo puts both back.
+		/// 路線価線削除 then 元に戻す from the edit palette: the picked route goes from M_ROSEN and the user layer; undo puts
+		/// both back.
 		/// </summary>
 		[Fact]
 		public void DeleteRouteAndUndo()
 		{
 			string afterDelete = null;
 			env.Run(s => s
-				.On("frmMain", f =>
+				.On("frmMain", f => Steps.Menu(f, "mnuOptEditMenu"))
+				.On("frmMenuEdit", f =>
 				{
-					Steps.Menu(f, "mnuZukeiRsnDel");
-					Click(f, 1500, 1500);
-					Click(f, 1500, 1500);
-					Click(f, 1500, 1500, MouseButtons.Right);
+					Form main = Application.OpenForms["frmMain"];
+					Steps.Get<RadioButton>(f, "rdoRsn").Checked = true;
+					Steps.Click(f, "btnRsnDelete");
+					Click(main, 1500, 1500);
+					Click(main, 1500, 1500);
+					Click(main, 1500, 1500, MouseButtons.Right);
 					afterDelete = City("SELECT COUNT(*) FROM M_ROSEN WHERE EL = '14-G00000001';") + UL("SELECT COUNT(*) FROM LINE14;");
-					Steps.Menu(f, "mnuZukeiUndo");
+					Steps.Click(f, "btnRsnUndo");
+					f.Close();
 				}));
 			Assert.Equal("00", afterDelete);
 			Assert.Equal("101-1|100000", City("SELECT 路線番号, 路線価格 FROM M_ROSEN WHERE EL LIKE '14-G%' AND 路線番号 = '101-1';"));
