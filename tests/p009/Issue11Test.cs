@@ -223,8 +223,9 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 
 		/// <summary>
 		/// Simulation: 開始, 最新データ読込 (the trial Sim.mdb/SimULayer.mdb get the city's route), the route deleted in the
-		/// trial only, 保存 (.rsd/.rsu), 終了, then シミュレーション結果反映 of that file: the route leaves the city database
-		/// and the user layer, each kept before as .bak.
+		/// trial only, 保存 (.rsd/.rsu), 最新データ読込 again (the route is back) and 読込 of the saved file (gone again), 終了,
+		/// then シミュレーション結果反映 of that file: the route leaves the city database and the user layer, each kept before
+		/// as .bak.
 		/// </summary>
 		[Fact]
 		public void SimulationSavedAndReflected()
@@ -243,13 +244,18 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 					Click(f, 1300, 1300, MouseButtons.Right);
 					real = City("SELECT COUNT(*) FROM M_ROSEN;") + UL("SELECT COUNT(*) FROM LINE14;");
 					Steps.Menu(f, "mnuSimuSave");
+					Steps.Menu(f, "mnuSimuRead");
+					trial += RsnEnv.Sql(Path.Combine(sim, "SimULayer.mdb"), "SELECT COUNT(*) FROM LINE14;");
+					Steps.Menu(f, "mnuSimuReadData");
+					trial += RsnEnv.Sql(Path.Combine(sim, "SimULayer.mdb"), "SELECT COUNT(*) FROM LINE14;");
 					Steps.Menu(f, "mnuSimuEnd");
 					Steps.Menu(f, "mnuSetSimulation");
 				})
 				.FileName(rsd).Answer(DialogResult.OK)
+				.FileName(rsd).Answer(DialogResult.Yes).Answer(DialogResult.OK)
 				.Answer(DialogResult.No)
 				.FileName(rsd).Answer(DialogResult.Yes).Answer(DialogResult.OK));
-			Assert.Equal("101-11", trial);
+			Assert.Equal("101-1110", trial);
 			Assert.Equal("11", real);
 			Assert.True(File.Exists(Path.ChangeExtension(rsd, ".rsu")));
 			Assert.Equal("00", City("SELECT COUNT(*) FROM M_ROSEN;") + UL("SELECT COUNT(*) FROM LINE14;"));
@@ -510,7 +516,8 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 		}
 
 		/// <summary>
-		/// 新路線価反映 puts the real route's 新路線価 (105000) into 路線価格. Then, in a simulation, 新路線価計算 of the city:
+		/// 新路線価反映 puts the real route's 新路線価 (105000) into 路線価格. Then, in a simulation, 新路線価計算 of area J1 (a
+		/// click on it) and of the city:
 		/// route 101-3 of J1 (direct factor 南, +5 against the main street's 北 in the table 001直接格差率) gets 100000 × 105 %
 		/// as 新路線価 and 105 as 総括格差率 in the trial data; 新路線価を表示 switches the labels to the new prices and 元の路線価を表示
 		/// back; 現路線価と新路線価の色塗り colours the routes on the screen.
@@ -525,7 +532,7 @@ INSERT INTO [001直接格差率] VALUES ('1', '北', 0), ('2', '南', 5);
 INSERT INTO M_直接格差率 VALUES ('001', '方位', '01', '街路条件');
 INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名称, 要因条件項目, 要因条件項目CODE, 価格形成要因CODE, 価格形成要因値, 状況類似番号) VALUES
 	('14-G00000001', '04', '001', '方位', '街路条件', '01', '1', '北', 'J1'), ('14-G00000003', '04', '001', '方位', '街路条件', '01', '2', '南', 'J1');");
-			string applied = null;
+			string applied = null, byArea = null, simdb = Path.Combine(env.Root, "AttMdb2601", "Sim", "Sim.mdb");
 			bool newShown = false;
 			int compared = 0;
 			env.Run(s => s
@@ -535,6 +542,9 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 					applied = City("SELECT 路線価格 FROM M_ROSEN WHERE EL = '14-G00000001';");
 					Steps.Menu(f, "mnuSimuStart");
 					Steps.Menu(f, "mnuSimuRead");
+					Steps.Menu(f, "mnuSimuNewArea");
+					Click(f, 1150, 1150);
+					byArea = RsnEnv.Sql(simdb, "SELECT 新路線価 FROM M_ROSEN WHERE EL = '14-G00000003'; UPDATE M_ROSEN SET 新路線価 = NULL;");
 					Steps.Menu(f, "mnuSimuNewCity");
 				}).Answer(DialogResult.Yes).Answer(DialogResult.OK)
 				.On("frmMain", f =>
@@ -549,7 +559,8 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 					Steps.Menu(f, "mnuSimuEnd");
 				}).Answer(DialogResult.No));
 			Assert.Equal("105000", applied);
-			Assert.Equal("105000.0|105.0", RsnEnv.Sql(Path.Combine(env.Root, "AttMdb2601", "Sim", "Sim.mdb"), "SELECT 新路線価, 総括格差率 FROM M_ROSEN WHERE EL = '14-G00000003';"));
+			Assert.Equal("105000.0", byArea);
+			Assert.Equal("105000.0|105.0", RsnEnv.Sql(simdb, "SELECT 新路線価, 総括格差率 FROM M_ROSEN WHERE EL = '14-G00000003';"));
 			Assert.True(newShown);
 			Assert.True(compared > 0);
 		}
