@@ -669,7 +669,8 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 		/// <summary>
 		/// The colourings of a picked area: price bands of area J1 (a click on it),
 		/// highest/lowest in a drawn range (任意範囲), 現路線価と新路線価 of J1, 現路線価と読込み路線価 against the
-		/// registered data 前年 (the route's price 90000 there); each fills figures and none reports an error.
+		/// registered data 前年 (the route's price 90000 there), 地価変動率表示 of 地価公示 K1 against 2022 (frmChikaComparison); each
+		/// draws something and none reports an error.
 		/// </summary>
 		[Fact]
 		public void ColourPickedAreas()
@@ -679,6 +680,16 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 			File.Copy(env.City, before);
 			RsnEnv.Sql(before, "UPDATE M_ROSEN SET 路線価格 = 90000;");
 			RsnEnv.Sql(env.Rsnk, "INSERT INTO AttMdbView (タイトル, パス, 種類, FLG, 市区町村コード, 年度) VALUES ('前年', '" + before + "', '1', -1, '13101', '2601');");
+			// 地価公示 K1 (layer 18) this year and the two years before, for the change rate.
+			UL(@"INSERT INTO GROUP18 VALUES (1, 0, 1290, 1710, 1310, 1690, 13101, '');
+INSERT INTO GROUP18_EL VALUES (1, 8, 1, 0, 0, 13101);
+INSERT INTO SYMBOL18 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, PTX0, PTY0, PTX2, PTY2, FLGDRAW) VALUES (1290, 1710, 1310, 1690, 1, 1, 5, 255, 1290, 1710, 1310, 1690, 13101);");
+			City(@"ALTER TABLE M_KOUJI1 ADD COLUMN 調査年 VARCHAR(4);
+INSERT INTO M_KOUJI1 VALUES ('18-G00000001', 1, 'K1', '300000', '2024');
+CREATE TABLE M_KOUJI2 AS SELECT * FROM M_KOUJI1;
+UPDATE M_KOUJI2 SET 地価 = '290000', 調査年 = '2023';
+CREATE TABLE M_KOUJI3 AS SELECT * FROM M_KOUJI2;
+UPDATE M_KOUJI3 SET 地価 = '280000', 調査年 = '2022';");
 			Dictionary<string, int> drawn = new Dictionary<string, int>();
 			Action<Form, string> note = (f, m) => { drawn[m] = Fills(f).Count; Steps.Menu(f, "mnuColorDel"); };
 			Steps run = env.Run(s => s
@@ -687,8 +698,21 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 				.On("frmMain", f => { Steps.Menu(f, "mnuColorRsnNew"); Click(f, 1150, 1150); note(f, "new"); })
 				.On("frmMain", f => Steps.Menu(f, "mnuColorRsnRead"))
 				.On("frmRsnComparison", f => { Steps.Get<CheckedListBox>(f, "lstRsnData").SetItemChecked(0, true); Steps.Click(f, "btnExcute"); })
-				.On("frmMain", f => note(f, "read")));
-			Assert.Equal("area range new read", string.Join(" ", drawn.Where(d => d.Value > 0).Select(d => d.Key)));
+				.On("frmMain", f => { note(f, "read"); Steps.Menu(f, "mnuColorTika"); })
+				.On("frmChikaComparison", f =>
+				{
+					CheckedListBox years = Steps.Get<CheckedListBox>(f, "lstNendo");
+					years.SetItemChecked(0, true);
+					years.SelectedIndex = 0;
+					Steps.Click(f, "btnExecute");
+				})
+				.On("frmMain", f =>
+				{
+					// The change rates are drawn by the colouring itself at the marks it keeps.
+					object colouring = typeof(Rsn009::Rsn.CRsnColoring).GetField("m_Single", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+					drawn["rate"] = Steps.Field<CVertices>(colouring, "m_MetaLocs").Count;
+				}));
+			Assert.Equal("area range new read rate", string.Join(" ", drawn.Where(d => d.Value > 0).Select(d => d.Key)));
 			Assert.Single(run.Messages);
 		}
 
