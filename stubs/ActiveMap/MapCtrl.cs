@@ -229,6 +229,11 @@ namespace ActiveMap.Map.MapObject
 		/// <summary>スクロール（ドラッグ）中か</summary>
 		public bool bScroll { get; set; }
 
+		// 印刷中は出力先の枠の大きさ
+		private int m_PrintW, m_PrintH;
+		private int ViewWidth { get { return m_PrintW > 0 ? m_PrintW : Width; } }
+		private int ViewHeight { get { return m_PrintH > 0 ? m_PrintH : Height; } }
+
 		/// <summary>１画素の地図単位（X、Y）</summary>
 		internal void UnitsPerPixel(out double ux, out double uy)
 		{
@@ -250,8 +255,8 @@ namespace ActiveMap.Map.MapObject
 		{
 			double ux, uy;
 			UnitsPerPixel(out ux, out uy);
-			px = (int)Math.Round((mx - m_CenterX) / ux + Width / 2.0);
-			py = (int)Math.Round(Height / 2.0 - (my - m_CenterY) / uy);
+			px = (int)Math.Round((mx - m_CenterX) / ux + ViewWidth / 2.0);
+			py = (int)Math.Round(ViewHeight / 2.0 - (my - m_CenterY) / uy);
 		}
 
 		public CIVertex PixelToMapXY(IVertex v)
@@ -265,8 +270,8 @@ namespace ActiveMap.Map.MapObject
 		{
 			double ux, uy;
 			UnitsPerPixel(out ux, out uy);
-			mx = (int)Math.Round(m_CenterX + (px - Width / 2.0) * ux);
-			my = (int)Math.Round(m_CenterY - (py - Height / 2.0) * uy);
+			mx = (int)Math.Round(m_CenterX + (px - ViewWidth / 2.0) * ux);
+			my = (int)Math.Round(m_CenterY - (py - ViewHeight / 2.0) * uy);
 		}
 
 		/// <summary>画素の長さ → 地図の長さ</summary>
@@ -427,6 +432,8 @@ namespace ActiveMap.Map.MapObject
 				// 出力先の１単位を１画素として、地図範囲が枠に入る縮尺
 				double need = Math.Max(mapRect.Width / ux / Math.Max(1, dest.Width), mapRect.Height / uy / Math.Max(1, dest.Height));
 				m_MapScale = (int)Math.Max(1, Math.Ceiling(m_MapScale * need));
+				m_PrintW = Math.Max(1, dest.Width);
+				m_PrintH = Math.Max(1, dest.Height);
 				g.TranslateTransform(dest.Left, dest.Top);
 				g.SetClip(new Rectangle(0, 0, dest.Width, dest.Height));
 				DrawAll(g, dest.Width, dest.Height, true);
@@ -435,6 +442,7 @@ namespace ActiveMap.Map.MapObject
 			{
 				g.ResetTransform();
 				g.ResetClip();
+				m_PrintW = m_PrintH = 0;
 				m_CenterX = cx; m_CenterY = cy; m_MapScale = scale;
 			}
 		}

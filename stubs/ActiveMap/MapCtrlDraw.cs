@@ -65,32 +65,36 @@ namespace ActiveMap.Map.MapObject
 			foreach (CAMObject sel in m_Selects) DrawSelected(g, sel);
 		}
 
-		/// <summary>図形１つ（グループは要素を順に）</summary>
+		/// <summary>
+		/// 図形１つ（グループは要素を順に）。塗りリストの指定（リンクコードが同じもの、グループなら要素ごと）の
+		/// 色・太さ・表示を、地図が持つ図形の形で描く。指定が形を持っていれば（呼び出し側の複製）その形で描く。
+		/// </summary>
 		private void DrawItem(Graphics g, CAMObject am, LayerSetting ls, CAMObject fill)
 		{
 			CAMObject f;
 			if (m_Fill.TryGetValue(am.LinkCode, out f)) fill = f;
-			CAMObject draw = fill != null && fill.LinkCode == am.LinkCode ? fill : am;
+			CAMObject over = fill != null && fill.LinkCode == am.LinkCode ? fill : null;
+			CAMObject draw = over == null ? am : Merge(am, over);
 			if (ls.DrawAMObject != null)
 			{
 				draw = Copy(draw);
-				draw.FillItem = fill != null;
+				draw.FillItem = over != null;
 				ls.DrawAMObject.DrawObject(draw);
 			}
 			if (!draw.Visible) return;
 			CUGroup grp = draw.ULayerObject as CUGroup;
 			if (grp != null)
 			{
+				CUGroup og = over == null ? null : over.ULayerObject as CUGroup;
 				foreach (CAMObject c in grp.ULayerObjects)
 				{
 					CAMObject cf = null;
-					if (fill != null && fill.ULayerObject is CUGroup)
+					if (og != null)
 					{
-						CAMObjects kids = ((CUGroup)fill.ULayerObject).ULayerObjects;
-						int i = kids.IndexOf(c.LinkCode);
-						if (i > 0) cf = kids[i];
+						int i = og.ULayerObjects.IndexOf(c.LinkCode);
+						if (i > 0) cf = og.ULayerObjects[i];
 					}
-					DrawItem(g, c, ls, cf ?? (fill != null && fill.LinkCode == am.LinkCode ? null : fill));
+					DrawItem(g, c, ls, cf);
 				}
 				return;
 			}
@@ -116,6 +120,36 @@ namespace ActiveMap.Map.MapObject
 					else g.DrawRectangle(pen, p.X - half, p.Y - half, 2 * half, 2 * half);
 				}
 			}
+		}
+
+		/// <summary>地図の図形に塗りの指定を重ねたもの</summary>
+		private static CAMObject Merge(CAMObject stored, CAMObject over)
+		{
+			CAMObject d = over.GetNewObject();
+			CULayerObject ou = over.ULayerObject, su = stored.ULayerObject;
+			if (su != null && (ou == null || ou.GetType() != su.GetType() || !HasShape(ou)))
+			{
+				CULayerObject u = su.GetNewObject();
+				CUText ot = ou as CUText, ut = u as CUText;
+				if (ot != null && ut != null)
+				{
+					ut.ForeColor = ot.ForeColor;
+					if (ot.BackColor.A != 0) ut.BackColor = ot.BackColor;
+				}
+				d.ULayerObject = u;
+				d.Rect = new CIRect(stored.Rect);
+			}
+			return d;
+		}
+
+		/// <summary>図形が形を持っているか（グループは要素を地図の図形から描くので持たないとする）</summary>
+		private static bool HasShape(CULayerObject u)
+		{
+			if (u is CULine) return ((CULine)u).Vertices.Count > 0;
+			if (u is CUPoly) return ((CUPoly)u).Vertices.Count > 0;
+			if (u is CUText) return !string.IsNullOrEmpty(((CUText)u).Text);
+			if (u is IPointFigure) return ((IVertex)u).X != 0 || ((IVertex)u).Y != 0;
+			return u is CURect;
 		}
 
 		private void DrawFigure(Graphics g, CAMObject am, TypeSetting ts, bool common, LayerSetting ls)

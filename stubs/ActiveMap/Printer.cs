@@ -1,6 +1,7 @@
 // Stand-in for the outside GIS engine: map printing through System.Drawing.Printing. Preview()
-// shows a PrintPreviewDialog; Print() prints, and with no printer installed writes each page as
-// a PNG file (AmPrint<n>.png in the temporary folder).
+// shows a PrintPreviewDialog; Print() prints. With no printer installed (Mono's print preview needs
+// one) Preview() shows the page drawn into a window and Print() writes it to AmPrint1.png in the
+// temporary folder.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -50,23 +51,39 @@ namespace ActiveMap.Map.MapObject
 		public bool SizePrintDisplay { get; set; }
 
 		#region プリンタと用紙
-		public string DeviceName { get { return m_Doc.PrinterSettings.PrinterName ?? ""; } }
+		public string DeviceName { get { return Try(delegate { return m_Doc.PrinterSettings.PrinterName; }, null) ?? ""; } }
 		public string PaperName { get { return Paper.PaperName ?? ""; } }
 		public PaperKind KindPaper { get { return Paper.Kind; } }
-		/// <summary>横向きなら真</summary>
+
+		private bool m_Landscape;
+
+		/// <summary>横向きなら真（プリンタが無ければこの部品が覚えている向き）</summary>
 		public bool Orientation
 		{
-			get { return m_Doc.DefaultPageSettings.Landscape; }
-			set { m_Doc.DefaultPageSettings.Landscape = value; }
+			get { return Try(delegate { return m_Doc.DefaultPageSettings.Landscape; }, m_Landscape); }
+			set
+			{
+				m_Landscape = value;
+				Try(delegate { m_Doc.DefaultPageSettings.Landscape = value; return true; }, false);
+			}
 		}
 
+		/// <summary>用紙（プリンタが無ければ A4）</summary>
 		private PaperSize Paper
 		{
 			get
 			{
-				PaperSize p = m_Doc.DefaultPageSettings.PaperSize;
-				return p ?? new PaperSize("A4", 827, 1169);
+				PaperSize a4 = new PaperSize("A4", 827, 1169);
+				a4.RawKind = (int)PaperKind.A4;
+				return Try(delegate { return m_Doc.DefaultPageSettings.PaperSize; }, null) ?? a4;
 			}
+		}
+
+		/// <summary>プリンタが無いと PageSettings・PrinterSettings は例外になるので、そのときは既定値</summary>
+		private static T Try<T>(Func<T> get, T fallback)
+		{
+			try { return get(); }
+			catch (Exception) { return fallback; }
 		}
 
 		/// <summary>用紙の幅（1/10000 インチ、向きを考える）</summary>
@@ -77,8 +94,8 @@ namespace ActiveMap.Map.MapObject
 		public int PrinterWidth { get { return (int)(PaperInchWidth / 10000.0 * DpiX); } }
 		public int PrinterHeight { get { return (int)(PaperInchHeight / 10000.0 * DpiY); } }
 
-		private int DpiX { get { PrinterResolution r = m_Doc.DefaultPageSettings.PrinterResolution; return r != null && r.X > 0 ? r.X : 300; } }
-		private int DpiY { get { PrinterResolution r = m_Doc.DefaultPageSettings.PrinterResolution; return r != null && r.Y > 0 ? r.Y : 300; } }
+		private int DpiX { get { PrinterResolution r = Try(delegate { return m_Doc.DefaultPageSettings.PrinterResolution; }, null); return r != null && r.X > 0 ? r.X : 300; } }
+		private int DpiY { get { PrinterResolution r = Try(delegate { return m_Doc.DefaultPageSettings.PrinterResolution; }, null); return r != null && r.Y > 0 ? r.Y : 300; } }
 
 		public double ScaleX_PixtoMill(int pixels) { return pixels * 25.4 / DpiX; }
 		public double ScaleY_PixtoMill(int pixels) { return pixels * 25.4 / DpiY; }
@@ -106,8 +123,26 @@ namespace ActiveMap.Map.MapObject
 		#endregion
 
 		#region 印刷
+		/// <summary>印刷の見本（プリンタが無ければページの絵を窓に出す）</summary>
 		public void Preview()
 		{
+			if (PrinterSettings.InstalledPrinters.Count == 0)
+			{
+				using (Bitmap page = RenderPage())
+				using (Form f = new Form())
+				{
+					f.Text = DocumentName ?? "";
+					f.ShowInTaskbar = PreviewShowInTaskbar;
+					f.Size = new Size(900, 700);
+					PictureBox pb = new PictureBox();
+					pb.Dock = DockStyle.Fill;
+					pb.SizeMode = PictureBoxSizeMode.Zoom;
+					pb.Image = page;
+					f.Controls.Add(pb);
+					f.ShowDialog();
+				}
+				return;
+			}
 			using (PrintPreviewDialog d = new PrintPreviewDialog())
 			{
 				d.Document = m_Doc;
@@ -138,16 +173,22 @@ namespace ActiveMap.Map.MapObject
 		/// <summary>プリンタが無いとき：ページを PNG に描く</summary>
 		private void PrintToFiles()
 		{
+			using (Bitmap bmp = RenderPage()) bmp.Save(Path.Combine(Path.GetTempPath(), "AmPrint1.png"), ImageFormat.Png);
+		}
+
+		/// <summary>ページを 1/100 インチ単位の絵に描く</summary>
+		private Bitmap RenderPage()
+		{
 			int w = PaperInchWidth / 100, h = PaperInchHeight / 100;
-			using (Bitmap bmp = new Bitmap(w, h))
+			Bitmap bmp = new Bitmap(w, h);
 			using (Graphics g = Graphics.FromImage(bmp))
 			{
 				g.Clear(Color.White);
 				Rectangle bounds = new Rectangle(0, 0, w, h);
-				PrintPageEventArgs e = new PrintPageEventArgs(g, Margins(bounds), bounds, m_Doc.DefaultPageSettings);
+				PrintPageEventArgs e = new PrintPageEventArgs(g, Margins(bounds), bounds, Try(delegate { return m_Doc.DefaultPageSettings; }, null));
 				PrintPage(this, e);
-				bmp.Save(Path.Combine(Path.GetTempPath(), "AmPrint1.png"), ImageFormat.Png);
 			}
+			return bmp;
 		}
 
 		private Rectangle Margins(Rectangle page)
