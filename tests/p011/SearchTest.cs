@@ -57,13 +57,16 @@ namespace Tests.p011
 		{
 			using (ViewEnv env = new ViewEnv())
 			{
-				Dialogs.Sql(Path.Combine(env.Map, "MAPINFOR.MDB"), @"
-CREATE TABLE 大字 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 大字名称 VARCHAR(50),
-	図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT, 読み VARCHAR(50), 経度 VARCHAR(10), 緯度 VARCHAR(9));
-INSERT INTO 大字 VALUES (13, 0, 101, 1, '千代田', 0, 0, 9, 'ちよだ', '1390000000', '355800000');
-CREATE TABLE 字丁目 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER,
-	字丁目名称 VARCHAR(50), 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT, 読み VARCHAR(50), 経度 VARCHAR(10), 緯度 VARCHAR(9));
-INSERT INTO 字丁目 VALUES (13, 0, 101, 1, 1, '一丁目', 0, 0, 9, 'いっちょうめ', '1390140000', '355820000');");
+				// the map's town data: district 1 on sheet 1, its block 1 on sheet 2 (centred on X, Y)
+				Dialogs.Sql(Path.Combine(env.Map, "TOWN.MDB"), @"
+CREATE TABLE 大字 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
+INSERT INTO 大字 VALUES (13, 0, 101, 1, 1, 1, 9);
+CREATE TABLE 字丁目 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
+INSERT INTO 字丁目 VALUES (13, 0, 101, 1, 1, 2, 1, 9);");
+				Dialogs.Sql(Path.Combine(env.Map, "MAPINFOR.MDB"), string.Format(@"
+INSERT INTO 図 VALUES ('1.MAP', '', 1, 9, 1, 20080101, '13101', NULL, NULL, NULL, {0}, {3}, {0}, {1}, {2}, {3}, {2}, {1});
+INSERT INTO 図 VALUES ('2.MAP', '', 2, 9, 1, 20080101, '13101', NULL, NULL, NULL, {4}, {7}, {4}, {5}, {6}, {7}, {6}, {5});",
+					X - 30000, Y - 30000, X - 10000, Y - 10000, X - 1000, Y - 1000, X + 1000, Y + 1000));
 				Assert.Equal(new[] { X, Y }, Search(env, "btnAdr", "frmSearchAdrDetails", f => Click(f, "btnDispMap")));
 			}
 		}
