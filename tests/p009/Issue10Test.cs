@@ -554,6 +554,51 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 		}
 
 		/// <summary>
+		/// 画面内印刷 previews and prints the map in view, and 管内分割印刷 cuts the city into sheets, previews the sheet chosen
+		/// and prints the sheet ticked, after the warnings on the sheet count and the portrait paper (with no printer, the
+		/// preview shows the page and each page printed goes to %TEMP%/AmPrint1.png).
+		/// </summary>
+		[Fact]
+		public void MapIsPrintedWholeAndInSheets()
+		{
+			string png = Path.Combine(Path.GetTempPath(), "AmPrint1.png");
+			bool[] printed = new bool[2];
+			var previews = new System.Collections.Generic.List<bool>();
+			int sheets = 0;
+			File.Delete(png);
+			Action<Form> preview = f => { previews.Add(f.Controls.OfType<PictureBox>().Single().Image != null); f.Close(); };
+			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuPrintDisp"))
+				.On("frmPrint", f =>
+				{
+					Steps.Click(f, "btnPrint");
+					printed[0] = File.Exists(png);
+					File.Delete(png);
+					Steps.Click(f, "btnPreview");
+				})
+				.On("Form", preview)
+				.On("frmPrint", f => f.Close())
+				.On("frmMain", f => Steps.Menu(f, "mnuPrintSep"))
+				.On("frmPrintEx", f => Steps.Click(f, "btnCut"))
+				.Answer(DialogResult.Yes)
+				.On("frmPrintEx", f =>
+				{
+					CheckedListBox list = Steps.Get<CheckedListBox>(f, "CutKuwariListBox");
+					sheets = list.Items.Count;
+					list.SetItemChecked(0, true);
+					Steps.Get<RadioButton>(f, "rdoSelect").Checked = true;
+					Steps.Click(f, "btnPrev");
+				})
+				.Answer(DialogResult.Yes)
+				.On("Form", preview)
+				.On("frmPrintEx", f => Steps.Click(f, "btnPrint"))
+				.Answer(DialogResult.Yes).Answer(DialogResult.Yes)
+				.On("frmPrintEx", f => { printed[1] = File.Exists(png); Steps.Click(f, "btnClose"); }));
+			Assert.Equal(new[] { true, true }, printed);
+			Assert.Equal(new[] { true, true }, previews);
+			Assert.True(sheets > 0);
+		}
+
+		/// <summary>
 		/// 標準宅地メモ価格: a memo price of lot H1 is imported for the edit city (placed on the map at the lot, 選定区分 4
 		/// 所在図), listed, shown on the map, exported to text (with the point's place), and the city's memo prices and
 		/// points deleted.
