@@ -50,26 +50,12 @@ namespace AppCity
 		private DBCommon m_DBCommon;
 		private static Mutex m_mxCommon;
 
-		private System.ComponentModel.Container components = null;
-
 		public Form1()
 		{
 			InitializeComponent();
 			// PassFormはログイン前にこのフォームを作るので、データベースはLoadで読む
 			m_SelectCity = new CSelectCity();
 			m_DBCommon = new DBCommon();
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

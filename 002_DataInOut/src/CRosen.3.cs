@@ -668,7 +668,7 @@ namespace Data_In_Out
             objDb = null;
             #endregion
 
-            // e is created here only when b is set. The later uses of e are also under Messaging != null,
+            // e is created here only when Messaging is set. The later uses of e are also under Messaging != null,
             // so they never see null.
             if (Messaging != null)
             {

@@ -46,7 +46,7 @@ namespace Data_In_Out
 			MessageEventArgs be = null;
 			ProgressEventArgs e = null;
 
-			// b and a are optional callbacks. A null handler suppresses messages or progress
+			// Messaging and Progressing are optional callbacks. A null handler suppresses messages or progress
 			// reports without error.
 			if( Messaging != null ) be = new MessageEventArgs();
 

@@ -20,10 +20,21 @@ namespace Data_In_Out
 		private CDataCommon m_DataCommon;
 		private string m_strTitle;
 		private ArrayList m_al;
+		private string m_strSql;
 
-		public frmRosen()
+		public frmRosen() : this("出力する路線価番号を選択してください。", "路線価番号", "SELECT 路線番号 FROM M_ROSEN ORDER BY 路線番号")
+		{
+		}
+
+		/// <summary>
+		/// 見出し、列名と一覧するSQL（１列目を表示）を指定する
+		/// </summary>
+		protected frmRosen(string strLabel, string strColumn, string strSql)
 		{
 			InitializeComponent();
+			label1.Text = strLabel;
+			RosenNo.Text = strColumn;
+			m_strSql = strSql;
 			m_al = null;
 		}
 
@@ -37,8 +48,6 @@ namespace Data_In_Out
 			this.SuspendLayout();
 			this.label1.Location = new System.Drawing.Point(16, 16);
 			this.label1.Size = new System.Drawing.Size(264, 16);
-			this.label1.Text = "出力する路線価番号を選択してください。";
-			this.RosenNo.Text = "路線価番号";
 			this.RosenNo.Width = 131;
 			this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.RosenNo });
 			this.listView1.Location = new System.Drawing.Point(16, 32);
@@ -66,11 +75,11 @@ namespace Data_In_Out
 		private void frmRosen_Load(object sender, System.EventArgs e)
 		{
 			this.Text = string.Format("データ出力 {0}", Title);
-			DataTable dt = m_DataCommon.GetDataTable("SELECT 路線番号 FROM M_ROSEN ORDER BY 路線番号",
+			DataTable dt = m_DataCommon.GetDataTable(m_strSql,
 				m_DataCommon.GetConnectStr(m_DataCommon.GetAttPath(CityCode)));
 			foreach (DataRow dr in dt.Rows)
 			{
-				listView1.Items.Add(dr["路線番号"].ToString());
+				listView1.Items.Add(dr[0].ToString());
 			}
 		}
 

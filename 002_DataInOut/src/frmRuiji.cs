@@ -1,109 +1,15 @@
-using System;
 using System.Collections;
-using System.Data;
-using System.Windows.Forms;
 
 namespace Data_In_Out
 {
 	/// <summary>
 	/// 出力する状況類似地域を選択するダイアログ（M_RUIJIのJKONOを一覧し、選択をRuijiListで返す）
 	/// </summary>
-	public class frmRuiji : System.Windows.Forms.Form
+	public class frmRuiji : frmRosen
 	{
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.ListView listView1;
-		private System.Windows.Forms.ColumnHeader JkoNo;
-		private System.Windows.Forms.Button cmdOK;
-		private System.Windows.Forms.Button cmdCancel;
-
-		private int m_nCityCode;
-		private CDataCommon m_DataCommon;
-		private string m_strTitle;
-		private ArrayList m_al;
-
-		public frmRuiji()
+		public frmRuiji() : base("出力する状況類似地域番号を選択してください。", "状況類似地域番号", "SELECT JKONO FROM M_RUIJI ORDER BY JKONO")
 		{
-			InitializeComponent();
-			m_al = null;
-		}
-
-		private void InitializeComponent()
-		{
-			this.label1 = new System.Windows.Forms.Label();
-			this.listView1 = new System.Windows.Forms.ListView();
-			this.JkoNo = new System.Windows.Forms.ColumnHeader();
-			this.cmdOK = new System.Windows.Forms.Button();
-			this.cmdCancel = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			this.label1.Location = new System.Drawing.Point(16, 16);
-			this.label1.Size = new System.Drawing.Size(264, 16);
-			this.label1.Text = "出力する状況類似地域番号を選択してください。";
-			this.JkoNo.Text = "状況類似地域番号";
-			this.JkoNo.Width = 131;
-			this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.JkoNo });
-			this.listView1.Location = new System.Drawing.Point(16, 32);
-			this.listView1.Name = "listView1";
-			this.listView1.Size = new System.Drawing.Size(264, 240);
-			this.listView1.View = System.Windows.Forms.View.Details;
-			this.cmdOK.Location = new System.Drawing.Point(112, 288);
-			this.cmdOK.Name = "cmdOK";
-			this.cmdOK.Text = "OK";
-			this.cmdOK.Click += new System.EventHandler(this.cmdOK_Click);
-			this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.cmdCancel.Location = new System.Drawing.Point(192, 288);
-			this.cmdCancel.Text = "ｷｬﾝｾﾙ";
-			this.CancelButton = this.cmdCancel;
-			this.ClientSize = new System.Drawing.Size(292, 319);
-			this.ControlBox = false;
-			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.label1, this.listView1, this.cmdOK, this.cmdCancel });
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Name = "frmRuiji";
-			this.ShowInTaskbar = false;
-			this.Load += new System.EventHandler(this.frmRuiji_Load);
-			this.ResumeLayout(false);
-		}
-
-		private void frmRuiji_Load(object sender, System.EventArgs e)
-		{
-			this.Text = string.Format("データ出力 {0}", Title);
-			DataTable dt = m_DataCommon.GetDataTable("SELECT JKONO FROM M_RUIJI ORDER BY JKONO",
-				m_DataCommon.GetConnectStr(m_DataCommon.GetAttPath(CityCode)));
-			foreach (DataRow dr in dt.Rows)
-			{
-				listView1.Items.Add(dr["JKONO"].ToString());
-			}
-		}
-
-		private void cmdOK_Click(object sender, System.EventArgs e)
-		{
-			m_al = null;
-			if (listView1.SelectedItems.Count > 0)
-			{
-				m_al = new ArrayList(listView1.SelectedItems.Count);
-				foreach (ListViewItem item in listView1.SelectedItems)
-				{
-					m_al.Add(item.Text);
-				}
-			}
-			this.DialogResult = DialogResult.OK;
-			this.Close();
-		}
-
-		public int CityCode
-		{
-			get { return m_nCityCode; }
-			set { m_nCityCode = value; }
-		}
-
-		public CDataCommon DataCommon
-		{
-			set { m_DataCommon = value; }
-		}
-
-		public string Title
-		{
-			get { return m_strTitle; }
-			set { m_strTitle = value; }
 		}
 
 		/// <summary>
@@ -111,7 +17,7 @@ namespace Data_In_Out
 		/// </summary>
 		public ArrayList RuijiList
 		{
-			get { return m_al; }
+			get { return RosenList; }
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Data.OleDb;
 using System.IO;
 using System.Windows.Forms;
 using RosenInstall;
@@ -224,7 +225,12 @@ namespace RosenMapUnInstall
 			Hashtable names = new Hashtable();
 			try
 			{
-				DataTable groups = m_DBCommon.GetDataTable("SELECT Identity FROM AttMdb WHERE Map = '" + Identity.Replace("'", "''") + "'", m_DBCommon.GetRsnKConStr());
+				DataTable groups = new DataTable();
+				using (OleDbDataAdapter da = new OleDbDataAdapter("SELECT Identity FROM AttMdb WHERE Map = ?", m_DBCommon.GetRsnKConStr()))
+				{
+					da.SelectCommand.Parameters.AddWithValue("@Map", Identity);
+					da.Fill(groups);
+				}
 				foreach (DataRow group in groups.Rows)
 				{
 					DataTable view = m_DBCommon.GetDataTable("SELECT CODE,市区町村名 FROM MAP_VIEW" + group[0].ToString().Trim(), m_DBCommon.GetRsnKConStr());

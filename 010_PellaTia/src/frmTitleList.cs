@@ -15,7 +15,6 @@ namespace PellaTia
 		private System.Windows.Forms.ListBox lstTitle;
 		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Button btnCancel;
-		private System.ComponentModel.Container components = null;
 
 		/// <summary>名称一覧の元データが変わったとき</summary>
 		public event EventHandler DataSourceChanged;
@@ -41,15 +40,6 @@ namespace PellaTia
 		public string SelectedTitle
 		{
 			get { return lstTitle.SelectedIndex < 0 ? null : lstTitle.SelectedItem.ToString(); }
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing && components != null )
-			{
-				components.Dispose();
-			}
-			base.Dispose( disposing );
 		}
 
 		private void InitializeComponent()

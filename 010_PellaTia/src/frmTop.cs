@@ -18,21 +18,11 @@ namespace PellaTia
 		private System.Windows.Forms.Button btnAsc;
 		private System.Windows.Forms.Button btnSubmit;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 
 		public frmTop()
 		{
 			InitializeComponent();
 			m_DBCommon = new DBCommon();
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing && components != null )
-			{
-				components.Dispose();
-			}
-			base.Dispose( disposing );
 		}
 
 		private void InitializeComponent()

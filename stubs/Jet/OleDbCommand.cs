@@ -44,7 +44,6 @@ namespace System.Data.OleDb
 
 		public override void Cancel() { }
 		public override void Prepare() { }
-		public void ResetCommandTimeout() { CommandTimeout = 30; }
 
 		public new OleDbParameter CreateParameter() { return new OleDbParameter(); }
 		protected override DbParameter CreateDbParameter() { return CreateParameter(); }
@@ -238,9 +237,7 @@ namespace System.Data.OleDb
 		public OleDbParameter Add(OleDbParameter value) { items.Add(value); return value; }
 		public override int Add(object value) { items.Add((OleDbParameter)value); return items.Count - 1; }
 		public OleDbParameter Add(string name, OleDbType type) { return Add(new OleDbParameter(name, type)); }
-		public OleDbParameter Add(string name, OleDbType type, int size) { return Add(new OleDbParameter(name, type, size)); }
 		public OleDbParameter Add(string name, OleDbType type, int size, string sourceColumn) { return Add(new OleDbParameter(name, type, size, sourceColumn)); }
-		public OleDbParameter Add(string name, object value) { return Add(new OleDbParameter(name, value)); }
 		public OleDbParameter AddWithValue(string name, object value) { return Add(new OleDbParameter(name, value)); }
 		public void AddRange(OleDbParameter[] values) { items.AddRange(values); }
 		public override void AddRange(Array values) { foreach (object v in values) Add(v); }

@@ -8,7 +8,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-	public sealed class OleDbConnection : DbConnection, ICloneable
+	public sealed class OleDbConnection : DbConnection
 	{
 		string connectionString = "";
 		string dataSource = "";
@@ -44,7 +44,6 @@ namespace System.Data.OleDb
 		public override string DataSource { get { return dataSource; } }
 		public override string Database { get { return ""; } }
 		public override string ServerVersion { get { return "04.00.0000"; } }
-		public string Provider { get { return "Microsoft.Jet.OLEDB.4.0"; } }
 		public override ConnectionState State { get { return inner == null ? ConnectionState.Closed : ConnectionState.Open; } }
 
 		internal SqliteConnection Inner
@@ -129,11 +128,6 @@ namespace System.Data.OleDb
 		protected override DbCommand CreateDbCommand()
 		{
 			return CreateCommand();
-		}
-
-		public object Clone()
-		{
-			return new OleDbConnection(connectionString);
 		}
 
 		internal void Exec(string sql)

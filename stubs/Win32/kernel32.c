@@ -1,5 +1,5 @@
 /* Stand-in for kernel32.dll's INI file calls (stubs/Win32), built into bin/libkernel32.so:
- * GetPrivateProfileString and WritePrivateProfileString, under the plain and the A names Mono probes.
+ * GetPrivateProfileString and WritePrivateProfileString, under the plain names Mono probes first.
  * Strings are UTF-8. An INI name without a folder is looked up in the folder $WINDIR names (the Windows
  * folder on Windows); names are matched without regard to case, as on Windows. */
 #include <ctype.h>
@@ -124,7 +124,7 @@ static unsigned int copy_out(const char *v, char *ret, unsigned int size)
 	return (unsigned int)len;
 }
 
-unsigned int GetPrivateProfileStringA(const char *app, const char *key, const char *def, char *ret,
+unsigned int GetPrivateProfileString(const char *app, const char *key, const char *def, char *ret,
 	unsigned int size, const char *file)
 {
 	char path[4096], buf[MAXLINE], *lines[MAXLINES], *v;
@@ -156,7 +156,7 @@ unsigned int GetPrivateProfileStringA(const char *app, const char *key, const ch
 	return copy_out(trim(dflt), ret, size);
 }
 
-int WritePrivateProfileStringA(const char *app, const char *key, const char *val, const char *file)
+int WritePrivateProfileString(const char *app, const char *key, const char *val, const char *file)
 {
 	char path[4096], buf[MAXLINE], *lines[MAXLINES];
 	int n, i, in = 0, sec = -1, last = -1, done = 0;
@@ -206,15 +206,4 @@ int WritePrivateProfileStringA(const char *app, const char *key, const char *val
 	for (i = 0; i < n; i++)
 		free(lines[i]);
 	return 1;
-}
-
-unsigned int GetPrivateProfileString(const char *app, const char *key, const char *def, char *ret,
-	unsigned int size, const char *file)
-{
-	return GetPrivateProfileStringA(app, key, def, ret, size, file);
-}
-
-int WritePrivateProfileString(const char *app, const char *key, const char *val, const char *file)
-{
-	return WritePrivateProfileStringA(app, key, val, file);
 }

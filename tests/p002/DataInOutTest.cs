@@ -1,14 +1,13 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Data_In_Out;
 using dBaseCtrl;
 using MapShape;
+using Tests.p010;
 using Xunit;
 
 namespace Tests.p002
@@ -46,7 +45,7 @@ namespace Tests.p002
 			layerDb = Path.Combine(pref, "13ULayer.mdb");
 			attDb = Path.Combine(pref, "13101.mdb");
 			File.Delete(rsnk);
-			Sql(rsnk, @"CREATE TABLE S_PassWord(PassWord VARCHAR(50)); INSERT INTO S_PassWord VALUES('pw');
+			Dialogs.Sql(rsnk, @"CREATE TABLE S_PassWord(PassWord VARCHAR(50)); INSERT INTO S_PassWord VALUES('pw');
 CREATE TABLE AttMdb(Title VARCHAR(50), RootPath VARCHAR(254), Identity VARCHAR(4), Date VARCHAR(8), BaseIdentity CHAR(255), DBVer CHAR(255), Map CHAR(4));
 INSERT INTO AttMdb VALUES('テスト', '" + root + @"', '2005', '20050101', '2005', '', '');
 CREATE TABLE MAP_VIEW2005(CODE VARCHAR(5), 都道府県コード VARCHAR(2), 都道府県名 VARCHAR(8), 市区町村コード VARCHAR(3), 市区町村名 VARCHAR(24),
@@ -67,8 +66,8 @@ CREATE TABLE TEXT{0}({1}, FORECOLOR INTEGER, BACKCOLOR INTEGER, {4}, NSIZE SMALL
 CREATE TABLE SYMBOL{0}({1}, NSYMBOL SMALLINT, NORIENTATION SMALLINT, NSIZE SMALLINT, NPENWIDTH SMALLINT, PENCOLOR INTEGER, {4}, {2}, AVALUE VARCHAR(255), NAME VARCHAR(255));
 CREATE TABLE GROUP{0}(LINKCODE INTEGER, PARENTCODE INTEGER, RCLEFT INTEGER, RCTOP INTEGER, RCRIGHT INTEGER, RCBOTTOM INTEGER, FLGDRAW INTEGER, NAME VARCHAR(255));
 CREATE TABLE GROUP{0}_EL(LINKCODE INTEGER, TYPE BYTE, CODE INTEGER, CELLSIZE BYTE, CELLNO INTEGER, FLGDRAW INTEGER);", n, rc, tail, pts, pt4);
-			Sql(layerDb, layers + "CREATE TABLE LINE10_DLC(LINKCODE INTEGER); CREATE TABLE POLY10_DLC(LINKCODE INTEGER); CREATE TABLE TEXT10_DLC(LINKCODE INTEGER);");
-			Sql(attDb, @"CREATE TABLE M_ROSEN(EL VARCHAR(31), ZNAME VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, 路線番号 VARCHAR(25), 主要街路FLG VARCHAR(1),
+			Dialogs.Sql(layerDb, layers + "CREATE TABLE LINE10_DLC(LINKCODE INTEGER); CREATE TABLE POLY10_DLC(LINKCODE INTEGER); CREATE TABLE TEXT10_DLC(LINKCODE INTEGER);");
+			Dialogs.Sql(attDb, @"CREATE TABLE M_ROSEN(EL VARCHAR(31), ZNAME VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, 路線番号 VARCHAR(25), 主要街路FLG VARCHAR(1),
  路線価格 INTEGER, 用途区分 VARCHAR(3), 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(5), 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5), 状況類似番号 VARCHAR(25),
  総括格差率 DOUBLE, 新路線価 DOUBLE, 総合調整格差率 DOUBLE, 時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER, LINKCODE INTEGER, CODE VARCHAR(5));
 CREATE TABLE M_HYOJN(EL VARCHAR(31), ZNAME VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, 標準宅地番号 VARCHAR(25), 基準宅地FLG VARCHAR(1) DEFAULT '0', 住所 VARCHAR(254),
@@ -93,20 +92,6 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 		T Get<T>(string name) where T : Control
 		{
 			return (T)host.Controls.Find(name, true)[0];
-		}
-
-		static string Sql(string db, string sql)
-		{
-			ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + db + "\"") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-			psi.StandardOutputEncoding = System.Text.Encoding.UTF8;
-			using (Process p = Process.Start(psi))
-			{
-				using (StreamWriter w = new StreamWriter(p.StandardInput.BaseStream, new System.Text.UTF8Encoding(false)))
-					w.Write(sql);
-				string o = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return o.Trim();
-			}
 		}
 
 		/// <summary>Writes name.SHP/.SHX (type 1 points, 3 lines, 5 polygons; each figure a list of parts of
@@ -174,63 +159,6 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 			Assert.InRange(p.Y, y - 0.5, y + 0.5);
 		}
 
-
-		/// <summary>Clicks a button of the main window and answers the modal windows it opens, in turn: each step
-		/// acts on the top window when it is of the given type (MessageBoxForm for a message box, DialogForm for a
-		/// folder dialog). A window left waiting 10 s is cancelled, so a failing run ends.</summary>
-		void Drive(string button, params KeyValuePair<string, Action<Form>>[] steps)
-		{
-			Queue<KeyValuePair<string, Action<Form>>> q = new Queue<KeyValuePair<string, Action<Form>>>(steps);
-			Form busy = null;
-			Exception error = null;
-			int idle = 0;
-			Timer t = new Timer { Interval = 50 };
-			t.Tick += delegate
-			{
-				Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-				if (top == null || top == host || top == busy) return;
-				if (q.Count > 0 && q.Peek().Key == top.GetType().Name)
-				{
-					Action<Form> act = q.Dequeue().Value;
-					busy = top;
-					idle = 0;
-					top.BeginInvoke((Action)(() =>
-					{
-						try { act(top); }
-						catch (Exception e) { error = e; top.DialogResult = DialogResult.Cancel; }
-						busy = null;
-					}));
-				}
-				else if (++idle > 200) top.DialogResult = DialogResult.Cancel;
-			};
-			t.Start();
-			Get<Button>(button).PerformClick();
-			t.Stop();
-			if (error != null) throw error;
-			Assert.Empty(q);
-		}
-
-		static KeyValuePair<string, Action<Form>> On(string form, Action<Form> act)
-		{
-			return new KeyValuePair<string, Action<Form>>(form, act);
-		}
-
-		static T Find<T>(Form f, string name) where T : Control
-		{
-			return (T)f.Controls.Find(name, true)[0];
-		}
-
-		/// <summary>Answers a folder dialog with OK and the given folder.</summary>
-		static KeyValuePair<string, Action<Form>> Folder(string path)
-		{
-			return On("DialogForm", f =>
-			{
-				object dialog = f.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
-				typeof(FolderBrowserDialog).GetField("selectedPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(dialog, path);
-				f.DialogResult = DialogResult.OK;
-			});
-		}
-
 		static double[][] Line(double x, double y)
 		{
 			return new[] { new[] { x, y, x, y + 100.0, x + 50.0, y + 150.0 } };
@@ -282,7 +210,7 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 				Row(Rosen, "ROSEN_N", "R001", "ZNAME", "250C", "ANG", "0", "POINT", "5"));
 
 			Import(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
-			Assert.Equal("R001|250|J01", Sql(attDb, "SELECT 路線番号, 路線価格, 状況類似番号 FROM M_ROSEN;"));
+			Assert.Equal("R001|250|J01", Dialogs.Sql(attDb, "SELECT 路線番号, 路線価格, 状況類似番号 FROM M_ROSEN;"));
 			Export(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
 
 			ShapePolyLine line = (ShapePolyLine)Assert.Single(Figures(outDir, "ROSN_LIN"));
@@ -303,7 +231,7 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 				Row(Hyojun, "HYOTK_N", "H01", "ZNAME", "H01", "ANG", "0", "POINT", "5"));
 
 			Import(InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot);
-			Assert.Equal("H01|300|J01", Sql(attDb, "SELECT 標準宅地番号, 価格, 状況類似番号 FROM M_HYOJN;"));
+			Assert.Equal("H01|300|J01", Dialogs.Sql(attDb, "SELECT 標準宅地番号, 価格, 状況類似番号 FROM M_HYOJN;"));
 			Export(InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot);
 
 			SamePoint(-35480.0, -8920.0, ((ShapePoint)Assert.Single(Figures(outDir, "HYOJ_SYM"))).Point);
@@ -319,7 +247,7 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 			Shape(inDir, "JYOU_ANN", 1, new[] { new[] { new[] { -35470.0, -8920.0 } } }, Ruiji, Row(Ruiji, "JKONO", "J01", "ZNAME", "J01", "ANG", "0", "POINT", "5"));
 
 			Import(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot);
-			Assert.Equal("J01|2|R001", Sql(attDb, "SELECT JKONO, 用途地域, 主要街路路線番号 FROM M_RUIJI;"));
+			Assert.Equal("J01|2|R001", Dialogs.Sql(attDb, "SELECT JKONO, 用途地域, 主要街路路線番号 FROM M_RUIJI;"));
 			Export(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot);
 
 			ShapePolygon poly = (ShapePolygon)Assert.Single(Figures(outDir, "JYOU_LIN"));
@@ -366,8 +294,8 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 			Routes("R001", "J01");
 
 			host.DoImport(new CImport { FolderName = inDir, ImportRuiji = InOutEnum.ioSelect, BeforeDelete = true });
-			Assert.Equal("R001", Sql(attDb, "SELECT 路線番号 FROM M_ROSEN;"));
-			Assert.Equal("H01", Sql(attDb, "SELECT 標準宅地番号 FROM M_HYOJN;"));
+			Assert.Equal("R001", Dialogs.Sql(attDb, "SELECT 路線番号 FROM M_ROSEN;"));
+			Assert.Equal("H01", Dialogs.Sql(attDb, "SELECT 標準宅地番号 FROM M_HYOJN;"));
 			host.DoExport(new CExport { FolderName = outDir, ExportRuiji = InOutEnum.ioSelect, RuijiList = new ArrayList { "J01" } });
 
 			Assert.Equal(new[] { "R001" }, Names(outDir, "ROSN_LIN", "ROSEN_N"));
@@ -388,22 +316,25 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 			Directory.CreateDirectory(folder);
 			File.WriteAllText(Path.Combine(folder, "ROSN_LIN.SHP"), "");
 			int listed = 0;
-			string asked = null;
 
-			Drive("btnExport",
-				On("frmDataOut", f => { Find<CheckBox>(f, "chkRosenkaButton").Checked = true; Find<Button>(f, "cmdOK").PerformClick(); }),
-				On("frmRosen", f =>
+			using (Dialogs d = new Dialogs()
+				.On("frmDataOut", f => { Dialogs.Get<CheckBox>(f, "chkRosenkaButton").Checked = true; Dialogs.Click(f, "cmdOK"); })
+				.On("frmRosen", f =>
 				{
-					ListView lv = Find<ListView>(f, "listView1");
+					ListView lv = Dialogs.Get<ListView>(f, "listView1");
 					listed = lv.Items.Count;
 					lv.Items.Cast<ListViewItem>().Single(i => i.Text == "R002").Selected = true;
-					Find<Button>(f, "cmdOK").PerformClick();
-				}),
-				Folder(root),
-				On("MessageBoxForm", f => { asked = f.Text; f.DialogResult = DialogResult.Yes; }));
+					Dialogs.Click(f, "cmdOK");
+				})
+				.Folder(root)
+				.Answer(DialogResult.Yes))
+			{
+				Get<Button>("btnExport").PerformClick();
+				Assert.True(d.Done, string.Join("\n", d.Failures));
+				Assert.Single(d.Messages);
+			}
 
 			Assert.Equal(2, listed);
-			Assert.NotNull(asked);
 			Assert.Equal(new[] { "R002" }, Names(folder, "ROSN_LIN", "ROSEN_N"));
 			Assert.Single(Figures(folder, "ROSN_LIN"));
 		}
@@ -413,7 +344,7 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 		{
 			Routes("R001", "J01");
 			Import(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
-			Sql(attDb, "DELETE FROM M_ROSEN;");
+			Dialogs.Sql(attDb, "DELETE FROM M_ROSEN;");
 			Export(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
 
 			Assert.Empty(Figures(outDir, "ROSN_LIN"));

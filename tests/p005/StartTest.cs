@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Tests.p010;
 using Xunit;
 
 namespace Tests.p005
@@ -11,20 +12,6 @@ namespace Tests.p005
 	/// </summary>
 	public class StartTest
 	{
-		static string Sqlite(string db, string sql)
-		{
-			ProcessStartInfo si = new ProcessStartInfo("sqlite3", "\"" + db + "\"")
-			{ UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
-			using (Process p = Process.Start(si))
-			{
-				p.StandardInput.Write(sql);
-				p.StandardInput.Close();
-				string o = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return o.Trim();
-			}
-		}
-
 		[Fact]
 		public void CopiesTheCityExtentsIntoTheListedMapViews()
 		{
@@ -38,8 +25,8 @@ namespace Tests.p005
 			File.Copy(Path.Combine(bin, "..", "CITYRECT.mdb"), Path.Combine(app, "CITYRECT.mdb"));
 			File.Copy(Path.Combine(bin, "..", "RsnK.MDB"), Path.Combine(data, "RsnK.MDB"));
 			File.WriteAllText(Path.Combine(dir, "ROSEN.INI"), "[SET]\r\nPath=" + data + "\r\n");
-			Sqlite(Path.Combine(app, "CITYRECT.mdb"), "INSERT INTO 市区町村範囲 VALUES (13101,100,900,500,200), (13102,1000,1900,1500,1200);");
-			Sqlite(Path.Combine(data, "RsnK.MDB"),
+			Dialogs.Sql(Path.Combine(app, "CITYRECT.mdb"), "INSERT INTO 市区町村範囲 VALUES (13101,100,900,500,200), (13102,1000,1900,1500,1200);");
+			Dialogs.Sql(Path.Combine(data, "RsnK.MDB"),
 				"INSERT INTO AttMdb VALUES ('a','/a','2005','20050401','2005','1','2003'), ('b','/b','2004','20040401','2004','1','2003'),"
 				+ " ('c','/c','2602','20060401','2602','1','2003');"
 				+ "CREATE TABLE MAP_VIEW2005 (CODE VARCHAR(5), 登録範囲LEFT INTEGER, 登録範囲TOP INTEGER, 登録範囲RIGHT INTEGER, 登録範囲BOTTOM INTEGER);"
@@ -52,8 +39,8 @@ namespace Tests.p005
 				Assert.True(p.WaitForExit(60000));
 
 			// 2005 and 2602 are listed base identities; 2004 is not, and 2602 has no MAP_VIEW table
-			Assert.Equal("13101|100|900|500|200\n13103|1|2|3|4", Sqlite(Path.Combine(data, "RsnK.MDB"), "SELECT * FROM MAP_VIEW2005;"));
-			Assert.Equal("13101|0|0|0|0\n13103|1|2|3|4", Sqlite(Path.Combine(data, "RsnK.MDB"), "SELECT * FROM MAP_VIEW2004;"));
+			Assert.Equal("13101|100|900|500|200\n13103|1|2|3|4", Dialogs.Sql(Path.Combine(data, "RsnK.MDB"), "SELECT * FROM MAP_VIEW2005;"));
+			Assert.Equal("13101|0|0|0|0\n13103|1|2|3|4", Dialogs.Sql(Path.Combine(data, "RsnK.MDB"), "SELECT * FROM MAP_VIEW2004;"));
 			Assert.Equal(new[] { "2005_13101", "2602_00000" }, File.ReadAllLines(Path.Combine(data, "Checked.txt")));
 			Directory.Delete(dir, true);
 		}

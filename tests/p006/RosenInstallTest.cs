@@ -31,7 +31,7 @@ namespace Tests.p006
 			foreach (string f in Copied)
 				File.Copy(Path.Combine(bin, f), Path.Combine(app, f), true);
 			using (Process p = Process.Start("sh", "\"" + Path.Combine(bin, "..", "tests", "p006", "makecd.sh") + "\" \"" + bin + "\" \"" + cd + "\""))
-				p.WaitForExit();
+				Assert.True(p.WaitForExit(60000));
 			File.WriteAllText(Path.Combine(dir, "ROSEN.INI"), "[SET]\r\nPath=" + app + "\r\n[SETUP]\r\nPath=" + cd + "\r\n");
 			Environment.SetEnvironmentVariable("WINDIR", dir);
 		}
@@ -77,7 +77,7 @@ namespace Tests.p006
 			string rsnk = Path.Combine(app, "RsnK.MDB");
 			Assert.Equal("テスト年度|" + data + "|2601", Dialogs.Sql(rsnk, "SELECT Title, RootPath, Map FROM AttMdb;"));
 			Assert.Equal("2601|TestMap|" + map, Dialogs.Sql(rsnk, "SELECT * FROM MAP_PATH;"));
-			Assert.Equal("13101|千代田区|1000|1000|2000|2000\n13102|中央区|2000|1000|3000|2000",
+			Assert.Equal("13101|千代田区|100|100|200|200\n13102|中央区|200|100|300|200",
 				Dialogs.Sql(rsnk, "SELECT CODE, 市区町村名, 登録範囲LEFT, 登録範囲TOP, 登録範囲RIGHT, 登録範囲BOTTOM FROM MAP_VIEW2601 ORDER BY CODE;"));
 			Assert.Contains("Path=" + map, File.ReadAllText(Path.Combine(dir, "ROSENMAP.INI")));
 

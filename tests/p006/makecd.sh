@@ -9,7 +9,8 @@ printf '[MAP]\r\nIdentity=2601\r\nTitle=TestMap\r\n[DATA]\r\nIdentity=2601\r\n' 
 printf '2601,テスト年度\r\n13,13101,東京都,千代田区,13101,千代田区,9,1,1,1\r\n13,13102,東京都,中央区,13102,中央区,9,1,1,1\r\n' \
 	| iconv -f UTF-8 -t SHIFT_JIS > "$CD/SETUP.DAT"
 sqlite3 "$CD/CITYRECT.MDB" < "$BIN/../data/CITYRECT.mdb.sql"
-sqlite3 "$CD/CITYRECT.MDB" "INSERT INTO 市区町村範囲 VALUES (13101,1000,1000,2000,2000),(13102,2000,1000,3000,2000);"
+# city extents (CITYRECT, MAPINFOR 市区町村範囲) are in tenths of map units, as MAP_VIEW, where the installer copies them
+sqlite3 "$CD/CITYRECT.MDB" "INSERT INTO 市区町村範囲 VALUES (13101,100,100,200,200),(13102,200,100,300,200);"
 sqlite3 "$CD/MapSize.mdb" "CREATE TABLE TOWNⅡ (Identity VARCHAR(4), 市区町村コード VARCHAR(5), DSPサイズ INTEGER, サイズ INTEGER);
 	INSERT INTO TOWNⅡ VALUES ('2601','13101',10,20),('2601','13102',10,30);"
 for C in 13101 13102; do
@@ -20,7 +21,7 @@ for C in 13101 13102; do
 	sqlite3 "$CD/$C/MAPINFOR.MDB" "
 	INSERT INTO 接続情報 VALUES (1,'TOWN','Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\MAP\\TOWN.MDB;Mode=Read');
 	INSERT INTO 図 VALUES ('$C.MAP','C:\\MAP\\TOPOGRA',$N,9,15,20240401,'$C',NULL,NULL,NULL,$X,1000,$X,2000,$((X+1000)),1000,$((X+1000)),2000);
-	INSERT INTO 市区町村範囲 VALUES ($C,$X,1000,$((X+1000)),2000);
+	INSERT INTO 市区町村範囲 VALUES ($C,$((X/10)),100,$((X/10+100)),200);
 	INSERT INTO 地図種類 VALUES (15,'広域地図','20240401','C:\\MAP\\TOPOGRA',1,1,0,0,0,0,1,0.05,10,1,$X,1000,$((X+1000)),2000);
 	INSERT INTO 地図レイヤ VALUES (15,1,1,0,0);"
 	sqlite3 "$CD/$C/TOWN.MDB" "
