@@ -518,8 +518,9 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 		/// <summary>
 		/// 新路線価反映 puts the real route's 新路線価 (105000) into 路線価格. Then, in a simulation, 新路線価計算 of area J1 (a
 		/// click on it) and of the city:
-		/// route 101-3 of J1 (direct factor 南, +5 against the main street's 北 in the table 001直接格差率) gets 100000 × 105 %
-		/// as 新路線価 and 105 as 総括格差率 in the trial data; 新路線価を表示 switches the labels to the new prices and 元の路線価を表示
+		/// route 101-3 of J1 (direct factor 南, +5 against the main street's 北 in the table 001直接格差率) gets the main street's
+		/// price as now reflected, 105000 × 105 % = 110250, cut to 100 円 (S_路線価格端数処理), as 新路線価 and 105 as 総括格差率 in
+		/// the trial data; 新路線価を表示 switches the labels to the new prices and 元の路線価を表示
 		/// back; 現路線価と新路線価の色塗り colours the routes on the screen.
 		/// </summary>
 		[Fact]
@@ -559,8 +560,8 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 					Steps.Menu(f, "mnuSimuEnd");
 				}).Answer(DialogResult.No));
 			Assert.Equal("105000", applied);
-			Assert.Equal("105000.0", byArea);
-			Assert.Equal("105000.0|105.0", RsnEnv.Sql(simdb, "SELECT 新路線価, 総括格差率 FROM M_ROSEN WHERE EL = '14-G00000003';"));
+			Assert.Equal("110200.0", byArea);
+			Assert.Equal("110200.0|105.0", RsnEnv.Sql(simdb, "SELECT 新路線価, 総括格差率 FROM M_ROSEN WHERE EL = '14-G00000003';"));
 			Assert.True(newShown);
 			Assert.True(compared > 0);
 		}
