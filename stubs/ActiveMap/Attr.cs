@@ -17,7 +17,7 @@ namespace ActiveMap.Map.MapObject
 		public int Count { get { return m_Items.Count; } }
 		public ICollection Values { get { return m_Items.Values; } }
 		public void Clear() { m_Items.Clear(); }
-		public void Remove(int key) { m_Items.Remove(key); }
+		internal void Remove(int key) { m_Items.Remove(key); }
 		public IEnumerator GetEnumerator() { return m_Items.Values.GetEnumerator(); }
 	}
 
@@ -82,21 +82,19 @@ namespace ActiveMap.Map.MapObject
 
 	public class CTextAttrInfos : CKeyedTable
 	{
-		public CTextAttrInfo this[int layerNo] { get { return (CTextAttrInfo)GetItem(layerNo); } }
-		public void Add(CTextAttrInfo info) { SetItem(info.LayerNo, info); }
+		internal void Add(CTextAttrInfo info) { SetItem(info.LayerNo, info); }
 	}
 
 	public class CSymbAttrInfos : CKeyedTable
 	{
-		public CSymbAttrInfo this[int layerNo] { get { return (CSymbAttrInfo)GetItem(layerNo); } }
-		public void Add(CSymbAttrInfo info) { SetItem(info.LayerNo, info); }
+		internal void Add(CSymbAttrInfo info) { SetItem(info.LayerNo, info); }
 	}
 
 	/// <summary>背景地図１種類の描画属性（テンプレート）</summary>
 	public class CMapAttrInfo
 	{
 		public CMapAttrInfo(MapNoMode mapNo) { MapNo = mapNo; }
-		public MapNoMode MapNo { get; }
+		internal MapNoMode MapNo { get; }
 		public CLineAttrInfos LineAttrInfos { get; private set; } = new CLineAttrInfos();
 		public CPolyAttrInfos PolyAttrInfos { get; private set; } = new CPolyAttrInfos();
 		public CTextAttrInfos TextAttrInfos { get; private set; } = new CTextAttrInfos();

@@ -436,8 +436,6 @@ namespace ActiveMap.Map.MapObject
 		internal int Minute;
 		internal double Second;
 
-		internal double ToDegree() { return Degree + Minute / 60.0 + Second / 3600.0; }
-
 		internal static CEN FromDegree(double deg)
 		{
 			CEN c = new CEN();

@@ -147,7 +147,6 @@ namespace ActiveMap.Map.MapObject
 		public CIRect rtMap { get; internal set; }
 		/// <summary>印刷した地図の範囲（地図座標）</summary>
 		public CIRect rtMapPos { get; internal set; }
-		public SelectModeEnum SelectMode { get; internal set; }
 	}
 	public delegate void PrintMapEventHandler(object sender, PrintMapEventArgs e);
 }

@@ -17,7 +17,6 @@ namespace ActiveMap.Map.MapObject
 		private bool m_Visible = true;
 		private CVertices m_Vertices = new CVertices();
 		private int m_X, m_Y;
-		private string m_Text = "";
 		internal bool m_BorderColorSet, m_FillColorSet, m_BorderWidthSet, m_FillStyleSet, m_BorderStyleSet;
 		private Color m_BorderColor = Color.Black;
 		private Color m_FillColor = Color.Empty;
@@ -36,7 +35,7 @@ namespace ActiveMap.Map.MapObject
 		public bool Visible { get { return m_Visible; } set { m_Visible = value; } }
 
 		/// <summary>親図形（グループの要素のとき）</summary>
-		public CAMObject Parent { get; set; }
+		internal CAMObject Parent { get; set; }
 		/// <summary>点・矩形検索でこの図形自身が当たったか</summary>
 		public bool SearchResult { get; set; }
 		/// <summary>塗りリストに入っている図形か</summary>
@@ -67,12 +66,6 @@ namespace ActiveMap.Map.MapObject
 		{
 			get { IVertex p = m_ULayerObject as IPointFigure; return p != null ? p.Y : m_Y; }
 			set { IVertex p = m_ULayerObject as IPointFigure; if (p != null) p.Y = value; else m_Y = value; }
-		}
-
-		public string Text
-		{
-			get { CUText t = m_ULayerObject as CUText; return t != null ? t.Text : m_Text; }
-			set { CUText t = m_ULayerObject as CUText; if (t != null) t.Text = value; else m_Text = value; }
 		}
 
 		// 塗り（色分け）で使う表示属性。設定されたものだけが図形自身の属性に優先する。

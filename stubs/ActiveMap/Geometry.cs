@@ -265,8 +265,6 @@ namespace ActiveMap.Map.MapObject
 	/// <summary>short のリスト</summary>
 	public class CMapShortList : CollectionBase
 	{
-		public short this[int index] { get { return (short)List[index]; } set { List[index] = value; } }
 		public int Add(short value) { return List.Add(value); }
-		public bool Exist(short value) { return List.Contains(value); }
 	}
 }

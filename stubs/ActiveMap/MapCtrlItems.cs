@@ -191,7 +191,7 @@ namespace ActiveMap.Map.MapObject
 			InvalidateCtrl();
 		}
 
-		/// <summary>図形をまとめて加える（DB には書かない）</summary>
+		/// <summary>図形をまとめて加える（DB へは ToULayDatabase に従う）</summary>
 		public void AddItem(CAMObjects ams)
 		{
 			foreach (CAMObject am in ams) AddItem(am, ToULayDatabase);

@@ -538,18 +538,8 @@ namespace ActiveMap.Map.MapObject
 			if (uo is CULine) return CCalcUtil.Bounds(((CULine)uo).Vertices);
 			if (uo is CUPoly) return CCalcUtil.Bounds(((CUPoly)uo).Vertices);
 			if (uo is CUText) return CCalcUtil.Bounds(TextGeom.Corners((CUText)uo));
-			if (uo is CUSymb)
-			{
-				CUSymb s = (CUSymb)uo;
-				int h = Math.Max(1, s.Size / 2);
-				return new CIRect(s.X - h, s.Y + h, s.X + h, s.Y - h);
-			}
-			if (uo is CUPlot)
-			{
-				CUPlot p = (CUPlot)uo;
-				int h = Math.Max(1, p.Size / 2);
-				return new CIRect(p.X - h, p.Y + h, p.X + h, p.Y - h);
-			}
+			if (uo is CUSymb) return Square((CUSymb)uo, ((CUSymb)uo).Size);
+			if (uo is CUPlot) return Square((CUPlot)uo, ((CUPlot)uo).Size);
 			if (uo is CUGroup)
 			{
 				CIRect r = new CIRect();
@@ -561,6 +551,13 @@ namespace ActiveMap.Map.MapObject
 				return r;
 			}
 			return new CIRect(am.Rect);
+		}
+
+		/// <summary>点を中心にした一辺 size の矩形</summary>
+		private static CIRect Square(IVertex c, int size)
+		{
+			int h = Math.Max(1, size / 2);
+			return new CIRect(c.X - h, c.Y + h, c.X + h, c.Y - h);
 		}
 		#endregion
 
