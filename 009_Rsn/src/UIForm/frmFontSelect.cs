@@ -18,7 +18,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.ComboBox cboStyle;
 		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CRsnCommon m_RsnCommon;
 		private DataTable m_Styles;
 
@@ -68,18 +67,6 @@ namespace Rsn.UIForm
 			get { return int.Parse(m_Styles.Rows[cboStyle.SelectedIndex]["UserLTP"].ToString()); }
 		}
 
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
 
 		#region Windows フォーム デザイナで生成されたコード
 		private void InitializeComponent()

@@ -16,7 +16,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.Button btnIgnore;
 		private System.Windows.Forms.Button btnNo;
 		private System.Windows.Forms.Button btnCancel;
-		private System.ComponentModel.Container components = null;
 
 		public frmMessageBox(string target, int mode)
 		{
@@ -29,18 +28,6 @@ namespace Rsn.UIForm
 			{
 				lblMessage.Text = target + " として登録されています。\n上書きしますか？";
 			}
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

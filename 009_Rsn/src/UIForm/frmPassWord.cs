@@ -15,7 +15,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.TextBox txtPassWord;
 		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Button btnCancel;
-		private System.ComponentModel.Container components = null;
 
 		private frmStart m_frmStart;		// 起動画面
 
@@ -23,18 +22,6 @@ namespace Rsn.UIForm
 		{
 			InitializeComponent();
 			m_frmStart = owner;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

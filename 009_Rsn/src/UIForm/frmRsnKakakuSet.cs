@@ -20,7 +20,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyle1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn2;
-		private System.ComponentModel.Container components = null;
 
 		public frmRsnKakakuSet(CRsnCommon cmn, frmMain main)
 		{
@@ -37,18 +36,6 @@ namespace Rsn.UIForm
 			dv.AllowNew = false;
 			dv.AllowDelete = false;
 			this.grdKakakuSet.DataSource = dv;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

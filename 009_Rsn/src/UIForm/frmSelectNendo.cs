@@ -23,7 +23,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.ListBox lstSozok;
 		private System.Windows.Forms.Button btnSet;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 
 		private CRsnCommon m_RsnCommon;
 
@@ -31,18 +30,6 @@ namespace Rsn.UIForm
 		{
 			InitializeComponent();
 			m_RsnCommon = cmn;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

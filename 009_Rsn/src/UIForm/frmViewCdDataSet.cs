@@ -20,7 +20,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.TextBox txtTitle;
 		private System.Windows.Forms.Button btnInport;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 
 		private CRsnCommon m_RsnCommon;
 		private CInportKernelDataCD m_Inport;
@@ -30,18 +29,6 @@ namespace Rsn.UIForm
 			InitializeComponent();
 			m_RsnCommon = cmn;
 			m_Inport = new CInportKernelDataCD(cmn);
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

@@ -11,7 +11,6 @@ namespace Rsn.UIForm
 	{
 		private System.Windows.Forms.TextBox txtErr;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 
 		public frmYouinErr()
 		{
@@ -27,18 +26,6 @@ namespace Rsn.UIForm
 			txtErr.Select(0, 0);
 			this.ShowDialog();
 			this.Dispose();
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード
