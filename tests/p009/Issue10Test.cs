@@ -228,7 +228,8 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 		}
 
 		/// <summary>
-		/// 検索: each search finds its record by a condition and lists it; 地図表示 of the list centres the map on it.
+		/// 検索: each search finds its record by a condition and lists it; 地図表示 of the list centres the map on it and
+		/// highlights its figure (the only one in the map's fill list).
 		/// </summary>
 		[Fact]
 		public void SearchesListTheHitAndJumpToIt()
@@ -254,15 +255,17 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 						{
 							Steps.Click(f, q.Map);
 							CIRect r;
-							Steps.Field<MapCtrl>(f.Owner.Owner, "MapCtrl1").GetWindowRect(out r);
-							centres.Add((r.Left + r.Right) / 2 + "," + (r.Top + r.Bottom) / 2);
+							MapCtrl map = Steps.Field<MapCtrl>(f.Owner.Owner, "MapCtrl1");
+							map.GetWindowRect(out r);
+							centres.Add((r.Left + r.Right) / 2 + "," + (r.Top + r.Bottom) / 2 + " "
+								+ string.Join(",", Steps.Field<System.Collections.Generic.Dictionary<string, CAMObject>>(map, "m_Fill").Keys));
 							Steps.Click(f, q.Close);
 						})
 						.On(q.Form, f => Steps.Click(f, "btnClose"));
 				}
 				return s;
 			});
-			Assert.Equal(new[] { "1500,1500", "1500,1300", "1500,1500", "1500,1200" }, centres);
+			Assert.Equal(new[] { "1500,1500 14-G00000001", "1500,1300 15-G00000001", "1500,1500 16-G00000001", "1500,1200 30-G00000001" }, centres);
 		}
 
 		/// <summary>
@@ -320,7 +323,7 @@ INSERT INTO 目標物 VALUES ('千代田小学校', '1390140000', '355820000', 1
 
 		/// <summary>
 		/// 路線価一覧: lists the edit city's routes, 地図表示 centres the map on the current one, 一覧印刷 prints them, and
-		/// choosing another city (shown beside the edit city) lists that city's routes.
+		/// choosing another city (shown beside the edit city) lists that city's routes, whose 属性表示 shows that route.
 		/// </summary>
 		[Fact]
 		public void RouteListJumpsPrintsAndSwitchesCity()
@@ -331,7 +334,7 @@ INSERT INTO 目標物 VALUES ('千代田小学校', '1390140000', '355820000', 1
 			RsnEnv.Sql(env.Rsnk, "UPDATE MAP_VIEW2601 SET 表示地区 = -1 WHERE CODE = '13102';");
 			City("INSERT INTO M_ROSEN (EL, 路線番号, 路線価格, 主要街路FLG, CODE) VALUES ('14-G00000003', '101-3', 1, '2', '13101'), ('14-G00000004', '101-4', 1, '2', '13101');");
 			int[] rows = new int[2];
-			string centre = null;
+			string centre = null, viewed = null;
 			int pages = 0;
 			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuOptRsnList"))
 				.On("frmListRsn", f =>
@@ -350,9 +353,12 @@ INSERT INTO 目標物 VALUES ('千代田小学校', '1390140000', '355820000', 1
 					Steps.Get<ComboBox>(f, "cboCity").SelectedValue = "13102";
 					DataGrid grid = Steps.Get<DataGrid>(f, "RsnDataGrid");
 					rows[1] = grid.BindingContext[grid.DataSource].Count;
-					Steps.Click(f, "btn_close");
-				}));
+					Steps.Click(f, "cmb_dispatt");
+				})
+				.On("frmAttRsn", f => { viewed = Steps.Get<TextBox>(f, "txtRsnNum").Text; f.Close(); })
+				.On("frmListRsn", f => Steps.Click(f, "btn_close")));
 			Assert.Equal(new[] { 4, 1 }, rows);
+			Assert.Equal("102-1", viewed);
 			Assert.Equal("1500,1500", centre);
 			Assert.Equal(2, pages);
 		}

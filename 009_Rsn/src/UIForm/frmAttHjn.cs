@@ -64,7 +64,7 @@ namespace Rsn.UIForm
 		{
 			bool edit = (m_Mode == FormMode.Add || m_Mode == FormMode.Edit);
 			Color back = edit ? Color.White : Color.FromArgb(224, 224, 224);
-			foreach (Control c in new Control[] { txtHjnNum, txtJyuusyo, txtPrice, txtAreaNum, txtJiten[0], txtJiten[1], txtJiten[2],
+			foreach (Control c in new Control[] { txtHjnNum, txtJyuusyo, txtPrice, txtJiten[0], txtJiten[1], txtJiten[2],
 				txtAfterPrice[0], txtAfterPrice[1], txtAfterPrice[2] })
 			{
 				((TextBox)c).ReadOnly = !edit;
@@ -72,8 +72,6 @@ namespace Rsn.UIForm
 			}
 			cboKijun.Enabled = edit;
 			cboTiku.Enabled = edit;
-			// 状況類似地域番号は状況類似地域の図形から設定されるので登録時は表示しない
-			txtAreaNum.Visible = (m_Mode != FormMode.Add);
 			btnEdit.Visible = edit;
 			btnEdit.Text = (m_Mode == FormMode.Add) ? "登録" : "更新";
 			btnClose.Text = (m_Mode == FormMode.Add) ? "キャンセル" : "閉じる";
@@ -240,8 +238,10 @@ namespace Rsn.UIForm
 			this.cboTiku.Size = new System.Drawing.Size(160, 20);
 			this.txtPrice = AddRow(this, "価格(円/㎡)", 108, 12, 120);
 			this.txtPrice.Name = "txtPrice";
+			// 状況類似地域番号は標準宅地を含む状況類似地域の図形から決まるので表示だけ
 			this.txtAreaNum = AddRow(this, "状況類似地域番号", 132, 12, 120);
 			this.txtAreaNum.Name = "txtAreaNum";
+			this.txtAreaNum.ReadOnly = true;
 			for (int i = 0; i < 3; i++)
 			{
 				this.txtKikan[i] = AddRow(this, "時点修正" + (i + 1), 160 + i * 24, 12, 80);

@@ -25,6 +25,8 @@ namespace Rsn
 		public frmMemoProgress()
 		{
 			InitializeComponent();
+			// 処理スレッドは ShowDialog の前に開始されて Invoke するので、ウィンドウハンドルを先に作っておく
+			CreateHandle();
 		}
 
 		public int Max
