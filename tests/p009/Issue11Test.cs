@@ -262,6 +262,23 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			Assert.Equal("1", RsnEnv.Sql(env.City + ".bak", "SELECT COUNT(*) FROM M_ROSEN;"));
 		}
 
+		/// <summary>
+		/// シミュレーション結果反映 of a trial file whose M_HYOJN is missing: the figures are already taken out and the routes
+		/// deleted when the lots fail, so the error is shown and the city database and user layer are put back from .bak.
+		/// </summary>
+		[Fact]
+		public void ReflectFailureRestoresTheBackups()
+		{
+			string rsd = Path.Combine(env.Root, "broken.rsd");
+			File.Copy(Path.Combine(RsnEnv.App, "Sim.mdb"), rsd);
+			File.Copy(Path.Combine(RsnEnv.App, "SimULayer.mdb"), Path.ChangeExtension(rsd, ".rsu"));
+			RsnEnv.Sql(rsd, "INSERT INTO S_市区町村 VALUES ('13101'); DROP TABLE M_HYOJN;");
+			Steps run = env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSetSimulation"))
+				.FileName(rsd).Answer(DialogResult.Yes).Answer(DialogResult.OK));
+			Assert.Contains(run.Messages, m => m.Contains("M_HYOJN"));
+			Assert.Equal("1|1", City("SELECT COUNT(*) FROM M_ROSEN;") + "|" + UL("SELECT COUNT(*) FROM LINE14;"));
+		}
+
 		/// <summary>The map's fill list (MapCtrl.FillItem) by link code.</summary>
 		static System.Collections.IDictionary Fills(Form main)
 		{
