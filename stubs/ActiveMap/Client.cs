@@ -281,7 +281,7 @@ namespace ActiveMap.Map.MapObject
 			using (OleDbConnection cn = new OleDbConnection(con))
 			{
 				cn.Open();
-				if (!ULayerStore.Contains(ULayerStore.TableNames(cn), "地図種類")) return;
+				if (!ULayerStore.TableExists(cn, "地図種類")) return;
 				DataTable dt = ULayerStore.Query(cn, "SELECT 種類 FROM 地図種類");
 				for (int i = 0; i < dt.Rows.Count; i++)
 				{
@@ -358,7 +358,7 @@ namespace ActiveMap.Map.MapObject
 
 		/// <summary>
 		/// 住所の表：cho が空なら市区町村の 大字、そうでなければ 大字 cho の 字丁目。表は背景地図 DB の 接続情報
-		/// （種類 1 = TOWN、Area2 は 種類 14）が指す DB から読む。列は元の表の列に、名称（無ければ Null）、読み（Null）、
+		/// （種類 1 = TOWN、Area2 は 種類 14）の接続文字の DB から読む。列は元の表の列に、名称（無ければ Null）、読み（Null）、
 		/// 経度、緯度（その行の 図番号 の図の中心、"度.分.秒"）を足したもの。表が無ければ表の無い DataSet。
 		/// </summary>
 		public DataSet GetAddressData(MapNoMode mode, string pref, string city, string cho, string aza, string gaiku)
@@ -379,13 +379,13 @@ namespace ActiveMap.Map.MapObject
 				using (OleDbConnection map = new OleDbConnection(con))
 				{
 					map.Open();
-					string town = TownConnection(map, con, mode == MapNoMode.Area2 ? 14 : 1);
+					string town = TownConnection(map, mode == MapNoMode.Area2 ? 14 : 1);
 					if (town == null) return null;
 					using (OleDbConnection cn = new OleDbConnection(town))
 					{
 						cn.Open();
 						string table = oaza == null ? "大字" : "字丁目";
-						if (!ULayerStore.Contains(ULayerStore.TableNames(cn), table)) return null;
+						if (!ULayerStore.TableExists(cn, table)) return null;
 						OleDbCommand cmd = cn.CreateCommand();
 						string where = "";
 						if (pref != null) { where += " AND 都道府県コード = ?"; cmd.Parameters.AddWithValue("p1", pref.Value); }
@@ -405,33 +405,15 @@ namespace ActiveMap.Map.MapObject
 			}
 		}
 
-		/// <summary>接続情報 の 接続文字（その DB が無ければ背景地図 DB の隣の TOWN.MDB / AREA2.MDB）</summary>
-		private static string TownConnection(OleDbConnection map, string mapCon, int kind)
+		/// <summary>接続情報 の 接続文字（種類 1 = TOWN、14 = AREA2）。行が無ければ null。</summary>
+		private static string TownConnection(OleDbConnection map, int kind)
 		{
-			string s = null;
-			if (ULayerStore.Contains(ULayerStore.TableNames(map), "接続情報"))
-			{
-				OleDbCommand cmd = map.CreateCommand();
-				cmd.CommandText = "SELECT 接続文字 FROM 接続情報 WHERE 種類 = ?";
-				cmd.Parameters.AddWithValue("p1", kind);
-				object o = cmd.ExecuteScalar();
-				if (o != null && !(o is DBNull)) s = o.ToString();
-			}
-			if (!string.IsNullOrEmpty(s))
-			{
-				if (s.IndexOf("Data Source", StringComparison.OrdinalIgnoreCase) < 0) s = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + s;
-				if (File.Exists(DataSource(s))) return s;
-			}
-			string file = Path.Combine(Path.GetDirectoryName(DataSource(mapCon)) ?? "", kind == 14 ? "AREA2.MDB" : "TOWN.MDB");
-			return File.Exists(file) ? "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file : null;
-		}
-
-		private static string DataSource(string con)
-		{
-			System.Data.Common.DbConnectionStringBuilder b = new System.Data.Common.DbConnectionStringBuilder();
-			b.ConnectionString = con;
-			object v;
-			return b.TryGetValue("Data Source", out v) ? v.ToString().Replace('\\', Path.DirectorySeparatorChar) : "";
+			if (!ULayerStore.TableExists(map, "接続情報")) return null;
+			OleDbCommand cmd = map.CreateCommand();
+			cmd.CommandText = "SELECT 接続文字 FROM 接続情報 WHERE 種類 = ?";
+			cmd.Parameters.AddWithValue("p1", kind);
+			object o = cmd.ExecuteScalar();
+			return o == null || o is DBNull ? null : o.ToString();
 		}
 
 		/// <summary>名称・読み・経度・緯度の列を足した表</summary>
@@ -442,7 +424,7 @@ namespace ActiveMap.Map.MapObject
 			dt.Columns.Add("読み", typeof(string));
 			dt.Columns.Add("経度", typeof(string));
 			dt.Columns.Add("緯度", typeof(string));
-			bool sheets = ULayerStore.Contains(ULayerStore.TableNames(map), "図");
+			bool sheets = ULayerStore.TableExists(map, "図");
 			foreach (DataRow r in src.Rows)
 			{
 				DataRow n = dt.NewRow();

@@ -465,7 +465,7 @@ namespace ActiveMap.Map.MapObject
 		NewZoom = 2,
 		RectZoomIn = 3,
 		ZOOMMODE_RATE = 4,
-		ZOOMMODE_RECT = 5,
+		ZOOMMODE_RECT = RectZoomIn,
 		smAuto = 6,
 		zmAutoCenter = 7,
 	}

@@ -16,6 +16,8 @@ namespace ActiveMap.Map.MapObject
 		private bool m_Suspend;
 		private Point m_Down, m_LastPixel;
 		private bool m_Dragging;
+		// この地図の上で押されたボタンがまだ離されていないか（ドラッグはそのときだけ）
+		private bool m_Pressed;
 		private IVertex m_Mouse = new CIVertex();
 		private OperationMode m_OpMode = OperationMode.MODE_NORMALEDIT;
 		// 図形・頂点の移動
@@ -180,6 +182,7 @@ namespace ActiveMap.Map.MapObject
 			Focus();
 			m_Down = m_LastPixel = e.Location;
 			m_Dragging = false;
+			m_Pressed = true;
 			MouseEventArgs m = MapArgs(e);
 			m_Mouse = new CIVertex(m.X, m.Y);
 			if (MouseDownMap != null) MouseDownMap(this, m);
@@ -192,7 +195,7 @@ namespace ActiveMap.Map.MapObject
 			PixelToMapXY(e.X, e.Y, ref x, ref y);
 			m_Mouse = new CIVertex(x, y);
 			bool drawing = m_Contents != null || m_Moving != null || DuringCalc;
-			if (e.Button == DragMoveButton && e.Button != MouseButtons.None && !drawing && CanDragScroll()
+			if (m_Pressed && e.Button == DragMoveButton && e.Button != MouseButtons.None && !drawing && CanDragScroll()
 				&& (m_Dragging || Math.Abs(e.X - m_Down.X) + Math.Abs(e.Y - m_Down.Y) > 4))
 			{
 				if (!m_Dragging)
@@ -235,6 +238,7 @@ namespace ActiveMap.Map.MapObject
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
+			m_Pressed = false;
 			MouseEventArgs m = MapArgs(e);
 			m_Mouse = new CIVertex(m.X, m.Y);
 			if (m_Dragging)
