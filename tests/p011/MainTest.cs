@@ -1,9 +1,12 @@
 extern alias RsnView;
+using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Tests.p009;
+using Tests.p010;
 using Xunit;
 using RV = RsnView::Rsn.UIForm;
 
@@ -21,6 +24,16 @@ namespace Tests.p011
 		static ActiveMap.Map.MapObject.MapCtrl Map(Form f)
 		{
 			return ((RV.frmViewMain)f).RsnCommon.MapCtrl1;
+		}
+
+		/// <summary>A press at one pixel of the map, a move to another and the release there, as the mouse gives them.</summary>
+		static void Drag(ActiveMap.Map.MapObject.MapCtrl map, int x1, int y1, int x2, int y2)
+		{
+			foreach (object[] e in new[] {
+				new object[] { "OnMouseMove", MouseButtons.None, x1, y1 }, new object[] { "OnMouseDown", MouseButtons.Left, x1, y1 },
+				new object[] { "OnMouseMove", MouseButtons.Left, x2, y2 }, new object[] { "OnMouseUp", MouseButtons.Left, x2, y2 } })
+				map.GetType().GetMethod((string)e[0], BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(map, new object[] { new MouseEventArgs((MouseButtons)e[1], 1, (int)e[2], (int)e[3], 0) });
 		}
 
 		/// <summary>A click on the map at a map point, as the map control reports it.</summary>
@@ -58,6 +71,95 @@ namespace Tests.p011
 			}
 		}
 
+		/// <summary>1/2500表示 sets the scale, 中心移動 centres the map on the next click, 範囲拡大 shows the dragged rectangle.</summary>
+		[Fact]
+		public void ScaleCentreAndRectangleZoom()
+		{
+			using (ViewEnv env = new ViewEnv())
+			{
+				int scale = 0, zoomed = 0;
+				Point clicked = Point.Empty, centre = Point.Empty, rect = Point.Empty, rectCentre = Point.Empty;
+				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
+				{
+					var map = Map(f);
+					Click(f, "btnDsp2500");
+					scale = map.MapScale;
+					int x = 0, y = 0, x2 = 0, y2 = 0;
+					map.PixelToMapXY(10, 20, ref x, ref y);
+					clicked = new Point(x, y);
+					Click(f, "btnCenter");
+					Drag(map, 10, 20, 10, 20);
+					centre = new Point(map.GetCenterXY().X, map.GetCenterXY().Y);
+					map.PixelToMapXY(100, 100, ref x, ref y);
+					map.PixelToMapXY(200, 150, ref x2, ref y2);
+					rect = new Point((x + x2) / 2, (y + y2) / 2);
+					Click(f, "btnAreazmIn");
+					Drag(map, 100, 100, 200, 150);
+					rectCentre = new Point(map.GetCenterXY().X, map.GetCenterXY().Y);
+					zoomed = map.MapScale;
+					f.Close();
+				})));
+				Assert.Equal(2500, scale);
+				Assert.Equal(clicked, centre);
+				Assert.True(Math.Abs(rect.X - rectCentre.X) <= 1 && Math.Abs(rect.Y - rectCentre.Y) <= 1, rect + " " + rectCentre);
+				Assert.True(zoomed < scale, zoomed.ToString());
+			}
+		}
+
+		/// <summary>Switching 標準宅地 off takes its legend tab away; on again puts it back in its place.</summary>
+		[Fact]
+		public void LayerSwitchesAndTabs()
+		{
+			using (ViewEnv env = new ViewEnv())
+			{
+				string off = null, on = null;
+				Func<Form, string> tabs = f => string.Join(",", Steps.Field<TabControl>(f, "tbcDaysCaption").TabPages.Cast<TabPage>().Select(t => t.Name));
+				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
+				{
+					CheckBox lot = Steps.Field<CheckBox>(f, "chkTakuti");
+					lot.Checked = false;
+					off = tabs(f);
+					lot.Checked = true;
+					on = tabs(f);
+					f.Close();
+				})));
+				Assert.DoesNotContain("tbpHjn", off);
+				Assert.Equal("tbpKotei,tbpHjn", on.Substring(0, "tbpKotei,tbpHjn".Length));
+			}
+		}
+
+		/// <summary>
+		/// Two standard lots at the clicked point: frmAskWhich asks for each in turn; No to both shows nothing, Yes shows
+		/// the lot's attributes (frmAttHjnPub).
+		/// </summary>
+		[Fact]
+		public void TwoLotsAtTheClickAskWhich()
+		{
+			using (ViewEnv env = new ViewEnv())
+			{
+				Dialogs.Sql(Path.Combine(env.Group, "13ULayer.mdb"), @"
+INSERT INTO GROUP15 VALUES (2, 0, 50045000, 12955000, 50045500, 12954500, 13101, NULL);
+INSERT INTO GROUP15_EL VALUES (2, 8, 2, 0, 0, 13101);
+INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NORIENTATION, NSIZE, NPENWIDTH, PENCOLOR, PTX0, PTY0, FLGDRAW)
+	VALUES (50045000, 12955000, 50045500, 12954500, 2, 1, 0, 500, 1, 255, 50045250, 12954750, 13101);");
+				Dialogs.Sql(env.City, "INSERT INTO M_HYOJN (EL, 標準宅地番号, 価格, LINKCODE, CODE) VALUES ('15-G00000002', 'H2', 400000, 2, '13101');");
+				string price = null;
+				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
+				{
+					ClickMap(f, 50045250, 12954750);
+					ClickMap(f, 50045250, 12954750);
+				}).On("frmAskWhich", f => Steps.Click(f, "btnNo")).On("frmAskWhich", f => Steps.Click(f, "btnNo"))
+					.On("frmAskWhich", f => Steps.Click(f, "btnYes"))
+					.On("frmAttHjnPub", f =>
+					{
+						foreach (ListViewItem i in Steps.Field<ListView>(f, "lvAttr").Items)
+							if (i.Text == "価格") price = i.SubItems[1].Text;
+						f.Close();
+					}).On("frmViewMain", f => f.Close())));
+				Assert.Contains(price, new[] { "300000", "400000" });
+			}
+		}
+
 		/// <summary>A click on the road line shows its attributes (frmAttRsnPub); with 路線価 off the line is not picked.</summary>
 		[Fact]
 		public void ClickedLineShowsItsAttributes()
@@ -65,12 +167,10 @@ namespace Tests.p011
 			using (ViewEnv env = new ViewEnv())
 			{
 				string price = null;
-				int forms = 0;
 				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
 				{
 					Steps.Field<CheckBox>(f, "chkRosen").Checked = false;
 					ClickMap(f, ViewEnv.X, ViewEnv.Y);
-					forms = Application.OpenForms.Count;
 					Steps.Field<CheckBox>(f, "chkRosen").Checked = true;
 					ClickMap(f, ViewEnv.X, ViewEnv.Y);
 				}).On("frmAttRsnPub", f =>
@@ -83,14 +183,46 @@ namespace Tests.p011
 			}
 		}
 
-		/// <summary>データ基準日確認 lists the survey dates of the city.</summary>
+		/// <summary>時点修正率: with the button on, a click on the road line writes its rate beside it on the map.</summary>
 		[Fact]
-		public void ReferenceDates()
+		public void TimeCorrectionRateOfAClickedLine()
 		{
 			using (ViewEnv env = new ViewEnv())
 			{
-				string rsn = null;
-				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f => Click(f, "btnSelNendo"))
+				int before = -1, after = -1;
+				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
+				{
+					var map = Map(f);
+					before = map.GetEditULayerCnt(1, ActiveMap.Map.MapObject.UFigureType.Text);
+					Steps.Field<CheckBox>(f, "chkJiten").Checked = true;
+					int x, y;
+					map.MapXYToPixel(ViewEnv.X, ViewEnv.Y, out x, out y);
+					Drag(map, x, y, x, y);
+					after = map.GetEditULayerCnt(1, ActiveMap.Map.MapObject.UFigureType.Text);
+					Steps.Field<CheckBox>(f, "chkJiten").Checked = false;
+					f.Close();
+				})));
+				Assert.Equal(0, before);
+				Assert.Equal(1, after);
+			}
+		}
+
+		/// <summary>
+		/// The note beside the map names the place (no detailed map here) and the city's counts and survey date;
+		/// データ基準日確認 lists the survey dates of the city.
+		/// </summary>
+		[Fact]
+		public void AzaNoteAndReferenceDates()
+		{
+			using (ViewEnv env = new ViewEnv())
+			{
+				string rsn = null, aza = null, note = null;
+				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
+				{
+					aza = Steps.Field<TextBox>(f, "txtAzaName").Text;
+					note = Steps.Field<TextBox>(f, "txtKotei").Text;
+					Click(f, "btnSelNendo");
+				})
 					.On("frmSelectNendoView", f =>
 					{
 						ListBox l = Steps.Field<ListBox>(f, "lstRsn");
@@ -98,6 +230,9 @@ namespace Tests.p011
 						Click(f, "btnClose");
 					}).On("frmViewMain", f => f.Close())));
 				Assert.Contains("平成20年1月1日", rsn);
+				Assert.Equal("詳細地図なし", aza);
+				Assert.Contains("固定資産税路線価線 : 1本", note);
+				Assert.Contains("平成20年1月1日", note);
 			}
 		}
 

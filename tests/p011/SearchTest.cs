@@ -57,8 +57,10 @@ namespace Tests.p011
 		{
 			using (ViewEnv env = new ViewEnv())
 			{
-				// the map's town data: district 1 on sheet 1, its block 1 on sheet 2 (centred on X, Y)
-				Dialogs.Sql(Path.Combine(env.Map, "TOWN.MDB"), @"
+				// the map's town data (named in 接続情報): district 1 on sheet 1, its block 1 on sheet 2 (centred on X, Y)
+				string town = Path.Combine(env.Map, "TOWN.MDB");
+				Dialogs.Sql(Path.Combine(env.Map, "MAPINFOR.MDB"), "INSERT INTO 接続情報 VALUES (1, 'TOWN', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + town + "');");
+				Dialogs.Sql(town, @"
 CREATE TABLE 大字 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
 INSERT INTO 大字 VALUES (13, 0, 101, 1, 1, 1, 9);
 CREATE TABLE 字丁目 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);

@@ -61,11 +61,11 @@ INSERT INTO MAP_VIEW2008 VALUES ('13101', '13', '101', '東京都', '千代田�
 		/// 開始 on the start button window and runs the steps on the windows that follow; the steps end the program
 		/// (closing frmTop asks for the password, which the last step gives).
 		/// </summary>
-		public Steps Run(Func<Steps, Steps> steps)
+		public Steps Run(Func<Steps, Steps> steps, string start = "btnStart")
 		{
 			using (Steps s = new Steps())
 			{
-				s.On("frmStartButton", f => Steps.Click(f, "btnStart"));
+				s.On("frmStartButton", f => Steps.Click(f, start));
 				steps(s);
 				RsnView::Rsn.CRsnCommon.RsnK_VersionUp();
 				Application.Run(new RsnView::Rsn.frmStartView());
@@ -92,9 +92,9 @@ INSERT INTO MAP_VIEW2008 VALUES ('13101', '13', '101', '東京都', '千代田�
 		}
 
 		/// <summary>The step that answers the exit password window.</summary>
-		public static Steps Password(Steps s)
+		public static Steps Password(Steps s, string pw = "pw")
 		{
-			return s.On("frmPassWordView", f => { Steps.Get<TextBox>(f, "txtPassWord").Text = "pw"; Steps.Click(f, "btnOK"); });
+			return s.On("frmPassWordView", f => { Steps.Get<TextBox>(f, "txtPassWord").Text = pw; Steps.Click(f, "btnOK"); });
 		}
 	}
 }
