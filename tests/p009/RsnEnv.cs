@@ -96,6 +96,9 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 		public Steps Run(Func<Steps, Steps> steps)
 		{
 			using (Steps s = new Steps())
+			// A run whose thread takes no more messages (so the window timer below cannot act) ends the test process
+			// after 5 minutes, so CI fails instead of hanging.
+			using (new System.Threading.Timer(_ => Environment.FailFast("Rsn.exe hung; step left: " + s.Left), null, 300000, -1))
 			{
 				s.On("frmPassWord", f => { Steps.Get<TextBox>(f, "txtPassWord").Text = "pw"; Steps.Click(f, "btnOK"); });
 				steps(s).On("frmMain", f => Steps.Menu(f, "mnuExit")).Answer(DialogResult.Yes);
@@ -115,8 +118,9 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 	/// <summary>
 	/// Acts on the program's windows in turn: each step waits until a visible window of the given type can take input
 	/// (the top modal one; while a step still runs, one it opened), then acts on it (MessageBoxForm for a message box).
-	/// The texts of the message boxes are kept in Messages. A window that no step waits for within 20 seconds is closed,
-	/// so the test ends.
+	/// The texts of the message boxes are kept in Messages. A window that no step waits for within 20 seconds is closed;
+	/// if 20 seconds more pass without a step, the run has failed: the steps left are dropped, message boxes are answered
+	/// Yes and windows closed, and 30 seconds later the message loop is ended, so the test ends.
 	/// </summary>
 	public sealed class Steps : IDisposable
 	{
@@ -125,6 +129,8 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 		readonly Stopwatch idle = Stopwatch.StartNew();
 		readonly HashSet<Form> seen = new HashSet<Form>();
 		bool posted;
+		int stalls;
+		string stalled;
 		int running;
 		HashSet<Form> before = new HashSet<Form>();
 		public readonly List<string> Messages = new List<string>();
@@ -159,8 +165,8 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			});
 		}
 
-		public bool Done { get { return steps.Count == 0; } }
-		public string Left { get { return steps.Count > 0 ? steps.Peek().Key : ""; } }
+		public bool Done { get { return steps.Count == 0 && stalled == null; } }
+		public string Left { get { return stalled ?? (steps.Count > 0 ? steps.Peek().Key : ""); } }
 
 		public static T Get<T>(Form f, string name) where T : Control
 		{
@@ -185,7 +191,8 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 
 		void Tick(object sender, EventArgs e)
 		{
-			if (posted) return;
+			// A step posted to a window that closed before it ran never runs: after 20 seconds it is given up.
+			if (posted && idle.Elapsed.TotalSeconds < 20) return;
 			List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
 			foreach (Form f in open)
 			{
@@ -195,6 +202,20 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			}
 			// Only the top modal window takes input while one is open, as for a user.
 			Form modal = open.LastOrDefault(f => f.Modal);
+			if (stalled != null)
+			{
+				// The run failed: end it (the program's exit asks for a confirmation).
+				if (idle.Elapsed.TotalSeconds > 30) { Application.ExitThread(); return; }
+				Form last = modal ?? open.LastOrDefault();
+				if (last == null) return;
+				posted = true;
+				last.BeginInvoke((Action)(() =>
+				{
+					posted = false;
+					if (last.GetType().Name == "MessageBoxForm") last.DialogResult = DialogResult.Yes; else last.Close();
+				}));
+				return;
+			}
 			for (int i = open.Count - 1; i >= 0; i--)
 			{
 				Form f = open[i];
@@ -206,6 +227,7 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 					Action<Form> act = steps.Dequeue().Value;
 					if (running == 0) before = new HashSet<Form>(open);
 					posted = true;
+					stalls = 0;
 					idle.Restart();
 					f.BeginInvoke((Action)(() =>
 					{
@@ -216,11 +238,17 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 					return;
 				}
 			}
-			if (idle.Elapsed.TotalSeconds > 20 && open.Count > 0)
+			if (idle.Elapsed.TotalSeconds > 20)
 			{
+				idle.Restart();
+				if (++stalls > 1 || open.Count == 0)
+				{
+					stalled = (steps.Count > 0 ? steps.Peek().Key : "the end") + " (stalled)";
+					steps.Clear();
+					return;
+				}
 				// A step that never came: close the top window so that the test ends and fails.
 				Form top = modal ?? open[open.Count - 1];
-				idle.Restart();
 				top.BeginInvoke((Action)top.Close);
 			}
 		}
