@@ -23,7 +23,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.TextBox[] txtAfterPrice = new TextBox[3];
 		private System.Windows.Forms.Button btnEdit;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 
 		private FormMode m_Mode;
 		private CHjnData m_HjnData;
@@ -179,18 +178,6 @@ namespace Rsn.UIForm
 				m_RsnCommon.MainForm.SetMenuEnabled(true);
 			}
 			return true;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		/// <summary>項目名のラベルを置く（属性画面で共通）</summary>

@@ -18,7 +18,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.TextBox[] txtJiten = new TextBox[3];
 		private System.Windows.Forms.Button btnEdit;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 
 		private FormMode m_Mode;
 		private CJkoData m_JkoData;
@@ -187,18 +186,6 @@ namespace Rsn.UIForm
 				m_RsnCommon.MainForm.SetMenuEnabled(true);
 			}
 			return true;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

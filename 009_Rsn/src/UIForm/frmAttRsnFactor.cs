@@ -17,7 +17,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.DataGrid grdFactor;
 		private System.Windows.Forms.Label lblRsn;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CRsnData m_RsnData;
 
 		public frmAttRsnFactor(DataTable dt, OleDbCommand cmd, Form parent, FormMode mode)
@@ -78,18 +77,6 @@ namespace Rsn.UIForm
 			dv.AllowEdit = false;
 			dv.AllowDelete = false;
 			grdFactor.DataSource = dv;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

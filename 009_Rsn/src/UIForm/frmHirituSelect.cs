@@ -23,7 +23,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.Button btnTika;
 		private System.Windows.Forms.Button btnClear;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CEditFigure m_EditFigure;
 		private CHirituSelect m_Hiritu;
 
@@ -33,18 +32,6 @@ namespace Rsn.UIForm
 			m_EditFigure = editFigure;
 			m_Hiritu = new CHirituSelect(editFigure, grd1, grd2, grd3, txt1, txt2, txt3, lblCount);
 			m_Hiritu.Clear();
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

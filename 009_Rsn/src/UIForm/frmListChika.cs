@@ -16,7 +16,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.DataGrid grdHistory;
 		private System.Windows.Forms.Button btnDispMap;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CRsnCommon m_RsnCommon;
 		private CChikaData m_ChikaData;
 		private CDataListCommon m_DataListCommon;
@@ -78,18 +77,6 @@ namespace Rsn.UIForm
 			{
 				grdHistory.DataSource = m_ChikaData.MakeChikaDataList();
 			}
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

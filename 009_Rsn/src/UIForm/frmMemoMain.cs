@@ -25,7 +25,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.Button btnExport;
 		private System.Windows.Forms.Button btnDelete;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CRsnCommon m_RsnCommon;
 		private CRsnMemoCommon m_MemoCommon;
 		private int m_Identity;
@@ -89,18 +88,6 @@ namespace Rsn.UIForm
 				grdMemo.DataSource = db.GetDataTable("Select " + cols + " From HYOJN_MEMO Where 都道府県コード = "
 					+ city.PrefCode + " And 市区町村コード = " + city.Code + " Order By 標準宅地番号;");
 			}
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

@@ -14,7 +14,6 @@ namespace Rsn
 		private System.Windows.Forms.ProgressBar prgMain;
 		private System.Windows.Forms.Label lblMessage;
 		private System.Windows.Forms.Button btnCancel;
-		private System.ComponentModel.Container components = null;
 
 		private int m_Max = 0;
 		private int m_Value = 0;
@@ -68,18 +67,6 @@ namespace Rsn
 			prgMain.Value = Math.Max(0, Math.Min(m_Value, prgMain.Maximum));
 			lblMessage.Text = m_Message;
 			this.Refresh();
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

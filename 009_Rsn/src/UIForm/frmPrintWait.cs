@@ -12,7 +12,6 @@ namespace Rsn.UIForm
 	{
 		private System.Windows.Forms.Label lblMessage;
 		private System.Windows.Forms.Button btnCancel;
-		private System.ComponentModel.Container components = null;
 
 		private CRsnPrinter m_Printer;
 		private CheckedListBox m_KuwariList;
@@ -23,18 +22,6 @@ namespace Rsn.UIForm
 			InitializeComponent();
 			m_Printer = printer;
 			m_KuwariList = kuwariList;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード

@@ -20,7 +20,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.TextBox txtPriceMax;
 		private System.Windows.Forms.Button btnSearch;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CRsnCommon m_RsnCommon;
 		private CHjnData m_Data;
 
@@ -32,18 +31,6 @@ namespace Rsn.UIForm
 			ArrayList list = new ArrayList();
 			CRsnAttCmn.GetKijnTakuList(list);
 			frmSearchRsn.AddAll(cboKijun, list);
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード
@@ -66,34 +53,12 @@ namespace Rsn.UIForm
 			this.txtPriceMin.Name = "txtPriceMin";
 			this.txtPriceMax = frmSearchRsn.AddMax(this, this.txtPriceMin);
 			this.txtPriceMax.Name = "txtPriceMax";
-			this.btnSearch.Location = new System.Drawing.Point(120, 116);
-			this.btnSearch.Name = "btnSearch";
-			this.btnSearch.Size = new System.Drawing.Size(80, 28);
-			this.btnSearch.Text = "検索";
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
-			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnClose.Location = new System.Drawing.Point(208, 116);
-			this.btnClose.Name = "btnClose";
-			this.btnClose.Size = new System.Drawing.Size(80, 28);
-			this.btnClose.Text = "閉じる";
 			// 
 			// frmSearchHjn
 			// 
-			this.AcceptButton = this.btnSearch;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
-			this.CancelButton = this.btnClose;
-			this.ClientSize = new System.Drawing.Size(300, 156);
 			this.Controls.Add(this.cboKijun);
-			this.Controls.Add(this.btnSearch);
-			this.Controls.Add(this.btnClose);
-			this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Name = "frmSearchHjn";
-			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "標準宅地検索";
+			frmSearchRsn.SetSearchForm(this, this.btnSearch, this.btnClose, 116, "標準宅地検索");
 			this.ResumeLayout(false);
 
 		}

@@ -17,7 +17,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.TextBox txtGairoNo;
 		private System.Windows.Forms.Button btnSearch;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CRsnCommon m_RsnCommon;
 		private CJkoData m_Data;
 
@@ -26,18 +25,6 @@ namespace Rsn.UIForm
 			InitializeComponent();
 			m_RsnCommon = cmn;
 			m_Data = data;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード
@@ -50,33 +37,11 @@ namespace Rsn.UIForm
 			this.txtJkoNo.Name = "txtJkoNo";
 			this.txtGairoNo = frmAttHjn.AddRow(this, "主要な街路", 36, 12, 120);
 			this.txtGairoNo.Name = "txtGairoNo";
-			this.btnSearch.Location = new System.Drawing.Point(120, 68);
-			this.btnSearch.Name = "btnSearch";
-			this.btnSearch.Size = new System.Drawing.Size(80, 28);
-			this.btnSearch.Text = "検索";
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
-			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnClose.Location = new System.Drawing.Point(208, 68);
-			this.btnClose.Name = "btnClose";
-			this.btnClose.Size = new System.Drawing.Size(80, 28);
-			this.btnClose.Text = "閉じる";
 			// 
 			// frmSearchJko
 			// 
-			this.AcceptButton = this.btnSearch;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
-			this.CancelButton = this.btnClose;
-			this.ClientSize = new System.Drawing.Size(300, 108);
-			this.Controls.Add(this.btnSearch);
-			this.Controls.Add(this.btnClose);
-			this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Name = "frmSearchJko";
-			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "状況類似地域検索";
+			frmSearchRsn.SetSearchForm(this, this.btnSearch, this.btnClose, 68, "状況類似地域検索");
 			this.ResumeLayout(false);
 
 		}

@@ -20,7 +20,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.TextBox txtPriceMax;
 		private System.Windows.Forms.Button btnSearch;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CRsnCommon m_RsnCommon;
 		private CRsnData m_Data;
 
@@ -54,6 +53,34 @@ namespace Rsn.UIForm
 				if (c.Length > 0) list.Add(c);
 			}
 			return list.Count == 0 ? "" : " WHERE " + string.Join(" AND ", (string[])list.ToArray(typeof(string)));
+		}
+
+		/// <summary>検索・閉じるボタン（上端 y）と画面の設定（検索画面で共通）</summary>
+		internal static void SetSearchForm(Form f, Button btnSearch, Button btnClose, int y, string text)
+		{
+			btnSearch.Location = new Point(120, y);
+			btnSearch.Name = "btnSearch";
+			btnSearch.Size = new Size(80, 28);
+			btnSearch.Text = "検索";
+			btnClose.DialogResult = DialogResult.Cancel;
+			btnClose.Location = new Point(208, y);
+			btnClose.Name = "btnClose";
+			btnClose.Size = new Size(80, 28);
+			btnClose.Text = "閉じる";
+			f.AcceptButton = btnSearch;
+			f.AutoScaleBaseSize = new Size(5, 12);
+			f.CancelButton = btnClose;
+			f.ClientSize = new Size(300, y + 40);
+			f.Controls.Add(btnSearch);
+			f.Controls.Add(btnClose);
+			f.Font = new Font("MS UI Gothic", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
+			f.FormBorderStyle = FormBorderStyle.FixedDialog;
+			f.MaximizeBox = false;
+			f.MinimizeBox = false;
+			f.Name = f.GetType().Name;
+			f.ShowInTaskbar = false;
+			f.StartPosition = FormStartPosition.CenterParent;
+			f.Text = text;
 		}
 
 		/// <summary>
@@ -100,18 +127,6 @@ namespace Rsn.UIForm
 			return false;
 		}
 
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
 		#region Windows フォーム デザイナで生成されたコード
 		private void InitializeComponent()
 		{
@@ -132,34 +147,12 @@ namespace Rsn.UIForm
 			this.txtPriceMin.Name = "txtPriceMin";
 			this.txtPriceMax = AddMax(this, this.txtPriceMin);
 			this.txtPriceMax.Name = "txtPriceMax";
-			this.btnSearch.Location = new System.Drawing.Point(120, 116);
-			this.btnSearch.Name = "btnSearch";
-			this.btnSearch.Size = new System.Drawing.Size(80, 28);
-			this.btnSearch.Text = "検索";
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
-			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnClose.Location = new System.Drawing.Point(208, 116);
-			this.btnClose.Name = "btnClose";
-			this.btnClose.Size = new System.Drawing.Size(80, 28);
-			this.btnClose.Text = "閉じる";
 			// 
 			// frmSearchRsn
 			// 
-			this.AcceptButton = this.btnSearch;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
-			this.CancelButton = this.btnClose;
-			this.ClientSize = new System.Drawing.Size(300, 156);
 			this.Controls.Add(this.cboGairo);
-			this.Controls.Add(this.btnSearch);
-			this.Controls.Add(this.btnClose);
-			this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Name = "frmSearchRsn";
-			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "路線価線検索";
+			frmSearchRsn.SetSearchForm(this, this.btnSearch, this.btnClose, 116, "路線価線検索");
 			this.ResumeLayout(false);
 
 		}

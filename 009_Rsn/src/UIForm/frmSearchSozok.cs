@@ -21,7 +21,6 @@ namespace Rsn.UIForm
 		private System.Windows.Forms.ComboBox cboChiku;
 		private System.Windows.Forms.Button btnSearch;
 		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
 		private CRsnCommon m_RsnCommon;
 		private CSozokData m_Data;
 
@@ -39,18 +38,6 @@ namespace Rsn.UIForm
 			list = new ArrayList();
 			CRsnAttCmn.GetChikakuKList(list);
 			frmSearchRsn.AddAll(cboChiku, list);
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 
 		#region Windows フォーム デザイナで生成されたコード
@@ -83,36 +70,14 @@ namespace Rsn.UIForm
 			this.cboChiku.Location = new System.Drawing.Point(116, 108);
 			this.cboChiku.Name = "cboChiku";
 			this.cboChiku.Size = new System.Drawing.Size(160, 20);
-			this.btnSearch.Location = new System.Drawing.Point(120, 140);
-			this.btnSearch.Name = "btnSearch";
-			this.btnSearch.Size = new System.Drawing.Size(80, 28);
-			this.btnSearch.Text = "検索";
 			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
-			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnClose.Location = new System.Drawing.Point(208, 140);
-			this.btnClose.Name = "btnClose";
-			this.btnClose.Size = new System.Drawing.Size(80, 28);
-			this.btnClose.Text = "閉じる";
 			// 
 			// frmSearchSozok
 			// 
-			this.AcceptButton = this.btnSearch;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 12);
-			this.CancelButton = this.btnClose;
-			this.ClientSize = new System.Drawing.Size(300, 180);
 			this.Controls.Add(this.cboZeimu);
 			this.Controls.Add(this.cboShakuchi);
 			this.Controls.Add(this.cboChiku);
-			this.Controls.Add(this.btnSearch);
-			this.Controls.Add(this.btnClose);
-			this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Name = "frmSearchSozok";
-			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "相続税路線価検索";
+			frmSearchRsn.SetSearchForm(this, this.btnSearch, this.btnClose, 140, "相続税路線価検索");
 			this.ResumeLayout(false);
 
 		}
