@@ -79,6 +79,7 @@ namespace System.Data.OleDb
 
 		int Run(JetStatement st)
 		{
+			connection.Start();
 			if (st.Kind == JetKind.Rebuild)
 			{
 				connection.Rebuild(st);
@@ -130,6 +131,8 @@ namespace System.Data.OleDb
 			{
 				JetStatement st = Statement();
 				string sql = st.Sql;
+				if (!sql.TrimStart().StartsWith("SELECT", StringComparison.OrdinalIgnoreCase))
+					connection.Start();
 				if (st.Kind != JetKind.Plain)
 				{
 					Run(st);

@@ -15,6 +15,8 @@ namespace System.Data.OleDb
 		SqliteConnection inner;
 		readonly Dictionary<string, string> attached = new Dictionary<string, string>();
 		internal OleDbTransaction Txn;
+		/// <summary>BEGIN/SAVEPOINTs not yet run: as Jet takes no read locks, the transaction starts at its first write.</summary>
+		internal readonly List<string> Pending = new List<string>();
 		internal bool Excel;
 		internal readonly List<OleDbDataReader> Readers = new List<OleDbDataReader>();
 
@@ -88,6 +90,7 @@ namespace System.Data.OleDb
 			inner.Dispose();
 			inner = null;
 			Txn = null;
+			Pending.Clear();
 			attached.Clear();
 			OnStateChange(new StateChangeEventArgs(ConnectionState.Open, ConnectionState.Closed));
 		}
@@ -110,7 +113,7 @@ namespace System.Data.OleDb
 
 		public new OleDbTransaction BeginTransaction(IsolationLevel isolationLevel)
 		{
-			Exec("BEGIN");
+			Pending.Add("BEGIN");
 			Txn = new OleDbTransaction(this, null, isolationLevel);
 			return Txn;
 		}
@@ -128,6 +131,13 @@ namespace System.Data.OleDb
 		protected override DbCommand CreateDbCommand()
 		{
 			return CreateCommand();
+		}
+
+		internal void Start()
+		{
+			foreach (string s in Pending)
+				Exec(s);
+			Pending.Clear();
 		}
 
 		internal void Exec(string sql)
@@ -312,7 +322,7 @@ namespace System.Data.OleDb
 			if (parent != null)
 			{
 				savepoint = "jet_sp" + (++savepoints);
-				connection.Exec("SAVEPOINT " + savepoint);
+				connection.Pending.Add("SAVEPOINT " + savepoint);
 			}
 		}
 
@@ -335,7 +345,8 @@ namespace System.Data.OleDb
 		{
 			if (done) throw new InvalidOperationException("トランザクションは既に終了しています。");
 			done = true;
-			connection.Exec(savepoint == null ? "COMMIT" : "RELEASE " + savepoint);
+			if (!NotStarted())
+				connection.Exec(savepoint == null ? "COMMIT" : "RELEASE " + savepoint);
 			if (parent == null) connection.Txn = null;
 		}
 
@@ -343,6 +354,7 @@ namespace System.Data.OleDb
 		{
 			if (done) throw new InvalidOperationException("トランザクションは既に終了しています。");
 			done = true;
+			if (NotStarted()) return;
 			if (savepoint == null)
 			{
 				connection.Exec("ROLLBACK");
@@ -350,6 +362,14 @@ namespace System.Data.OleDb
 			}
 			else
 				connection.Exec("ROLLBACK TO " + savepoint + "; RELEASE " + savepoint);
+		}
+
+		/// <summary>Drops the transaction's start if no write has run it (nothing to commit or roll back).</summary>
+		bool NotStarted()
+		{
+			if (!connection.Pending.Remove(savepoint == null ? "BEGIN" : "SAVEPOINT " + savepoint)) return false;
+			if (parent == null) connection.Txn = null;
+			return true;
 		}
 
 		protected override void Dispose(bool disposing)
