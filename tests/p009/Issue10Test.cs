@@ -91,19 +91,8 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			return main =>
 			{
 				Steps.Menu(main, menu);
-				ClickMap(main, x, y);
+				RsnEnv.ClickMap(main, x, y);
 			};
-		}
-
-		/// <summary>Clicks the main window's map at a map point.</summary>
-		static void ClickMap(Form main, int x, int y)
-		{
-			MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
-			int px, py;
-			map.MapXYToPixel(x, y, out px, out py);
-			foreach (string ev in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
-				typeof(Control).GetMethod(ev, BindingFlags.Instance | BindingFlags.NonPublic)
-					.Invoke(map, new object[] { new MouseEventArgs(ev == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, 1, px, py, 0) });
 		}
 
 		static string[] Rows(Form f, string list)
@@ -525,7 +514,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 					foreach (var pick in new[] { new { B = "btnRsn", X = 1500, Y = 1500 }, new { B = "btnHjn", X = 1500, Y = 1300 }, new { B = "btnSzk", X = 1500, Y = 1200 } })
 					{
 						Steps.Click(f, pick.B);
-						ClickMap(f.Owner, pick.X, pick.Y);
+						RsnEnv.ClickMap(f.Owner, pick.X, pick.Y);
 					}
 					ratios = new[] { "txt1", "txt2", "txt3", "lblCount" }.Select(n => Steps.Get<Control>(f, n).Text).ToArray();
 					Steps.Click(f, "btnClose");
@@ -544,7 +533,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 			Action<Form, string, int[]> measure = (f, menu, pts) =>
 			{
 				Steps.Menu(f, menu);
-				for (int i = 0; i < pts.Length; i += 2) ClickMap(f, pts[i], pts[i + 1]);
+				for (int i = 0; i < pts.Length; i += 2) RsnEnv.ClickMap(f, pts[i], pts[i + 1]);
 			};
 			Action<Form> read = f =>
 			{

@@ -94,30 +94,13 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			Assert.True(e.Length == a.Length && e.Zip(a, (x, y) => Math.Abs(int.Parse(x) - int.Parse(y)) <= 2).All(b => b), "expected " + expected + ", got " + actual);
 		}
 
-		/// <summary>Sends the map of the main window a mouse event at a map point.</summary>
-		static void Mouse(Form main, string ev, MouseButtons b, int x, int y, int clicks = 1)
-		{
-			MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
-			int px, py;
-			map.MapXYToPixel(x, y, out px, out py);
-			typeof(Control).GetMethod(ev, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(map, new object[] { new MouseEventArgs(b, clicks, px, py, 0) });
-		}
-
-		/// <summary>A click of the map (move, press, release).</summary>
-		static void Click(Form main, int x, int y, MouseButtons b = MouseButtons.Left)
-		{
-			Mouse(main, "OnMouseMove", MouseButtons.None, x, y);
-			Mouse(main, "OnMouseDown", b, x, y);
-			Mouse(main, "OnMouseUp", b, x, y);
-		}
-
 		/// <summary>A double click of the map (press, double click, release), after a first click.</summary>
 		static void DoubleClick(Form main, int x, int y)
 		{
-			Click(main, x, y);
-			Mouse(main, "OnMouseDown", MouseButtons.Left, x, y, 2);
-			Mouse(main, "OnMouseDoubleClick", MouseButtons.Left, x, y, 2);
-			Mouse(main, "OnMouseUp", MouseButtons.Left, x, y, 2);
+			RsnEnv.ClickMap(main, x, y);
+			RsnEnv.Mouse(main, "OnMouseDown", MouseButtons.Left, x, y, 2);
+			RsnEnv.Mouse(main, "OnMouseDoubleClick", MouseButtons.Left, x, y, 2);
+			RsnEnv.Mouse(main, "OnMouseUp", MouseButtons.Left, x, y, 2);
 		}
 
 		/// <summary>
@@ -137,9 +120,9 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				})
 				.On("frmMain", f =>
 				{
-					Click(f, 1300, 1700);
+					RsnEnv.ClickMap(f, 1300, 1700);
 					DoubleClick(f, 1700, 1700);
-					Click(f, 1500, 1700);
+					RsnEnv.ClickMap(f, 1500, 1700);
 				})
 				.Answer(DialogResult.No));
 			Assert.Equal("14-G00000002|101-3|J1", City("SELECT EL, 路線番号, 状況類似番号 FROM M_ROSEN WHERE 路線番号 = '101-3';"));
@@ -157,12 +140,12 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			env.Run(s => s.On("frmMain", f =>
 			{
 				Steps.Menu(f, "mnuZukeiRsnELine");
-				Click(f, 1500, 1500);
-				Click(f, 1800, 1500);
-				Click(f, 1800, 1500);
+				RsnEnv.ClickMap(f, 1500, 1500);
+				RsnEnv.ClickMap(f, 1800, 1500);
+				RsnEnv.ClickMap(f, 1800, 1500);
 				DoubleClick(f, 1800, 1300);
-				Click(f, 1800, 1400);
-				Click(f, 1000, 1000, MouseButtons.Right);
+				RsnEnv.ClickMap(f, 1800, 1400);
+				RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 			}));
 			Assert.Equal("2|4", UL("SELECT COUNT(*) FROM LINE14;") + "|" + UL("SELECT COUNT(*) FROM GROUP14_EL WHERE LINKCODE = 1;"));
 			Near("1800|1500|1800|1300", UL("SELECT PTX0, PTY0, PTX1, PTY1 FROM LINE14_PT WHERE CODE = 2;"));
@@ -183,9 +166,9 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 					Form main = Application.OpenForms["frmMain"];
 					Steps.Get<RadioButton>(f, "rdoRsn").Checked = true;
 					Steps.Click(f, "btnRsnDelete");
-					Click(main, 1500, 1500);
-					Click(main, 1500, 1500);
-					Click(main, 1500, 1500, MouseButtons.Right);
+					RsnEnv.ClickMap(main, 1500, 1500);
+					RsnEnv.ClickMap(main, 1500, 1500);
+					RsnEnv.ClickMap(main, 1500, 1500, MouseButtons.Right);
 					afterDelete = City("SELECT COUNT(*) FROM M_ROSEN WHERE EL = '14-G00000001';") + UL("SELECT COUNT(*) FROM LINE14;");
 					Steps.Click(f, "btnRsnUndo");
 					f.Close();
@@ -206,17 +189,17 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				.On("frmMain", f =>
 				{
 					Steps.Menu(f, "mnuZukeiRsnEMove");
-					Click(f, 1200, 1500);
-					Click(f, 1250, 1450);
-					Click(f, 1300, 1300, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1200, 1500);
+					RsnEnv.ClickMap(f, 1250, 1450);
+					RsnEnv.ClickMap(f, 1300, 1300, MouseButtons.Right);
 					Steps.Menu(f, "mnuZukeiRsnEAdd");
-					Click(f, 1400, 1490);
-					Click(f, 1400, 1490);
-					Click(f, 1300, 1300, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1400, 1490);
+					RsnEnv.ClickMap(f, 1400, 1490);
+					RsnEnv.ClickMap(f, 1300, 1300, MouseButtons.Right);
 					Steps.Menu(f, "mnuZukeiRsnEDel");
-					Click(f, 1500, 1500);
-					Click(f, 1500, 1500);
-					Click(f, 1300, 1300, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1500, 1500);
+					RsnEnv.ClickMap(f, 1500, 1500);
+					RsnEnv.ClickMap(f, 1300, 1300, MouseButtons.Right);
 				}));
 			Near("3|1250|1450|1402|1480|1800|1500", UL("SELECT PTCOUNT, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2 FROM LINE14, LINE14_PT WHERE CODE = LINKCODE;"));
 		}
@@ -239,9 +222,9 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 					Steps.Menu(f, "mnuSimuRead");
 					trial = RsnEnv.Sql(Path.Combine(sim, "Sim.mdb"), "SELECT 路線番号 FROM M_ROSEN;") + RsnEnv.Sql(Path.Combine(sim, "SimULayer.mdb"), "SELECT COUNT(*) FROM LINE14;");
 					Steps.Menu(f, "mnuSimuZRsnDel");
-					Click(f, 1500, 1500);
-					Click(f, 1500, 1500);
-					Click(f, 1300, 1300, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1500, 1500);
+					RsnEnv.ClickMap(f, 1500, 1500);
+					RsnEnv.ClickMap(f, 1300, 1300, MouseButtons.Right);
 					real = City("SELECT COUNT(*) FROM M_ROSEN;") + UL("SELECT COUNT(*) FROM LINE14;");
 					Steps.Menu(f, "mnuSimuSave");
 					Steps.Menu(f, "mnuSimuRead");
@@ -376,21 +359,21 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				})
 				.On("frmMain", f =>
 				{
-					Click(f, 1300, 1300);
-					Click(f, 1300, 1300);
+					RsnEnv.ClickMap(f, 1300, 1300);
+					RsnEnv.ClickMap(f, 1300, 1300);
 				})
 				.Answer(DialogResult.No)
 				.On("frmMain", f =>
 				{
 					Steps.Menu(f, "mnuZukeiHjnEMove");
-					Click(f, 1500, 1300);
-					Click(f, 1500, 1200);
-					Click(f, 1000, 1000, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1500, 1300);
+					RsnEnv.ClickMap(f, 1500, 1200);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 					moved = UL("SELECT (RCLEFT + RCRIGHT) / 2, (RCTOP + RCBOTTOM) / 2 FROM SYMBOL15 WHERE LINKCODE = 1;");
 					Steps.Menu(f, "mnuZukeiHjnDel");
-					Click(f, 1500, 1200);
-					Click(f, 1500, 1200);
-					Click(f, 1000, 1000, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1500, 1200);
+					RsnEnv.ClickMap(f, 1500, 1200);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 				}));
 			Assert.Equal("H2|J1", City("SELECT 標準宅地番号, 状況類似番号 FROM M_HYOJN;"));
 			Near("1500|1200", moved);
@@ -400,7 +383,7 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 		/// <summary>Draws a polygon with the mouse: a click on each corner but the last, a double click on the last.</summary>
 		static void Polygon(Form main, params int[] xy)
 		{
-			for (int i = 0; i < xy.Length - 2; i += 2) Click(main, xy[i], xy[i + 1]);
+			for (int i = 0; i < xy.Length - 2; i += 2) RsnEnv.ClickMap(main, xy[i], xy[i + 1]);
 			DoubleClick(main, xy[xy.Length - 2], xy[xy.Length - 1]);
 		}
 
@@ -421,7 +404,7 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			{
 				s.On("frmMain", f => Steps.Menu(f, "mnuZukeiAreaAdd"));
 				NewArea(s, "J2");
-				s.On("frmMain", f => { Polygon(f, 2000, 1100, 2400, 1100, 2400, 1500, 2000, 1500); Click(f, 2200, 1300); })
+				s.On("frmMain", f => { Polygon(f, 2000, 1100, 2400, 1100, 2400, 1500, 2000, 1500); RsnEnv.ClickMap(f, 2200, 1300); })
 					.Answer(DialogResult.No)
 					.On("frmMain", f =>
 					{
@@ -432,15 +415,15 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				return s.On("frmMain", f =>
 					{
 						Polygon(f, 1300, 1300, 1400, 1300, 1400, 1400, 1300, 1400);
-						Click(f, 1350, 1350);
+						RsnEnv.ClickMap(f, 1350, 1350);
 					})
 					.Answer(DialogResult.No)
 					.On("frmMain", f =>
 					{
 						Steps.Menu(f, "mnuZukeiAreaDel");
-						Click(f, 2200, 1300);
-						Click(f, 2200, 1300);
-						Click(f, 1000, 1000, MouseButtons.Right);
+						RsnEnv.ClickMap(f, 2200, 1300);
+						RsnEnv.ClickMap(f, 2200, 1300);
+						RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 					});
 			});
 			Assert.Equal("12", added);
@@ -468,19 +451,19 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				s.On("frmMain", f =>
 				{
 					Steps.Menu(f, "mnuZukeiAreaSep");
-					Click(f, 1100, 1500);
+					RsnEnv.ClickMap(f, 1100, 1500);
 					Polygon(f, 1500, 1000, 1500, 2000);
-					Click(f, 1000, 1000, MouseButtons.Right);
-					Click(f, 1000, 1000, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 				}).Answer(DialogResult.Yes);
 				AreaNumber(AreaNumber(s, "J4"), "J5");
 				s.On("frmMain", f =>
 				{
 					split = City("SELECT JkoNo FROM M_RUIJI ORDER BY JkoNo;") + UL("SELECT COUNT(*) FROM POLY16;");
 					Steps.Menu(f, "mnuZukeiAreaJoint");
-					Click(f, 1200, 1500);
-					Click(f, 1800, 1500);
-					Click(f, 1000, 1000, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1200, 1500);
+					RsnEnv.ClickMap(f, 1800, 1500);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 				}).Answer(DialogResult.Yes);
 				return AreaNumber(s, "J6");
 			});
@@ -501,28 +484,28 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			env.Run(s =>
 			{
 				s.On("frmMain", f => Steps.Menu(f, "mnuZukeiEtcLine")).On("frmMapLayerSelect", f => Steps.Click(f, "btnSelect"))
-					.On("frmMain", f => { Polygon(f, 1200, 1800, 1800, 1800); Click(f, 1500, 1800); });
+					.On("frmMain", f => { Polygon(f, 1200, 1800, 1800, 1800); RsnEnv.ClickMap(f, 1500, 1800); });
 				cancel(s);
 				s.On("frmMain", f => Steps.Menu(f, "mnuZukeiEtcPoly")).On("frmMapLayerSelect", f => Steps.Click(f, "btnSelect"))
-					.On("frmMain", f => { Polygon(f, 1200, 1700, 1300, 1700, 1300, 1600); Click(f, 1250, 1650); });
+					.On("frmMain", f => { Polygon(f, 1200, 1700, 1300, 1700, 1300, 1600); RsnEnv.ClickMap(f, 1250, 1650); });
 				cancel(s);
 				s.On("frmMain", f =>
 				{
 					Steps.Menu(f, "mnuZukeiEtcFill");
 					Polygon(f, 1600, 1700, 1700, 1700, 1700, 1600);
-					Click(f, 1650, 1650);
-					Click(f, 1000, 1000, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1650, 1650);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 					Steps.Menu(f, "mnuZukeiEtcText");
 				}).On("frmFontSelect", f => { Steps.Get<TextBox>(f, "txtText").Text = "公園"; Steps.Click(f, "btnOK"); })
-					.On("frmMain", f => { Click(f, 1500, 1200); Click(f, 1500, 1200); })
+					.On("frmMain", f => { RsnEnv.ClickMap(f, 1500, 1200); RsnEnv.ClickMap(f, 1500, 1200); })
 					.On("frmFontSelect", f => Steps.Click(f, "btnClose"));
 				return s.On("frmMain", f =>
 				{
 					added = count() + "|" + UL("SELECT STRTEXT, NAME FROM TEXT10;");
 					Steps.Menu(f, "mnuZukeiEtcDelEach");
-					Click(f, 1200, 1700);
-					Click(f, 1200, 1700);
-					Click(f, 1000, 1000, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1200, 1700);
+					RsnEnv.ClickMap(f, 1200, 1700);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 					picked = count();
 					Steps.Menu(f, "mnuZukeiEtcDelAll");
 				}).Answer(DialogResult.Yes);
@@ -561,7 +544,7 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 					Steps.Menu(f, "mnuSimuStart");
 					Steps.Menu(f, "mnuSimuRead");
 					Steps.Menu(f, "mnuSimuNewArea");
-					Click(f, 1150, 1150);
+					RsnEnv.ClickMap(f, 1150, 1150);
 					byArea = RsnEnv.Sql(simdb, "SELECT 新路線価 FROM M_ROSEN WHERE EL = '14-G00000003'; UPDATE M_ROSEN SET 新路線価 = NULL;");
 					Steps.Menu(f, "mnuSimuNewCity");
 				}).Answer(DialogResult.Yes).Answer(DialogResult.OK)
@@ -620,7 +603,7 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 		{
 			City("INSERT INTO M_直接格差率 VALUES ('001', '方位', '01', '街路条件');");
 			env.Run(s => s
-				.On("frmMain", f => { Steps.Menu(f, "mnuSetPresent"); Click(f, 1150, 1150); })
+				.On("frmMain", f => { Steps.Menu(f, "mnuSetPresent"); RsnEnv.ClickMap(f, 1150, 1150); })
 				.On("frmAddFactor", f =>
 				{
 					Steps.Get<RadioButton>(f, "M_直接格差率").Checked = true;
@@ -643,20 +626,20 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 			env.Run(s => s.On("frmMain", f =>
 			{
 				Steps.Menu(f, "mnuZukeiAreaEAdd");
-				Click(f, 1500, 1110);
-				Click(f, 1500, 1110);
-				Click(f, 1000, 1000, MouseButtons.Right);
+				RsnEnv.ClickMap(f, 1500, 1110);
+				RsnEnv.ClickMap(f, 1500, 1110);
+				RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 				added = UL("SELECT PTCOUNT FROM POLY16;");
 				Steps.Menu(f, "mnuZukeiAreaEMove");
-				Click(f, 1900, 1900);
-				Click(f, 1900, 1900, MouseButtons.Right);
-				Click(f, 1900, 1900);
-				Click(f, 1950, 1950);
-				Click(f, 1000, 1000, MouseButtons.Right);
+				RsnEnv.ClickMap(f, 1900, 1900);
+				RsnEnv.ClickMap(f, 1900, 1900, MouseButtons.Right);
+				RsnEnv.ClickMap(f, 1900, 1900);
+				RsnEnv.ClickMap(f, 1950, 1950);
+				RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 				Steps.Menu(f, "mnuZukeiAreaEDel");
-				Click(f, 1500, 1100);
-				Click(f, 1500, 1100);
-				Click(f, 1000, 1000, MouseButtons.Right);
+				RsnEnv.ClickMap(f, 1500, 1100);
+				RsnEnv.ClickMap(f, 1500, 1100);
+				RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 			}));
 			Assert.Equal("6", added);
 			Near("5|1100|1100|1900|1100|1950|1950", UL("SELECT PTCOUNT, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2 FROM POLY16, POLY16_PT WHERE CODE = LINKCODE;"));
@@ -671,14 +654,14 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 				.On("frmMain", f =>
 				{
 					Steps.Menu(f, "mnuZukeiTikaMove");
-					Click(f, 1700, 1300);
-					Click(f, 1700, 1200);
-					Click(f, 1000, 1000, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1700, 1300);
+					RsnEnv.ClickMap(f, 1700, 1200);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 					all = UL("SELECT (RCLEFT + RCRIGHT) / 2, (RCTOP + RCBOTTOM) / 2 FROM SYMBOL17;");
 					Steps.Menu(f, "mnuZukeiTikaMark");
-					Click(f, 1700, 1200);
-					Click(f, 1600, 1200);
-					Click(f, 1000, 1000, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1700, 1200);
+					RsnEnv.ClickMap(f, 1600, 1200);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 				}));
 			Near("1700|1200", all);
 			Near("1600|1200", UL("SELECT (RCLEFT + RCRIGHT) / 2, (RCTOP + RCBOTTOM) / 2 FROM SYMBOL17;"));
@@ -711,9 +694,9 @@ UPDATE M_KOUJI3 SET 地価 = '280000', 調査年 = '2022';");
 			Dictionary<string, int> drawn = new Dictionary<string, int>();
 			Action<Form, string> note = (f, m) => { drawn[m] = Fills(f).Count; Steps.Menu(f, "mnuColorDel"); };
 			Steps run = env.Run(s => s
-				.On("frmMain", f => { Steps.Menu(f, "mnuColorRsnArea"); Click(f, 1150, 1150); note(f, "area"); })
+				.On("frmMain", f => { Steps.Menu(f, "mnuColorRsnArea"); RsnEnv.ClickMap(f, 1150, 1150); note(f, "area"); })
 				.On("frmMain", f => { Steps.Menu(f, "mnuColorBorderRsnRect"); Polygon(f, 1150, 1150, 1850, 1150, 1850, 1850, 1150, 1850); note(f, "range"); })
-				.On("frmMain", f => { Steps.Menu(f, "mnuColorRsnNew"); Click(f, 1150, 1150); note(f, "new"); })
+				.On("frmMain", f => { Steps.Menu(f, "mnuColorRsnNew"); RsnEnv.ClickMap(f, 1150, 1150); note(f, "new"); })
 				.On("frmMain", f => Steps.Menu(f, "mnuColorRsnRead"))
 				.On("frmRsnComparison", f => { Steps.Get<CheckedListBox>(f, "lstRsnData").SetItemChecked(0, true); Steps.Click(f, "btnExcute"); })
 				.On("frmMain", f => { note(f, "read"); Steps.Menu(f, "mnuColorTika"); })
@@ -742,13 +725,13 @@ UPDATE M_KOUJI3 SET 地価 = '280000', 調査年 = '2022';");
 				.On("frmMain", f =>
 				{
 					Steps.Menu(f, "mnuZukeiRsnEAMove");
-					Click(f, 1700, 1500);
-					Click(f, 1500, 1640);
-					Click(f, 1300, 1300, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1700, 1500);
+					RsnEnv.ClickMap(f, 1500, 1640);
+					RsnEnv.ClickMap(f, 1300, 1300, MouseButtons.Right);
 					Steps.Menu(f, "mnuZukeiRsnETMove");
-					Click(f, 1430, 1660);
-					Click(f, 1480, 1660);
-					Click(f, 1300, 1300, MouseButtons.Right);
+					RsnEnv.ClickMap(f, 1430, 1660);
+					RsnEnv.ClickMap(f, 1480, 1660);
+					RsnEnv.ClickMap(f, 1300, 1300, MouseButtons.Right);
 				}));
 			Near("1200|1600|1800|1600", UL("SELECT PTX0, PTY0, PTX2, PTY2 FROM LINE14_PT;"));
 			// The text's centre goes to the click, 50 right of the click that took it.

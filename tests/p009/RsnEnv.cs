@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ActiveMap.Map.MapObject;
 using Tests.p010;
 using Xunit;
 using RU = Rsn009::Rsn.UIForm;
@@ -90,6 +91,23 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 		public static string Sql(string file, string sql)
 		{
 			return Dialogs.Sql(file, sql);
+		}
+
+		/// <summary>Sends the map of the main window a mouse event at a map point.</summary>
+		public static void Mouse(Form main, string ev, MouseButtons b, int x, int y, int clicks = 1)
+		{
+			MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
+			int px, py;
+			map.MapXYToPixel(x, y, out px, out py);
+			typeof(Control).GetMethod(ev, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(map, new object[] { new MouseEventArgs(b, clicks, px, py, 0) });
+		}
+
+		/// <summary>A click of the map (move, press, release).</summary>
+		public static void ClickMap(Form main, int x, int y, MouseButtons b = MouseButtons.Left)
+		{
+			Mouse(main, "OnMouseMove", MouseButtons.None, x, y);
+			Mouse(main, "OnMouseDown", b, x, y);
+			Mouse(main, "OnMouseUp", b, x, y);
 		}
 
 		/// <summary>
