@@ -68,6 +68,24 @@ namespace System.Data.OleDb
 					i++;
 				}
 			}
+			// FROM (SELECT .. FROM t AS b ..) with no name of its own: Jet reaches its columns by the inner alias (b.x)
+			for (int i = 1; i + 1 < t.Count; i++)
+				if (t[i] == "(" && Is(t[i + 1], "SELECT") && (Is(t[i - 1], "FROM") || t[i - 1] == "," || Is(t[i - 1], "JOIN")))
+				{
+					int close = i + 1, from = -1;
+					for (int depth = 1; close < t.Count; close++)
+					{
+						if (t[close] == "(") depth++;
+						else if (t[close] == ")" && --depth == 0) break;
+						else if (depth == 1 && from < 0 && Is(t[close], "FROM")) from = close;
+					}
+					if (close >= t.Count || from < 0 || IsAlias(close + 1 < t.Count ? t[close + 1] : ""))
+						continue;
+					int a = from + 2 < close && t[from + 2] == "." ? from + 4 : from + 2;
+					if (a < close && Is(t[a], "AS")) a++;
+					if (a < close && IsAlias(t[a]))
+						t.InsertRange(close + 1, new[] { "AS", t[a] });
+				}
 			// Jet's + joins two strings and adds numbers: JETADD decides by the values
 			for (int i = 1; i + 1 < t.Count; i++)
 				if (t[i] == "+")
@@ -306,6 +324,13 @@ namespace System.Data.OleDb
 			t.RemoveRange(l, r - l + 1);
 			t.InsertRange(l, call);
 			return l + call.Count - 1;
+		}
+
+		/// <summary>A name given to a table in FROM (no keyword).</summary>
+		static bool IsAlias(string s)
+		{
+			return s.StartsWith("[") || (s.Length > 0 && IsWord(s[0]) && Array.IndexOf(Keywords, s.ToUpperInvariant()) < 0
+				&& Array.IndexOf(new[] { "INNER", "LEFT", "RIGHT", "ORDER", "GROUP", "UNION" }, s.ToUpperInvariant()) < 0);
 		}
 
 		static bool IsNumber(string s)

@@ -1,7 +1,8 @@
 // Stand-in for the Jet OLEDB 4.0 provider (stubs/Jet): OleDbDataReader reads SQLite rows as Jet gives them:
 // the .NET types of Jet's columns (Long = Int32, YesNo = Boolean, ...), DBTYPE_* type names, and a schema
-// table with Jet's ProviderType and ColumnSize.
+// table with Jet's ProviderType and ColumnSize, and with KeyInfo the key as Jet gives it.
 using System.Collections;
+using System.Collections.Generic;
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
@@ -125,11 +126,50 @@ namespace System.Data.OleDb
 				r["ProviderType"] = (int)types[i];
 				r["ColumnSize"] = sizes[i];
 				r["IsLong"] = types[i] == OleDbType.LongVarWChar || types[i] == OleDbType.LongVarBinary;
+			}
+			if ((behavior & CommandBehavior.KeyInfo) != 0)
+				UniqueIndexKey(s);
+			foreach (DataRow r in s.Rows)
 				if ("main".Equals(r["BaseCatalogName"]))
 					r["BaseCatalogName"] = DBNull.Value;
-			}
 			s.AcceptChanges();
 			return s;
+		}
+
+		/// <summary>Jet gives the columns of a unique index as the key of a table that has no primary key (the
+		/// installer keys EL so), as OleDbCommandBuilder needs for its update and delete commands.</summary>
+		void UniqueIndexKey(DataTable s)
+		{
+			Dictionary<string, List<DataRow>> tables = new Dictionary<string, List<DataRow>>();
+			foreach (DataRow r in s.Rows)
+			{
+				string t = r["BaseTableName"] as string;
+				if (t == null || !"main".Equals(r["BaseCatalogName"])) continue;
+				if (!tables.ContainsKey(t)) tables[t] = new List<DataRow>();
+				tables[t].Add(r);
+			}
+			foreach (KeyValuePair<string, List<DataRow>> t in tables)
+			{
+				if (t.Value.Exists(r => true.Equals(r["IsKey"]))) continue;
+				Dictionary<string, List<string>> unique = new Dictionary<string, List<string>>();
+				foreach (object[] ix in connection.Indexes(t.Key))
+					if ((bool)ix[3])
+					{
+						if (!unique.ContainsKey((string)ix[1])) unique[(string)ix[1]] = new List<string>();
+						unique[(string)ix[1]].Add((string)ix[5]);
+					}
+				foreach (List<string> cols in unique.Values)
+				{
+					List<DataRow> key = t.Value.FindAll(r => cols.Exists(c => string.Equals(c, r["BaseColumnName"] as string, StringComparison.OrdinalIgnoreCase)));
+					if (key.Count != cols.Count) continue;
+					foreach (DataRow r in key)
+					{
+						r["IsKey"] = true;
+						r["IsUnique"] = cols.Count == 1;
+					}
+					break;
+				}
+			}
 		}
 	}
 }
