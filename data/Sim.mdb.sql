@@ -1,16 +1,19 @@
 -- Sim.mdb, the empty trial database 009 (Rsn) copies to <AttMdb>/Sim/Sim.mdb when a simulation reads the edit city's
 -- data (CRsnCommon.MakeSimDB), saves as <name>.rsd and reflects back into the city database. The city's tables are copied
--- in and back with INSERT ... SELECT *, so they have the city database's columns (M_ROSEN/M_HYOJN/M_RUIJI in the order of
--- CMRsnTBL/CMHyojnTBL/CMRuijiTBL, the factor tables as DSFactor, the R_ tables as CR*TBL); S_市区町村 names the city.
-CREATE TABLE M_ROSEN (EL VARCHAR(31) PRIMARY KEY, ZNAME VARCHAR(50), 路線番号 VARCHAR(25), 主要街路FLG VARCHAR(1), 路線価格 INTEGER,
-	用途区分 VARCHAR(3), 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(10), 時点修正1価格 INTEGER, 時点修正率2 VARCHAR(10),
-	時点修正2価格 INTEGER, 時点修正率3 VARCHAR(10), 時点修正3価格 INTEGER, 状況類似番号 VARCHAR(25), 総括格差率 DOUBLE,
-	新路線価 DOUBLE, 総合調整格差率 DOUBLE, LINKCODE INTEGER, CODE VARCHAR(5));
-CREATE TABLE M_HYOJN (EL VARCHAR(31) PRIMARY KEY, 標準宅地番号 VARCHAR(25), 基準宅地FLG VARCHAR(1), 住所 VARCHAR(254), 地区区分 VARCHAR(3),
-	価格 INTEGER, 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(10), 時点修正率2 VARCHAR(10), 時点修正率3 VARCHAR(10),
-	状況類似番号 VARCHAR(25), 時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER, LINKCODE INTEGER, CODE VARCHAR(5));
-CREATE TABLE M_RUIJI (LTP VARCHAR(10), EL VARCHAR(31) PRIMARY KEY, JkoNo VARCHAR(25), 用途地域 VARCHAR(3), 時点修正率1 VARCHAR(10),
-	時点修正率2 VARCHAR(10), 時点修正率3 VARCHAR(10), 主要街路路線番号 VARCHAR(25), 時点修正率FLG VARCHAR(1), LINKCODE INTEGER, CODE VARCHAR(5));
+-- in and back with INSERT ... SELECT *, so they have the city database's columns in its order and its EL index (tests/city.sql,
+-- the CD's city database); S_市区町村 names the city.
+CREATE TABLE M_ROSEN (EL VARCHAR(31), ZNAME VARCHAR(50), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, 路線番号 VARCHAR(25),
+	主要街路FLG VARCHAR(1), 路線価格 INTEGER, 用途区分 VARCHAR(3), 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(10), 時点修正率2 VARCHAR(10),
+	時点修正率3 VARCHAR(10), 状況類似番号 VARCHAR(25), 総括格差率 DOUBLE, 新路線価 DOUBLE, 総合調整格差率 DOUBLE, 時点修正1価格 INTEGER,
+	時点修正2価格 INTEGER, 時点修正3価格 INTEGER, LINKCODE INTEGER, CODE VARCHAR(5));
+CREATE TABLE M_HYOJN (EL VARCHAR(31), ZNAME VARCHAR(50), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, 標準宅地番号 VARCHAR(25),
+	基準宅地FLG VARCHAR(1) DEFAULT '0', 住所 VARCHAR(254), 地区区分 VARCHAR(3), 価格 INTEGER, 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(10),
+	時点修正率2 VARCHAR(10), 時点修正率3 VARCHAR(10), 状況類似番号 VARCHAR(25), 時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER,
+	LINKCODE INTEGER, CODE VARCHAR(5));
+CREATE TABLE M_RUIJI (EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, LTP SMALLINT, JkoNo VARCHAR(25), 用途地域 VARCHAR(3),
+	時点修正率1 VARCHAR(10), 時点修正率2 VARCHAR(10), 時点修正率3 VARCHAR(10), 主要街路路線番号 VARCHAR(25), 時点修正率FLG VARCHAR(1), LINKCODE INTEGER,
+	CODE VARCHAR(5));
+CREATE UNIQUE INDEX M_ROSEN_EL ON M_ROSEN(EL); CREATE UNIQUE INDEX M_HYOJN_EL ON M_HYOJN(EL); CREATE UNIQUE INDEX M_RUIJI_EL ON M_RUIJI(EL);
 CREATE TABLE M_要因 (EL VARCHAR(31), 要因項目CODE VARCHAR(2), 要因項目TableNo VARCHAR(3), 要因条件名称 VARCHAR(50), 要因条件項目 VARCHAR(50),
 	要因条件項目CODE VARCHAR(2), 価格形成要因CODE VARCHAR(10), 価格形成要因値 VARCHAR(20), 格差率 DOUBLE, 状況類似番号 VARCHAR(25));
 CREATE TABLE M_要因コード (CodeNo VARCHAR(3), 名称 VARCHAR(50), 条件CODE VARCHAR(2), 条件項目 VARCHAR(50));

@@ -22,21 +22,6 @@ namespace Tests.p001
 		readonly string root = Path.Combine(Path.GetTempPath(), "p001_" + Guid.NewGuid().ToString("N"));
 		readonly string pref;
 
-		const string Mdb = @"
-CREATE TABLE M_ROSEN(CODE VARCHAR(5), EL VARCHAR(20), LINKCODE INTEGER, 路線番号 VARCHAR(25), 路線価格 INTEGER, 時点修正率1 DOUBLE, 時点修正率2 DOUBLE, 時点修正率3 DOUBLE, 状況類似番号 VARCHAR(25));
-CREATE TABLE M_HYOJN(CODE VARCHAR(5), EL VARCHAR(20), LINKCODE INTEGER, 標準宅地番号 VARCHAR(25), 基準宅地FLG SMALLINT, 住所 VARCHAR(50), 状況類似番号 VARCHAR(25), 地区区分 SMALLINT, 価格 INTEGER, 時点修正率1 DOUBLE, 時点修正率2 DOUBLE, 時点修正率3 DOUBLE);
-CREATE TABLE M_RUIJI(CODE VARCHAR(5), EL VARCHAR(20), LINKCODE INTEGER, JkoNo VARCHAR(25), 用途地域 SMALLINT, 主要街路路線番号 VARCHAR(25), 時点修正率1 DOUBLE, 時点修正率2 DOUBLE, 時点修正率3 DOUBLE);
-CREATE TABLE M_SOUZOKU(CODE VARCHAR(5), EL VARCHAR(20), LINKCODE INTEGER);
-CREATE TABLE M_CHOSA(CODE VARCHAR(5), EL VARCHAR(20), LINKCODE INTEGER);
-CREATE TABLE M_KOUJI1(CODE VARCHAR(5), EL VARCHAR(20), LINKCODE INTEGER);
-CREATE TABLE M_KOUJI2(CODE VARCHAR(5), EL VARCHAR(20), LINKCODE INTEGER);
-CREATE TABLE M_KOUJI3(CODE VARCHAR(5), EL VARCHAR(20), LINKCODE INTEGER);
-CREATE TABLE M_BAIRITU(EL VARCHAR(20), S_CODE VARCHAR(5));
-CREATE TABLE S_InvDay(CODE VARCHAR(5));
-CREATE UNIQUE INDEX M_ROSEN_EL ON M_ROSEN(EL); CREATE UNIQUE INDEX M_HYOJN_EL ON M_HYOJN(EL); CREATE UNIQUE INDEX M_RUIJI_EL ON M_RUIJI(EL);
-CREATE UNIQUE INDEX M_SOUZOKU_EL ON M_SOUZOKU(EL); CREATE UNIQUE INDEX M_CHOSA_EL ON M_CHOSA(EL); CREATE UNIQUE INDEX M_BAIRITU_EL ON M_BAIRITU(EL);
-CREATE UNIQUE INDEX M_KOUJI1_EL ON M_KOUJI1(EL); CREATE UNIQUE INDEX M_KOUJI2_EL ON M_KOUJI2(EL); CREATE UNIQUE INDEX M_KOUJI3_EL ON M_KOUJI3(EL);
-";
 
 		public AppCityTest()
 		{
@@ -64,9 +49,11 @@ INSERT INTO S_都道府県市区町村Org VALUES('13999', '旧町'); INSERT INTO
 		/// <summary>A city: its attribute database with one road price row and its figures in the user layer, all under one link code.</summary>
 		void City(string code, int link, string rsn)
 		{
-			Dialogs.Sql(Path.Combine(pref, code + ".mdb"), Mdb + string.Format(@"
-INSERT INTO M_ROSEN VALUES('{0}', '14-G0000000{1}', {1}, '{2}', 100000, 0.9, 0.8, 0.7, 'J{1}');
-INSERT INTO M_RUIJI VALUES('{0}', '16-G0000000{1}', {1}, 'J{1}', 405, '{2}', 0.9, 0.8, 0.7);", code, link, rsn));
+			Dialogs.Sql(Path.Combine(pref, code + ".mdb"), Tests.p009.RsnEnv.CitySchema + string.Format(@"
+INSERT INTO M_ROSEN (CODE, EL, LINKCODE, 路線番号, 路線価格, 時点修正率1, 時点修正率2, 時点修正率3, 状況類似番号)
+	VALUES('{0}', '14-G0000000{1}', {1}, '{2}', 100000, '0.9', '0.8', '0.7', 'J{1}');
+INSERT INTO M_RUIJI (CODE, EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, 時点修正率1, 時点修正率2, 時点修正率3)
+	VALUES('{0}', '16-G0000000{1}', {1}, 'J{1}', '405', '{2}', '0.9', '0.8', '0.7');", code, link, rsn));
 			Dialogs.Sql(Path.Combine(pref, "13ULayer.mdb"), string.Format(@"
 INSERT INTO LINE14(LINKCODE, FLGDRAW) VALUES({1}, {0}); INSERT INTO LINE14_PT(CODE) VALUES({1});
 INSERT INTO TEXT14(LINKCODE, FLGDRAW, STRTEXT, NSIZE, NORIENTATION, PTX2, PTY2) VALUES({1}, {0}, '{2}', 100, 125, 0, 0);

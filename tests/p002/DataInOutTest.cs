@@ -51,30 +51,8 @@ INSERT INTO AttMdb VALUES('テスト', '" + root + @"', '2005', '20050101', '200
 CREATE TABLE MAP_VIEW2005(CODE VARCHAR(5), 都道府県コード VARCHAR(2), 都道府県名 VARCHAR(8), 市区町村コード VARCHAR(3), 市区町村名 VARCHAR(24),
  登録範囲LEFT INTEGER, 登録範囲TOP INTEGER, 登録範囲RIGHT INTEGER, 登録範囲BOTTOM INTEGER, 座標系 SMALLINT);
 INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区', 5030000, 1285000, 5032000, 1284000, 9);");
-			string pts = string.Join(", ", Enumerable.Range(0, 10).Select(i => "PTX" + i + " INTEGER, PTY" + i + " INTEGER"));
-			string pt4 = string.Join(", ", Enumerable.Range(0, 4).Select(i => "PTX" + i + " INTEGER, PTY" + i + " INTEGER"));
-			const string rc = "RCLEFT INTEGER, RCTOP INTEGER, RCRIGHT INTEGER, RCBOTTOM INTEGER, LINKCODE INTEGER";
-			const string tail = "FLGDRAW INTEGER, SELLSECOND INTEGER, SELLTHIRD INTEGER, SELLFOUR INTEGER";
-			string layers = "";
-			foreach (int n in new[] { 10, 14, 15, 16 })
-				layers += string.Format(@"
-CREATE TABLE LINE{0}({1}, PTCOUNT SMALLINT, PENCOLOR INTEGER, NPENSTYLE SMALLINT, NPENWIDTH SMALLINT, NARROWTYPE1 SMALLINT, NARROWTYPE2 SMALLINT, NARROWSIZE SMALLINT, {2}, NAME VARCHAR(255));
-CREATE TABLE LINE{0}_PT(CODE INTEGER, SUBCODE INTEGER, {3});
-CREATE TABLE POLY{0}({1}, PTCOUNT SMALLINT, HATCHCOLOR INTEGER, NHATCHSTYLE SMALLINT, NPENSTYLE SMALLINT, NPENWIDTH SMALLINT, PENCOLOR INTEGER, {2}, NAME VARCHAR(255));
-CREATE TABLE POLY{0}_PT(CODE INTEGER, SUBCODE INTEGER, {3});
-CREATE TABLE TEXT{0}({1}, FORECOLOR INTEGER, BACKCOLOR INTEGER, {4}, NSIZE SMALLINT, BFONTBOLD SMALLINT, BFONTITALIC SMALLINT, BFONTSTRIKETHRU SMALLINT, BFONTUNDERLINE SMALLINT, NORIENTATION SMALLINT, STRFONTNAME VARCHAR(32), STRTEXT VARCHAR(255), {2}, NAME VARCHAR(255));
-CREATE TABLE SYMBOL{0}({1}, NSYMBOL SMALLINT, NORIENTATION SMALLINT, NSIZE SMALLINT, NPENWIDTH SMALLINT, PENCOLOR INTEGER, {4}, {2}, AVALUE VARCHAR(255), NAME VARCHAR(255));
-CREATE TABLE GROUP{0}(LINKCODE INTEGER, PARENTCODE INTEGER, RCLEFT INTEGER, RCTOP INTEGER, RCRIGHT INTEGER, RCBOTTOM INTEGER, FLGDRAW INTEGER, NAME VARCHAR(255));
-CREATE TABLE GROUP{0}_EL(LINKCODE INTEGER, TYPE BYTE, CODE INTEGER, CELLSIZE BYTE, CELLNO INTEGER, FLGDRAW INTEGER);", n, rc, tail, pts, pt4);
-			Dialogs.Sql(layerDb, layers + "CREATE TABLE LINE10_DLC(LINKCODE INTEGER); CREATE TABLE POLY10_DLC(LINKCODE INTEGER); CREATE TABLE TEXT10_DLC(LINKCODE INTEGER);");
-			Dialogs.Sql(attDb, @"CREATE TABLE M_ROSEN(EL VARCHAR(31), ZNAME VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, 路線番号 VARCHAR(25), 主要街路FLG VARCHAR(1),
- 路線価格 INTEGER, 用途区分 VARCHAR(3), 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(5), 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5), 状況類似番号 VARCHAR(25),
- 総括格差率 DOUBLE, 新路線価 DOUBLE, 総合調整格差率 DOUBLE, 時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER, LINKCODE INTEGER, CODE VARCHAR(5));
-CREATE TABLE M_HYOJN(EL VARCHAR(31), ZNAME VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, 標準宅地番号 VARCHAR(25), 基準宅地FLG VARCHAR(1) DEFAULT '0', 住所 VARCHAR(254),
- 地区区分 VARCHAR(3), 価格 INTEGER, 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(5), 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5), 時点修正1価格 INTEGER, 時点修正2価格 INTEGER,
- 時点修正3価格 INTEGER, 状況類似番号 VARCHAR(25), LINKCODE INTEGER, CODE VARCHAR(5));
-CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN DOUBLE, LTP SMALLINT, JKONO VARCHAR(25), 用途地域 SMALLINT, 時点修正率1 VARCHAR(5),
- 時点修正率2 VARCHAR(5), 時点修正率3 VARCHAR(5), 主要街路路線番号 VARCHAR(25), 時点修正率FLG VARCHAR(1), LINKCODE INTEGER, CODE VARCHAR(5));");
+			File.Copy(Path.Combine(Tests.p009.RsnEnv.Bin, "ULayer.DAT"), layerDb);
+			Dialogs.Sql(attDb, Tests.p009.RsnEnv.CitySchema);
 
 			host = new frmMain();
 			host.Show();
@@ -204,7 +182,7 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 		public void RoutePricesImportThenExportGiveBackLinesAndAttributes()
 		{
 			Shape(inDir, "ROSN_LIN", 3, new[] { new[] { new[] { -35500.0, -9000.0, -35500.0, -8900.0, -35450.0, -8850.0 } } }, Rosen,
-				Row(Rosen, "ROSEN_N", "R001", "ROSEN_K", "250", "JYOU", "J01", "YOUTO", "1", "GAIRO_F", "1"));
+				Row(Rosen, "ROSEN_N", "R001", "ROSEN_K", "250", "JYOU", "J01", "YOUTO", "405", "GAIRO_F", "1"));
 			Shape(inDir, "ROSN_SYM", 1, new double[0][][], Rosen);
 			Shape(inDir, "ROSN_ANN", 1, new[] { new[] { new[] { -35490.0, -8950.0 } } }, Rosen,
 				Row(Rosen, "ROSEN_N", "R001", "ZNAME", "250C", "ANG", "0", "POINT", "5"));
@@ -219,14 +197,14 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 			SamePoint(-35500.0, -9000.0, (DPoint)pts[0]);
 			SamePoint(-35450.0, -8850.0, (DPoint)pts[2]);
 			DataRow r = Assert.Single(Dbf(outDir, "ROSN_LIN").Rows.Cast<DataRow>());
-			Assert.Equal("R001 250 J01 1", string.Join(" ", r["ROSEN_N"], r["ROSEN_K"], r["JYOU"], r["YOUTO"]));
+			Assert.Equal("R001 250 J01 405", string.Join(" ", r["ROSEN_N"], r["ROSEN_K"], r["JYOU"], r["YOUTO"]));
 		}
 
 		[Fact]
 		public void StandardLotsImportThenExportGiveBackSymbolsAndAttributes()
 		{
 			Shape(inDir, "HYOJ_SYM", 1, new[] { new[] { new[] { -35480.0, -8920.0 } } }, Hyojun,
-				Row(Hyojun, "HYOTK_N", "H01", "HYOTA_K", "300", "JYOU", "J01", "SYOZAI", "千代田1-1", "YOUTO", "1"));
+				Row(Hyojun, "HYOTK_N", "H01", "HYOTA_K", "300", "JYOU", "J01", "SYOZAI", "千代田1-1", "YOUTO", "405"));
 			Shape(inDir, "HYOJ_ANN", 1, new[] { new[] { new[] { -35470.0, -8910.0 } } }, Hyojun,
 				Row(Hyojun, "HYOTK_N", "H01", "ZNAME", "H01", "ANG", "0", "POINT", "5"));
 
@@ -243,11 +221,11 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 		public void ZonesImportThenExportGiveBackPolygonsAndAttributes()
 		{
 			double[] ring = { -35520.0, -9020.0, -35520.0, -8820.0, -35420.0, -8820.0, -35420.0, -9020.0, -35520.0, -9020.0 };
-			Shape(inDir, "JYOU_LIN", 5, new[] { new[] { ring } }, Ruiji, Row(Ruiji, "JKONO", "J01", "YOUTO", "2", "GAIRO_N", "R001"));
+			Shape(inDir, "JYOU_LIN", 5, new[] { new[] { ring } }, Ruiji, Row(Ruiji, "JKONO", "J01", "YOUTO", "405", "GAIRO_N", "R001"));
 			Shape(inDir, "JYOU_ANN", 1, new[] { new[] { new[] { -35470.0, -8920.0 } } }, Ruiji, Row(Ruiji, "JKONO", "J01", "ZNAME", "J01", "ANG", "0", "POINT", "5"));
 
 			Import(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot);
-			Assert.Equal("J01|2|R001", Dialogs.Sql(attDb, "SELECT JKONO, 用途地域, 主要街路路線番号 FROM M_RUIJI;"));
+			Assert.Equal("J01|405|R001", Dialogs.Sql(attDb, "SELECT JKONO, 用途地域, 主要街路路線番号 FROM M_RUIJI;"));
 			Export(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot);
 
 			ShapePolygon poly = (ShapePolygon)Assert.Single(Figures(outDir, "JYOU_LIN"));
@@ -256,7 +234,7 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 			for (int i = 0; i < 4; i++)
 				Assert.Contains(pts.Cast<DPoint>(), p => Math.Abs(p.X - ring[2 * i]) < 0.5 && Math.Abs(p.Y - ring[2 * i + 1]) < 0.5);
 			DataRow r = Assert.Single(Dbf(outDir, "JYOU_LIN").Rows.Cast<DataRow>());
-			Assert.Equal("J01 2 R001", string.Join(" ", r["JKONO"], r["YOUTO"], r["GAIRO_N"]));
+			Assert.Equal("J01 405 R001", string.Join(" ", r["JKONO"], r["YOUTO"], r["GAIRO_N"]));
 		}
 
 		[Fact]

@@ -39,23 +39,25 @@ for C in 13101 13102; do
 	INSERT INTO 市区町村 VALUES (13,0,$N,$N,1,9);
 	INSERT INTO 大字 VALUES (13,0,$N,1,$N,2,9);
 	INSERT INTO 都道府県 VALUES (13,'東京都');"
-	# the city's attribute database: the tables the programs read (as the viewer's tests make them), this city's rows
-	sqlite3 "$CD/ATTMDB/13/$C.mdb" < "$BIN/../tests/p011/city.sql"
-	sqlite3 "$CD/ATTMDB/13/$C.mdb" "DELETE FROM M_ROSEN; DELETE FROM M_HYOJN; DELETE FROM M_RUIJI;
-	CREATE TABLE M_KOUJI2 AS SELECT * FROM M_KOUJI1; CREATE TABLE M_KOUJI3 AS SELECT * FROM M_KOUJI1;
-	CREATE TABLE M_BAIRITU (EL VARCHAR(20), S_CODE VARCHAR(5));
-	$(for T in ROSEN HYOJN RUIJI; do for C in XMAX YMAX XMIN YMIN; do echo "ALTER TABLE M_$T ADD $C DOUBLE;"; done; done)
-	$(for T in ROSEN HYOJN RUIJI SOUZOKU CHOSA KOUJI1 KOUJI2 KOUJI3 BAIRITU; do echo "CREATE UNIQUE INDEX M_${T}_EL ON M_$T(EL);"; done)
-	UPDATE S_InvDay SET CODE = '$C'; UPDATE S_SozokDay SET CODE = '$C'; UPDATE R_ZEIMUSYO SET AREACODE = '$C';
-	INSERT INTO M_ROSEN (EL, LINKCODE, 路線番号, 路線価格, 主要街路FLG, 用途区分, CODE)
-		VALUES ('14-G000000$((2*N-191))',$((2*N-191)),'$N-1',100000,'1','01','$C'),('14-G000000$((2*N-190))',$((2*N-190)),'$N-2',120000,'2','01','$C');"
+	# the city's attribute database: the schema and fixed rows of tests/city.sql, this city's dates and tax office, two routes
+	# (on the user layer's lines below), a standard lot and a similar-price area (on its symbol and polygon)
+	sqlite3 "$CD/ATTMDB/13/$C.mdb" < "$BIN/../tests/city.sql"
+	sqlite3 "$CD/ATTMDB/13/$C.mdb" "
+	INSERT INTO S_InvDay VALUES ('$C', 'R6.1.1', 'R5.7.1', 'R6.1.1'); INSERT INTO S_SozokDay VALUES ('$C', 'R6.1.1');
+	INSERT INTO R_ZEIMUSYO VALUES ('$C', '01', '麹町', '東京');
+	INSERT INTO M_ROSEN (EL, LINKCODE, 路線番号, 路線価格, 主要街路FLG, 用途区分, 時点修正率FLG, 状況類似番号, CODE)
+		VALUES ('14-G000000$((2*N-191))',$((2*N-191)),'$N-1',100000,'1','405','2','J$N','$C'),('14-G000000$((2*N-190))',$((2*N-190)),'$N-2',120000,'2','405','2','J$N','$C');
+	INSERT INTO M_HYOJN (EL, LINKCODE, 標準宅地番号, 基準宅地FLG, 住所, 地区区分, 価格, 時点修正率FLG, 状況類似番号, CODE)
+		VALUES ('15-G0000000$((N-100))',$((N-100)),'H$N','2','$N-1','405',90000,'2','J$N','$C');
+	INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, 時点修正率FLG, CODE) VALUES ('16-G0000000$((N-100))',$((N-100)),'J$N','405','$N-1','2','$C');"
 done
 # The prefecture's user layer: for each city two road-price lines (layer 14) with their points, texts and groups
-# (地物); link codes run on over the cities (13101: 11-12, 13102: 13-14) as the attribute rows above; the installer
-# renumbers them after the codes already installed.
+# (地物), a standard lot (15, a symbol) and a similar-price area around them (16, a polygon); link codes run on over the
+# cities (routes 13101: 11-12, 13102: 13-14; lots and areas 1, 2) as the attribute rows above; the installer renumbers
+# them after the codes already installed.
 cp "$BIN/ULayer.DAT" "$CD/ATTMDB/13/13ULayer.MDB"
 for C in 13101 13102; do
-	N=${C#13}; X=$(( (N - 100) * 1000 )); A=$((2*N-191)); B=$((2*N-190))
+	N=${C#13}; X=$(( (N - 100) * 1000 )); A=$((2*N-191)); B=$((2*N-190)); L=$((N-100))
 	sqlite3 "$CD/ATTMDB/13/13ULayer.MDB" "
 	INSERT INTO LINE14 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,PTCOUNT,FLGDRAW,NAME,PENCOLOR,NPENSTYLE,NPENWIDTH,NARROWTYPE1,NARROWTYPE2,NARROWSIZE)
 		VALUES ($X,1100,$((X+500)),1100,$A,2,$C,'$N-1',0,0,1,0,0,0),($X,1200,$((X+500)),1200,$B,2,$C,'$N-2',0,0,1,0,0,0);
@@ -63,5 +65,15 @@ for C in 13101 13102; do
 	INSERT INTO TEXT14 (LINKCODE,STRTEXT,FLGDRAW,PTX2,PTY2,PTX3,PTY3,NSIZE,NORIENTATION,FORECOLOR,BACKCOLOR)
 		VALUES ($A,'100',$C,$((X+200)),1105,$((X+200)),1130,25,0,0,-1),($B,'120',$C,$((X+200)),1205,$((X+200)),1230,25,0,0,-1);
 	INSERT INTO GROUP14 (LINKCODE,PARENTCODE,FLGDRAW) VALUES ($A,0,$C),($B,0,$C);
-	INSERT INTO GROUP14_EL VALUES ($A,1,$A,0,0,$C),($A,5,$A,0,0,$C),($B,1,$B,0,0,$C),($B,5,$B,0,0,$C);"
+	INSERT INTO GROUP14_EL VALUES ($A,1,$A,0,0,$C),($A,5,$A,0,0,$C),($B,1,$B,0,0,$C),($B,5,$B,0,0,$C);
+	INSERT INTO SYMBOL15 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,NSYMBOL,NORIENTATION,NSIZE,NPENWIDTH,PENCOLOR,PTX0,PTY0,FLGDRAW)
+		VALUES ($((X+690)),1510,$((X+710)),1490,$L,1,0,5,1,255,$((X+700)),1500,$C);
+	INSERT INTO GROUP15 (LINKCODE,PARENTCODE,RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,FLGDRAW) VALUES ($L,0,$((X+690)),1510,$((X+710)),1490,$C);
+	INSERT INTO GROUP15_EL VALUES ($L,8,$L,0,0,$C);
+	INSERT INTO POLY16 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,PTCOUNT,HATCHCOLOR,NHATCHSTYLE,NPENSTYLE,NPENWIDTH,PENCOLOR,FLGDRAW)
+		VALUES ($((X-20)),1950,$((X+950)),1050,$L,5,0,0,0,1,65280,$C);
+	INSERT INTO POLY16_PT (CODE,SUBCODE,PTX0,PTY0,PTX1,PTY1,PTX2,PTY2,PTX3,PTY3,PTX4,PTY4)
+		VALUES ($L,0,$((X-20)),1050,$((X+950)),1050,$((X+950)),1950,$((X-20)),1950,$((X-20)),1050);
+	INSERT INTO GROUP16 (LINKCODE,PARENTCODE,RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,FLGDRAW) VALUES ($L,0,$((X-20)),1950,$((X+950)),1050,$C);
+	INSERT INTO GROUP16_EL VALUES ($L,2,$L,0,0,$C);"
 done

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using Tests.p010;
 using UnInstallAttr;
@@ -46,14 +45,12 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '千代田区'), ('1
 				File.WriteAllText(Path.Combine(pref, code + ".mdb"), "");
 				File.WriteAllText(Path.Combine(group, "v" + code + ".dat"), "");
 			}
-			// The user layers of Tokyo: a background line and a standard-lot symbol of 13101, a line of 13102.
-			StringBuilder ulayer = new StringBuilder();
-			foreach (string t in "LINE10 LINE10_PT TEXT10 POLY10 POLY10_PT LINE14 LINE14_PT TEXT14 GROUP14 GROUP14_EL POLY16 POLY16_PT TEXT16 GROUP16 GROUP16_EL LINE30 LINE30_PT TEXT30 BITMAP30 GROUP30 GROUP30_EL TEXT31".Split(' '))
-				ulayer.AppendFormat("CREATE TABLE {0}(CODE INTEGER, LINKCODE INTEGER, FLGDRAW INTEGER, TYPE INTEGER);\n", t);
-			foreach (int n in new[] { 15, 17, 18, 19, 20 })
-				ulayer.AppendFormat("CREATE TABLE SYMBOL{0}(CODE INTEGER, LINKCODE INTEGER, FLGDRAW INTEGER, TYPE INTEGER); CREATE TABLE TEXT{0} AS SELECT * FROM SYMBOL{0}; CREATE TABLE GROUP{0} AS SELECT * FROM SYMBOL{0}; CREATE TABLE GROUP{0}_EL AS SELECT * FROM SYMBOL{0};\n", n);
-			ulayer.Append("INSERT INTO LINE10 VALUES(1, 1, 13101, 1), (2, 2, 13102, 1); INSERT INTO LINE10_PT VALUES(1, 0, 0, 0), (1, 0, 0, 0), (2, 0, 0, 0); INSERT INTO SYMBOL15 VALUES(3, 3, 13101, 8);");
-			Dialogs.Sql(Path.Combine(group, "13", "13ULayer.mdb"), ulayer.ToString());
+			// The user layer of Tokyo (the shipped one): a background line and a standard-lot symbol of 13101, a line of 13102.
+			string ulayer = Path.Combine(group, "13", "13ULayer.mdb");
+			File.Copy(Path.Combine(Tests.p009.RsnEnv.Bin, "ULayer.DAT"), ulayer);
+			Dialogs.Sql(ulayer, @"INSERT INTO LINE10 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, FLGDRAW) VALUES (0, 10, 10, 0, 1, 2, 13101), (0, 10, 10, 0, 2, 2, 13102);
+INSERT INTO LINE10_PT (CODE, SUBCODE) VALUES (1, 0), (1, 1), (2, 0);
+INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FLGDRAW) VALUES (0, 10, 10, 0, 3, 13101);");
 			File.WriteAllText(ver, "");
 		}
 

@@ -26,32 +26,16 @@ namespace Tests.p009
 		public Issue10Test()
 		{
 			City(@"
-UPDATE M_ROSEN SET 時点修正率FLG = '1', 用途区分 = '1', 時点修正率1 = '1.05', 時点修正率2 = '0.98';
-INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, 時点修正率FLG, CODE) VALUES ('16-G00000001', 1, 'J1', '1', '101-1', '1', '13101');
+UPDATE M_ROSEN SET 時点修正率FLG = '1', 用途区分 = '405', 時点修正率1 = '1.05', 時点修正率2 = '0.98';
+INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, 時点修正率FLG, CODE) VALUES ('16-G00000001', 1, 'J1', '405', '101-1', '1', '13101');
 INSERT INTO M_HYOJN (EL, LINKCODE, 標準宅地番号, 価格, 住所, 地区区分, 基準宅地FLG, 時点修正率FLG, 状況類似番号, CODE)
-	VALUES ('15-G00000001', 1, 'H1', 90000, '千代田1-1', '1', '2', '1', 'J1', '13101');
+	VALUES ('15-G00000001', 1, 'H1', 90000, '千代田1-1', '405', '2', '1', 'J1', '13101');
 UPDATE M_HYOJN SET 時点修正率1 = '1.01';
-DROP TABLE M_CHOSA;
-CREATE TABLE M_CHOSA (EL VARCHAR(31), 標準地番号 VARCHAR(20), 調査年 VARCHAR(10), 所在 VARCHAR(100), 地価 VARCHAR(12), 地積 VARCHAR(20), 形状 VARCHAR(20),
-	利用区分構造 VARCHAR(20), 前面道路 VARCHAR(20), 側面 VARCHAR(20), 給排水 VARCHAR(20), 最寄駅距離 VARCHAR(20), 法規制 VARCHAR(20), 建ぺい率_容積率 VARCHAR(20),
-	区域区分 VARCHAR(20), 利用現況 VARCHAR(20), 周辺地利用現況 VARCHAR(50), 建物名 VARCHAR(20), 変動率 VARCHAR(10), LINKCODE INTEGER, CODE VARCHAR(5));
 INSERT INTO M_CHOSA (EL, 標準地番号, 調査年, 所在, 地価, LINKCODE, CODE) VALUES ('17-G00000001', 'C1', 'R6', '千代田2-2', '150000', 1, '13101');
 INSERT INTO M_SOUZOKU (EL, S_CODE, Z_CODE, LINKNO, ROSEN_K, SHAKUCHI, CHIKU_K) VALUES ('30-G00000001', '1', '01', '5', 300, 'C', 7);
-CREATE TABLE R_GAIRO (CODE VARCHAR(1), 項目 VARCHAR(20));
-INSERT INTO R_GAIRO VALUES ('1', '主要な街路'), ('2', 'その他の街路');
-CREATE TABLE R_ROSENYOUTO (CODE VARCHAR(3), 項目 VARCHAR(20));
-INSERT INTO R_ROSENYOUTO VALUES ('1', '普通住宅地区'), ('2', '普通商業地区');
-CREATE TABLE R_KIJUNN (CODE VARCHAR(1), 項目 VARCHAR(20));
-INSERT INTO R_KIJUNN VALUES ('1', '基準宅地'), ('2', '標準宅地');
-CREATE TABLE R_YOUTO (CODE VARCHAR(3), 用途 VARCHAR(20));
-INSERT INTO R_YOUTO VALUES ('1', '住居');
-CREATE TABLE R_ZEIMUSYO (AREACODE VARCHAR(5), CODE VARCHAR(5), NAME VARCHAR(20), 国税局 VARCHAR(20));
 INSERT INTO R_ZEIMUSYO VALUES ('13101', '01', '麹町', '東京');
-CREATE TABLE R_CHIKU_K (CODE VARCHAR(1), NAME VARCHAR(20));
-INSERT INTO R_CHIKU_K VALUES ('7', '普通住宅地区');
-CREATE TABLE M_要因 (EL VARCHAR(31), 状況類似番号 VARCHAR(25), 要因項目CODE VARCHAR(2), 要因項目TableNo INTEGER, 要因条件名称 VARCHAR(50),
-	要因条件項目 VARCHAR(50), 要因条件項目CODE VARCHAR(10), 価格形成要因CODE VARCHAR(10), 価格形成要因値 VARCHAR(20), 格差率 DOUBLE);
-INSERT INTO M_要因 VALUES ('14-G00000001', 'J1', '1', 1, '幅員', '4m以上', '1', '1', '4.5', 100);");
+INSERT INTO M_要因 (EL, 状況類似番号, 要因項目CODE, 要因項目TableNo, 要因条件名称, 要因条件項目, 要因条件項目CODE, 価格形成要因CODE, 価格形成要因値, 格差率)
+	VALUES ('14-G00000001', 'J1', '1', '1', '幅員', '4m以上', '1', '1', '4.5', 100);");
 			RsnEnv.Sql(ULayer, @"
 INSERT INTO GROUP14 VALUES (1, 0, 1200, 1500, 1800, 1500, 13101, '');
 INSERT INTO GROUP14_EL VALUES (1, 1, 1, 0, 0, 13101), (1, 5, 1, 0, 0, 13101);
@@ -356,10 +340,8 @@ INSERT INTO 目標物 VALUES ('千代田小学校', '1390140000', '355820000', 1
 		[Fact]
 		public void PublicLandPriceListShowsTheYearsAndJumps()
 		{
-			City(@"DROP TABLE M_KOUJI1;
-CREATE TABLE M_KOUJI1 AS SELECT * FROM M_CHOSA WHERE 0;
-INSERT INTO M_KOUJI1 (EL, 標準地番号, 調査年, 所在, 地価, LINKCODE, CODE) VALUES ('18-G00000001', '千代田-1', 'R6', '千代田3-3', '300000', 1, '13101');
-CREATE TABLE M_KOUJI2 AS SELECT * FROM M_KOUJI1;
+			City(@"INSERT INTO M_KOUJI1 (EL, 標準地番号, 調査年, 所在, 地価, LINKCODE, CODE) VALUES ('18-G00000001', '千代田-1', 'R6', '千代田3-3', '300000', 1, '13101');
+INSERT INTO M_KOUJI2 SELECT * FROM M_KOUJI1;
 UPDATE M_KOUJI2 SET 調査年 = 'R5', 地価 = '290000';");
 			RsnEnv.Sql(ULayer, @"INSERT INTO GROUP18 VALUES (1, 0, 1390, 1810, 1410, 1790, 13101, '');
 INSERT INTO GROUP18_EL VALUES (1, 8, 1, 0, 0, 13101);
@@ -611,7 +593,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 				string.Join(",", Enumerable.Range(1, 43).Select(i => "項目" + i)),
 				"13101,1,H1,千代田1-1,住宅,1,91000,90000" + new string(',', 33) + "2,4," }, sjis);
 			int[] rows = new int[2];
-			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuMemoView"))
+			Steps run = env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuMemoView"))
 				.On("frmMemoMain", f => Steps.Click(f, "btnImport"))
 				.FileName(import).Answer(DialogResult.OK)
 				.On("frmMemoMain", f =>
@@ -628,6 +610,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 					f.Close();
 				}));
 			string[] lines = File.ReadAllLines(export, sjis);
+			Assert.Equal("インポート処理が終了しました。", run.Messages[0]);
 			Assert.Equal(new[] { 1, 0 }, rows);
 			Assert.Equal(2, lines.Length);
 			// the memo point placed at lot H1 (15", 13")

@@ -53,30 +53,10 @@ INSERT INTO POLY16_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2, PTX3, 
 			City(@"
 DELETE FROM M_ROSEN WHERE EL = '14-G00000002';
 UPDATE M_ROSEN SET 時点修正1価格 = 98000, 新路線価 = 105000;
-ALTER TABLE M_CHOSA ADD COLUMN 標準地番号 VARCHAR(10);
-ALTER TABLE M_CHOSA ADD COLUMN 地価 VARCHAR(12);
-INSERT INTO M_CHOSA VALUES ('17-G00000001', 1, 'C1', '200000');
-ALTER TABLE M_KOUJI1 ADD COLUMN 標準地番号 VARCHAR(10);
-ALTER TABLE M_KOUJI1 ADD COLUMN 地価 VARCHAR(12);
+INSERT INTO M_CHOSA (EL, LINKCODE, 標準地番号, 地価) VALUES ('17-G00000001', 1, 'C1', '200000');
 INSERT INTO M_SOUZOKU (EL, LINKNO, ROSEN_K, LINKCODE, CODE) VALUES ('30-G00000001', '1', 150, 1, '13101');
 INSERT INTO M_HYOJN (EL, LINKCODE, 標準宅地番号, 価格, 状況類似番号, CODE) VALUES ('15-G00000001', 1, 'H1', 90000, 'J1', '13101');
-INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, CODE) VALUES ('16-G00000001', 1, 'J1', '1', '101-1', '13101');
-CREATE TABLE R_GAIRO (CODE VARCHAR(1), 項目 VARCHAR(20));
-INSERT INTO R_GAIRO VALUES ('1', '主要な街路'), ('2', 'その他の街路');
-CREATE TABLE R_ROSENYOUTO (CODE VARCHAR(3), 項目 VARCHAR(20));
-INSERT INTO R_ROSENYOUTO VALUES ('1', '住宅地区');
-CREATE TABLE R_KIJUNN (CODE VARCHAR(1), 項目 VARCHAR(20));
-INSERT INTO R_KIJUNN VALUES ('1', '基準宅地'), ('2', '');
-CREATE TABLE R_SHAKUCHI (CODE VARCHAR(2), COMMENT VARCHAR(100), NAME VARCHAR(20));
-CREATE TABLE R_YOUTO (CODE VARCHAR(3), 用途 VARCHAR(20));
-CREATE TABLE R_ZEIMUSYO (AREACODE VARCHAR(5), CODE VARCHAR(5), NAME VARCHAR(20), 国税局 VARCHAR(20));
-CREATE TABLE R_要因条件区分 (CODE VARCHAR(2), 項目 VARCHAR(50));
-CREATE TABLE M_要因 (EL VARCHAR(31), 要因項目CODE VARCHAR(2), 要因項目TableNo VARCHAR(3), 要因条件名称 VARCHAR(50), 要因条件項目 VARCHAR(50),
-	要因条件項目CODE VARCHAR(2), 価格形成要因CODE VARCHAR(10), 価格形成要因値 VARCHAR(20), 格差率 DOUBLE, 状況類似番号 VARCHAR(25));
-CREATE TABLE M_要因コード (CodeNo VARCHAR(3), 名称 VARCHAR(50), 条件CODE VARCHAR(2), 条件項目 VARCHAR(50));
-CREATE TABLE M_要因計算 AS SELECT * FROM M_要因コード;
-CREATE TABLE M_要因数値 AS SELECT * FROM M_要因コード;
-CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
+INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, CODE) VALUES ('16-G00000001', 1, 'J1', '405', '101-1', '13101');");
 		}
 
 		public void Dispose()
@@ -105,11 +85,13 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 
 		/// <summary>
 		/// 路線価線入力: the attributes are entered, the line drawn inside area J1 and confirmed; the line, its text and
-		/// their group land in the user layer and the route in M_ROSEN with that group's code and J1.
+		/// their group land in the user layer, the route in M_ROSEN with that group's code and J1, and J1's price factor
+		/// in M_要因 for the route.
 		/// </summary>
 		[Fact]
 		public void AddRoute()
 		{
+			City("INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名称, 要因条件項目, 要因条件項目CODE, 状況類似番号) VALUES ('14-G00000001', '04', '001', '方位', '街路条件', '01', 'J1');");
 			env.RunMenu("mnuZukeiRsnAdd", s => s
 				.On("frmAttRsn", f =>
 				{
@@ -126,6 +108,7 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 				})
 				.Answer(DialogResult.No));
 			Assert.Equal("14-G00000002|101-3|J1", City("SELECT EL, 路線番号, 状況類似番号 FROM M_ROSEN WHERE 路線番号 = '101-3';"));
+			Assert.Equal("14-G00000002|方位", City("SELECT EL, 要因条件名称 FROM M_要因 WHERE EL <> '14-G00000001';"));
 			Near("1300|1700|1700|1700", UL("SELECT PTX0, PTY0, PTX1, PTY1 FROM LINE14_PT WHERE CODE = 2;"));
 			Assert.Equal("2", UL("SELECT COUNT(*) FROM GROUP14_EL WHERE LINKCODE = 2;"));
 		}
@@ -573,7 +556,6 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 		[Fact]
 		public void FactorTableCreated()
 		{
-			City("INSERT INTO R_要因条件区分 VALUES ('01', '街路条件');");
 			env.Run(s => s
 				.On("frmMain", f => Steps.Menu(f, "mnuSetYoinKakusa"))
 				.On("frmSetFactorCode", f =>
@@ -685,11 +667,10 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 			UL(@"INSERT INTO GROUP18 VALUES (1, 0, 1290, 1710, 1310, 1690, 13101, '');
 INSERT INTO GROUP18_EL VALUES (1, 8, 1, 0, 0, 13101);
 INSERT INTO SYMBOL18 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, PTX0, PTY0, PTX2, PTY2, FLGDRAW) VALUES (1290, 1710, 1310, 1690, 1, 1, 5, 255, 1290, 1710, 1310, 1690, 13101);");
-			City(@"ALTER TABLE M_KOUJI1 ADD COLUMN 調査年 VARCHAR(4);
-INSERT INTO M_KOUJI1 VALUES ('18-G00000001', 1, 'K1', '300000', '2024');
-CREATE TABLE M_KOUJI2 AS SELECT * FROM M_KOUJI1;
+			City(@"INSERT INTO M_KOUJI1 (EL, LINKCODE, 標準地番号, 地価, 調査年) VALUES ('18-G00000001', 1, 'K1', '300000', '2024');
+INSERT INTO M_KOUJI2 SELECT * FROM M_KOUJI1;
 UPDATE M_KOUJI2 SET 地価 = '290000', 調査年 = '2023';
-CREATE TABLE M_KOUJI3 AS SELECT * FROM M_KOUJI2;
+INSERT INTO M_KOUJI3 SELECT * FROM M_KOUJI2;
 UPDATE M_KOUJI3 SET 地価 = '280000', 調査年 = '2022';");
 			Dictionary<string, int> drawn = new Dictionary<string, int>();
 			Action<Form, string> note = (f, m) => { drawn[m] = Fills(f).Count; Steps.Menu(f, "mnuColorDel"); };

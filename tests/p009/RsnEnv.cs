@@ -28,32 +28,13 @@ namespace Tests.p009
 		public readonly string Root = Path.Combine(Path.GetTempPath(), "p009_" + Guid.NewGuid().ToString("N"));
 		public string City { get { return Path.Combine(Root, "AttMdb2601", "13", "13101.mdb"); } }
 
-		const string CitySchema = @"
-CREATE TABLE M_ROSEN (EL VARCHAR(31) PRIMARY KEY, ZNAME VARCHAR(50), 路線番号 VARCHAR(25), 主要街路FLG VARCHAR(1), 路線価格 INTEGER,
-	用途区分 VARCHAR(3), 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(10), 時点修正1価格 INTEGER, 時点修正率2 VARCHAR(10),
-	時点修正2価格 INTEGER, 時点修正率3 VARCHAR(10), 時点修正3価格 INTEGER, 状況類似番号 VARCHAR(25), 総括格差率 DOUBLE,
-	新路線価 DOUBLE, 総合調整格差率 DOUBLE, LINKCODE INTEGER, CODE VARCHAR(5));
-INSERT INTO M_ROSEN (EL, LINKCODE, 路線番号, 路線価格, 主要街路FLG, 状況類似番号, CODE) VALUES
-	('14-G00000001', 1, '101-1', 100000, '1', 'J1', '13101'), ('14-G00000002', 2, '101-2', 120000, '2', 'J1', '13101');
-CREATE TABLE M_HYOJN (EL VARCHAR(31) PRIMARY KEY, 標準宅地番号 VARCHAR(25), 基準宅地FLG VARCHAR(1), 住所 VARCHAR(254), 地区区分 VARCHAR(3),
-	価格 INTEGER, 時点修正率FLG VARCHAR(1), 時点修正率1 VARCHAR(10), 時点修正率2 VARCHAR(10), 時点修正率3 VARCHAR(10),
-	状況類似番号 VARCHAR(25), 時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER, LINKCODE INTEGER, CODE VARCHAR(5));
-CREATE TABLE M_RUIJI (LTP VARCHAR(10), EL VARCHAR(31) PRIMARY KEY, JkoNo VARCHAR(25), 用途地域 VARCHAR(3), 時点修正率1 VARCHAR(10),
-	時点修正率2 VARCHAR(10), 時点修正率3 VARCHAR(10), 主要街路路線番号 VARCHAR(25), 時点修正率FLG VARCHAR(1), LINKCODE INTEGER, CODE VARCHAR(5));
-CREATE TABLE M_SOUZOKU (EL VARCHAR(31), S_CODE VARCHAR(5), Z_CODE VARCHAR(5), LINKNO VARCHAR(10), ROSEN_K INTEGER, SHAKUCHI VARCHAR(2),
-	CHIKU_K SMALLINT, COMMENT VARCHAR(100), ROSEN_K_1 INTEGER, SHAKUCHI_1 VARCHAR(2), CHIKU_K_1 SMALLINT, ROSEN_K_2 INTEGER,
-	SHAKUCHI_2 VARCHAR(2), CHIKU_K_2 SMALLINT, LINKCODE INTEGER, CODE VARCHAR(5));
-CREATE TABLE M_CHOSA (EL VARCHAR(31), LINKCODE INTEGER);
-CREATE TABLE M_KOUJI1 (EL VARCHAR(31), LINKCODE INTEGER);
-CREATE TABLE S_InvDay (CODE VARCHAR(5), InvDay VARCHAR(20), ChikaInvDay VARCHAR(20), ChikaPubDay VARCHAR(20));
+		/// <summary>The city database's schema and fixed rows (tests/city.sql, as the install CD holds it).</summary>
+		public static readonly string CitySchema = File.ReadAllText(Path.Combine(Bin, "..", "tests", "city.sql"));
+		const string CityRows = @"
+INSERT INTO M_ROSEN (EL, LINKCODE, 路線番号, 路線価格, 主要街路FLG, 用途区分, 状況類似番号, CODE) VALUES
+	('14-G00000001', 1, '101-1', 100000, '1', '405', 'J1', '13101'), ('14-G00000002', 2, '101-2', 120000, '2', '405', 'J1', '13101');
 INSERT INTO S_InvDay VALUES ('13101', 'R5.1.1', 'R4.7.1', 'R5.1.1'), ('13101', 'R6.1.1', 'R5.7.1', 'R6.1.1');
-CREATE TABLE S_SozokDay (CODE VARCHAR(5), SozokDay VARCHAR(20));
 INSERT INTO S_SozokDay VALUES ('13101', 'R6.1.1');
-CREATE TABLE S_路線価格端数処理 (端数単位 INTEGER, 端数処理 INTEGER);
-INSERT INTO S_路線価格端数処理 VALUES (1, 2);
-CREATE TABLE R_SYUUSEIRITU (CODE VARCHAR(1), 期間１ VARCHAR(30), 期間2 VARCHAR(30), 期間3 VARCHAR(30), FLG INTEGER);
-INSERT INTO R_SYUUSEIRITU VALUES ('1', 'R5.1.1', 'R5.7.1', 'R6.1.1', 1), ('2', 'R6.1.1', 'R6.7.1', 'R7.1.1', 1);
-CREATE TABLE S_格差率計算方式 (計算方式 INTEGER, 小数点桁数 INTEGER, 小数点処理 INTEGER);
 ";
 
 		public RsnEnv()
@@ -67,7 +48,7 @@ CREATE TABLE MAP_VIEW2601 (CODE VARCHAR(5), 都道府県コード VARCHAR(2), �
 INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田区', -1, 0, '13101', 9, 1000, 2000, 2000, 1000),
 	('13102', '13', '102', '東京都', '中央区', 0, 0, '13102', 9, 2000, 2000, 3000, 1000);");
 			Directory.CreateDirectory(Path.GetDirectoryName(City));
-			Sql(City, CitySchema);
+			Sql(City, CitySchema + CityRows);
 			File.Copy(Path.Combine(Bin, "ULayer.DAT"), Path.Combine(Root, "AttMdb2601", "13", "13ULayer.mdb"));
 			string win = Path.Combine(Root, "win");
 			Directory.CreateDirectory(win);

@@ -166,29 +166,27 @@ namespace Tests.p009
 			Assert.True(thousand);
 		}
 
-		/// <summary>路線価データ出力 to csv: the header names the survey periods, one line per route.</summary>
-		[Fact]
-		public void RouteExportWritesCsv()
-		{
-			string file = Path.Combine(env.Root, "rsn.csv");
-			env.RunMenu("mnuSetDataRsnOut", s => s.FileName(file).Answer(DialogResult.OK));
-			string[] lines = File.ReadAllLines(file, System.Text.Encoding.GetEncoding("shift-jis"));
-			Assert.Equal(new[] { "101-1,,1,主要な街路,100000,,未入力,,,,,,,,J1", "101-2,,2,その他の街路,120000,,未入力,,,,,,,,J1" }, lines.Skip(1));
-			Assert.EndsWith(",時点修正率(R7.1.1),時点修正価格(R7.1.1),状況類似地域番号", lines[0]);
-		}
-
 		/// <summary>
-		/// 路線価データ読込: after the overwrite question a known route takes its new price, an unknown number is
-		/// logged with its line, and the closing message counts both.
+		/// 路線価データ出力 to csv (the header names the survey periods, one line per route), then 路線価データ読込 of that file:
+		/// after the overwrite question the route whose price was changed in the file takes it, an unknown number is logged
+		/// with its line, and the closing message counts both.
 		/// </summary>
 		[Fact]
-		public void RouteImportUpdatesAndLogsErrors()
+		public void RouteExportThenImport()
 		{
 			string file = Path.Combine(env.Root, "rsn.csv");
-			File.WriteAllLines(file, new[] { "路線価番号,,,,,,,,,,,,,,状況類似地域番号", "101-1,,1,,110000,,,,,,,,,,", "999,,1,,1,,,,,,,,,," },
-				System.Text.Encoding.GetEncoding("shift-jis"));
-			Steps run = env.RunMenu("mnuSetDataRsnRead", s => s.FileName(file).Answer(DialogResult.Yes).Answer(DialogResult.OK));
-			string done = run.Messages[1];
+			System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("shift-jis");
+			string[] lines = null;
+			Steps run = env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSetDataRsnOut")).FileName(file).Answer(DialogResult.OK)
+				.On("frmMain", f =>
+				{
+					lines = File.ReadAllLines(file, sjis);
+					File.WriteAllLines(file, new[] { lines[0], lines[1].Replace(",100000,", ",110000,"), "999" + lines[2].Substring(5) }, sjis);
+					Steps.Menu(f, "mnuSetDataRsnRead");
+				}).FileName(file).Answer(DialogResult.Yes).Answer(DialogResult.OK));
+			Assert.Equal(new[] { "101-1,,1,主要な街路,100000,405,普通住宅,,,,,,,,J1", "101-2,,2,その他の街路,120000,405,普通住宅,,,,,,,,J1" }, lines.Skip(1));
+			Assert.EndsWith(",時点修正率(R7.1.1),時点修正価格(R7.1.1),状況類似地域番号", lines[0]);
+			string done = run.Messages.Single(m => m.Contains("更新件数"));
 			Assert.Contains("更新件数:1 エラー件数:1", done);
 			string log = done.Substring(done.IndexOf("ログ保存先:") + 6);
 			Assert.Contains("3行目 路線価番号が一致しません。番号:999", File.ReadAllText(log, System.Text.Encoding.GetEncoding("shift-jis")));
@@ -252,11 +250,6 @@ namespace Tests.p009
 		[Fact]
 		public void FactorIsReadAndWrittenBack()
 		{
-			City(@"CREATE TABLE R_要因条件区分 (CODE VARCHAR(2), 項目 VARCHAR(50));
-INSERT INTO R_要因条件区分 VALUES ('01', '街路条件'), ('02', '交通・接近条件'), ('03', '環境条件'), ('04', '行政条件'), ('05', 'その他条件');
-CREATE TABLE M_要因コード (CodeNo VARCHAR(3), 名称 VARCHAR(50), 条件CODE VARCHAR(2), 条件項目 VARCHAR(50));
-CREATE TABLE M_要因数値 AS SELECT * FROM M_要因コード; CREATE TABLE M_要因計算 AS SELECT * FROM M_要因コード;
-CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 			string root = Path.Combine(RsnEnv.App, "価格形成要因");
 			if (Directory.Exists(root)) Directory.Delete(root, true);
 			string file = Path.Combine(root, "1", "幅員.TXT");

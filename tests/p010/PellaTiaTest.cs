@@ -26,16 +26,13 @@ INSERT INTO AttMdbSort VALUES(-1, 0);
 CREATE TABLE AttMdbView(タイトル VARCHAR(50), パス VARCHAR(255), 種類 VARCHAR(50), FLG YESNO, 市区町村コード VARCHAR(5), 年度 VARCHAR(4));
 CREATE TABLE S_合併市区町村(新市区町村コード VARCHAR(5), 旧市区町村コード VARCHAR(5), Identity VARCHAR(4));
 ";
-		const string City = @"
-CREATE TABLE M_ROSEN(路線番号 VARCHAR(10), 路線価格 INTEGER, 時点修正率FLG VARCHAR(1), 時点修正率1 DOUBLE, 時点修正率2 DOUBLE, 時点修正率3 DOUBLE, 時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER);
-INSERT INTO M_ROSEN VALUES('R1', 100000, '1', 0.9, 0.8, 0.7, 90000, 80000, 70000);
-CREATE TABLE M_HYOJN(標準宅地番号 VARCHAR(10), 価格 INTEGER, 時点修正率FLG VARCHAR(1), 時点修正率1 DOUBLE, 時点修正率2 DOUBLE, 時点修正率3 DOUBLE, 時点修正1価格 INTEGER, 時点修正2価格 INTEGER, 時点修正3価格 INTEGER);
-INSERT INTO M_HYOJN VALUES('H1', 50000, '1', 0.9, 0.8, 0.7, 45000, 40000, 35000);
-CREATE TABLE M_RUIJI(JkoNo VARCHAR(10), 時点修正率FLG VARCHAR(1), 時点修正率1 DOUBLE, 時点修正率2 DOUBLE, 時点修正率3 DOUBLE);
-INSERT INTO M_RUIJI VALUES('J1', '1', 0.9, 0.8, 0.7);
-CREATE TABLE S_InvDay(InvDay VARCHAR(20));
-INSERT INTO S_InvDay VALUES('平成22年1月1日');
-CREATE TABLE R_SYUUSEIRITU(CODE VARCHAR(1), 期間１ VARCHAR(30), 期間2 VARCHAR(30), 期間3 VARCHAR(30), FLG INTEGER);
+		static readonly string City = Tests.p009.RsnEnv.CitySchema + @"
+INSERT INTO M_ROSEN (路線番号, 路線価格, 時点修正率FLG, 時点修正率1, 時点修正率2, 時点修正率3, 時点修正1価格, 時点修正2価格, 時点修正3価格)
+	VALUES('R1', 100000, '1', '0.9', '0.8', '0.7', 90000, 80000, 70000);
+INSERT INTO M_HYOJN (標準宅地番号, 価格, 時点修正率FLG, 時点修正率1, 時点修正率2, 時点修正率3, 時点修正1価格, 時点修正2価格, 時点修正3価格)
+	VALUES('H1', 50000, '1', '0.9', '0.8', '0.7', 45000, 40000, 35000);
+INSERT INTO M_RUIJI (JkoNo, 時点修正率FLG, 時点修正率1, 時点修正率2, 時点修正率3) VALUES('J1', '1', '0.9', '0.8', '0.7');
+INSERT INTO S_InvDay (CODE, InvDay) VALUES('13101', '平成22年1月1日');
 INSERT INTO R_SYUUSEIRITU VALUES('4', 'old', 'old', 'old', 1);
 ";
 
@@ -212,7 +209,7 @@ INSERT INTO AttMdbView VALUES('t', '{4}', 'k', 0, '13101', '{2}');", title, root
 			Assert.Equal("13101", Rsnk("SELECT CODE FROM MAP_VIEW3202;"));
 			Assert.Equal("4|||", Dialogs.Sql(city, "SELECT 時点修正率FLG, 路線価格, 時点修正率1, 時点修正3価格 FROM M_ROSEN;"));
 			Assert.Equal("平成23年1月1日", Dialogs.Sql(city, "SELECT InvDay FROM S_InvDay;"));
-			Assert.Equal("H23.1.1～H23.7.1|0", Dialogs.Sql(city, "SELECT 期間１, FLG FROM R_SYUUSEIRITU;"));
+			Assert.Equal("H23.1.1～H23.7.1|0", Dialogs.Sql(city, "SELECT 期間１, FLG FROM R_SYUUSEIRITU WHERE CODE = '4';"));
 			Assert.Equal("100000", Dialogs.Sql(Path.Combine(baseGroup, "13", "13101.mdb"), "SELECT 路線価格 FROM M_ROSEN;"));
 		}
 	}

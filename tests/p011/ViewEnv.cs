@@ -12,7 +12,7 @@ namespace Tests.p011
 	/// The installed state RsnView.exe starts from, beside the tests (Application.StartupPath): RsnK.MDB (the shipped
 	/// schema) with the password "pw" and data group 2008 whose MAP_VIEW2008 holds the edit city 13101 (千代田区),
 	/// ROSENMAP.INI in $WINDIR naming the map folder (MAPINFOR.MDB), Checked.txt, and the group's folder with the
-	/// city's database (city.sql) and the prefecture's user layer.
+	/// city's database (tests/city.sql and a route, a lot and an area) and the prefecture's user layer.
 	/// </summary>
 	public class ViewEnv : IDisposable
 	{
@@ -35,7 +35,15 @@ CREATE TABLE MAP_VIEW2008 (CODE VARCHAR(5), 都道府県コード VARCHAR(2), �
 	編集地区 YESNO, 表示地区 YESNO, 統廃合CODE VARCHAR(5), 座標系 SMALLINT, 登録範囲LEFT INTEGER, 登録範囲TOP INTEGER, 登録範囲RIGHT INTEGER, 登録範囲BOTTOM INTEGER);
 INSERT INTO MAP_VIEW2008 VALUES ('13101', '13', '101', '東京都', '千代田区', -1, -1, NULL, 9, 5000000, 1300000, 5010000, 1290000);");
 			Directory.CreateDirectory(Group);
-			Dialogs.Sql(City, File.ReadAllText(Path.Combine(Bin, "..", "tests", "p011", "city.sql")));
+			Dialogs.Sql(City, RsnEnv.CitySchema + @"
+INSERT INTO M_ROSEN (EL, 路線番号, 主要街路FLG, 路線価格, 用途区分, 時点修正率FLG, 時点修正率1, 時点修正1価格, 状況類似番号, LINKCODE, CODE)
+	VALUES ('14-G00000001', '101', '1', 350000, '405', '1', '-1.5', 344750, 'J1', 1, '13101');
+INSERT INTO M_HYOJN (EL, 標準宅地番号, 基準宅地FLG, 住所, 地区区分, 価格, 時点修正率FLG, 時点修正率1, 状況類似番号, 時点修正1価格, LINKCODE, CODE)
+	VALUES ('15-G00000001', 'H1', '0', '千代田一丁目1番', '405', 300000, '1', '-1.0', 'J1', 297000, 1, '13101');
+INSERT INTO M_RUIJI (EL, JkoNo, 用途地域, 時点修正率1, 主要街路路線番号, 時点修正率FLG, LINKCODE, CODE) VALUES ('16-G00000001', 'J1', '405', '-1.5', '101', '1', 1, '13101');
+INSERT INTO S_InvDay VALUES ('13101', '平成20年1月1日', '平成19年7月1日', '平成20年1月1日');
+INSERT INTO S_SozokDay VALUES ('13101', '平成20年1月1日');
+INSERT INTO R_ZEIMUSYO VALUES ('13101', '01101', '麹町', '東京');");
 			File.Copy(Path.Combine(Bin, "ULayer.DAT"), Path.Combine(Group, "13ULayer.mdb"));
 			Dialogs.Sql(Path.Combine(Group, "13ULayer.mdb"), File.ReadAllText(Path.Combine(Bin, "..", "tests", "p011", "ulayer.sql")));
 			Directory.CreateDirectory(Map);
