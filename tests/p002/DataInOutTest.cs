@@ -204,7 +204,7 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 		public void StandardLotsImportThenExportGiveBackSymbolsAndAttributes()
 		{
 			Shape(inDir, "HYOJ_SYM", 1, new[] { new[] { new[] { -35480.0, -8920.0 } } }, Hyojun,
-				Row(Hyojun, "HYOTK_N", "H01", "HYOTA_K", "300", "JYOU", "J01", "SYOZAI", "千代田1-1", "YOUTO", "405"));
+				Row(Hyojun, "HYOTK_N", "H01", "HYOTK_F", "0", "HYOTA_K", "300", "JYOU", "J01", "SYOZAI", "千代田1-1", "YOUTO", "405"));
 			Shape(inDir, "HYOJ_ANN", 1, new[] { new[] { new[] { -35470.0, -8910.0 } } }, Hyojun,
 				Row(Hyojun, "HYOTK_N", "H01", "ZNAME", "H01", "ANG", "0", "POINT", "5"));
 
@@ -214,7 +214,7 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 
 			SamePoint(-35480.0, -8920.0, ((ShapePoint)Assert.Single(Figures(outDir, "HYOJ_SYM"))).Point);
 			DataRow r = Assert.Single(Dbf(outDir, "HYOJ_SYM").Rows.Cast<DataRow>());
-			Assert.Equal("H01 300 J01 千代田1-1", string.Join(" ", r["HYOTK_N"], r["HYOTA_K"], r["JYOU"], r["SYOZAI"]));
+			Assert.Equal("H01 0 300 J01 千代田1-1", string.Join(" ", r["HYOTK_N"], r["HYOTK_F"], r["HYOTA_K"], r["JYOU"], r["SYOZAI"]));
 		}
 
 		[Fact]
