@@ -5414,7 +5414,7 @@ namespace RosenInstall
 					string sMapPath = CReadIniFile.GetIniData("SET","Path", "ROSENMAP.INI");
 					cmd.CommandText = "CREATE TABLE MAP_PATH ( [Identity] VARCHAR(4), [Name] VARCHAR(32),[Path] VARCHAR(255) )";
 					cmd.ExecuteNonQuery();
-					if(0 < sMapPath.Length && System.IO.File.Exists(Path.Combine(sMapPath, "MapInfoR.MDB")))
+					if(0 < sMapPath.Length && System.IO.File.Exists(Path.Combine(sMapPath, "MAPINFOR.MDB")))
 					{
 						cmd.CommandText = "INSERT INTO MAP_PATH([Identity],[Name],[Path]) VALUES('2003','平成16年8月配布背景地図',?)";	
 						AddTextParam(cmd, sMapPath);

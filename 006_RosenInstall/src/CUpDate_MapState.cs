@@ -157,16 +157,16 @@ namespace RosenInstall
 			ArrayList codearray = new ArrayList();
 			mapRect = new CIRect();
 
-			// Each code is looked up on its own so MapInfoR.MDB can be tried first and
-			// CITYRECT.mdb used only for codes it lacks.
+			// Each code is looked up on its own so MAPINFOR.MDB can be tried first and
+			// CITYRECT.MDB used only for codes it lacks.
 			foreach( string strcode in Codes )
 			{
 				codearray.Clear();
 				codearray.Add( strcode );
-				tmprects = GetCityRect( System.IO.Path.Combine( m_MapPath, "MapInfoR.MDB" ), codearray );
+				tmprects = GetCityRect( System.IO.Path.Combine( m_MapPath, "MAPINFOR.MDB" ), codearray );
 				if( tmprects.Count < 1 )
 				{
-					tmprects = GetCityRect( System.IO.Path.Combine( m_SourcePath, "CITYRECT.mdb" ), codearray );
+					tmprects = GetCityRect( System.IO.Path.Combine( m_SourcePath, "CITYRECT.MDB" ), codearray );
 				}
 				if( 0 < tmprects.Count )
 				{

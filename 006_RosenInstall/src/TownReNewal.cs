@@ -438,7 +438,7 @@ System.Diagnostics.Debug.WriteLine("********************************************
 			OleDbCommand cmd = null;
 			try
 			{
-				string OriginDb = Path.Combine(Application.StartupPath,"RSNK.MDB");
+				string OriginDb = Path.Combine(Application.StartupPath,"RsnK.MDB");
 				conObj.ConnectionString = PROVIDER+ OriginDb;
 				conObj.Open();
 				cmd = conObj.CreateCommand();

@@ -11,10 +11,10 @@ namespace Rsn
 	public class CInportKernelDataCD
 	{
 		//バージョン３０用
-		private const string VER30_KAKUNINFILENAME = "Setup.dat";
+		private const string VER30_KAKUNINFILENAME = "SETUP.DAT";
 		/// <summary>
 		/// Subfolder on the disc that holds the per-prefecture attribute databases; CheckCD builds
-		/// ATTMDB\&lt;first two digits&gt;\&lt;five-digit code&gt;.MDB from it.
+		/// ATTMDB\&lt;first two digits&gt;\&lt;five-digit code&gt;.mdb from it.
 		/// </summary>
 		private const string VER30_ATTMDB		   = "ATTMDB";
 
@@ -47,7 +47,7 @@ namespace Rsn
 
 		/// <summary>
 		/// 指定したCDを確認し
-		/// [Setup.dat]、[市区町村コード.MDB]が存在しない場合、終了する。
+		/// [SETUP.DAT]、[市区町村コード.mdb]が存在しない場合、終了する。
 		/// </summary>
 		/// <param name="CityCode">市区町村コード</param>
 		/// <param name="path">CDのPATH</param>
@@ -75,15 +75,15 @@ namespace Rsn
 			if( !Directory.Exists( path ) )
 			  return(false);
 
-			//[Setup.dat]が存在するかどうか確認する
+			//[SETUP.DAT]が存在するかどうか確認する
 			string file = path+Path.DirectorySeparatorChar+VER30_KAKUNINFILENAME;
 			if( !File.Exists(file) )
 			  return(false);
 
-			//[市区町村コード.MDB]が存在するかどうか確認する
+			//[市区町村コード.mdb]が存在するかどうか確認する
 			string directry = CityCode.ToString("00000").Substring(0,2);
 			file = path+Path.DirectorySeparatorChar+VER30_ATTMDB+Path.DirectorySeparatorChar+directry+
-								Path.DirectorySeparatorChar+CityCode.ToString("00000")+".MDB";
+								Path.DirectorySeparatorChar+CityCode.ToString("00000")+".mdb";
 			if( !File.Exists(file) )
 			  return(false);
 

@@ -179,8 +179,8 @@ namespace Rsn
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "WritePrivateProfileString", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
 		private static extern bool WritePrivateProfileString(string lpAppName, string lpKeyName, string lpString, string lpFileName);
 
-		public const string RSNMAP_INI = "ROSENMAP.ini";
-		public const string RSN_INI = "ROSEN.ini";
+		public const string RSNMAP_INI = "ROSENMAP.INI";
+		public const string RSN_INI = "ROSEN.INI";
 		public const string MAPINFOR_MDB = "MAPINFOR.MDB";
 		public const string RSNK_MDB = "RsnK.MDB";
 		private const string NAME_RSN = "Rsn";
@@ -6126,7 +6126,7 @@ namespace Rsn
 					{
 						nPref = Convert.ToInt32(Harfrow[0].ToString());
 						Paths.Add( new InsertSozokuData(
-								Path.Combine(title, nPref.ToString("00"), nPref.ToString("00") + "ULayer.MDB"),
+								Path.Combine(title, nPref.ToString("00"), nPref.ToString("00") + "ULayer.mdb"),
 								nPref));
 					}
 				}

@@ -510,7 +510,7 @@ namespace PellaTia
 				// テーブル 'MAP_PATH' を作成
 				if ( !GetTableName( con, "MAP_PATH" ) )
 				{
-					string filename = GetPrivateProfileString( "SET", "Path", "ROSENMAP.ini" );
+					string filename = GetPrivateProfileString( "SET", "Path", "ROSENMAP.INI" );
 					dcmd.CommandText = 
 						"CREATE TABLE MAP_PATH (" +
 						" [Identity] VARCHAR(4), " +

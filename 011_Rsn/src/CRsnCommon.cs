@@ -46,8 +46,8 @@ namespace Rsn
 		public const string USER_MDB = "User.mdb";		// ユーザー用マスターMDB名
 		public const string MDB_PROVIDER = "Provider=Microsoft.Jet.OLEDB.4.0;Persist Security Info=False;Data Source=";
 
-		public const string RSNMAP_INI = "ROSENMAP.ini";
-		public const string RSN_INI = "ROSEN.ini";
+		public const string RSNMAP_INI = "ROSENMAP.INI";
+		public const string RSN_INI = "ROSEN.INI";
 		public const string MAPINFOR_MDB = "MAPINFOR.MDB";
 		public const string RSNK_MDB = "RsnK.MDB";
 		private const string RSN_SYM = "RsnSymb.sym";
@@ -6518,7 +6518,7 @@ namespace Rsn
 					foreach(DataRow drv in dv.Rows)
 					{
 						prefcode = System.Convert.ToInt32(drv[0].ToString());
-						DataPsArray.Add(new InsertSozokuData(Path.Combine(xmf,prefcode.ToString("00") + Path.DirectorySeparatorChar + prefcode.ToString("00") + "ULayer.MDB")
+						DataPsArray.Add(new InsertSozokuData(Path.Combine(xmf,prefcode.ToString("00") + Path.DirectorySeparatorChar + prefcode.ToString("00") + "ULayer.mdb")
 											,prefcode));
 					}
 				}

@@ -217,7 +217,7 @@ namespace Tests.p009
 		}
 
 		/// <summary>
-		/// CDからデータ設定: the disc (Setup.dat, ATTMDB/13/13101.MDB) is checked, and its routes go into a new reference
+		/// CDからデータ設定: the disc (SETUP.DAT, ATTMDB/13/13101.mdb) is checked, and its routes go into a new reference
 		/// database, matched to the local figures by number.
 		/// </summary>
 		[Fact]
@@ -225,8 +225,8 @@ namespace Tests.p009
 		{
 			string cd = Path.Combine(env.Root, "cd");
 			Directory.CreateDirectory(Path.Combine(cd, "ATTMDB", "13"));
-			File.WriteAllText(Path.Combine(cd, "Setup.dat"), "");
-			string disc = Path.Combine(cd, "ATTMDB", "13", "13101.MDB");
+			File.WriteAllText(Path.Combine(cd, "SETUP.DAT"), "");
+			string disc = Path.Combine(cd, "ATTMDB", "13", "13101.mdb");
 			File.Copy(env.City, disc);
 			RsnEnv.Sql(disc, "UPDATE M_ROSEN SET EL = NULL, 路線価格 = 路線価格 + 5000;");
 			string check = null;

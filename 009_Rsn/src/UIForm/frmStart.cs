@@ -199,7 +199,7 @@ namespace Rsn.UIForm
 
 		private void frmStart_Load(object sender, System.EventArgs e)
 		{
-			string sKeyPath = CRsnCommon.GetPrivateProfileString( "SET", "Path", "ROSEN.ini");
+			string sKeyPath = CRsnCommon.GetPrivateProfileString( "SET", "Path", "ROSEN.INI");
 			sKeyPath = System.IO.Path.Combine(sKeyPath, "RsnK.MDB");
 			if(File.Exists(sKeyPath))
 			{

@@ -6,7 +6,7 @@ namespace Rsn.UIForm
 {
 	/// <summary>
 	/// CDからの参照データ設定画面
-	/// 配布CDのフォルダ（Setup.dat と ATTMDB\都道府県\市区町村コード.MDB）を確認し、
+	/// 配布CDのフォルダ（SETUP.DAT と ATTMDB\都道府県\市区町村コード.mdb）を確認し、
 	/// 含まれる属性データを編集地区の参照データとして取り込む（CInportKernelDataCD）。
 	/// </summary>
 	public class frmViewCdDataSet : System.Windows.Forms.Form
