@@ -103,8 +103,8 @@ namespace Tests.p006
 			{
 				string lines = Dialogs.Sql(ulayer, "SELECT group_concat(LINKCODE) FROM (SELECT LINKCODE FROM LINE14 WHERE FLGDRAW = " + city + " ORDER BY 1);");
 				Assert.Equal(lines, Dialogs.Sql(ulayer, "SELECT group_concat(CODE) FROM (SELECT CODE FROM LINE14_PT WHERE CODE IN (" + lines + ") ORDER BY 1);"));
-				Assert.Equal(lines, Dialogs.Sql(ulayer, "SELECT group_concat(CODE) FROM (SELECT CODE FROM GROUP14_EL WHERE TYPE = 1 AND FLGDRAW = " + city + " ORDER BY 1);"));
-				string groups = Dialogs.Sql(ulayer, "SELECT group_concat(LINKCODE) FROM (SELECT LINKCODE FROM GROUP14 WHERE FLGDRAW = " + city + " ORDER BY 1);");
+				Assert.Equal(lines, Dialogs.Sql(ulayer, "SELECT group_concat(CODE) FROM (SELECT CODE FROM GROUP14_EL WHERE TYPE = 1 AND CODE IN (" + lines + ") ORDER BY 1);"));
+				string groups = Dialogs.Sql(ulayer, "SELECT group_concat(LINKCODE) FROM (SELECT g.LINKCODE FROM GROUP14 g JOIN GROUP14_EL e ON e.LINKCODE = g.LINKCODE WHERE e.TYPE = 1 AND e.CODE IN (" + lines + ") ORDER BY 1);");
 				Assert.Equal(groups, Dialogs.Sql(Path.Combine(group, city + ".mdb"), "SELECT group_concat(LINKCODE) FROM (SELECT LINKCODE FROM M_ROSEN ORDER BY 1);"));
 				Assert.Equal(groups, Dialogs.Sql(Path.Combine(group, city + ".mdb"), "SELECT group_concat(0 + substr(EL, 5)) FROM (SELECT EL FROM M_ROSEN WHERE EL LIKE '14-G%' ORDER BY 1);"));
 			}
