@@ -190,6 +190,7 @@ namespace AppCity
                     FormCheck formCheck = new FormCheck(existList);
                     formCheck.ShowDialog();
                     formCheck.Dispose();
+                    m_CheckLog.Close();
                     return (1);
                 }
 

@@ -177,11 +177,16 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 			City("13104", 4, "R1");
 			Dialogs.Sql(rsnk, "INSERT INTO MAP_VIEW001 VALUES('13104', '13', '104', '東京都', '新宿区', 9, 0, 0, 10, 10);");
 			string[] lines = null;
+			string kept = null;
+			// once the number is changed, the merge is started again in the same session
 			Dialogs d = Run(x => Merge(x, "13101", new[] { 0, 3 }).Answer(DialogResult.OK)
-				.On("FormCheck", f => { lines = Dialogs.Get<ListBox>(f, "listCheck").Items.Cast<string>().ToArray(); f.Close(); }));
-			Assert.Equal(new[] { "番号の重複があるため合併はできません。" }, d.Messages);
+				.On("FormCheck", f => { lines = Dialogs.Get<ListBox>(f, "listCheck").Items.Cast<string>().ToArray(); f.Close(); })
+				.On("Form1", f => { kept = Q("13101.mdb", "SELECT 路線番号 FROM M_ROSEN;"); Q("13104.mdb", "UPDATE M_ROSEN SET 路線番号 = 'R4';"); Dialogs.Click(f, "btnCombin"); })
+				.Answer(DialogResult.OK));
+			Assert.Equal(new[] { "番号の重複があるため合併はできません。", "合併が終了しました。" }, d.Messages);
 			Assert.Equal(new[] { "【千代田区】と【新宿区】", "路線価線番号の重複番号", "R1" }, lines);
-			Assert.Equal("R1", Q("13101.mdb", "SELECT 路線番号 FROM M_ROSEN;"));
+			Assert.Equal("R1", kept);
+			Assert.Contains("合併成功", File.ReadAllText(Path.Combine(Application.StartupPath, "ERRLOG", "合併状態.Log"), System.Text.Encoding.GetEncoding("shift-jis")));
 		}
 
 		[Fact]
