@@ -346,8 +346,7 @@ namespace dBaseCtrl
 			}
 
 			//ヘッダー作成
-			if (m_header == null)
-				m_header = new CHeader(m_dt.Rows.Count, lHeader, lRec);
+			m_header = new CHeader(m_dt.Rows.Count, lHeader, lRec);
 			m_header.WriteHeader(bw);
 
 			//フィールド情報のヘッダー作成
@@ -404,9 +403,8 @@ namespace dBaseCtrl
 				{
 					fi = (CFieldInfo)m_FieldInfos[i];
 					// Cells are looked up by field name, so table columns must keep the dBase
-					// names; values are written as ToString text, so dates and booleans keep their
-					// .NET text form.
-					strValue = m_dt.Rows[j][fi.Name].ToString();
+					// names; values are written as ToString text, dates as YYYYMMDD.
+					strValue = m_dt.Rows[j][fi.Name] is DateTime ? ((DateTime)m_dt.Rows[j][fi.Name]).ToString("yyyyMMdd") : m_dt.Rows[j][fi.Name].ToString();
 					btemp = new byte[fi.Len];
 					btemp = sjis.GetBytes(strValue);
 					// The text is cut to the field's byte length, possibly through a double-byte
