@@ -301,6 +301,7 @@ namespace Torrorex
         {
             // The combobox is hidden on every commit, including when nothing changed.
             combo.Visible = false;
+            combo.TextChanged -= ComboText_Changed;
 
             // if the user didn't change the value in the edit box
             // Return true but don't do anything.
@@ -366,6 +367,7 @@ namespace Torrorex
                 combo.Bounds = bounds;
                 combo.Text = text;
                 combo.Visible = true;
+                combo.Focus();
                 // The grid repaints the cell area under the newly shown combobox.
                 DataGridTableStyle.DataGrid.Invalidate(bounds);
 

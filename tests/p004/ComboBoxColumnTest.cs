@@ -1,5 +1,7 @@
+using System;
 using System.Data;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Torrorex;
 using Xunit;
@@ -8,6 +10,10 @@ namespace Tests.p004
 {
 	public class ComboBoxColumnTest
 	{
+		[DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11.so.6")] static extern int XSetInputFocus(IntPtr display, IntPtr window, int revert, IntPtr time);
+		[DllImport("libX11.so.6")] static extern int XSync(IntPtr display, bool discard);
+
 		// A form with a DataGrid whose first column edits through the given style, as README's example sets it up.
 		static DataGrid ShowGrid(DataTable table, DataGridColumnStyle style, string mapping, out Form form)
 		{
@@ -19,6 +25,10 @@ namespace Tests.p004
 			grid.TableStyles.Add(ts);
 			form.Controls.Add(grid);
 			form.Show();
+			// the keyboard goes to the form, as a window manager gives it on a click (Xvfb runs none)
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			XSetInputFocus(display, form.Handle, 2, IntPtr.Zero);
+			XSync(display, false);
 			Application.DoEvents();
 			return grid;
 		}
@@ -37,13 +47,17 @@ namespace Tests.p004
 			DataTable t = new DataTable("T");
 			t.Columns.Add("用途", typeof(string));
 			t.Rows.Add("住宅");
-			t.Rows.Add("商業");
+			t.Rows.Add(DBNull.Value);
 			DataGrid grid = ShowGrid(t, new DataGridComboBoxColumn(new[] { "住宅", "商業", "工業" }), "用途", out Form form);
-			ComboBox combo = EditCell(grid);
-			combo.Text = "併用住宅";
+			EditCell(grid);
+			Clipboard.SetText("併用");
+			SendKeys.SendWait("{HOME}^v");
+			// the empty cell is entered and left untouched
 			grid.CurrentCell = new DataGridCell(1, 0);
+			grid.CurrentCell = new DataGridCell(0, 0);
 			form.Close();
 			Assert.Equal("併用住宅", t.Rows[0]["用途"]);
+			Assert.Equal(DBNull.Value, t.Rows[1]["用途"]);
 		}
 
 		[Fact]
