@@ -301,7 +301,6 @@ namespace Torrorex
         {
             // The combobox is hidden on every commit, including when nothing changed.
             combo.Visible = false;
-            combo.TextChanged -= ComboText_Changed;
 
             // if the user didn't change the value in the edit box
             // Return true but don't do anything.
@@ -349,6 +348,8 @@ namespace Torrorex
                          bool readOnly, string instantText, bool cellIsVisible)
         {
             string text;
+            // The grid may call Edit again for a cell; the handler attached before is taken off.
+            combo.TextChanged -= ComboText_Changed;
 
             // Check for NULL and assign if DBNULL.
             // This allows updates to NULL values,
@@ -367,13 +368,13 @@ namespace Torrorex
                 combo.Bounds = bounds;
                 combo.Text = text;
                 combo.Visible = true;
-                combo.Focus();
                 // The grid repaints the cell area under the newly shown combobox.
                 DataGridTableStyle.DataGrid.Invalidate(bounds);
 
                 // The handler is attached after Text is set, so loading the cell's current text
                 // does not mark the column as edited.
                 combo.TextChanged += ComboText_Changed;
+                combo.Focus();
             }
             else
             {
