@@ -348,6 +348,8 @@ namespace Torrorex
                          bool readOnly, string instantText, bool cellIsVisible)
         {
             string text;
+            // The grid may call Edit again for a cell; the handler attached before is taken off.
+            combo.TextChanged -= ComboText_Changed;
 
             // Check for NULL and assign if DBNULL.
             // This allows updates to NULL values,
@@ -372,6 +374,7 @@ namespace Torrorex
                 // The handler is attached after Text is set, so loading the cell's current text
                 // does not mark the column as edited.
                 combo.TextChanged += ComboText_Changed;
+                combo.Focus();
             }
             else
             {
