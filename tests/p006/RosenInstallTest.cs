@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using RosenInstall;
 using Tests.p010;
@@ -30,8 +31,7 @@ namespace Tests.p006
 			string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
 			foreach (string f in Copied)
 				File.Copy(Path.Combine(bin, f), Path.Combine(app, f), true);
-			using (Process p = Process.Start("sh", "\"" + Path.Combine(bin, "..", "tests", "p006", "makecd.sh") + "\" \"" + bin + "\" \"" + cd + "\""))
-				Assert.True(p.WaitForExit(60000));
+			Tests.p009.RsnEnv.Cd(cd);
 			File.WriteAllText(Path.Combine(dir, "ROSEN.INI"), "[SET]\r\nPath=" + app + "\r\n[SETUP]\r\nPath=" + cd + "\r\n");
 			Environment.SetEnvironmentVariable("WINDIR", dir);
 		}
@@ -83,14 +83,18 @@ namespace Tests.p006
 
 			// the map: the cities' map information merged, their town data and map files
 			string mapinfo = Path.Combine(map, "MAPINFOR.MDB");
-			Assert.Equal("13101.MAP|" + map + "/TOPOGRA\n13102.MAP|" + map + "/TOPOGRA",
+			Assert.Equal(string.Join("\n", new[] { "13101.MAP", "131011.MAP", "13102.MAP", "131021.MAP" }.Select(f => f + "|" + map + "/TOPOGRA")),
 				Dialogs.Sql(mapinfo, "SELECT ファイル名, ファイルパス FROM 図 ORDER BY ファイル名;"));
 			Assert.Equal("13101\n13102", Dialogs.Sql(mapinfo, "SELECT 都道府県市区町村コード FROM 市区町村範囲 ORDER BY 1;"));
 			Assert.Equal("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + map + "/TOWN.MDB;Mode=Read", Dialogs.Sql(mapinfo, "SELECT 接続文字 FROM 接続情報;"));
-			Assert.Equal("14|2|1000|1000|3000|2000\n15|2|1000|1000|3000|2000", Dialogs.Sql(mapinfo,
+			Assert.Equal("14|4|1000|1000|3000|2000\n15|4|1000|1000|3000|2000", Dialogs.Sql(mapinfo,
 				"SELECT 種類, 図数, 登録地図範囲LEFT, 登録地図範囲TOP, 登録地図範囲RIGHT, 登録地図範囲BOTTOM FROM 地図種類 ORDER BY 種類;"));
-			Assert.True(File.Exists(Path.Combine(map, "TOPOGRA", "13102.MAP")));
-			Assert.Equal("101\n102", Dialogs.Sql(Path.Combine(map, "TOWN.MDB"), "SELECT 市区町村コード FROM 市区町村 ORDER BY 1;"));
+			Assert.True(File.Exists(Path.Combine(map, "TOPOGRA", "131021.MAP")));
+			string town = Path.Combine(map, "TOWN.MDB");
+			Assert.Equal("101\n102", Dialogs.Sql(town, "SELECT 市区町村コード FROM 市区町村 ORDER BY 1;"));
+			Assert.Equal("丸の内|一丁目|1011\n日本橋|一丁目|1021", Dialogs.Sql(town, "SELECT 大字名称, 字丁目名称, 字丁目.図番号 FROM 大字 JOIN 字丁目 USING (市区町村コード, 大字コード) ORDER BY 1;"));
+			Assert.Equal("中央小学校|0000025000|000015000\n千代田小学校|0000013000|000017000\n東京駅|0000017000|000013000",
+				Dialogs.Sql(town, "SELECT 目標物名称, 経度, 緯度 FROM 目標物 ORDER BY 1;"));
 			Assert.False(Directory.Exists(Path.Combine(map, "InstallTemp")));
 
 			// the data: the user layer of the prefecture with both cities' figures, the cities' attribute databases

@@ -1,7 +1,8 @@
 #!/bin/sh
 # Makes a small install CD folder for RosenInstall (006): two cities of Tokyo (13101, 13102), each with its map
-# information (MAPINFOR.MDB), town data (TOWN.MDB) and one map file, the prefecture's user layer and the cities'
-# attribute databases (ATTMDB\13), the setup files. Usage: makecd.sh <bin folder> <new CD folder>
+# information (MAPINFOR.MDB), town data (TOWN.MDB: a named 大字 with one 字丁目, landmarks) and its map files, the
+# prefecture's user layer and the cities' attribute databases (ATTMDB\13), the setup files.
+# Usage: makecd.sh <bin folder> <new CD folder>
 set -e
 BIN=$1; CD=$2
 mkdir -p "$CD/ATTMDB/13"
@@ -15,29 +16,38 @@ sqlite3 "$CD/MapSize.mdb" "CREATE TABLE TOWNⅡ (Identity VARCHAR(4), 市区町�
 	INSERT INTO TOWNⅡ VALUES ('2601','13101',10,20),('2601','13102',10,30);"
 for C in 13101 13102; do
 	N=${C#13}; X=$(( (N - 100) * 1000 ))
+	# the 大字's name; the landmarks (three of two kinds on the CD), 経度 DDDMMSSsss and 緯度 DDMMSSsss (15" = 1500 map units)
+	case $C in
+	13101) A=丸の内 M="(9,101,3,0,13101,'千代田小学校','0000013000','000017000'),(9,101,4,0,13101,'東京駅','0000017000','000013000')";;
+	13102) A=日本橋 M="(9,102,3,0,13102,'中央小学校','0000025000','000015000')";;
+	esac
 	mkdir -p "$CD/$C/TOPOGRA"
 	printf 'MAP %s\n' $C > "$CD/$C/TOPOGRA/$C.MAP"
+	printf 'MAP %s\n' ${C}1 > "$CD/$C/TOPOGRA/${C}1.MAP"
 	cp "$BIN/MapInfoR.dat" "$CD/$C/MAPINFOR.MDB"
 	sqlite3 "$CD/$C/MAPINFOR.MDB" "
 	INSERT INTO 接続情報 VALUES (1,'TOWN','Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\MAP\\TOWN.MDB;Mode=Read');
-	INSERT INTO 図 VALUES ('$C.MAP','C:\\MAP\\TOPOGRA',$N,9,15,20240401,'$C',NULL,NULL,NULL,$X,1000,$X,2000,$((X+1000)),1000,$((X+1000)),2000);
+	INSERT INTO 図 VALUES ('$C.MAP','C:\\MAP\\TOPOGRA',$N,9,15,20240401,'$C',NULL,NULL,NULL,$X,1000,$X,2000,$((X+1000)),1000,$((X+1000)),2000),
+		('${C}1.MAP','C:\\MAP\\TOPOGRA',${N}1,9,15,20240401,'$C',NULL,NULL,NULL,$X,1500,$X,2000,$((X+500)),1500,$((X+500)),2000);
 	INSERT INTO 市区町村範囲 VALUES ($C,$((X/10)),100,$((X/10+100)),200);
 	INSERT INTO 地図種類 VALUES (15,'広域地図','20240401','C:\\MAP\\TOPOGRA',1,1,0,0,0,0,1,0.05,10,1,$X,1000,$((X+1000)),2000);
 	INSERT INTO 地図レイヤ VALUES (15,1,1,0,0);"
 	sqlite3 "$CD/$C/TOWN.MDB" "
 	CREATE TABLE 行政界管理 (座標系 SMALLINT, 代表図番号 INTEGER, 代表属性番号 INTEGER, グループ図番号 INTEGER, グループ属性番号 INTEGER);
 	CREATE TABLE 市区町村 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
-	CREATE TABLE 大字 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
-	CREATE TABLE 字丁目 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
+	CREATE TABLE 大字 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT, 大字名称 VARCHAR(50));
+	CREATE TABLE 字丁目 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT, 字丁目名称 VARCHAR(50));
 	CREATE TABLE 街区 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER, 街区コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
-	CREATE TABLE 目標物 (座標系 SMALLINT, 図番号 INTEGER, 図内属性番号 INTEGER, 別記内属性番号 INTEGER, 拡張市区町村コード INTEGER);
+	CREATE TABLE 目標物 (座標系 SMALLINT, 図番号 INTEGER, 図内属性番号 INTEGER, 別記内属性番号 INTEGER, 拡張市区町村コード INTEGER, 目標物名称 VARCHAR(50), 経度 VARCHAR(10), 緯度 VARCHAR(9));
 	CREATE TABLE 都道府県 (都道府県コード SMALLINT, 都道府県名 VARCHAR(8));
 	CREATE TABLE 特別行政界 (都道府県コード SMALLINT, 特別行政界コード SMALLINT);
 	CREATE TABLE 属性管理 (属性番号 INTEGER);
 	CREATE TABLE 属性情報データ (データファイル VARCHAR(255), 都道府県市区町村コード INTEGER);
 	INSERT INTO 行政界管理 VALUES (9,$N,1,$N,1);
 	INSERT INTO 市区町村 VALUES (13,0,$N,$N,1,9);
-	INSERT INTO 大字 VALUES (13,0,$N,1,$N,2,9);
+	INSERT INTO 大字 VALUES (13,0,$N,1,$N,2,9,'$A');
+	INSERT INTO 字丁目 VALUES (13,0,$N,1,1,${N}1,1,9,'一丁目');
+	INSERT INTO 目標物 VALUES $M;
 	INSERT INTO 都道府県 VALUES (13,'東京都');"
 	# the city's attribute database: the tables the programs read (as the viewer's tests make them), this city's rows
 	sqlite3 "$CD/ATTMDB/13/$C.mdb" < "$BIN/../tests/p011/city.sql"

@@ -93,6 +93,14 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			return Dialogs.Sql(file, sql);
 		}
 
+		/// <summary>Makes the install CD of tests/p006/makecd.sh in the folder (the cities' map and town data, ...).</summary>
+		public static string Cd(string dir)
+		{
+			using (Process p = Process.Start("sh", "\"" + Path.Combine(Bin, "..", "tests", "p006", "makecd.sh") + "\" \"" + Bin + "\" \"" + dir + "\""))
+				Assert.True(p.WaitForExit(60000));
+			return dir;
+		}
+
 		/// <summary>Sends the map of the main window a mouse event at a map point.</summary>
 		public static void Mouse(Form main, string ev, MouseButtons b, int x, int y, int clicks = 1)
 		{
