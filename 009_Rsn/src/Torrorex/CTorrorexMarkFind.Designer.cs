@@ -322,7 +322,8 @@ namespace Rsn
                     {
                         m_Cmn.MainForm.Select();
                     }
-                    frm.Hide();
+                    // The dialog ends hidden, as Hide ends it on Windows: Mono's Hide leaves the main window disabled.
+                    frm.DialogResult = DialogResult.Cancel;
                 }
                 // メインフォームのメニュー使用不可
                 m_Cmn.MainForm.SetMenuEnabled(false);
