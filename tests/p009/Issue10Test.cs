@@ -258,36 +258,39 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 		}
 
 		/// <summary>
-		/// 目標物検索: the school of the edit city is listed; 地図表示 centres the map on it (139°01'40", 35°58'20" =
-		/// 50050000, 12950000) and a left click on the map ends the search.
+		/// 目標物検索 on the CD's town data: the edit city's landmarks of the kind first chosen (学校) are listed, then all;
+		/// 地図表示 centres the map on the one picked (東京駅, 0°00'17", 0°00'13" = 1700, 1300), the main window taking input
+		/// again, and a left click on the map ends the search.
 		/// </summary>
 		[Fact]
 		public void LandmarkSearchJumpsToTheLandmark()
 		{
-			Town(@"CREATE TABLE 目標物 (目標物名称 VARCHAR(50), 経度 VARCHAR(10), 緯度 VARCHAR(9), 拡張市区町村コード INTEGER);
-INSERT INTO 目標物 VALUES ('千代田小学校', '1390140000', '355820000', 13101), ('千代田区役所', '1390100000', '355800000', 13101);");
-			File.WriteAllText(Path.Combine(RsnEnv.App, "MapConfig.xml"), "<MapConfig><ConnectMap/><ConnectULayer/><MapTempPath/></MapConfig>");
-			string[] listed = null;
+			Town();
+			string[][] listed = new string[2][];
 			string centre = null;
-			try
-			{
-				env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSearchMark"))
-					.On("frmSearchObj", f =>
-					{
-						ListBox lst = Steps.Get<ListBox>(f, "lstObj");
-						listed = lst.Items.Cast<System.Data.DataRowView>().Select(r => r[0].ToString()).ToArray();
-						lst.SelectedIndex = 0;
-						Steps.Click(f, "btnDispMap");
-						MapCtrl map = Steps.Field<MapCtrl>(f.Owner ?? Application.OpenForms["frmMain"], "MapCtrl1");
-						IVertex c = map.GetCenterXY();
-						centre = c.X + "," + c.Y;
-						typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
-							.Invoke(map, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
-					}));
-			}
-			finally { File.Delete(Path.Combine(RsnEnv.App, "MapConfig.xml")); }
-			Assert.Equal(new[] { "千代田小学校" }, listed);
-			Assert.Equal("50050000,12950000", centre);
+			bool usable = false;
+			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSearchMark"))
+				.On("frmSearchObj", f =>
+				{
+					ListBox lst = Steps.Get<ListBox>(f, "lstObj");
+					Func<string[]> items = () => lst.Items.Cast<System.Data.DataRowView>().Select(r => r[0].ToString()).ToArray();
+					listed[0] = items();
+					Steps.Get<RadioButton>(f, "rdoAll").Checked = true;
+					listed[1] = items();
+					lst.SelectedIndex = 1;
+					Steps.Click(f, "btnDispMap");
+					Form main = f.Owner ?? Application.OpenForms["frmMain"];
+					MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
+					IVertex c = map.GetCenterXY();
+					centre = c.X + "," + c.Y;
+					usable = main.Enabled;
+					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(map, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+				}));
+			Assert.Equal(new[] { "千代田小学校" }, listed[0]);
+			Assert.Equal(new[] { "千代田小学校", "東京駅" }, listed[1]);
+			Assert.Equal("1700,1300", centre);
+			Assert.True(usable, "the main window takes the click that ends the search");
 		}
 
 		/// <summary>Prints the pages of frmDblistprint through its page handler on a bitmap (there is no printer here).</summary>
@@ -381,50 +384,50 @@ INSERT INTO SYMBOL18 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE
 			Assert.Equal("1400,1800", centre);
 		}
 
-		/// <summary>The town database (TOWN.MDB) named by 接続情報 of the map database (by default the one beside the exe).</summary>
-		void Town(string sql, string map = null)
+		/// <summary>
+		/// The town database of the install CD's edit city (tests/p006/makecd.sh), named by 接続情報 of the map database:
+		/// the one beside the exe, or the CD's map database of the city copied into the folder map.
+		/// </summary>
+		void Town(string map = null)
 		{
-			string town = Path.Combine(env.Root, "TOWN.MDB");
-			RsnEnv.Sql(town, sql);
-			RsnEnv.Sql(map ?? Path.Combine(RsnEnv.App, "MapInfoR.dat"), "INSERT INTO 接続情報 VALUES (1, 'TOWN', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + town + "');");
+			string cd = RsnEnv.Cd(Path.Combine(env.Root, "cd")), town = Path.Combine(env.Root, "TOWN.MDB"), info = Path.Combine(RsnEnv.App, "MapInfoR.dat");
+			File.Copy(Path.Combine(cd, "13101", "TOWN.MDB"), town);
+			if (map != null) File.Copy(Path.Combine(cd, "13101", "MAPINFOR.MDB"), info = Path.Combine(map, "MAPINFOR.MDB"));
+			RsnEnv.Sql(info, "DELETE FROM 接続情報; INSERT INTO 接続情報 VALUES (1, 'TOWN', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + town + "');");
 		}
 
 		/// <summary>
-		/// 住所指定 (with the background map installed, ROSENMAP.INI naming its folder): the engine's address window lists
-		/// the 大字, then its 字丁目; 表示 centres the map on the 字丁目.
+		/// 住所指定 (with the background map installed, ROSENMAP.INI naming its folder) on the CD's map and town data: the
+		/// engine's address window lists the named 大字, then its 字丁目; 表示 centres the map on the 字丁目's sheet.
 		/// </summary>
 		[Fact]
 		public void AddressSearchJumpsToTheDistrict()
 		{
 			string map = Path.Combine(env.Root, "map");
 			Directory.CreateDirectory(map);
-			File.Copy(Path.Combine(RsnEnv.Bin, "MapInfoR.dat"), Path.Combine(map, "MAPINFOR.MDB"));
 			File.WriteAllText(Path.Combine(env.Root, "win", "ROSENMAP.INI"), "[SET]\r\nPath=" + map + "\r\n");
 			RsnEnv.Sql(env.Rsnk, "UPDATE AttMdb SET Map = '2003';");
-			Town(@"CREATE TABLE 大字 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 大字名称 VARCHAR(50), 図番号 INTEGER);
-INSERT INTO 大字 VALUES (13, 0, 101, 1, '千代田', 1);
-CREATE TABLE 字丁目 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER,
-	字丁目名称 VARCHAR(50), 図番号 INTEGER);
-INSERT INTO 字丁目 VALUES (13, 0, 101, 1, 1, '一丁目', 2);", Path.Combine(map, "MAPINFOR.MDB"));
-			RsnEnv.Sql(Path.Combine(map, "MAPINFOR.MDB"), @"INSERT INTO 図 (図番号, 左上図郭座標X, 左上図郭座標Y, 左下図郭座標X, 左下図郭座標Y, 右上図郭座標X, 右上図郭座標Y, 右下図郭座標X, 右下図郭座標Y)
-	VALUES (1, 1000, 2000, 1000, 1000, 2000, 2000, 2000, 1000), (2, 1400, 1900, 1400, 1700, 1600, 1900, 1600, 1700);");
+			Town(map);
 			string title = null, centre = null;
+			string[] names = null;
 			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSearchAddress"))
 				.On("Form", f =>
 				{
 					title = f.Text;
 					ListBox[] lists = f.Controls.OfType<ListBox>().ToArray();
-					ListBox oaza = lists.Single(l => l.Dock == DockStyle.Top);
+					ListBox oaza = lists.Single(l => l.Dock == DockStyle.Top), cho = lists.Single(l => l.Dock == DockStyle.Fill);
 					oaza.SelectedIndex = -1;
 					oaza.SelectedIndex = 0;
-					lists.Single(l => l.Dock == DockStyle.Fill).SelectedIndex = 0;
+					cho.SelectedIndex = 0;
+					names = new[] { oaza.Text, cho.Text };
 					f.Controls.OfType<Button>().Single().PerformClick();
 					IVertex c = Steps.Field<MapCtrl>(f.Owner, "MapCtrl1").GetCenterXY();
 					centre = c.X + "," + c.Y;
 					f.Close();
 				}));
 			Assert.Equal("住所検索", title);
-			Assert.Equal("1500,1800", centre);
+			Assert.Equal(new[] { "丸の内", "一丁目" }, names);
+			Assert.Equal("1250,1750", centre);
 		}
 
 		/// <summary>

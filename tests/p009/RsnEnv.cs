@@ -77,7 +77,7 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			// Mono's file dialog opens in the folder it used last (~/.mono/mwf_config), or on the desktop when that folder is
 			// gone, as each test's own folder is; with no desktop folder it shows an error first.
 			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
-			foreach (string shipped in new[] { "HYOJN.dat", "MapInfoR.dat", "User.mdb" })
+			foreach (string shipped in new[] { "HYOJN.dat", "MapInfoR.dat", "User.mdb", "MapConfig.xml" })
 				File.Copy(Path.Combine(Bin, shipped), Path.Combine(App, shipped), true);
 		}
 

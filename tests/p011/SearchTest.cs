@@ -1,5 +1,6 @@
 extern alias RsnView;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Tests.p009;
@@ -9,8 +10,8 @@ using Xunit;
 namespace Tests.p011
 {
 	/// <summary>
-	/// 探す: from frmTop through frmSelect, each search screen opens the main screen centred on the place found
-	/// (50050000, 12950000 in map units = 139°01'40", 35°58'20").
+	/// 探す: from frmTop through frmSelect, each search screen opens the main screen centred on the place found (the map
+	/// search's at 50050000, 12950000 in map units = 139°01'40", 35°58'20").
 	/// </summary>
 	[Collection("StartupPath")]
 	public class SearchTest
@@ -52,47 +53,58 @@ namespace Tests.p011
 					f => Call(f, "MapCtrl1_MouseDownMap", null, new MouseEventArgs(MouseButtons.Left, 1, X, Y, 0))));
 		}
 
+		/// <summary>
+		/// The install CD's town data of the city (tests/p006/makecd.sh) in the map folder: its TOWN.MDB, named by 接続情報,
+		/// and the sheets (図) of its map database.
+		/// </summary>
+		static void Town(ViewEnv env)
+		{
+			string cd = Path.Combine(RsnEnv.Cd(Path.Combine(env.Root, "cd")), "13101"), town = Path.Combine(env.Map, "TOWN.MDB");
+			File.Copy(Path.Combine(cd, "TOWN.MDB"), town);
+			Dialogs.Sql(Path.Combine(env.Map, "MAPINFOR.MDB"), "ATTACH '" + Path.Combine(cd, "MAPINFOR.MDB") + "' AS cd; INSERT INTO 図 SELECT * FROM cd.図;"
+				+ "INSERT INTO 接続情報 VALUES (1, 'TOWN', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + town + "');");
+		}
+
+		/// <summary>住所から探す on the CD's town data: the city's named 大字 and its 字丁目 are listed; 地図表示 centres the map on the 字丁目's sheet.</summary>
 		[Fact]
 		public void ByAddressJumpsToTheDistrict()
 		{
 			using (ViewEnv env = new ViewEnv())
 			{
-				// the map's town data (named in 接続情報): district 1 on sheet 1, its block 1 on sheet 2 (centred on X, Y)
-				string town = Path.Combine(env.Map, "TOWN.MDB");
-				Dialogs.Sql(Path.Combine(env.Map, "MAPINFOR.MDB"), "INSERT INTO 接続情報 VALUES (1, 'TOWN', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + town + "');");
-				Dialogs.Sql(town, @"
-CREATE TABLE 大字 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
-INSERT INTO 大字 VALUES (13, 0, 101, 1, 1, 1, 9);
-CREATE TABLE 字丁目 (都道府県コード SMALLINT, 特別行政界コード SMALLINT, 市区町村コード SMALLINT, 大字コード INTEGER, 字丁目コード INTEGER, 図番号 INTEGER, 図内属性番号 INTEGER, 座標系 SMALLINT);
-INSERT INTO 字丁目 VALUES (13, 0, 101, 1, 1, 2, 1, 9);");
-				Dialogs.Sql(Path.Combine(env.Map, "MAPINFOR.MDB"), string.Format(@"
-INSERT INTO 図 VALUES ('1.MAP', '', 1, 9, 1, 20080101, '13101', NULL, NULL, NULL, {0}, {3}, {0}, {1}, {2}, {3}, {2}, {1});
-INSERT INTO 図 VALUES ('2.MAP', '', 2, 9, 1, 20080101, '13101', NULL, NULL, NULL, {4}, {7}, {4}, {5}, {6}, {7}, {6}, {5});",
-					X - 30000, Y - 30000, X - 10000, Y - 10000, X - 1000, Y - 1000, X + 1000, Y + 1000));
-				Assert.Equal(new[] { X, Y }, Search(env, "btnAdr", "frmSearchAdrDetails", f => Click(f, "btnDispMap")));
+				Town(env);
+				string[] names = null;
+				Assert.Equal(new[] { 1250, 1750 }, Search(env, "btnAdr", "frmSearchAdrDetails", f =>
+				{
+					names = new[] { Steps.Field<ListBox>(f, "lstOoaza").Text, Steps.Field<ListBox>(f, "lstChoCho").Text };
+					Click(f, "btnDispMap");
+				}));
+				Assert.Equal(new[] { "丸の内", "一丁目" }, names);
 			}
 		}
 
+		/// <summary>
+		/// 目標物から探す on the CD's town data: all the city's landmarks are listed, 駅 narrows them to the station; 地図表示
+		/// centres the map on it (東京駅, 0°00'17", 0°00'13" = 1700, 1300).
+		/// </summary>
 		[Fact]
 		public void ByLandmarkJumpsToTheLandmark()
 		{
 			using (ViewEnv env = new ViewEnv())
 			{
-				string town = Path.Combine(env.Map, "TOWN.MDB");
-				Dialogs.Sql(town, @"CREATE TABLE 目標物 (目標物名称 VARCHAR(50), 経度 VARCHAR(10), 緯度 VARCHAR(9), 拡張市区町村コード INTEGER);
-INSERT INTO 目標物 VALUES ('千代田区役所', '1390140000', '355820000', 13101);");
-				Dialogs.Sql(Path.Combine(env.Map, "MAPINFOR.MDB"), "INSERT INTO 接続情報 VALUES (1, 'TOWN', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + town + "');");
-				File.WriteAllText(Path.Combine(ViewEnv.App, "MapConfig.xml"), "<MapConfig><ConnectMap/><ConnectULayer/><MapTempPath/></MapConfig>");
-				try
+				Town(env);
+				string[][] listed = new string[2][];
+				Assert.Equal(new[] { 1700, 1300 }, Search(env, "btnObj", "frmMapSearchMark", f =>
 				{
-					Assert.Equal(new[] { X, Y }, Search(env, "btnObj", "frmMapSearchMark", f =>
-					{
-						var mark = Steps.Field<RsnView::Torrorex.CMarkFindScreen>(f, "cMarkFindScreen2");
-						Steps.Field<ListBox>(mark, "lstObj").SelectedIndex = 0;
-						Steps.Field<Button>(mark, "btnDispMap").PerformClick();
-					}));
-				}
-				finally { File.Delete(Path.Combine(ViewEnv.App, "MapConfig.xml")); }
+					var mark = Steps.Field<RsnView::Torrorex.CMarkFindScreen>(f, "cMarkFindScreen2");
+					ListBox lst = Steps.Field<ListBox>(mark, "lstObj");
+					listed[0] = lst.Items.Cast<System.Data.DataRowView>().Select(r => r[0].ToString()).ToArray();
+					Steps.Field<RadioButton>(mark, "rdoStation").Checked = true;
+					listed[1] = lst.Items.Cast<System.Data.DataRowView>().Select(r => r[0].ToString()).ToArray();
+					lst.SelectedIndex = 0;
+					Steps.Field<Button>(mark, "btnDispMap").PerformClick();
+				}));
+				Assert.Equal(new[] { "千代田小学校", "東京駅" }, listed[0]);
+				Assert.Equal(new[] { "東京駅" }, listed[1]);
 			}
 		}
 	}

@@ -27,6 +27,7 @@ namespace Tests.p011
 		public ViewEnv()
 		{
 			File.Copy(Path.Combine(Bin, "RsnK.MDB"), Rsnk, true);
+			File.Copy(Path.Combine(Bin, "MapConfig.xml"), Path.Combine(App, "MapConfig.xml"), true);
 			File.Delete(Path.Combine(App, "RsnViewCfg.xml"));
 			Dialogs.Sql(Rsnk, @"
 INSERT INTO S_PassWord VALUES ('pw', NULL);
