@@ -58,7 +58,7 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			// Mono's file dialog opens in the folder it used last (~/.mono/mwf_config), or on the desktop when that folder is
 			// gone, as each test's own folder is; with no desktop folder it shows an error first.
 			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
-			foreach (string shipped in new[] { "HYOJN.dat", "MapInfoR.dat", "User.mdb" })
+			foreach (string shipped in new[] { "HYOJN.dat", "MapInfoR.dat", "User.mdb", "MapConfig.xml" })
 				File.Copy(Path.Combine(Bin, shipped), Path.Combine(App, shipped), true);
 		}
 
@@ -72,6 +72,14 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 		public static string Sql(string file, string sql)
 		{
 			return Dialogs.Sql(file, sql);
+		}
+
+		/// <summary>Makes the install CD of tests/p006/makecd.sh in the folder (the cities' map and town data, ...).</summary>
+		public static string Cd(string dir)
+		{
+			using (Process p = Process.Start("sh", "\"" + Path.Combine(Bin, "..", "tests", "p006", "makecd.sh") + "\" \"" + Bin + "\" \"" + dir + "\""))
+				Assert.True(p.WaitForExit(60000));
+			return dir;
 		}
 
 		/// <summary>Sends the map of the main window a mouse event at a map point.</summary>
