@@ -218,7 +218,8 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 
 		/// <summary>
 		/// 検索: each search finds its record by a condition and lists it; 地図表示 of the list centres the map on it and
-		/// highlights its figure (the only one in the map's fill list).
+		/// highlights its figure (the only one in the map's fill list). Each search window is disposed once closed (left
+		/// to the finalizer, an owned form ends the program on Mono).
 		/// </summary>
 		[Fact]
 		public void SearchesListTheHitAndJumpToIt()
@@ -229,6 +230,8 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 				new { Menu = "mnuSearchArea", Form = "frmSearchJko", Box = "txtJkoNo", Text = "j", List = "frmListJko", Map = "btnDispmap", Close = "BtnClose" },
 				new { Menu = "mnuSearchSzk", Form = "frmSearchSozok", Box = "txtPriceMin", Text = "200", List = "frmListSozok", Map = "btnDispmap", Close = "BtnClose" } };
 			var centres = new System.Collections.Generic.List<string>();
+			var shown = new System.Collections.Generic.List<Form>();
+			bool disposed = false;
 			env.Run(s =>
 			{
 				foreach (var q in searches)
@@ -236,6 +239,7 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 					s.On("frmMain", f => Steps.Menu(f, q.Menu))
 						.On(q.Form, f =>
 						{
+							shown.Add(f);
 							Steps.Get<TextBox>(f, q.Box).Text = q.Text;
 							if (q.Form == "frmSearchSozok") Steps.Get<TextBox>(f, "txtPriceMax").Text = "400";
 							Steps.Click(f, "btnSearch");
@@ -252,9 +256,10 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 						})
 						.On(q.Form, f => Steps.Click(f, "btnClose"));
 				}
-				return s;
+				return s.On("frmMain", f => disposed = shown.All(w => w.IsDisposed));
 			});
 			Assert.Equal(new[] { "1500,1500 14-G00000001", "1500,1300 15-G00000001", "1500,1500 16-G00000001", "1500,1200 30-G00000001" }, centres);
+			Assert.True(disposed);
 		}
 
 		/// <summary>
@@ -524,7 +529,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 
 		/// <summary>
 		/// 距離計測・面積計測: two clicks 6" of longitude apart near the equator measure about 185 m; three clicks measure
-		/// the triangle's area (half of 185 m x 185 m).
+		/// the triangle's area (half of 185 m x 185 m); both to 1 %, a pixel of the map.
 		/// </summary>
 		[Fact]
 		public void DistanceAndAreaAreMeasured()
@@ -544,8 +549,8 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 				.On("frmCalc", read)
 				.On("frmMain", f => measure(f, "mnuOptCalArea", new[] { 1200, 1500, 1800, 1500, 1800, 2100 }))
 				.On("frmCalc", read));
-			Assert.InRange(shown[0], 184.5, 185.5);
-			Assert.InRange(shown[1], 17000, 17150);
+			Assert.InRange(shown[0], 183, 187);
+			Assert.InRange(shown[1], 16950, 17300);
 		}
 
 		/// <summary>

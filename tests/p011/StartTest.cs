@@ -1,5 +1,7 @@
 extern alias RsnView;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -14,7 +16,8 @@ namespace Tests.p011
 	{
 		/// <summary>
 		/// Start: RsnK.MDB gets MAP_PATH from ROSENMAP.INI, the data group's city opens on frmTop (city, counts, survey
-		/// date), 用語の説明 opens frmManual, and leaving with the password saves the group in RsnViewCfg.xml.
+		/// date, each drawn: its line fits the label), 用語の説明 opens frmManual, and leaving with the password saves the
+		/// group in RsnViewCfg.xml.
 		/// </summary>
 		[Fact]
 		public void StartShowsHomeScreenAndManual()
@@ -22,12 +25,19 @@ namespace Tests.p011
 			using (ViewEnv env = new ViewEnv())
 			{
 				string city = null, rosen = null, day = null;
+				int drawn = 0;
 				env.Run(s => ViewEnv.Password(s
 					.On("frmTop", f =>
 					{
 						city = Steps.Field<Label>(f, "lblCityNm").Text;
 						rosen = Steps.Field<Label>(f, "lblRosenCnt").Text;
 						day = Steps.Field<Label>(f, "lblInvDay").Text;
+						foreach (Label l in new[] { "lblCityNm", "lblRosenCnt", "lblTakutiCnt", "lblInvDay" }.Select(n => Steps.Field<Label>(f, n)))
+							using (Bitmap b = new Bitmap(l.Width, l.Height))
+							{
+								l.DrawToBitmap(b, new Rectangle(0, 0, l.Width, l.Height));
+								if (Enumerable.Range(0, l.Width * l.Height).Any(i => b.GetPixel(i % l.Width, i / l.Width).GetBrightness() < 0.3f)) drawn++;
+							}
 						Steps.Click(f, "btnSetumei");
 					})
 					.On("frmManual", f => Steps.Click(f, "btnBack"))
@@ -35,6 +45,7 @@ namespace Tests.p011
 				Assert.Equal("千代田区", city);
 				Assert.Contains("1本", rosen);
 				Assert.Contains("平成20年1月1日", day);
+				Assert.Equal(4, drawn);
 				Assert.Equal(env.Map, Dialogs.Sql(env.Rsnk, "SELECT Path FROM MAP_PATH"));
 				Assert.Contains("<Identity>2008</Identity>", File.ReadAllText(Path.Combine(ViewEnv.App, "RsnViewCfg.xml")));
 			}

@@ -1489,6 +1489,7 @@ namespace Rsn.UIForm
                 {
                     frmSearchRsn frm = new frmSearchRsn(m_RsnCommon, new CRsnData(m_EditFigure));
                     frm.ShowDialog(this);
+                    frm.Dispose();
                     // Return focus to the main form after the modal search closes.
                     base.Select();
                 }
@@ -1500,6 +1501,7 @@ namespace Rsn.UIForm
                 {
                     frmSearchHjn frm = new frmSearchHjn(m_RsnCommon, new CHjnData(m_EditFigure));
                     frm.ShowDialog(this);
+                    frm.Dispose();
                     base.Select();
                 }
 
@@ -1510,6 +1512,7 @@ namespace Rsn.UIForm
                 {
                     frmSearchJko frm = new frmSearchJko(m_RsnCommon, new CJkoData(m_EditFigure));
                     frm.ShowDialog(this);
+                    frm.Dispose();
                     base.Select();
                 }
 
@@ -1520,6 +1523,7 @@ namespace Rsn.UIForm
                 {
                     frmSearchSozok frm = new frmSearchSozok(m_RsnCommon, new CSozokData(m_EditFigure));
                     frm.ShowDialog(this);
+                    frm.Dispose();
                     base.Select();
                 }
 

@@ -76,8 +76,8 @@ namespace Torrorex
 		protected override void Dispose( bool disposing )
 		{
             // Pending messages are processed before the Paint handler is detached, so queued
-            // paints still run against a live control.
-            Application.DoEvents();
+            // paints still run against a live control; not from the finalizer, which has no messages.
+            if( disposing ) Application.DoEvents();
 			// Removing a handler that was never added is harmless, so this is valid whether or not
 			// the map was ever shown.
 			this.MapCtrl1.Paint -= new System.Windows.Forms.PaintEventHandler(this.MapCtrl1_Paint);
