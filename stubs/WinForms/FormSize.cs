@@ -39,12 +39,19 @@ internal static class MonoFormSize
         Environment.SetEnvironmentVariable("MONO_MWF_SCALING", "disable");
         Application.Idle += (sender, e) =>
         {
-            // The size was worked out without a title bar (a frame as wide at the top as at the sides); it has one now.
+            // The height was worked out with a frame but no title bar, and the form has one now; the width too, unless the
+            // program has changed it since. The controls stay where they were put (anchored ones took their distances
+            // from the smaller client area) and docked ones fill the client area given back.
             foreach (Form form in Application.OpenForms)
             {
                 Size set = (Size)clientSizeSet.GetValue(form);
-                if (form.WindowState == FormWindowState.Normal && form.Width - set.Width == form.Height - set.Height && form.ClientSize.Height < set.Height)
-                    form.ClientSize = set;
+                int frame = form.Height - set.Height;
+                if (form.WindowState != FormWindowState.Normal || frame < 0 || frame >= SystemInformation.CaptionHeight || form.ClientSize.Height >= set.Height)
+                    continue;
+                form.SuspendLayout();
+                form.ClientSize = new Size(form.Width - set.Width == frame ? set.Width : form.ClientSize.Width, set.Height);
+                foreach (Control c in form.Controls) form.LayoutEngine.InitLayout(c, BoundsSpecified.All);
+                form.ResumeLayout();
             }
         };
     }
