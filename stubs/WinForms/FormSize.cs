@@ -39,14 +39,16 @@ internal static class MonoFormSize
         Environment.SetEnvironmentVariable("MONO_MWF_SCALING", "disable");
         Application.Idle += (sender, e) =>
         {
-            // The height was worked out with a frame but no title bar, and the form has one now; the width too, unless the
-            // program has changed it since. The controls stay where they were put (anchored ones took their distances
-            // from the smaller client area) and docked ones fill the client area given back.
+            // A form without control box whose border style was set (its size then worked out again): the height was
+            // worked out with a frame but no title bar, and the form has one now; the width too, unless the program has
+            // changed it since. The controls stay where they were put (anchored ones took their
+            // distances from the smaller client area) and docked ones fill the client area given back.
             foreach (Form form in Application.OpenForms)
             {
                 Size set = (Size)clientSizeSet.GetValue(form);
                 int frame = form.Height - set.Height;
-                if (form.WindowState != FormWindowState.Normal || frame < 0 || frame >= SystemInformation.CaptionHeight || form.ClientSize.Height >= set.Height)
+                if (form.ControlBox || form.FormBorderStyle == FormBorderStyle.Sizable || form.WindowState != FormWindowState.Normal
+                    || frame < 0 || frame >= SystemInformation.CaptionHeight || form.ClientSize.Height >= set.Height)
                     continue;
                 form.SuspendLayout();
                 form.ClientSize = new Size(form.Width - set.Width == frame ? set.Width : form.ClientSize.Width, set.Height);
