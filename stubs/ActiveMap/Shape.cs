@@ -291,6 +291,8 @@ namespace MapShape
 			}
 			WriteBox(shp);
 			WriteBox(shx);
+			WriteLength(shp);
+			WriteLength(shx);
 		}
 
 		private static void Write<T>(ShpWriter<T> w, T g) where T : Geometry
@@ -356,6 +358,17 @@ namespace MapShape
 			List<Coordinate> c = new List<Coordinate>();
 			foreach (DPoint d in part.PartsData) c.Add(new Coordinate(d.X, d.Y));
 			return c.ToArray();
+		}
+
+		/// <summary>ヘッダのファイル長（16 ビット語、ビッグエンディアン）をファイルの長さにする（図形が無いと書き出しが 0 のまま残す）</summary>
+		private static void WriteLength(string path)
+		{
+			using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+			{
+				int words = (int)(fs.Length / 2);
+				fs.Position = 24;
+				fs.Write(new[] { (byte)(words >> 24), (byte)(words >> 16), (byte)(words >> 8), (byte)words }, 0, 4);
+			}
 		}
 
 		/// <summary>SetBoundingBox か MainHeader の範囲があれば、ファイルの範囲をそれにする</summary>

@@ -148,6 +148,9 @@ CREATE TABLE M_RUIJI(EL VARCHAR(31), XMAX DOUBLE, YMAX DOUBLE, XMIN DOUBLE, YMIN
 
 		static ArrayList Figures(string dir, string name)
 		{
+			// the header's file length (big-endian, in 16-bit words) is the file's
+			byte[] shp = File.ReadAllBytes(Path.Combine(dir, name + ".SHP"));
+			Assert.Equal(shp.Length / 2, shp[24] << 24 | shp[25] << 16 | shp[26] << 8 | shp[27]);
 			AmShape sh = new AmShape();
 			sh.OpenShapeFile(Path.Combine(dir, name + ".SHP"));
 			return sh.ShapeType == 1 ? sh.ShapePoints.ShapePointsData : sh.ShapeType == 3 ? sh.ShapePolyLines.ShapePolyLinesData : sh.ShapePolygones.PolygonsData;
