@@ -1622,8 +1622,8 @@ namespace Rsn
 		}
 
 		/// <summary>
-		/// 指定地区の主題レイヤを描画可にする（SetULayerHide の逆）。
-		/// 図形ごとの表示・非表示は DrawObject が環境設定（bDisp*）で決める。
+		/// 指定地区の主題レイヤを描画可にし、DrawObject に描かせる（SetULayerHide の逆）。
+		/// 図形ごとの表示・非表示とラベルは DrawObject が環境設定（bDisp*）で決める。
 		/// </summary>
 		public void SetULayerDraw(int CityCode)
 		{
@@ -1640,12 +1640,14 @@ namespace Rsn
 			foreach (DataKind dk in kinds)
 			{
 				mapCtrl1.SetDrawULayer(ClientId, m_RsnCommon.GetLayerNo(dk, CityCode), true);
+				mapCtrl1.SetULayerDrawAMObject(ClientId, m_RsnCommon.GetLayerNo(dk, CityCode), this);
 			}
 
 			int LayerNo = m_RsnCommon.GetLayerNo(DataKind.Tika, CityCode);
 			for (int LayerNo2 = LayerNo; LayerNo2 < LayerNo+6; LayerNo2 ++)
 			{
 				mapCtrl1.SetDrawULayer(LayerNo2, true);
+				mapCtrl1.SetULayerDrawAMObject(ClientId, LayerNo2, this);
 			}
 		}
 

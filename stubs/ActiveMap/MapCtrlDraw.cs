@@ -68,6 +68,7 @@ namespace ActiveMap.Map.MapObject
 		/// <summary>
 		/// 図形１つ（グループは要素を順に）。塗りリストの指定（リンクコードが同じもの、グループなら要素ごと）の
 		/// 色・太さ・表示を、地図が持つ図形の形で描く。指定が形を持っていれば（呼び出し側の複製）その形で描く。
+		/// レイヤの IDrawAMObject には描く図形（グループの要素）を渡す。
 		/// </summary>
 		private void DrawItem(Graphics g, CAMObject am, LayerSetting ls, CAMObject fill)
 		{
@@ -75,7 +76,7 @@ namespace ActiveMap.Map.MapObject
 			if (m_Fill.TryGetValue(am.LinkCode, out f)) fill = f;
 			CAMObject over = fill != null && fill.LinkCode == am.LinkCode ? fill : null;
 			CAMObject draw = over == null ? am : Merge(am, over);
-			if (ls.DrawAMObject != null)
+			if (ls.DrawAMObject != null && !(draw.ULayerObject is CUGroup))
 			{
 				draw = Copy(draw);
 				draw.FillItem = over != null;
@@ -239,7 +240,8 @@ namespace ActiveMap.Map.MapObject
 			if (px < 3) return;
 			int x, y;
 			MapXYToPixel(t.X, t.Y, out x, out y);
-			Color fore = common && ts.FillColor.HasValue ? ts.FillColor.Value : t.ForeColor;
+			// 文字の塗り色（図形の FillColor、レイヤの共通表示の塗り色）は文字の色
+			Color fore = am.m_FillColorSet ? am.FillColor : common && ts.FillColor.HasValue ? ts.FillColor.Value : t.ForeColor;
 			CUTextCommon tc = t;
 			string font = ls.FontName;
 			GraphicsState st = g.Save();
@@ -252,7 +254,7 @@ namespace ActiveMap.Map.MapObject
 					Font use = f;
 					if (!string.IsNullOrEmpty(font) && string.IsNullOrEmpty(t.FontName)) use = new Font(font, f.Size, f.Style, GraphicsUnit.Pixel);
 					SizeF sz = g.MeasureString(t.Text, use, PointF.Empty, StringFormat.GenericTypographic);
-					Color back = am.m_FillColorSet ? am.FillColor : t.BackColor;
+					Color back = t.BackColor;
 					if (back.A != 0 || ls.TextBack)
 					{
 						using (Brush b = new SolidBrush(back.A != 0 ? back : Color.White)) g.FillRectangle(b, 0, 0, sz.Width, sz.Height);

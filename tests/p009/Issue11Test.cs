@@ -14,7 +14,8 @@ namespace Tests.p009
 	/// <summary>
 	/// The jobs of issue 11 (figure editing, colouring, factor pricing, simulation), each run from the main window (menus
 	/// and the edit palette) on the data RsnEnv makes plus the edit city's figures in its prefecture's user layer:
-	/// route 14-G00000001 (a line (1200,1500)-(1500,1500)-(1800,1500) and its text "100" at (1400,1580), 101-1, 100000 円, main street of J1; RsnEnv's route 101-2 has
+	/// route 14-G00000001 (a line (1200,1500)-(1500,1500)-(1800,1500) and its label at (1400,1580), the route number as the program
+	/// writes it; 101-1, 100000 円, main street of J1; RsnEnv's route 101-2 has
 	/// no figure and is dropped), lot 15-G00000001
 	/// (a symbol at (1500,1300)), area 16-G00000001 (the square (1100,1100)-(1900,1900), J1), land price 17-G00000001 (a symbol at
 	/// (1700,1300), C1) and inheritance-tax route 30-G00000001 (a line (1200,1400)-(1800,1400), 150 千円).
@@ -35,7 +36,7 @@ INSERT INTO GROUP14_EL VALUES (1, 1, 1, 0, 0, 13101), (1, 5, 1, 0, 0, 13101);
 INSERT INTO LINE14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW) VALUES (1200, 1500, 1800, 1500, 1, 3, 255, 0, 3, 13101);
 INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2) VALUES (1, 0, 1200, 1500, 1500, 1500, 1800, 1500);
 INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKCOLOR, PTX3, PTY3, NSIZE, NORIENTATION, STRFONTNAME, STRTEXT, FLGDRAW)
-	VALUES (1400, 1580, 1600, 1540, 1, 0, -1, 1400, 1580, 40, 0, 'MS UI Gothic', '100', 13101);
+	VALUES (1400, 1580, 1600, 1540, 1, 0, -1, 1400, 1580, 40, 0, 'MS UI Gothic', '101-1', 13101);
 INSERT INTO GROUP15 VALUES (1, 0, 1490, 1310, 1510, 1290, 2, '');
 INSERT INTO GROUP15_EL VALUES (1, 8, 1, 0, 0, 13101);
 INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE, PENCOLOR, PTX0, PTY0, PTX2, PTY2, FLGDRAW) VALUES (1490, 1310, 1510, 1290, 1, 1, 5, 255, 1490, 1310, 1510, 1290, 13101);
@@ -153,12 +154,13 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 
 		/// <summary>
 		/// 路線価線削除 then 元に戻す from the edit palette: the picked route goes from M_ROSEN and the user layer; undo puts
-		/// both back.
+		/// both back, and the map draws its label as text, not as a filled box.
 		/// </summary>
 		[Fact]
 		public void DeleteRouteAndUndo()
 		{
 			string afterDelete = null;
+			double dark = 1;
 			env.Run(s => s
 				.On("frmMain", f => Steps.Menu(f, "mnuOptEditMenu"))
 				.On("frmMenuEdit", f =>
@@ -171,9 +173,22 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 					RsnEnv.ClickMap(main, 1500, 1500, MouseButtons.Right);
 					afterDelete = City("SELECT COUNT(*) FROM M_ROSEN WHERE EL = '14-G00000001';") + UL("SELECT COUNT(*) FROM LINE14;");
 					Steps.Click(f, "btnRsnUndo");
+					MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
+					map.MapScale = 1000;
+					using (Bitmap b = new Bitmap(map.Width, map.Height))
+					{
+						// 10 × 10 map units at the top left corner of the label, at its point (1400,1580)
+						map.DrawToBitmap(b, new Rectangle(0, 0, map.Width, map.Height));
+						int l, t, r, bt, n = 0;
+						map.MapXYToPixel(1400, 1580, out l, out t);
+						map.MapXYToPixel(1410, 1570, out r, out bt);
+						for (int x = l; x < r; x++) for (int y = t; y < bt; y++) if (b.GetPixel(x, y).GetBrightness() < 0.5) n++;
+						dark = (double)n / ((r - l) * (bt - t));
+					}
 					f.Close();
 				}));
 			Assert.Equal("00", afterDelete);
+			Assert.True(dark < 0.5, "dark share " + dark);
 			Assert.Equal("101-1|100000", City("SELECT 路線番号, 路線価格 FROM M_ROSEN WHERE EL LIKE '14-G%' AND 路線番号 = '101-1';"));
 			Assert.Equal("1200|1500|1500|1500|1800|1500", UL("SELECT PTX0, PTY0, PTX1, PTY1, PTX2, PTY2 FROM LINE14_PT;"));
 		}
@@ -516,8 +531,8 @@ CREATE TABLE M_直接格差率 AS SELECT * FROM M_要因コード;");
 		}
 
 		/// <summary>
-		/// 新路線価反映 puts the real route's 新路線価 (105000) into 路線価格. Then, in a simulation, 新路線価計算 of area J1 (a
-		/// click on it) and of the city:
+		/// 新路線価反映 puts the real route's 新路線価 (105000) into 路線価格, and the map labels it 105 (千円) instead of 100.
+		/// Then, in a simulation, 新路線価計算 of area J1 (a click on it) and of the city:
 		/// route 101-3 of J1 (direct factor 南, +5 against the main street's 北 in the table 001直接格差率) gets the main street's
 		/// price as now reflected, 105000 × 105 % = 110250, cut to 100 円 (S_路線価格端数処理), as 新路線価 and 105 as 総括格差率 in
 		/// the trial data; 新路線価を表示 switches the labels to the new prices and 元の路線価を表示
@@ -533,13 +548,20 @@ INSERT INTO [001直接格差率] VALUES ('1', '北', 0), ('2', '南', 5);
 INSERT INTO M_直接格差率 VALUES ('001', '方位', '01', '街路条件');
 INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名称, 要因条件項目, 要因条件項目CODE, 価格形成要因CODE, 価格形成要因値, 状況類似番号) VALUES
 	('14-G00000001', '04', '001', '方位', '街路条件', '01', '1', '北', 'J1'), ('14-G00000003', '04', '001', '方位', '街路条件', '01', '2', '南', 'J1');");
-			string applied = null, byArea = null, simdb = Path.Combine(env.Root, "AttMdb2601", "Sim", "Sim.mdb");
+			string applied = null, byArea = null, labels = null, simdb = Path.Combine(env.Root, "AttMdb2601", "Sim", "Sim.mdb");
+			Func<Form, string> label = f =>
+			{
+				MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
+				map.MapScale = 1000;
+				return RsnEnv.Drawn(map, "14-G00000001");
+			};
 			bool newShown = false;
 			int compared = 0;
 			env.Run(s => s
-				.On("frmMain", f => Steps.Menu(f, "mnuSetNew")).Answer(DialogResult.Yes).Answer(DialogResult.OK)
+				.On("frmMain", f => { labels = label(f); Steps.Menu(f, "mnuSetNew"); }).Answer(DialogResult.Yes).Answer(DialogResult.OK)
 				.On("frmMain", f =>
 				{
+					labels += " -> " + label(f);
 					applied = City("SELECT 路線価格 FROM M_ROSEN WHERE EL = '14-G00000001';");
 					Steps.Menu(f, "mnuSimuStart");
 					Steps.Menu(f, "mnuSimuRead");
@@ -560,6 +582,7 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 					Steps.Menu(f, "mnuSimuEnd");
 				}).Answer(DialogResult.No));
 			Assert.Equal("105000", applied);
+			Assert.Equal("CULine|100 -> CULine|105", labels);
 			Assert.Equal("110200.0", byArea);
 			Assert.Equal("110200.0|105.0", RsnEnv.Sql(simdb, "SELECT 新路線価, 総括格差率 FROM M_ROSEN WHERE EL = '14-G00000003';"));
 			Assert.True(newShown);
@@ -735,9 +758,7 @@ UPDATE M_KOUJI3 SET 地価 = '280000', 調査年 = '2022';");
 				}));
 			Near("1200|1600|1800|1600", UL("SELECT PTX0, PTY0, PTX2, PTY2 FROM LINE14_PT;"));
 			// The text's centre goes to the click, 50 right of the click that took it.
-			string[] text = UL("SELECT PTX3, PTY3 FROM TEXT14;").Split('|');
-			Assert.InRange(int.Parse(text[0]), 1430, 1460);
-			Near("1680", text[1]);
+			Near("1480|1680", UL("SELECT (RCLEFT + RCRIGHT) / 2, PTY3 FROM TEXT14;"));
 		}
 	}
 }

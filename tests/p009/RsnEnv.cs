@@ -111,6 +111,24 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 		}
 
 		/// <summary>
+		/// What the map draws of a figure's group: its parts that the drawer of its layer (the IDrawAMObject the map asks
+		/// before drawing each figure) leaves visible, a text as its text and other figures as their kind, '|'-separated.
+		/// </summary>
+		public static string Drawn(MapCtrl map, string linkCode)
+		{
+			CAMObject group = map.GetItem(new CAMObject { LinkCode = linkCode })[1];
+			IDrawAMObject draw = map.GetULayerDrawAMObject(0, group.ULayerObject.LayerNo);
+			List<string> parts = new List<string>();
+			foreach (CAMObject part in ((CUGroup)group.ULayerObject).ULayerObjects)
+			{
+				if (draw != null) draw.DrawObject(part);
+				CUText text = part.ULayerObject as CUText;
+				if (part.Visible && (text == null || text.Visible)) parts.Add(text != null ? text.Text : part.ULayerObject.GetType().Name);
+			}
+			return string.Join("|", parts);
+		}
+
+		/// <summary>
 		/// Starts Rsn.exe at its Main (frmStart.Main: single-run checks, RsnK.MDB upgrade, the start window), enters the
 		/// password, runs the steps on the windows that follow, and ends through 終了 with its confirmation.
 		/// </summary>

@@ -24,6 +24,30 @@ namespace Tests.p009
 		string City(string sql) { return RsnEnv.Sql(env.City, sql); }
 
 		/// <summary>
+		/// Route figures in the user layer: 14-G00000001 of the edit city (the line (1200,1500)-(1800,1500) and its label, the
+		/// route number 101-1, as the program writes it) and 14-G00000002 of 中央区 (a line (1200,1300)-(1800,1300)).
+		/// </summary>
+		void Routes()
+		{
+			RsnEnv.Sql(Path.Combine(env.Root, "AttMdb2601", "13", "13ULayer.mdb"), @"
+INSERT INTO GROUP14 VALUES (1, 0, 1200, 1580, 1800, 1500, 13101, ''), (2, 0, 1200, 1300, 1800, 1300, 13102, '');
+INSERT INTO GROUP14_EL VALUES (1, 1, 1, 0, 0, 13101), (1, 5, 1, 0, 0, 13101), (2, 1, 2, 0, 0, 13102);
+INSERT INTO LINE14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW)
+	VALUES (1200, 1500, 1800, 1500, 1, 2, 255, 0, 1, 13101), (1200, 1300, 1800, 1300, 2, 2, 255, 0, 1, 13102);
+INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (1, 0, 1200, 1500, 1800, 1500), (2, 0, 1200, 1300, 1800, 1300);
+INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKCOLOR, PTX3, PTY3, NSIZE, STRFONTNAME, STRTEXT, FLGDRAW)
+	VALUES (1400, 1580, 1600, 1540, 1, 0, -1, 1400, 1580, 40, 'MS UI Gothic', '101-1', 13101);");
+		}
+
+		/// <summary>What the main window's map draws of the two routes (at 1:1000, where labels show).</summary>
+		static string Drawn(Form main)
+		{
+			ActiveMap.Map.MapObject.MapCtrl map = Steps.Field<ActiveMap.Map.MapObject.MapCtrl>(main, "MapCtrl1");
+			map.MapScale = 1000;
+			return RsnEnv.Drawn(map, "14-G00000001") + " / " + RsnEnv.Drawn(map, "14-G00000002");
+		}
+
+		/// <summary>
 		/// Start: RsnK.MDB upgraded (MAP_PATH), password, no edit city yet so the city is chosen (frmSelectMap), the
 		/// cache built and the main window opened on that city's data group; 終了 ends the program.
 		/// </summary>
@@ -56,25 +80,32 @@ namespace Tests.p009
 		}
 
 		/// <summary>
-		/// 表示内容の設定: a new password, 路線価 not shown, 中央区 shown as another city; OK writes S_PassWord,
-		/// S_環境設定 and MAP_VIEW2601.
+		/// 表示内容の設定: a new password, route labels 番号と価格, 中央区 shown as another city; OK writes S_PassWord,
+		/// S_環境設定 and MAP_VIEW2601, and the map draws the edit city's route with its number and price (千円) instead
+		/// of the price alone, and 中央区's route, hidden before.
 		/// </summary>
 		[Fact]
 		public void SetDispWritesPasswordDisplayAndCities()
 		{
-			env.RunMenu("mnuSetDisp", s => s.On("frmSetDisp", f =>
-			{
-				Steps.Get<TextBox>(f, "txtPassword1").Text = "new";
-				Steps.Get<TextBox>(f, "txtPassword2").Text = "new";
-				Steps.Get<RadioButton>(f, "rdoRsnDispOff").Checked = true;
-				ListBox off = Steps.Get<ListBox>(f, "lstCityEtcOff");
-				off.SelectedIndex = off.Items.Count - 1;
-				Steps.Click(f, "btnCityEtcOff");
-				Steps.Click(f, "btnOK");
-			}));
+			Routes();
+			string before = null, after = null;
+			env.Run(s => s.On("frmMain", f => { before = Drawn(f); Steps.Menu(f, "mnuSetDisp"); })
+				.On("frmSetDisp", f =>
+				{
+					Steps.Get<TextBox>(f, "txtPassword1").Text = "new";
+					Steps.Get<TextBox>(f, "txtPassword2").Text = "new";
+					Steps.Get<RadioButton>(f, "rdoRsnNumPrice").Checked = true;
+					ListBox off = Steps.Get<ListBox>(f, "lstCityEtcOff");
+					off.SelectedIndex = off.Items.Count - 1;
+					Steps.Click(f, "btnCityEtcOff");
+					Steps.Click(f, "btnOK");
+				})
+				.On("frmMain", f => after = Drawn(f)));
 			Assert.Equal("new", Rsnk("SELECT PassWord FROM S_PassWord;"));
-			Assert.Equal("0", Rsnk("SELECT DispRsn FROM S_環境設定;"));
+			Assert.Equal("-1", Rsnk("SELECT DispRsnNoKakaku FROM S_環境設定;"));
 			Assert.Equal("13102", Rsnk("SELECT CODE FROM MAP_VIEW2601 WHERE 表示地区;"));
+			Assert.Equal("CULine|100 / ", before);
+			Assert.Equal("CULine|101-1/100 / CULine", after);
 		}
 
 		/// <summary>データ基準日選択: the 固定資産税 date chosen is written to S_データ基準日 for the edit city.</summary>
@@ -89,17 +120,34 @@ namespace Tests.p009
 			Assert.Equal("13101|R5.1.1|R6.1.1", Rsnk("SELECT CODE, 固定資産税, 地価公示 FROM S_データ基準日;"));
 		}
 
-		/// <summary>表示切り替え: unticking 標準宅地 stores DispHjn off.</summary>
+		/// <summary>
+		/// 表示切り替え: unticking 標準宅地 and 路線価線 stores DispHjn and DispRsn off and the route leaves the map; ticking
+		/// 路線価線 again brings it back.
+		/// </summary>
 		[Fact]
 		public void SelectLayerStoresTheTicks()
 		{
-			env.RunMenu("mnuSetLayer", s => s.On("frmSelectLayer", f =>
+			Routes();
+			string stored = null, hidden = null, shown = null;
+			Action<Form, bool, string[]> tick = (f, on, names) =>
 			{
 				CheckedListBox layers = Steps.Get<CheckedListBox>(f, "lstLayer");
-				layers.SetItemChecked(layers.FindStringExact("標準宅地"), false);
+				foreach (string name in names) layers.SetItemChecked(layers.FindStringExact(name), on);
 				Steps.Click(f, "btnSet");
-			}));
-			Assert.Equal("0|-1", Rsnk("SELECT DispHjn, DispRsn FROM S_環境設定;"));
+			};
+			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuSetLayer"))
+				.On("frmSelectLayer", f => tick(f, false, new[] { "標準宅地", "路線価線" }))
+				.On("frmMain", f =>
+				{
+					stored = Rsnk("SELECT DispHjn, DispRsn FROM S_環境設定;");
+					hidden = Drawn(f);
+					Steps.Menu(f, "mnuSetLayer");
+				})
+				.On("frmSelectLayer", f => tick(f, true, new[] { "路線価線" }))
+				.On("frmMain", f => shown = Drawn(f)));
+			Assert.Equal("0|0", stored);
+			Assert.Equal(" / ", hidden);
+			Assert.Equal("CULine|100 / ", shown);
 		}
 
 		/// <summary>凡例表示: the legend shows the price unit the settings choose.</summary>
