@@ -152,7 +152,7 @@ namespace Rsn {
             value2 = "時点修正率3: ";
 			try{
 				// Repainting is held off while labels are removed and added, and released at the
-				// end of the method. If the lookup below returns early, it stays set.
+				// end of the method or before it returns early.
 				MapCtrl1.NotInvalidate = true;
 
 				obj = m_EditFigure.ResultItem;
@@ -235,6 +235,7 @@ namespace Rsn {
 			// When the group had no points, cityCode stays 0 and the outcome depends on this
 			// check.
 			if (!m_RsnCommon.Check_AttributeCityCode(cityCode, DataKind.Rsn)) {
+				MapCtrl1.NotInvalidate = false;
 				MessageBox.Show("図形が見つかりません。", "シミュレーションプログラム", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return;
 			}
@@ -454,13 +455,16 @@ namespace Rsn {
                 m_Alreadys.Rows.Add(r);
             }
 
-            // With no text in the group, cityCode stays 0 and the method returns with
-            // NotInvalidate still true.
+            // With no text in the group, cityCode stays 0 and the method returns.
             if (cityCode == 0)
+            {
+                MapCtrl1.NotInvalidate = false;
                 return;
+            }
 
             if (!m_RsnCommon.Check_AttributeCityCode(cityCode, DataKind.Hjn))
             {
+                MapCtrl1.NotInvalidate = false;
                 MessageBox.Show("図形が見つかりません。", "シミュレーションプログラム", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }

@@ -247,6 +247,7 @@ namespace Rsn
             // to stop.
             if (false == m_RsnCommon.Check_AttributeCityCode(CurrentCityCode, DataKind.Rsn))
             {
+                MapCtrl1.NotInvalidate = false;
                 System.Windows.Forms.MessageBox.Show("図形が見つかりません。"
                     , "路線価等情報公開システムVer4.00"
                     , System.Windows.Forms.MessageBoxButtons.OK

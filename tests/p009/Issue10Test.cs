@@ -429,14 +429,23 @@ INSERT INTO 字丁目 VALUES (13, 0, 101, 1, 1, '一丁目', 2);", Path.Combine(
 
 		/// <summary>
 		/// 時点修正率表示: a click on the route draws its two rates with their periods beside it, a click on the lot its
-		/// rate; 一括削除 clears them.
+		/// rate; a click on a route of 中央区, a city not shown, finds no figure and leaves the map drawing; 一括削除 clears
+		/// the rates.
 		/// </summary>
 		[Fact]
 		public void TimeAdjustedRatesAreDrawnAndCleared()
 		{
+			RsnEnv.Sql(ULayer, @"INSERT INTO GROUP14 VALUES (2, 0, 1200, 1000, 1800, 1000, 13102, '');
+INSERT INTO GROUP14_EL VALUES (2, 1, 2, 0, 0, 13102), (2, 5, 2, 0, 0, 13102);
+INSERT INTO LINE14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW) VALUES (1200, 1000, 1800, 1000, 2, 2, 255, 0, 1, 13102);
+INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 1200, 1000, 1800, 1000);
+INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKCOLOR, PTX3, PTY3, NSIZE, STRFONTNAME, STRTEXT, FLGDRAW)
+	VALUES (1400, 1080, 1600, 1040, 2, 0, -1, 1400, 1080, 40, 'MS UI Gothic', '102-1', 13102);");
+			File.Copy(env.City, Path.Combine(env.Root, "AttMdb2601", "13", "13102.mdb"));
 			string[] drawn = null;
 			int left = -1;
-			env.Run(s => s.On("frmMain", f =>
+			bool frozen = true;
+			Steps run = env.Run(s => s.On("frmMain", f =>
 			{
 				Pick("mnuAtriJitenRsn", 1500, 1500)(f);
 				Pick("mnuAtriJitenHjn", 1500, 1300)(f);
@@ -448,10 +457,17 @@ INSERT INTO 字丁目 VALUES (13, 0, 101, 1, 1, '一丁目', 2);", Path.Combine(
 						a.LinkCode = o.ToString();
 						return ((CUText)map.GetItem(a)[1].ULayerObject).Text;
 					}).ToArray();
-				Steps.Menu(f, "mnuAtriJitenDel");
-			}).Answer(DialogResult.Yes)
+				Pick("mnuAtriJitenRsn", 1500, 1000)(f);
+			}).Answer(DialogResult.OK)
+				.On("frmMain", f =>
+				{
+					frozen = Steps.Field<MapCtrl>(f, "MapCtrl1").NotInvalidate;
+					Steps.Menu(f, "mnuAtriJitenDel");
+				}).Answer(DialogResult.Yes)
 				.On("frmMain", f => left = Steps.Field<MapCtrl>(f, "MapCtrl1").GetEditULayerCnt(1, UFigureType.Point)));
 			Assert.Equal(new[] { "時点修正率1: 1.05(R5.1.1)", "時点修正率2: 0.98(R5.7.1)", "時点修正率1: 1.01(R5.1.1)" }, drawn);
+			Assert.Contains("図形が見つかりません。", run.Messages);
+			Assert.False(frozen, "the map no longer redraws (NotInvalidate)");
 			Assert.Equal(0, left);
 		}
 
