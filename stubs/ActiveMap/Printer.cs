@@ -1,7 +1,7 @@
 // Stand-in for the outside GIS engine: map printing through System.Drawing.Printing. Preview()
 // shows a PrintPreviewDialog; Print() prints. With no printer installed (Mono's print preview needs
-// one) Preview() shows the page drawn into a window and Print() writes it to AmPrint1.png in the
-// temporary folder.
+// one) Preview() shows the page drawn into a window and Print() writes it to AmPrint<n>.png in the
+// temporary folder, n counting the pages this printer has printed (AmPrint1.png, AmPrint2.png, ...).
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -170,10 +170,12 @@ namespace ActiveMap.Map.MapObject
 			m_Doc.Print();
 		}
 
-		/// <summary>プリンタが無いとき：ページを PNG に描く</summary>
+		private int m_Printed;
+
+		/// <summary>プリンタが無いとき：ページを PNG に描く（印刷したページごとに別のファイル）</summary>
 		private void PrintToFiles()
 		{
-			using (Bitmap bmp = RenderPage()) bmp.Save(Path.Combine(Path.GetTempPath(), "AmPrint1.png"), ImageFormat.Png);
+			using (Bitmap bmp = RenderPage()) bmp.Save(Path.Combine(Path.GetTempPath(), "AmPrint" + ++m_Printed + ".png"), ImageFormat.Png);
 		}
 
 		/// <summary>ページを 1/100 インチ単位の絵に描く</summary>

@@ -566,17 +566,18 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 
 		/// <summary>
 		/// 画面内印刷 previews and prints the map in view, and 管内分割印刷 cuts the city into sheets, previews the sheet chosen
-		/// and prints the sheet ticked, after the warnings on the sheet count and the portrait paper (with no printer, the
-		/// preview shows the page and each page printed goes to %TEMP%/AmPrint1.png).
+		/// and prints the two sheets ticked, after the warnings on the sheet count and the portrait paper (with no printer, the
+		/// preview shows the page and the pages a printer prints go to %TEMP%/AmPrint1.png, AmPrint2.png, ...).
 		/// </summary>
 		[Fact]
 		public void MapIsPrintedWholeAndInSheets()
 		{
-			string png = Path.Combine(Path.GetTempPath(), "AmPrint1.png");
-			bool[] printed = new bool[2];
+			string png = Path.Combine(Path.GetTempPath(), "AmPrint1.png"), png2 = Path.Combine(Path.GetTempPath(), "AmPrint2.png");
+			bool[] printed = new bool[3];
 			var previews = new System.Collections.Generic.List<bool>();
 			int sheets = 0;
 			File.Delete(png);
+			File.Delete(png2);
 			Action<Form> preview = f => { previews.Add(f.Controls.OfType<PictureBox>().Single().Image != null); f.Close(); };
 			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuPrintDisp"))
 				.On("frmPrint", f =>
@@ -596,6 +597,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 					CheckedListBox list = Steps.Get<CheckedListBox>(f, "CutKuwariListBox");
 					sheets = list.Items.Count;
 					list.SetItemChecked(0, true);
+					list.SetItemChecked(1, true);
 					Steps.Get<RadioButton>(f, "rdoSelect").Checked = true;
 					Steps.Click(f, "btnPrev");
 				})
@@ -603,10 +605,10 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 				.On("Form", preview)
 				.On("frmPrintEx", f => Steps.Click(f, "btnPrint"))
 				.Answer(DialogResult.Yes).Answer(DialogResult.Yes)
-				.On("frmPrintEx", f => { printed[1] = File.Exists(png); Steps.Click(f, "btnClose"); }));
-			Assert.Equal(new[] { true, true }, printed);
+				.On("frmPrintEx", f => { printed[1] = File.Exists(png); printed[2] = File.Exists(png2); Steps.Click(f, "btnClose"); }));
+			Assert.Equal(new[] { true, true, true }, printed);
 			Assert.Equal(new[] { true, true }, previews);
-			Assert.True(sheets > 0);
+			Assert.True(sheets > 1);
 		}
 
 		/// <summary>
