@@ -419,14 +419,23 @@ INSERT INTO SYMBOL18 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE
 
 		/// <summary>
 		/// 時点修正率表示: a click on the route draws its two rates with their periods beside it, a click on the lot its
-		/// rate; 一括削除 clears them.
+		/// rate; a click on a route of 中央区, a city not shown, finds no figure and leaves the map drawing; 一括削除 clears
+		/// the rates.
 		/// </summary>
 		[Fact]
 		public void TimeAdjustedRatesAreDrawnAndCleared()
 		{
+			RsnEnv.Sql(ULayer, @"INSERT INTO GROUP14 VALUES (2, 0, 1200, 1000, 1800, 1000, 13102, '');
+INSERT INTO GROUP14_EL VALUES (2, 1, 2, 0, 0, 13102), (2, 5, 2, 0, 0, 13102);
+INSERT INTO LINE14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, PTCOUNT, PENCOLOR, NPENSTYLE, NPENWIDTH, FLGDRAW) VALUES (1200, 1000, 1800, 1000, 2, 2, 255, 0, 1, 13102);
+INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 1200, 1000, 1800, 1000);
+INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKCOLOR, PTX3, PTY3, NSIZE, STRFONTNAME, STRTEXT, FLGDRAW)
+	VALUES (1400, 1080, 1600, 1040, 2, 0, -1, 1400, 1080, 40, 'MS UI Gothic', '102-1', 13102);");
+			File.Copy(env.City, Path.Combine(env.Root, "AttMdb2601", "13", "13102.mdb"));
 			string[] drawn = null;
 			int left = -1;
-			env.Run(s => s.On("frmMain", f =>
+			bool frozen = true;
+			Steps run = env.Run(s => s.On("frmMain", f =>
 			{
 				Pick("mnuAtriJitenRsn", 1500, 1500)(f);
 				Pick("mnuAtriJitenHjn", 1500, 1300)(f);
@@ -438,10 +447,17 @@ INSERT INTO SYMBOL18 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NSIZE
 						a.LinkCode = o.ToString();
 						return ((CUText)map.GetItem(a)[1].ULayerObject).Text;
 					}).ToArray();
-				Steps.Menu(f, "mnuAtriJitenDel");
-			}).Answer(DialogResult.Yes)
+				Pick("mnuAtriJitenRsn", 1500, 1000)(f);
+			}).Answer(DialogResult.OK)
+				.On("frmMain", f =>
+				{
+					frozen = Steps.Field<MapCtrl>(f, "MapCtrl1").NotInvalidate;
+					Steps.Menu(f, "mnuAtriJitenDel");
+				}).Answer(DialogResult.Yes)
 				.On("frmMain", f => left = Steps.Field<MapCtrl>(f, "MapCtrl1").GetEditULayerCnt(1, UFigureType.Point)));
 			Assert.Equal(new[] { "時点修正率1: 1.05(R5.1.1)", "時点修正率2: 0.98(R5.7.1)", "時点修正率1: 1.01(R5.1.1)" }, drawn);
+			Assert.Contains("図形が見つかりません。", run.Messages);
+			Assert.False(frozen, "the map no longer redraws (NotInvalidate)");
 			Assert.Equal(0, left);
 		}
 
@@ -540,17 +556,18 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 
 		/// <summary>
 		/// 画面内印刷 previews and prints the map in view, and 管内分割印刷 cuts the city into sheets, previews the sheet chosen
-		/// and prints the sheet ticked, after the warnings on the sheet count and the portrait paper (with no printer, the
-		/// preview shows the page and each page printed goes to %TEMP%/AmPrint1.png).
+		/// and prints the two sheets ticked, after the warnings on the sheet count and the portrait paper (with no printer, the
+		/// preview shows the page and the pages a printer prints go to %TEMP%/AmPrint1.png, AmPrint2.png, ...).
 		/// </summary>
 		[Fact]
 		public void MapIsPrintedWholeAndInSheets()
 		{
-			string png = Path.Combine(Path.GetTempPath(), "AmPrint1.png");
-			bool[] printed = new bool[2];
+			string png = Path.Combine(Path.GetTempPath(), "AmPrint1.png"), png2 = Path.Combine(Path.GetTempPath(), "AmPrint2.png");
+			bool[] printed = new bool[3];
 			var previews = new System.Collections.Generic.List<bool>();
 			int sheets = 0;
 			File.Delete(png);
+			File.Delete(png2);
 			Action<Form> preview = f => { previews.Add(f.Controls.OfType<PictureBox>().Single().Image != null); f.Close(); };
 			env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuPrintDisp"))
 				.On("frmPrint", f =>
@@ -570,6 +587,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 					CheckedListBox list = Steps.Get<CheckedListBox>(f, "CutKuwariListBox");
 					sheets = list.Items.Count;
 					list.SetItemChecked(0, true);
+					list.SetItemChecked(1, true);
 					Steps.Get<RadioButton>(f, "rdoSelect").Checked = true;
 					Steps.Click(f, "btnPrev");
 				})
@@ -577,10 +595,10 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 				.On("Form", preview)
 				.On("frmPrintEx", f => Steps.Click(f, "btnPrint"))
 				.Answer(DialogResult.Yes).Answer(DialogResult.Yes)
-				.On("frmPrintEx", f => { printed[1] = File.Exists(png); Steps.Click(f, "btnClose"); }));
-			Assert.Equal(new[] { true, true }, printed);
+				.On("frmPrintEx", f => { printed[1] = File.Exists(png); printed[2] = File.Exists(png2); Steps.Click(f, "btnClose"); }));
+			Assert.Equal(new[] { true, true, true }, printed);
 			Assert.Equal(new[] { true, true }, previews);
-			Assert.True(sheets > 0);
+			Assert.True(sheets > 1);
 		}
 
 		/// <summary>
