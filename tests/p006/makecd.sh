@@ -61,9 +61,9 @@ for C in 13101 13102; do
 		VALUES ('15-G0000000$((N-100))',$((N-100)),'H$N','2','$N-1','405',90000,'2','J$N','$C');
 	INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, 時点修正率FLG, CODE) VALUES ('16-G0000000$((N-100))',$((N-100)),'J$N','405','$N-1','2','$C');"
 done
-# The prefecture's user layer: for each city two road-price lines (layer 14) with their points, texts and groups
-# (地物), a standard lot (15, a symbol) and a similar-price area around them (16, a polygon); link codes run on over the
-# cities (routes 13101: 11-12, 13102: 13-14; lots and areas 1, 2) as the attribute rows above; the installer renumbers
+# The prefecture's user layer: for each city two road-price lines (layer 14) with their points, texts (holding the
+# route number, which the programs draw as the label chosen) and groups (地物), a standard lot (15, a symbol) and a
+# similar-price area around them (16, a polygon); link codes run on over the cities (routes 13101: 11-12, 13102: 13-14; lots and areas 1, 2) as the attribute rows above; the installer renumbers
 # them after the codes already installed.
 cp "$BIN/ULayer.DAT" "$CD/ATTMDB/13/13ULayer.MDB"
 for C in 13101 13102; do
@@ -73,7 +73,7 @@ for C in 13101 13102; do
 		VALUES ($X,1100,$((X+500)),1100,$A,2,$C,'$N-1',0,0,1,0,0,0),($X,1200,$((X+500)),1200,$B,2,$C,'$N-2',0,0,1,0,0,0);
 	INSERT INTO LINE14_PT (CODE,SUBCODE,PTX0,PTY0,PTX1,PTY1) VALUES ($A,0,$X,1100,$((X+500)),1100),($B,0,$X,1200,$((X+500)),1200);
 	INSERT INTO TEXT14 (LINKCODE,STRTEXT,FLGDRAW,PTX2,PTY2,PTX3,PTY3,NSIZE,NORIENTATION,FORECOLOR,BACKCOLOR)
-		VALUES ($A,'100',$C,$((X+200)),1105,$((X+200)),1130,25,0,0,-1),($B,'120',$C,$((X+200)),1205,$((X+200)),1230,25,0,0,-1);
+		VALUES ($A,'$N-1',$C,$((X+200)),1105,$((X+200)),1130,25,0,0,-1),($B,'$N-2',$C,$((X+200)),1205,$((X+200)),1230,25,0,0,-1);
 	INSERT INTO GROUP14 (LINKCODE,PARENTCODE,FLGDRAW) VALUES ($A,0,0),($B,0,0);
 	INSERT INTO GROUP14_EL VALUES ($A,1,$A,0,0,0),($A,5,$A,0,0,0),($B,1,$B,0,0,0),($B,5,$B,0,0,0);
 	INSERT INTO SYMBOL15 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,NSYMBOL,NORIENTATION,NSIZE,NPENWIDTH,PENCOLOR,PTX0,PTY0,FLGDRAW)
