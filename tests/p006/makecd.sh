@@ -63,8 +63,8 @@ for C in 13101 13102; do
 done
 # The prefecture's user layer: for each city two road-price lines (layer 14) with their points, texts (holding the
 # route number, which the programs draw as the label chosen) and groups (地物), a standard lot (15, a symbol) and a
-# similar-price area around them (16, a polygon); link codes run on over the cities (routes 13101: 11-12, 13102: 13-14; lots and areas 1, 2) as the attribute rows above; the installer renumbers
-# them after the codes already installed.
+# similar-price area around them (16, a polygon); link codes run on over the cities (routes 13101: 11-12, 13102:
+# 13-14; lots and areas 1, 2) as the attribute rows above; the installer renumbers them after the codes already installed.
 cp "$BIN/ULayer.DAT" "$CD/ATTMDB/13/13ULayer.MDB"
 for C in 13101 13102; do
 	N=${C#13}; X=$(( (N - 100) * 1000 )); A=$((2*N-191)); B=$((2*N-190)); L=$((N-100))
