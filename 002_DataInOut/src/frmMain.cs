@@ -201,7 +201,7 @@ namespace Data_In_Out
 		private void btnImport_Click(object sender, System.EventArgs e)
 		{
 			frmDataIn frm = new frmDataIn();
-			frm.StartPosition = FormStartPosition.CenterParent;
+			frm.StartPosition = FormStartPosition.CenterScreen;
 			if (frm.ShowDialog(this) == DialogResult.OK)
 			{
 				DoImport(frm.Import);
@@ -215,7 +215,7 @@ namespace Data_In_Out
 			frm.Title = string.Format("{0} {1}", cboGroup.Text, cboCity.Text);
 			frm.DataCommon = m_DataCommon;
 			frm.CityCode = CityCode;
-			frm.StartPosition = FormStartPosition.CenterParent;
+			frm.StartPosition = FormStartPosition.CenterScreen;
 			if (frm.ShowDialog(this) == DialogResult.OK)
 			{
 				DoExport(frm.Export);

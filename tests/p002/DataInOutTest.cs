@@ -299,7 +299,13 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 			int listed = 0;
 
 			using (Dialogs d = new Dialogs()
-				.On("frmDataOut", f => { Dialogs.Get<CheckBox>(f, "chkRosenkaButton").Checked = true; Dialogs.Click(f, "cmdOK"); })
+				.On("frmDataOut", f =>
+				{
+					// the dialog, wider than the main window, opens whole on the screen
+					Assert.True(Screen.FromControl(f).WorkingArea.Contains(f.Bounds), f.Bounds.ToString());
+					Dialogs.Get<CheckBox>(f, "chkRosenkaButton").Checked = true;
+					Dialogs.Click(f, "cmdOK");
+				})
 				.On("frmRosen", f =>
 				{
 					ListView lv = Dialogs.Get<ListView>(f, "listView1");
