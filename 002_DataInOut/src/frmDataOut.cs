@@ -809,7 +809,7 @@ namespace Data_In_Out
 			if( bFoundA == true || bFoundB == true || bFoundC == true || bFoundD == true )
 			{
 				// 存在するﾌｧｲﾙをﾒｯｾｰｼﾞﾎﾞｯｸｽ表示
-				strString = string.Format("{0}\\ ﾌｫﾙﾀﾞに\n", strFolder);
+				strString = string.Format("{0}{1} ﾌｫﾙﾀﾞに\n", strFolder, System.IO.Path.DirectorySeparatorChar);
 				if( bFoundA == true )
 					strString += "路線価線データ\n";
 				if( bFoundB == true )

@@ -318,7 +318,7 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 			{
 				Get<Button>("btnExport").PerformClick();
 				Assert.True(d.Done, string.Join("\n", d.Failures));
-				Assert.Single(d.Messages);
+				Assert.StartsWith(Path.Combine(folder, " ﾌｫﾙﾀﾞに"), Assert.Single(d.Messages));
 			}
 
 			Assert.Equal(2, listed);
