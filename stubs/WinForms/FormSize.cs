@@ -12,6 +12,9 @@
 // - A designer sets ClientSize before Text; a form without control box has no title bar until its Text is set,
 //   and Mono then takes the title bar (and a wider frame) from the client area, cutting the bottom row of controls.
 //   Windows keeps the ClientSize that was set: each open form gets it back.
+// - A form at the default place that would lie past the screen is moved onto it, as Windows places it (the
+//   programs maximize their large screens, which Mono leaves to a window manager, and none maximizes a fixed-size
+//   window).
 using System;
 using System.Drawing;
 using System.IO;
@@ -27,6 +30,7 @@ namespace System.Runtime.CompilerServices
 internal static class MonoFormSize
 {
     static readonly FieldInfo clientSizeSet = typeof(Form).GetField("clientsize_set", BindingFlags.NonPublic | BindingFlags.Instance);
+    static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Form, object> placed = new System.Runtime.CompilerServices.ConditionalWeakTable<Form, object>();
 
     [System.Runtime.CompilerServices.ModuleInitializer]
     internal static void Start()
@@ -54,6 +58,17 @@ internal static class MonoFormSize
                 form.ClientSize = new Size(form.Width - set.Width == frame ? set.Width : form.ClientSize.Width, set.Height);
                 foreach (Control c in form.Controls) form.LayoutEngine.InitLayout(c, BoundsSpecified.All);
                 form.ResumeLayout();
+            }
+            // A form at the default place, seen the first time: Windows puts it where it lies on the screen (a form too
+            // large for it at the top left); Mono's next place lies further down and right each time, past the screen.
+            foreach (Form form in Application.OpenForms)
+            {
+                object seen;
+                if (!form.Visible || placed.TryGetValue(form, out seen)) continue;
+                placed.Add(form, null);
+                Rectangle area = Screen.FromControl(form).WorkingArea;
+                if (form.StartPosition == FormStartPosition.WindowsDefaultLocation && form.WindowState == FormWindowState.Normal && !area.Contains(form.Bounds))
+                    form.Location = new Point(Math.Max(area.Left, Math.Min(form.Left, area.Right - form.Width)), Math.Max(area.Top, Math.Min(form.Top, area.Bottom - form.Height)));
             }
         };
     }

@@ -485,17 +485,17 @@ namespace Rsn.UIForm
 			// 
 			// btnCityEtcOff
 			// 
-			this.btnCityEtcOff.Location = new System.Drawing.Point(258, 120);
+			this.btnCityEtcOff.Location = new System.Drawing.Point(258, 100);
 			this.btnCityEtcOff.Name = "btnCityEtcOff";
-			this.btnCityEtcOff.Size = new System.Drawing.Size(60, 28);
+			this.btnCityEtcOff.Size = new System.Drawing.Size(60, 72);
 			this.btnCityEtcOff.Text = "≫";
 			this.btnCityEtcOff.Click += new System.EventHandler(this.btnCityEtcOff_Click);
 			// 
 			// btnCityEtcOn
 			// 
-			this.btnCityEtcOn.Location = new System.Drawing.Point(258, 160);
+			this.btnCityEtcOn.Location = new System.Drawing.Point(258, 184);
 			this.btnCityEtcOn.Name = "btnCityEtcOn";
-			this.btnCityEtcOn.Size = new System.Drawing.Size(60, 28);
+			this.btnCityEtcOn.Size = new System.Drawing.Size(60, 72);
 			this.btnCityEtcOn.Text = "≪";
 			this.btnCityEtcOn.Click += new System.EventHandler(this.btnCityEtcOn_Click);
 			// 
