@@ -447,21 +447,21 @@ namespace Rsn.UIForm
 			// 
 			// lblCityEtcOff
 			// 
-			this.lblCityEtcOff.Location = new System.Drawing.Point(12, 18);
+			this.lblCityEtcOff.Location = new System.Drawing.Point(324, 18);
 			this.lblCityEtcOff.Name = "lblCityEtcOff";
 			this.lblCityEtcOff.Size = new System.Drawing.Size(240, 20);
 			this.lblCityEtcOff.Text = "表示しない市区町村";
 			// 
 			// cboCityEtcOff
 			// 
-			this.cboCityEtcOff.Location = new System.Drawing.Point(12, 40);
+			this.cboCityEtcOff.Location = new System.Drawing.Point(324, 40);
 			this.cboCityEtcOff.Name = "cboCityEtcOff";
 			this.cboCityEtcOff.Size = new System.Drawing.Size(240, 20);
 			this.cboCityEtcOff.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			// 
 			// lstCityEtcOff
 			// 
-			this.lstCityEtcOff.Location = new System.Drawing.Point(12, 64);
+			this.lstCityEtcOff.Location = new System.Drawing.Point(324, 64);
 			this.lstCityEtcOff.Name = "lstCityEtcOff";
 			this.lstCityEtcOff.Size = new System.Drawing.Size(240, 232);
 			this.lstCityEtcOff.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
@@ -469,7 +469,7 @@ namespace Rsn.UIForm
 			// 
 			// btnCityEtcOffAll
 			// 
-			this.btnCityEtcOffAll.Location = new System.Drawing.Point(12, 300);
+			this.btnCityEtcOffAll.Location = new System.Drawing.Point(324, 300);
 			this.btnCityEtcOffAll.Name = "btnCityEtcOffAll";
 			this.btnCityEtcOffAll.Size = new System.Drawing.Size(60, 28);
 			this.btnCityEtcOffAll.Text = "全て";
@@ -477,7 +477,7 @@ namespace Rsn.UIForm
 			// 
 			// btnCityEtcOffClear
 			// 
-			this.btnCityEtcOffClear.Location = new System.Drawing.Point(76, 300);
+			this.btnCityEtcOffClear.Location = new System.Drawing.Point(388, 300);
 			this.btnCityEtcOffClear.Name = "btnCityEtcOffClear";
 			this.btnCityEtcOffClear.Size = new System.Drawing.Size(60, 28);
 			this.btnCityEtcOffClear.Text = "解除";
@@ -488,7 +488,7 @@ namespace Rsn.UIForm
 			this.btnCityEtcOff.Location = new System.Drawing.Point(258, 100);
 			this.btnCityEtcOff.Name = "btnCityEtcOff";
 			this.btnCityEtcOff.Size = new System.Drawing.Size(60, 72);
-			this.btnCityEtcOff.Text = "≫";
+			this.btnCityEtcOff.Text = "≪";
 			this.btnCityEtcOff.Click += new System.EventHandler(this.btnCityEtcOff_Click);
 			// 
 			// btnCityEtcOn
@@ -496,19 +496,19 @@ namespace Rsn.UIForm
 			this.btnCityEtcOn.Location = new System.Drawing.Point(258, 184);
 			this.btnCityEtcOn.Name = "btnCityEtcOn";
 			this.btnCityEtcOn.Size = new System.Drawing.Size(60, 72);
-			this.btnCityEtcOn.Text = "≪";
+			this.btnCityEtcOn.Text = "≫";
 			this.btnCityEtcOn.Click += new System.EventHandler(this.btnCityEtcOn_Click);
 			// 
 			// lblCityEtcOn
 			// 
-			this.lblCityEtcOn.Location = new System.Drawing.Point(324, 18);
+			this.lblCityEtcOn.Location = new System.Drawing.Point(12, 18);
 			this.lblCityEtcOn.Name = "lblCityEtcOn";
 			this.lblCityEtcOn.Size = new System.Drawing.Size(240, 20);
 			this.lblCityEtcOn.Text = "表示する市区町村";
 			// 
 			// lstCityEtcOn
 			// 
-			this.lstCityEtcOn.Location = new System.Drawing.Point(324, 64);
+			this.lstCityEtcOn.Location = new System.Drawing.Point(12, 64);
 			this.lstCityEtcOn.Name = "lstCityEtcOn";
 			this.lstCityEtcOn.Size = new System.Drawing.Size(240, 232);
 			this.lstCityEtcOn.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
@@ -517,7 +517,7 @@ namespace Rsn.UIForm
 			// 
 			// btnCityEtcOnAll
 			// 
-			this.btnCityEtcOnAll.Location = new System.Drawing.Point(324, 300);
+			this.btnCityEtcOnAll.Location = new System.Drawing.Point(12, 300);
 			this.btnCityEtcOnAll.Name = "btnCityEtcOnAll";
 			this.btnCityEtcOnAll.Size = new System.Drawing.Size(60, 28);
 			this.btnCityEtcOnAll.Text = "全て";
@@ -525,7 +525,7 @@ namespace Rsn.UIForm
 			// 
 			// btnCityEtcOnClear
 			// 
-			this.btnCityEtcOnClear.Location = new System.Drawing.Point(388, 300);
+			this.btnCityEtcOnClear.Location = new System.Drawing.Point(76, 300);
 			this.btnCityEtcOnClear.Name = "btnCityEtcOnClear";
 			this.btnCityEtcOnClear.Size = new System.Drawing.Size(60, 28);
 			this.btnCityEtcOnClear.Text = "解除";
