@@ -208,7 +208,10 @@ namespace ActiveMap.Map.MapObject
 		Zuhan1 = 42,
 		mapNoNumVisible = 43,
 	}
-	/// <summary>Off: each figure's own attributes; On: the layer's common attributes; Nodisp: hidden</summary>
+	/// <summary>
+	/// Off: each figure's own attributes; On: the layer's common attributes; DispNone: hidden. Nodisp, no common display,
+	/// is Off (009's printer gives it to the sheet frames it shows on the map, and to the status areas when it ends).
+	/// </summary>
 	public enum CommonDispMode
 	{
 		Off = 0,
@@ -227,9 +230,9 @@ namespace ActiveMap.Map.MapObject
 		EDIT = On,
 		Over = On,
 		NoneFill = On,
-		Nodisp = 2,
-		DispNone = Nodisp,
-		Never = Nodisp,
+		Nodisp = Off,
+		DispNone = 2,
+		Never = DispNone,
 	}
 	/// <summary>fill of polygons</summary>
 	public enum FillStyleEnum

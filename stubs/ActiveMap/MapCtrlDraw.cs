@@ -102,7 +102,7 @@ namespace ActiveMap.Map.MapObject
 			CULayerObject uo = draw.ULayerObject;
 			if (uo == null) return;
 			TypeSetting ts = ls.Type(uo.Type);
-			if (!ts.Visible || ts.Common == CommonDispMode.Nodisp) return;
+			if (!ts.Visible || ts.Common == CommonDispMode.DispNone) return;
 			bool common = ts.Common != CommonDispMode.Off;
 			DrawFigure(g, draw, ts, common, ls);
 			if (ts.PointAttr != null && ts.PointAttr.PointMode != DrawPointMode.None) DrawPoints(g, draw, ts.PointAttr);

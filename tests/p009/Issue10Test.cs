@@ -557,7 +557,8 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 		/// <summary>
 		/// 画面内印刷 previews and prints the map in view, and 管内分割印刷 cuts the city into sheets, previews the sheet chosen
 		/// and prints the two sheets ticked, after the warnings on the sheet count and the portrait paper (with no printer, the
-		/// preview shows the page and the pages a printer prints go to %TEMP%/AmPrint1.png, AmPrint2.png, ...).
+		/// preview shows the page and the pages a printer prints go to %TEMP%/AmPrint1.png, AmPrint2.png, ...); the map
+		/// draws the status area again when the printing ends.
 		/// </summary>
 		[Fact]
 		public void MapIsPrintedWholeAndInSheets()
@@ -566,6 +567,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 			bool[] printed = new bool[3];
 			var previews = new System.Collections.Generic.List<bool>();
 			int sheets = 0;
+			bool area = false;
 			File.Delete(png);
 			File.Delete(png2);
 			Action<Form> preview = f => { previews.Add(f.Controls.OfType<PictureBox>().Single().Image != null); f.Close(); };
@@ -595,8 +597,22 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 				.On("Form", preview)
 				.On("frmPrintEx", f => Steps.Click(f, "btnPrint"))
 				.Answer(DialogResult.Yes).Answer(DialogResult.Yes)
-				.On("frmPrintEx", f => { printed[1] = File.Exists(png); printed[2] = File.Exists(png2); Steps.Click(f, "btnClose"); }));
+				.On("frmPrintEx", f => { printed[1] = File.Exists(png); printed[2] = File.Exists(png2); Steps.Click(f, "btnClose"); })
+				.On("frmMain", f =>
+				{
+					// the map still draws area J1 (its red border at (1100,1500))
+					MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
+					map.SetWindowRect(new CIRect(1000, 2000, 2000, 1000));
+					using (Bitmap b = new Bitmap(map.Width, map.Height))
+					{
+						map.DrawToBitmap(b, new Rectangle(0, 0, map.Width, map.Height));
+						int x, y;
+						map.MapXYToPixel(1100, 1500, out x, out y);
+						area = Enumerable.Range(x - 2, 5).Any(px => b.GetPixel(px, y).R > 200 && b.GetPixel(px, y).G < 100);
+					}
+				}));
 			Assert.Equal(new[] { true, true, true }, printed);
+			Assert.True(area, "area J1 is no longer drawn");
 			Assert.Equal(new[] { true, true }, previews);
 			Assert.True(sheets > 1);
 		}
