@@ -146,10 +146,15 @@ namespace Rsn
 			string filepath;
 
 			// The file name is the code plus the time to the second, e.g. 13101 at 14:05:09 gives
-			// "13101_yyMMdd140509.mdb". Two copies made within the same second share a name, and
-			// the overwrite flag on File.Copy then replaces the first.
+			// "13101_yyMMdd140509.mdb". A copy made within the same second as the last (CDからデータ設定
+			// makes one per kind) waits for the next second, so it does not replace that one.
 			string mdbname = CityCode.ToString("00000") + DateTime.Now.ToString("_yyMMddHHmmss") + ".mdb";
 			filepath = CRsnCommon.GetUserLookPath(CityCode) + Path.DirectorySeparatorChar+mdbname;
+			if (File.Exists(filepath))
+			{
+				System.Threading.Thread.Sleep(1000 - DateTime.Now.Millisecond);
+				return NewCopyMdb(CityCode);
+			}
 
 			//マスターMDBのパス取得
 			string srcpath = CRsnCommon.GetUserMasterMdbPath();

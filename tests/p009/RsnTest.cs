@@ -263,8 +263,8 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 		}
 
 		/// <summary>
-		/// CDからデータ設定: the disc (SETUP.DAT, ATTMDB/13/13101.mdb) is checked, and its routes go into a new reference
-		/// database, matched to the local figures by number.
+		/// CDからデータ設定: the disc (SETUP.DAT, ATTMDB/13/13101.mdb) is checked, and its routes and its lot go into a new
+		/// reference database each (also when both are made within one second), matched to the local figures by number.
 		/// </summary>
 		[Fact]
 		public void CdDataSetImportsTheDiscRoutes()
@@ -274,7 +274,7 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			File.WriteAllText(Path.Combine(cd, "SETUP.DAT"), "");
 			string disc = Path.Combine(cd, "ATTMDB", "13", "13101.mdb");
 			File.Copy(env.City, disc);
-			RsnEnv.Sql(disc, "UPDATE M_ROSEN SET EL = NULL, 路線価格 = 路線価格 + 5000;");
+			RsnEnv.Sql(disc, "UPDATE M_ROSEN SET EL = NULL, 路線価格 = 路線価格 + 5000; INSERT INTO M_HYOJN (標準宅地番号, 価格) VALUES ('H1', 90000);");
 			string check = null;
 			env.RunMenu("mnuSetDataCD", s => s.On("frmViewCdDataSet", f =>
 			{
@@ -282,13 +282,17 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 				Steps.Click(f, "btnCheck");
 				check = Steps.Get<Label>(f, "lblKakunin").Text;
 				Steps.Get<TextBox>(f, "txtTitle").Text = "CD";
+				// at the turn of a second, so that both databases are made within one (the import waits 500 ms between)
+				while (DateTime.Now.Millisecond > 10) System.Threading.Thread.Sleep(1);
 				Steps.Click(f, "btnInport");
 			}).Answer(DialogResult.OK).On("frmViewCdDataSet", f => f.Close()));
-			Assert.Equal("路線価線属性データを読み込みますか？", check);
-			string[] row = Rsnk("SELECT タイトル, 種類, パス FROM AttMdbView;").Split('|');
+			Assert.Equal("路線価線,標準宅地属性データを読み込みますか？", check);
+			string[] row = Rsnk("SELECT タイトル, 種類, パス FROM AttMdbView ORDER BY 種類;").Split('|', '\n');
 			Assert.Equal(new[] { "CD", "1" }, row.Take(2));
 			Assert.Equal("14-G00000001|105000\n14-G00000002|125000", RsnEnv.Sql(row[2], "SELECT EL, 路線価格 FROM M_ROSEN ORDER BY EL;"));
+			Assert.Equal("DELL|90000", RsnEnv.Sql(row[5], "SELECT EL, 価格 FROM M_HYOJN;"));
 			File.Delete(row[2]);
+			File.Delete(row[5]);
 		}
 
 		/// <summary>
