@@ -1533,6 +1533,13 @@ namespace Rsn
 				m_UndoData.Insert();
 				CEditAdd eAdd = new CEditAdd(EditOpMode.Add, this, m_UndoData);
 				eAdd.AddFlagList(m_UndoItem, m_UndoData);
+				// Deleting a main street also cleared its area's main street number (CRsnData.Delete); AddFlagList
+				// writes it to the area of an entered route, which an undo has not looked up.
+				CRsnData Rsn = m_UndoData as CRsnData;
+				if (Rsn != null && Rsn.GairoFlg == "1")
+				{
+					Rsn.SetChangeRujiSyuyoGairo(Rsn.CityCode, Rsn.RuijiNum, Rsn.RuijiNum, Rsn.RsnNum);
+				}
 			}
 			finally
 			{

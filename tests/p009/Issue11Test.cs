@@ -136,8 +136,9 @@ INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号
 		}
 
 		/// <summary>
-		/// 路線価線削除 then 元に戻す from the edit palette: the picked route goes from M_ROSEN and the user layer; undo puts
-		/// both back, and the map draws its label as text, not as a filled box.
+		/// 路線価線削除 then 元に戻す from the edit palette: the picked route, J1's main street, goes from M_ROSEN and the user
+		/// layer; undo puts both back and makes it J1's main street again, and the map draws its label as text, not as a
+		/// filled box.
 		/// </summary>
 		[Fact]
 		public void DeleteRouteAndUndo()
@@ -173,6 +174,8 @@ INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号
 			Assert.Equal("00", afterDelete);
 			Assert.True(dark < 0.5, "dark share " + dark);
 			Assert.Equal("101-1|100000", City("SELECT 路線番号, 路線価格 FROM M_ROSEN WHERE EL LIKE '14-G%' AND 路線番号 = '101-1';"));
+			// the main street of area J1 again
+			Assert.Equal("101-1", City("SELECT 主要街路路線番号 FROM M_RUIJI;"));
 			Assert.Equal("1200|1500|1500|1500|1800|1500", UL("SELECT PTX0, PTY0, PTX1, PTY1, PTX2, PTY2 FROM LINE14_PT;"));
 		}
 
