@@ -112,6 +112,8 @@ namespace Tests.p006
 				Assert.Equal(groups, Dialogs.Sql(Path.Combine(group, city + ".mdb"), "SELECT group_concat(LINKCODE) FROM (SELECT LINKCODE FROM M_ROSEN ORDER BY 1);"));
 				Assert.Equal(groups, Dialogs.Sql(Path.Combine(group, city + ".mdb"), "SELECT group_concat(0 + substr(EL, 5)) FROM (SELECT EL FROM M_ROSEN WHERE EL LIKE '14-G%' ORDER BY 1);"));
 			}
+			// each lot's group holds its label, the lot number (the 時点修正率表示 of a lot reads its city from it)
+			Assert.Equal("H101|H102", Dialogs.Sql(ulayer, "SELECT group_concat(STRTEXT, '|') FROM (SELECT t.STRTEXT FROM GROUP15_EL e JOIN TEXT15 t ON t.LINKCODE = e.CODE WHERE e.TYPE = 5 ORDER BY 1);"));
 			Assert.Equal("29", Dialogs.Sql(ulayer, "SELECT COUNT(*) FROM ULAYER_MESH;"));
 			Assert.Contains("●インストール作業完了", File.ReadAllText(Path.Combine(app, "Install.log"), System.Text.Encoding.GetEncoding("shift_jis")));
 		}
