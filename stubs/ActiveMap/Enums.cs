@@ -210,7 +210,7 @@ namespace ActiveMap.Map.MapObject
 	}
 	/// <summary>
 	/// Off: each figure's own attributes; On: the layer's common attributes; DispNone: hidden. Nodisp, no common display,
-	/// is Off (009's printer gives it to the sheet frames it shows on the map, and to the status areas when it ends).
+	/// is Off (009's printer sets it on the layer of its sheet frames, and on the status areas when it ends).
 	/// </summary>
 	public enum CommonDispMode
 	{
