@@ -458,7 +458,7 @@ namespace ActiveMap.Map.MapObject
 					CellSize cs = CellSize.Size10000;
 					int cell = CMapCell.GetCellNo(c.Rect, ref cs);
 					InsertRow(cn, table + "_EL", new List<string> { "LINKCODE", "TYPE", "CODE", "CELLSIZE", "CELLNO", "FLGDRAW" },
-						new List<object> { uo.Code, (int)c.ULayerObject.Type, c.ULayerObject.Code, (int)CMapCell.GetCellSizeID(cs), cell, c.ULayerObject.Flag });
+						new List<object> { uo.Code, (int)c.ULayerObject.Type, c.ULayerObject.Code, (int)CMapCell.GetCellSizeID(cs), cell, uo.Flag });
 				}
 			}
 		}

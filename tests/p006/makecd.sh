@@ -62,9 +62,10 @@ for C in 13101 13102; do
 	INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号, 時点修正率FLG, CODE) VALUES ('16-G0000000$((N-100))',$((N-100)),'J$N','405','$N-1','2','$C');"
 done
 # The prefecture's user layer: for each city two road-price lines (layer 14) with their points, texts (holding the
-# route number, which the programs draw as the label chosen) and groups (地物), a standard lot (15, a symbol and a
-# text, the lot number, as the programs write it) and a similar-price area around them (16, a polygon); link codes run
-# on over the cities (routes 13101: 11-12, 13102: 13-14; lots and areas 1, 2) as the attribute rows above; the
+# route number, which the programs draw as the label chosen) and groups (地物; a group and its elements are flagged 1
+# for a main street or a base lot, else 2, as the programs and the installer flag them), a standard lot (15, a symbol
+# and a text, the lot number, as the programs write it) and a similar-price area around them (16, a polygon); link
+# codes run on over the cities (routes 13101: 11-12, 13102: 13-14; lots and areas 1, 2) as the attribute rows above; the
 # installer renumbers them after the codes already installed.
 cp "$BIN/ULayer.DAT" "$CD/ATTMDB/13/13ULayer.MDB"
 for C in 13101 13102; do
@@ -75,14 +76,14 @@ for C in 13101 13102; do
 	INSERT INTO LINE14_PT (CODE,SUBCODE,PTX0,PTY0,PTX1,PTY1) VALUES ($A,0,$X,1100,$((X+500)),1100),($B,0,$X,1200,$((X+500)),1200);
 	INSERT INTO TEXT14 (LINKCODE,STRTEXT,FLGDRAW,PTX2,PTY2,PTX3,PTY3,NSIZE,NORIENTATION,FORECOLOR,BACKCOLOR)
 		VALUES ($A,'$N-1',$C,$((X+200)),1105,$((X+200)),1130,25,0,0,-1),($B,'$N-2',$C,$((X+200)),1205,$((X+200)),1230,25,0,0,-1);
-	INSERT INTO GROUP14 (LINKCODE,PARENTCODE,FLGDRAW) VALUES ($A,0,0),($B,0,0);
-	INSERT INTO GROUP14_EL VALUES ($A,1,$A,0,0,0),($A,5,$A,0,0,0),($B,1,$B,0,0,0),($B,5,$B,0,0,0);
+	INSERT INTO GROUP14 (LINKCODE,PARENTCODE,FLGDRAW) VALUES ($A,0,1),($B,0,2);
+	INSERT INTO GROUP14_EL VALUES ($A,1,$A,0,0,1),($A,5,$A,0,0,1),($B,1,$B,0,0,2),($B,5,$B,0,0,2);
 	INSERT INTO SYMBOL15 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,NSYMBOL,NORIENTATION,NSIZE,NPENWIDTH,PENCOLOR,PTX0,PTY0,FLGDRAW)
 		VALUES ($((X+690)),1510,$((X+710)),1490,$L,1,0,5,1,255,$((X+700)),1500,$C);
-	INSERT INTO GROUP15 (LINKCODE,PARENTCODE,RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,FLGDRAW) VALUES ($L,0,$((X+690)),1510,$((X+710)),1490,0);
+	INSERT INTO GROUP15 (LINKCODE,PARENTCODE,RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,FLGDRAW) VALUES ($L,0,$((X+690)),1510,$((X+710)),1490,2);
 	INSERT INTO TEXT15 (LINKCODE,STRTEXT,FLGDRAW,PTX2,PTY2,PTX3,PTY3,NSIZE,NORIENTATION,FORECOLOR,BACKCOLOR)
 		VALUES ($L,'H$N',$C,$((X+700)),1500,$((X+700)),1530,30,0,0,-1);
-	INSERT INTO GROUP15_EL VALUES ($L,8,$L,0,0,0),($L,5,$L,0,0,0);
+	INSERT INTO GROUP15_EL VALUES ($L,8,$L,0,0,2),($L,5,$L,0,0,2);
 	INSERT INTO POLY16 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,PTCOUNT,HATCHCOLOR,NHATCHSTYLE,NPENSTYLE,NPENWIDTH,PENCOLOR,FLGDRAW)
 		VALUES ($((X-20)),1950,$((X+950)),1050,$L,5,0,0,0,1,65280,$C);
 	INSERT INTO POLY16_PT (CODE,SUBCODE,PTX0,PTY0,PTX1,PTY1,PTX2,PTY2,PTX3,PTY3,PTX4,PTY4)
