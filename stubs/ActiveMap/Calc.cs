@@ -3,7 +3,8 @@
 // Coordinates used here:
 //   HEIMEN  Japanese plane rectangular coordinates in metres (X north, Y east) of zones 1..19
 //   XY      longitude / latitude as integers in 1/100 arc-second (X east, Y north)
-//   map     the map's own coordinates; the same numbers as XY (CMapConvert converts 1:1)
+//   map     the map's own coordinates; the same numbers as XY (CMapConvert converts 1:1; a rectangle's Top,
+//           its smallest Y in map coordinates, becomes its north edge in XY)
 //   EN      longitude / latitude as degrees, minutes, seconds (CEN)
 using System;
 using System.Collections;
@@ -517,8 +518,12 @@ namespace ActiveMap.Map.MapObject
 		public void ConvertMap(int x, int y, ref int cx, ref int cy) { cx = x; cy = y; }
 		/// <summary>地図座標 → XY（点をそのまま書き換える）</summary>
 		public void ConvertMap(IVertex v) { }
-		/// <summary>地図座標 → XY（矩形をそのまま書き換える）</summary>
-		public void ConvertMap(IRect r) { }
+		/// <summary>地図座標 → XY（矩形をそのまま書き換える）：地図座標の矩形の TOP は小さい Y（006 と 001 は
+		/// 登録範囲TOP に最小の Y を書く）、XY の矩形の Top は北の辺（009 の図郭割りは Top から南へ並べる）</summary>
+		public void ConvertMap(IRect r)
+		{
+			if (r.Top < r.Bottom) { int t = r.Top; r.Top = r.Bottom; r.Bottom = t; }
+		}
 		/// <summary>XY → 地図座標</summary>
 		public void ReConvertMap(int x, int y, ref int cx, ref int cy) { cx = x; cy = y; }
 	}

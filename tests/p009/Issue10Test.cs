@@ -567,7 +567,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 			bool[] printed = new bool[3];
 			var previews = new System.Collections.Generic.List<bool>();
 			int sheets = 0;
-			bool area = false;
+			bool area = false, onSheet = false;
 			File.Delete(png);
 			File.Delete(png2);
 			Action<Form> preview = f => { previews.Add(f.Controls.OfType<PictureBox>().Single().Image != null); f.Close(); };
@@ -582,12 +582,15 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 				.On("Form", preview)
 				.On("frmPrint", f => f.Close())
 				.On("frmMain", f => Steps.Menu(f, "mnuPrintSep"))
-				.On("frmPrintEx", f => Steps.Click(f, "btnCut"))
+				.On("frmPrintEx", f => { Steps.Get<ComboBox>(f, "cboZoom").Text = "500"; Steps.Click(f, "btnCut"); })
 				.Answer(DialogResult.Yes)
 				.On("frmPrintEx", f =>
 				{
 					CheckedListBox list = Steps.Get<CheckedListBox>(f, "CutKuwariListBox");
 					sheets = list.Items.Count;
+					// the sheets cover the city (MAP_VIEW's TOP is its smallest Y, as the installer writes it): area J1 lies on one
+					onSheet = Steps.Field<Rsn009::Rsn.CRsnPrinter>(f, "m_cPrin").m_CutItems.Cast<CAMObject>()
+						.Any(a => a.Rect.Left <= 1100 && 1100 <= a.Rect.Right && a.Rect.Bottom <= 1500 && 1500 <= a.Rect.Top);
 					list.SetItemChecked(0, true);
 					list.SetItemChecked(1, true);
 					Steps.Get<RadioButton>(f, "rdoSelect").Checked = true;
@@ -615,6 +618,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 			Assert.True(area, "area J1 is no longer drawn");
 			Assert.Equal(new[] { true, true }, previews);
 			Assert.True(sheets > 1);
+			Assert.True(onSheet, "the sheets miss the city");
 		}
 
 		/// <summary>

@@ -45,8 +45,8 @@ INSERT INTO S_PassWord VALUES ('pw', NULL);
 INSERT INTO AttMdb VALUES ('テストデータ', '" + Root + @"', '2601', '20240401', '2601', '', '2601');
 CREATE TABLE MAP_VIEW2601 (CODE VARCHAR(5), 都道府県コード VARCHAR(2), 市区町村コード VARCHAR(3), 都道府県名 VARCHAR(8), 市区町村名 VARCHAR(24),
 	編集地区 YESNO, 表示地区 YESNO, 統廃合CODE VARCHAR(5), 座標系 SMALLINT, 登録範囲LEFT INTEGER, 登録範囲TOP INTEGER, 登録範囲RIGHT INTEGER, 登録範囲BOTTOM INTEGER);
-INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田区', -1, 0, '13101', 9, 1000, 2000, 2000, 1000),
-	('13102', '13', '102', '東京都', '中央区', 0, 0, '13102', 9, 2000, 2000, 3000, 1000);");
+INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田区', -1, 0, '13101', 9, 100, 100, 200, 200),
+	('13102', '13', '102', '東京都', '中央区', 0, 0, '13102', 9, 200, 100, 300, 200);");
 			Directory.CreateDirectory(Path.GetDirectoryName(City));
 			Sql(City, CitySchema + CityRows);
 			File.Copy(Path.Combine(Bin, "ULayer.DAT"), Path.Combine(Root, "AttMdb2601", "13", "13ULayer.mdb"));

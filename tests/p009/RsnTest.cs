@@ -391,10 +391,10 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 				views.Add(View(f).Split('@')[0] + " " + zoom.Text);
 			}));
 			Func<int, int> scale = i => int.Parse(views[i].Split('@')[0]);
-			Assert.EndsWith("@15000,15000", views[0]);
+			Assert.EndsWith("@1500,1500", views[0]);
 			Assert.InRange(scale(1) * 2, scale(0) - 2, scale(0) + 2);
 			Assert.InRange(scale(2), scale(0) * 2 - 4, scale(0) * 2 + 4);
-			Assert.Equal("1000@15000,15000 1000", views[3]);
+			Assert.Equal("1000@1500,1500 1000", views[3]);
 			Assert.Equal(views[2], views[4]);
 			Func<int, int[]> centre = i => views[i].Split('@')[1].Split(',').Select(int.Parse).ToArray();
 			Assert.Equal(scale(4), scale(5));
