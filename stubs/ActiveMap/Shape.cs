@@ -56,10 +56,11 @@ namespace MapShape
 		}
 	}
 
-	/// <summary>ファイル先頭の形状タイプと範囲</summary>
+	/// <summary>ファイル先頭の形状タイプと範囲。範囲は Y、X の順に受ける（002 の出力はみな XYtoHEIMEN の２番目の出力を
+	/// 先に渡す）：ファイルの X は図形の X と同じ XYtoHEIMEN の１番目の出力</summary>
 	public class MainHeader
 	{
-		public MainHeader(int shapeType, double xMin, double yMin, double xMax, double yMax)
+		public MainHeader(int shapeType, double yMin, double xMin, double yMax, double xMax)
 		{
 			ShapeType = shapeType; XMin = xMin; YMin = yMin; XMax = xMax; YMax = yMax;
 		}
@@ -371,7 +372,7 @@ namespace MapShape
 			}
 		}
 
-		/// <summary>SetBoundingBox か MainHeader の範囲があれば、ファイルの範囲をそれにする</summary>
+		/// <summary>SetBoundingBox か MainHeader の範囲があれば、ファイルの範囲をその２隅の最小と最大にする</summary>
 		private void WriteBox(string path)
 		{
 			double x1, y1, x2, y2;
@@ -382,7 +383,8 @@ namespace MapShape
 			}
 			else if (m_Header != null && (m_Header.XMin != 0 || m_Header.YMin != 0 || m_Header.XMax != 0 || m_Header.YMax != 0))
 			{
-				x1 = m_Header.XMin; y1 = m_Header.YMin; x2 = m_Header.XMax; y2 = m_Header.YMax;
+				x1 = Math.Min(m_Header.XMin, m_Header.XMax); x2 = Math.Max(m_Header.XMin, m_Header.XMax);
+				y1 = Math.Min(m_Header.YMin, m_Header.YMax); y2 = Math.Max(m_Header.YMin, m_Header.YMax);
 			}
 			else return;
 			using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Write))

@@ -50,7 +50,7 @@ CREATE TABLE AttMdb(Title VARCHAR(50), RootPath VARCHAR(254), Identity VARCHAR(4
 INSERT INTO AttMdb VALUES('テスト', '" + root + @"', '2005', '20050101', '2005', '', '');
 CREATE TABLE MAP_VIEW2005(CODE VARCHAR(5), 都道府県コード VARCHAR(2), 都道府県名 VARCHAR(8), 市区町村コード VARCHAR(3), 市区町村名 VARCHAR(24),
  登録範囲LEFT INTEGER, 登録範囲TOP INTEGER, 登録範囲RIGHT INTEGER, 登録範囲BOTTOM INTEGER, 座標系 SMALLINT);
-INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区', 5030000, 1285000, 5032000, 1284000, 9);");
+INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区', 5030000, 1284000, 5032000, 1285000, 9);");
 			File.Copy(Path.Combine(Tests.p009.RsnEnv.Bin, "ULayer.DAT"), layerDb);
 			Dialogs.Sql(attDb, Tests.p009.RsnEnv.CitySchema);
 
@@ -131,7 +131,13 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 			Assert.Equal(shp.Length / 2, shp[24] << 24 | shp[25] << 16 | shp[26] << 8 | shp[27]);
 			AmShape sh = new AmShape();
 			sh.OpenShapeFile(Path.Combine(dir, name + ".SHP"));
-			return sh.ShapeType == 1 ? sh.ShapePoints.ShapePointsData : sh.ShapeType == 3 ? sh.ShapePolyLines.ShapePolyLinesData : sh.ShapePolygones.PolygonsData;
+			ArrayList figs = sh.ShapeType == 1 ? sh.ShapePoints.ShapePointsData : sh.ShapeType == 3 ? sh.ShapePolyLines.ShapePolyLinesData : sh.ShapePolygones.PolygonsData;
+			// the header's box (xmin, ymin, xmax, ymax) holds the figures
+			double[] box = Enumerable.Range(0, 4).Select(i => BitConverter.ToDouble(shp, 36 + 8 * i)).ToArray();
+			foreach (object f in figs)
+				foreach (DPoint p in f is ShapePoint ? new[] { ((ShapePoint)f).Point } : ((ShapeParts)f).Parts.Cast<PartsPoints>().SelectMany(pp => pp.PartsData.Cast<DPoint>()))
+					Assert.True(box[0] <= p.X && p.X <= box[2] && box[1] <= p.Y && p.Y <= box[3], name + ": " + p.X + "," + p.Y + " outside " + string.Join(",", box));
+			return figs;
 		}
 
 		static void SamePoint(double x, double y, DPoint p)
@@ -324,6 +330,21 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 			Assert.Equal(2, listed);
 			Assert.Equal(new[] { "R002" }, Names(folder, "ROSN_LIN", "ROSEN_N"));
 			Assert.Single(Figures(folder, "ROSN_LIN"));
+		}
+
+		[Fact]
+		public void AllDataOfTheInstallCdsCityIsExportedInsideItsExtent()
+		{
+			// the CD's user layer and city database, and the city's extent as the installer copies it from CITYRECT
+			string cd = Path.Combine(Tests.p009.RsnEnv.Cd(Path.Combine(root, "cd")), "ATTMDB", "13");
+			File.Copy(Path.Combine(cd, "13ULayer.MDB"), layerDb, true);
+			File.Copy(Path.Combine(cd, "13101.mdb"), attDb, true);
+			string[] rect = Dialogs.Sql(Path.Combine(root, "cd", "CITYRECT.MDB"), "SELECT * FROM 市区町村範囲 WHERE 都道府県市区町村コード = 13101;").Split('|');
+			Dialogs.Sql(rsnk, string.Format("UPDATE MAP_VIEW2005 SET 登録範囲LEFT = {1}, 登録範囲TOP = {2}, 登録範囲RIGHT = {3}, 登録範囲BOTTOM = {4};", rect));
+			Export(InOutEnum.ioAll, InOutEnum.ioAll, InOutEnum.ioAll, InOutEnum.ioAll);
+
+			foreach (string name in new[] { "ROSN_LIN", "ROSN_ANN", "HYOJ_SYM", "HYOJ_ANN", "JYOU_LIN" })
+				Assert.NotEmpty(Figures(outDir, name));
 		}
 
 		[Fact]

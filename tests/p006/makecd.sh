@@ -64,16 +64,16 @@ done
 # The prefecture's user layer: for each city two road-price lines (layer 14) with their points, texts (holding the
 # route number, which the programs draw as the label chosen) and groups (地物; a group and its elements are flagged 1
 # for a main street or a base lot, else 2, as the programs and the installer flag them), a standard lot (15, a symbol
-# and a text, the lot number, as the programs write it) and a similar-price area around them (16, a polygon); link
-# codes run on over the cities (routes 13101: 11-12, 13102: 13-14; lots and areas 1, 2) as the attribute rows above; the
-# installer renumbers them after the codes already installed.
+# and a text, the lot number, as the programs write it) and a similar-price area around them (16, a polygon), all within
+# the city's extent; link codes run on over the cities (routes 13101: 11-12, 13102: 13-14; lots and areas 1, 2) as the
+# attribute rows above; the installer renumbers them after the codes already installed.
 cp "$BIN/ULayer.DAT" "$CD/ATTMDB/13/13ULayer.MDB"
 for C in 13101 13102; do
 	N=${C#13}; X=$(( (N - 100) * 1000 )); A=$((2*N-191)); B=$((2*N-190)); L=$((N-100))
 	sqlite3 "$CD/ATTMDB/13/13ULayer.MDB" "
 	INSERT INTO LINE14 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,PTCOUNT,FLGDRAW,NAME,PENCOLOR,NPENSTYLE,NPENWIDTH,NARROWTYPE1,NARROWTYPE2,NARROWSIZE)
-		VALUES ($X,1100,$((X+500)),1100,$A,2,$C,'$N-1',0,0,1,0,0,0),($X,1200,$((X+500)),1200,$B,2,$C,'$N-2',0,0,1,0,0,0);
-	INSERT INTO LINE14_PT (CODE,SUBCODE,PTX0,PTY0,PTX1,PTY1) VALUES ($A,0,$X,1100,$((X+500)),1100),($B,0,$X,1200,$((X+500)),1200);
+		VALUES ($((X+20)),1100,$((X+500)),1100,$A,2,$C,'$N-1',0,0,1,0,0,0),($((X+20)),1200,$((X+500)),1200,$B,2,$C,'$N-2',0,0,1,0,0,0);
+	INSERT INTO LINE14_PT (CODE,SUBCODE,PTX0,PTY0,PTX1,PTY1) VALUES ($A,0,$((X+20)),1100,$((X+500)),1100),($B,0,$((X+20)),1200,$((X+500)),1200);
 	INSERT INTO TEXT14 (LINKCODE,STRTEXT,FLGDRAW,PTX2,PTY2,PTX3,PTY3,NSIZE,NORIENTATION,FORECOLOR,BACKCOLOR)
 		VALUES ($A,'$N-1',$C,$((X+200)),1105,$((X+200)),1130,25,0,0,-1),($B,'$N-2',$C,$((X+200)),1205,$((X+200)),1230,25,0,0,-1);
 	INSERT INTO GROUP14 (LINKCODE,PARENTCODE,FLGDRAW) VALUES ($A,0,1),($B,0,2);
@@ -85,9 +85,9 @@ for C in 13101 13102; do
 		VALUES ($L,'H$N',$C,$((X+700)),1500,$((X+700)),1530,30,0,0,-1);
 	INSERT INTO GROUP15_EL VALUES ($L,8,$L,0,0,2),($L,5,$L,0,0,2);
 	INSERT INTO POLY16 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,PTCOUNT,HATCHCOLOR,NHATCHSTYLE,NPENSTYLE,NPENWIDTH,PENCOLOR,FLGDRAW)
-		VALUES ($((X-20)),1950,$((X+950)),1050,$L,5,0,0,0,1,65280,$C);
+		VALUES ($((X+10)),1950,$((X+950)),1050,$L,5,0,0,0,1,65280,$C);
 	INSERT INTO POLY16_PT (CODE,SUBCODE,PTX0,PTY0,PTX1,PTY1,PTX2,PTY2,PTX3,PTY3,PTX4,PTY4)
-		VALUES ($L,0,$((X-20)),1050,$((X+950)),1050,$((X+950)),1950,$((X-20)),1950,$((X-20)),1050);
-	INSERT INTO GROUP16 (LINKCODE,PARENTCODE,RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,FLGDRAW) VALUES ($L,0,$((X-20)),1950,$((X+950)),1050,0);
+		VALUES ($L,0,$((X+10)),1050,$((X+950)),1050,$((X+950)),1950,$((X+10)),1950,$((X+10)),1050);
+	INSERT INTO GROUP16 (LINKCODE,PARENTCODE,RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,FLGDRAW) VALUES ($L,0,$((X+10)),1950,$((X+950)),1050,0);
 	INSERT INTO GROUP16_EL VALUES ($L,2,$L,0,0,0);"
 done
