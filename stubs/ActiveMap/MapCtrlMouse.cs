@@ -24,8 +24,9 @@ namespace ActiveMap.Map.MapObject
 		private CAMObject m_Moving;
 		private IVertex m_MoveFrom;
 		private int m_MovePoint;
-		// 距離・面積の計測
+		// 距離・面積の計測（m_CalcEnded: ダブルクリックで終えた。その最後のボタンを離すのは点にしない）
 		private CVertices m_Calc;
+		private bool m_CalcEnded;
 
 		/// <summary>距離・面積の計測のしかた</summary>
 		public CalcModeEnum CalcMode { get; set; }
@@ -283,7 +284,8 @@ namespace ActiveMap.Map.MapObject
 			}
 			if (CalcMode == CalcModeEnum.Distance || CalcMode == CalcModeEnum.Area || CalcMode == CalcModeEnum.DistanceCalc || CalcMode == CalcModeEnum.AreaCalc)
 			{
-				if (e.Button == MouseButtons.Left) AddCalcPoint(vt);
+				if (m_CalcEnded) m_CalcEnded = false;
+				else if (e.Button == MouseButtons.Left) AddCalcPoint(vt);
 				else m_Calc = null;
 				Invalidate();
 				return;
@@ -355,7 +357,7 @@ namespace ActiveMap.Map.MapObject
 			base.OnMouseDoubleClick(e);
 			if (e.Button != MouseButtons.Left) return;
 			if ((AddingLine || AddingPoly) && !m_Suspend) FixUFigure();
-			else if (DuringCalc) m_Calc = null;
+			else if (DuringCalc) { m_Calc = null; m_CalcEnded = true; }
 			else if ((Editing || m_EditMode == ULayerModeEnum.ReProcMode) && SelectItem != null && SelectItemResult != null)
 				SelectItemResult(this, new SelectItemResultEventArgs(SelectItem, SelectModeEnum.DoubleClick));
 			Invalidate();

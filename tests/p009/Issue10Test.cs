@@ -530,21 +530,29 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 
 		/// <summary>
 		/// 距離計測・面積計測: two clicks 6" of longitude apart near the equator measure about 185 m; three clicks measure
-		/// the triangle's area (half of 185 m x 185 m); both to 1 %, a pixel of the map.
+		/// the triangle's area (half of 185 m x 185 m); both to 1 %, a pixel of the map. Each ends with the double click on
+		/// its last point (press, release, press, double click, release), which keeps the result and leaves no measuring
+		/// line on the map.
 		/// </summary>
 		[Fact]
 		public void DistanceAndAreaAreMeasured()
 		{
 			var shown = new System.Collections.Generic.List<double>();
+			var measuring = new System.Collections.Generic.List<bool>();
 			Action<Form, string, int[]> measure = (f, menu, pts) =>
 			{
 				Steps.Menu(f, menu);
 				for (int i = 0; i < pts.Length; i += 2) RsnEnv.ClickMap(f, pts[i], pts[i + 1]);
+				RsnEnv.Mouse(f, "OnMouseDown", MouseButtons.Left, pts[pts.Length - 2], pts[pts.Length - 1], 2);
+				RsnEnv.Mouse(f, "OnMouseDoubleClick", MouseButtons.Left, pts[pts.Length - 2], pts[pts.Length - 1], 2);
+				RsnEnv.Mouse(f, "OnMouseUp", MouseButtons.Left, pts[pts.Length - 2], pts[pts.Length - 1], 2);
 			};
 			Action<Form> read = f =>
 			{
 				shown.Add(double.Parse(Steps.Get<TextBox>(f, "txtResult1").Text));
+				MapCtrl map = Steps.Field<MapCtrl>(f.Owner, "MapCtrl1");
 				f.Close();
+				measuring.Add(map.DuringCalc);
 			};
 			env.Run(s => s.On("frmMain", f => measure(f, "mnuOptCalDistance", new[] { 1200, 1500, 1800, 1500 }))
 				.On("frmCalc", read)
@@ -552,6 +560,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 				.On("frmCalc", read));
 			Assert.InRange(shown[0], 183, 187);
 			Assert.InRange(shown[1], 16950, 17300);
+			Assert.Equal(new[] { false, false }, measuring);
 		}
 
 		/// <summary>
