@@ -18,11 +18,14 @@ namespace Rsn
             System.Collections.Generic.List<string> cds = new System.Collections.Generic.List<string>();
             string sql = "";
             int tempMapClientID = m_RsnCommon.MapCtrl1.DefaultMapClientID;
+            bool tempToULayDatabase = m_RsnCommon.MapCtrl1.ToULayDatabase;
             try
             {
                 // Memo drawings live on the memo map client, so GetItem and DeleteItem must run
-                // against it; the finally block restores the previous default.
+                // against it, with the database flag on so that DeleteItem deletes them from the
+                // memo database too; the finally block restores the previous default and flag.
                 m_RsnCommon.MapCtrl1.DefaultMapClientID = m_RsnMemoCommon.MemoMapClient.MapClientID;
+                m_RsnCommon.MapCtrl1.ToULayDatabase = true;
                 using (CDBAccess db = new CDBAccess())
                 {
                     db.DBConnect(m_RsnMemoCommon.MemoDatabasePath);
@@ -72,6 +75,7 @@ namespace Rsn
             finally
             {
                 m_RsnCommon.MapCtrl1.DefaultMapClientID = tempMapClientID;
+                m_RsnCommon.MapCtrl1.ToULayDatabase = tempToULayDatabase;
                 // Runs even after a failure, so the cache is rebuilt from whatever was actually
                 // deleted.
                 m_RsnMemoCommon.CreateMemoULayerCache();

@@ -471,18 +471,23 @@ namespace Rsn
                 currentMapClient = 0;
             GroupEditMode
                 currentEditMode = GroupEditMode.UnConvert;
+            bool
+                currentToULayDatabase = true;
             try
             {
 
-                // Drawing is suspended, the default map client is switched to the memo client and
-                // group conversion is turned off, so the new items go into the memo layer. The
-                // finally block restores all three, even on failure.
+                // Drawing is suspended, the default map client is switched to the memo client,
+                // group conversion is turned off and the database flag forced on (printing,
+                // colouring and figure input leave it off), so the new items go into the memo
+                // layer and its database. The finally block restores all four, even on failure.
                 mapObj.NotInvalidate = true; //　画面描画を行わないように設定する
 
                  //  メモ価格用レイヤーにデータを設定し直すため、カレントのマップクライアントをメモ用に変更する
                 currentMapClient = mapObj.DefaultMapClientID;
                 currentEditMode = mapObj.UGroupEditMode;
+                currentToULayDatabase = mapObj.ToULayDatabase;
                 mapObj.UGroupEditMode = GroupEditMode.UnConvert;
+                mapObj.ToULayDatabase = true;
                 mapObj.DefaultMapClientID = m_RsnMemoCommon.MemoMapClient.MapClientID;
                 // プロットを生成する
                 //  題目のテキストを生成する
@@ -519,6 +524,7 @@ namespace Rsn
                 // メモ価格用レイヤーにデータを設定した後、元のマップクライアントに戻す
                 mapObj.DefaultMapClientID = currentMapClient;
                 mapObj.UGroupEditMode = currentEditMode;
+                mapObj.ToULayDatabase = currentToULayDatabase;
                 mapObj.NotInvalidate = false; //　画面描画を行うように設定する
             }
         }

@@ -622,9 +622,10 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 		}
 
 		/// <summary>
-		/// 標準宅地メモ価格: a memo price of lot H1 is imported for the edit city (placed on the map at the lot, 選定区分 4
-		/// 所在図), listed, shown on the map, exported to text (with the point's place), and the city's memo prices and
-		/// points deleted.
+		/// 標準宅地メモ価格 on the install CD's user layer and city database (tests/p006/makecd.sh), after 画面内印刷 (which,
+		/// as colouring and figure input do, leaves the map's database writes off): a memo price of lot H101 is imported
+		/// for the edit city (placed on the map at the lot, 選定区分 4 所在図), listed, shown on the map, exported to text
+		/// (with the point's place), and the city's memo prices and points deleted.
 		/// </summary>
 		[Fact]
 		public void MemoPricesAreImportedShownExportedAndDeleted()
@@ -634,18 +635,31 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 			string memo = Path.Combine(RsnEnv.App, "HYOJN_MEMO");
 			if (Directory.Exists(memo)) Directory.Delete(memo, true);
 			System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("shift-jis");
-			string import = Path.Combine(env.Root, "memo.txt"), export = Path.Combine(env.Root, "out.txt");
+			string import = Path.Combine(env.Root, "memo.txt"), export = Path.Combine(env.Root, "out.txt"), cd = RsnEnv.Cd(Path.Combine(env.Root, "cd"));
+			File.Copy(Path.Combine(cd, "ATTMDB", "13", "13ULayer.MDB"), ULayer, true);
+			File.Copy(Path.Combine(cd, "ATTMDB", "13", "13101.mdb"), env.City, true);
 			File.WriteAllLines(import, new[] {
 				string.Join(",", Enumerable.Range(1, 43).Select(i => "項目" + i)),
-				"13101,1,H1,千代田1-1,住宅,1,91000,90000" + new string(',', 33) + "2,4," }, sjis);
+				"13101,1,H101,101-1,住宅,1,91000,90000" + new string(',', 33) + "2,4," }, sjis);
 			int[] rows = new int[2];
-			Steps run = env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuMemoView"))
+			bool drawn = false;
+			Steps run = env.Run(s => s.On("frmMain", f => Steps.Menu(f, "mnuPrintDisp")).On("frmPrint", f => f.Close())
+				.On("frmMain", f => Steps.Menu(f, "mnuMemoView"))
 				.On("frmMemoMain", f => Steps.Click(f, "btnImport"))
 				.FileName(import).Answer(DialogResult.OK)
 				.On("frmMemoMain", f =>
 				{
 					rows[0] = ((System.Data.DataTable)Steps.Get<DataGrid>(f, "grdMemo").DataSource).Rows.Count;
 					Steps.Get<CheckBox>(f, "chkDisp").Checked = true;
+					// the map draws the memo point (a red dot) at lot H101 (1700,1500)
+					MapCtrl map = Steps.Field<MapCtrl>(f.Owner, "MapCtrl1");
+					using (Bitmap b = new Bitmap(map.Width, map.Height))
+					{
+						map.DrawToBitmap(b, new Rectangle(0, 0, map.Width, map.Height));
+						int x, y;
+						map.MapXYToPixel(1700, 1500, out x, out y);
+						drawn = b.GetPixel(x, y).R > 200 && b.GetPixel(x, y).G < 100;
+					}
 					Steps.Click(f, "btnExport");
 				})
 				.FileName(export).Answer(DialogResult.OK)
@@ -659,9 +673,10 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 			Assert.Equal("インポート処理が終了しました。", run.Messages[0]);
 			Assert.Equal(new[] { 1, 0 }, rows);
 			Assert.Equal(2, lines.Length);
-			// the memo point placed at lot H1 (15", 13")
-			Assert.StartsWith("13101,1,H1,千代田1-1,住宅,1,91000,90000,", lines[1].Replace("\"", ""));
-			Assert.EndsWith(",0.00.15.000,0.00.13.000", lines[1]);
+			Assert.True(drawn, "the memo point is not drawn");
+			// the memo point placed at lot H101 (17", 15")
+			Assert.StartsWith("13101,1,H101,101-1,住宅,1,91000,90000,", lines[1].Replace("\"", ""));
+			Assert.EndsWith(",0.00.17.000,0.00.15.000", lines[1]);
 			Assert.Equal("0|0", RsnEnv.Sql(Path.Combine(memo, "HYOJN.mdb"), "SELECT (SELECT COUNT(*) FROM HYOJN_MEMO), (SELECT COUNT(*) FROM GROUP35);"));
 		}
 	}
