@@ -62,11 +62,19 @@ namespace ActiveMap.Map.MapObject
 		public void SetULayerDrawOrder(int layer, int order) { Setting(layer).Order = order; }
 		public void SetULayerDrawOrder(int clientID, int layer, int order) { SetULayerDrawOrder(layer, order); }
 
-		/// <summary>共通表示の設定（種別 None はレイヤのすべての種別）</summary>
+		/// <summary>
+		/// 共通表示の設定（種別 None はレイヤのすべての種別）。設定するたびに共通の色・線・塗りは空になり、そのあとで設定したものが
+		/// 使われる（009 は編集の間レイヤを淡色にし、終わると状況類似地域を On で図形の色に戻す）
+		/// </summary>
 		public void SetULayerCommonDisp(int layer, UFigureType type, CommonDispMode mode)
 		{
-			if (type != UFigureType.None) { Setting(layer).Type(type).Common = mode; return; }
-			for (UFigureType t = UFigureType.None; t <= UFigureType.Group; t++) Setting(layer).Type(t).Common = mode;
+			if (type != UFigureType.None) { NewCommonDisp(Setting(layer), type, mode); return; }
+			for (UFigureType t = UFigureType.None; t <= UFigureType.Group; t++) NewCommonDisp(Setting(layer), t, mode);
+		}
+		private static void NewCommonDisp(LayerSetting ls, UFigureType type, CommonDispMode mode)
+		{
+			TypeSetting old = ls.Type(type);
+			ls.Types[type] = new TypeSetting { Common = mode, Visible = old.Visible, PointAttr = old.PointAttr };
 		}
 		public void SetULayerCommonDisp(int clientID, int layer, UFigureType type, CommonDispMode mode) { SetULayerCommonDisp(layer, type, mode); }
 		public void SetULayerCommonDisp(int layer, int type, CommonDispMode mode) { SetULayerCommonDisp(layer, (UFigureType)type, mode); }

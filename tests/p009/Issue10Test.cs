@@ -79,6 +79,17 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			};
 		}
 
+		static byte[] Shot(MapCtrl map)
+		{
+			using (Bitmap b = new Bitmap(map.Width, map.Height))
+			using (MemoryStream m = new MemoryStream())
+			{
+				map.DrawToBitmap(b, new Rectangle(0, 0, b.Width, b.Height));
+				b.Save(m, System.Drawing.Imaging.ImageFormat.Bmp);
+				return m.ToArray();
+			}
+		}
+
 		static string[] Rows(Form f, string list)
 		{
 			return Steps.Get<ListView>(f, list).Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "=" + i.SubItems[1].Text).ToArray();
@@ -435,8 +446,10 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			string[] drawn = null;
 			int left = -1;
 			bool frozen = true;
+			byte[] before = null, after = null;
 			Steps run = env.Run(s => s.On("frmMain", f =>
 			{
+				before = Shot(Steps.Field<MapCtrl>(f, "MapCtrl1"));
 				Pick("mnuAtriJitenRsn", 1500, 1500)(f);
 				Pick("mnuAtriJitenHjn", 1500, 1300)(f);
 				MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
@@ -454,8 +467,14 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 					frozen = Steps.Field<MapCtrl>(f, "MapCtrl1").NotInvalidate;
 					Steps.Menu(f, "mnuAtriJitenDel");
 				}).Answer(DialogResult.Yes)
-				.On("frmMain", f => left = Steps.Field<MapCtrl>(f, "MapCtrl1").GetEditULayerCnt(1, UFigureType.Point)));
+				.On("frmMain", f =>
+				{
+					left = Steps.Field<MapCtrl>(f, "MapCtrl1").GetEditULayerCnt(1, UFigureType.Point);
+					RsnEnv.ClickMap(f, 1500, 1000, MouseButtons.Right);
+					after = Shot(Steps.Field<MapCtrl>(f, "MapCtrl1"));
+				}));
 			Assert.Equal(new[] { "時点修正率1: 1.05(R5.1.1)", "時点修正率2: 0.98(R5.7.1)", "時点修正率1: 1.01(R5.1.1)" }, drawn);
+			Assert.True(before.SequenceEqual(after), "the map looks other than before 時点修正率表示");
 			Assert.Contains("図形が見つかりません。", run.Messages);
 			Assert.False(frozen, "the map no longer redraws (NotInvalidate)");
 			Assert.Equal(0, left);
