@@ -64,7 +64,7 @@ done
 # The prefecture's user layer: for each city two road-price lines (layer 14) with their points, texts (holding the
 # route number, which the programs draw as the label chosen) and groups (地物; a group and its elements are flagged 1
 # for a main street or a base lot, else 2, as the programs and the installer flag them), a standard lot (15, a symbol
-# and a text, the lot number, as the programs write it) and a similar-price area around them (16, a polygon); link
+# with its four points, the corners of its rectangle, and a text, the lot number, as the programs write them) and a similar-price area around them (16, a polygon); link
 # codes run on over the cities (routes 13101: 11-12, 13102: 13-14; lots and areas 1, 2) as the attribute rows above; the
 # installer renumbers them after the codes already installed.
 cp "$BIN/ULayer.DAT" "$CD/ATTMDB/13/13ULayer.MDB"
@@ -78,8 +78,8 @@ for C in 13101 13102; do
 		VALUES ($A,'$N-1',$C,$((X+200)),1105,$((X+200)),1130,25,0,0,-1),($B,'$N-2',$C,$((X+200)),1205,$((X+200)),1230,25,0,0,-1);
 	INSERT INTO GROUP14 (LINKCODE,PARENTCODE,FLGDRAW) VALUES ($A,0,1),($B,0,2);
 	INSERT INTO GROUP14_EL VALUES ($A,1,$A,0,0,1),($A,5,$A,0,0,1),($B,1,$B,0,0,2),($B,5,$B,0,0,2);
-	INSERT INTO SYMBOL15 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,NSYMBOL,NORIENTATION,NSIZE,NPENWIDTH,PENCOLOR,PTX0,PTY0,FLGDRAW)
-		VALUES ($((X+690)),1510,$((X+710)),1490,$L,1,0,5,1,255,$((X+700)),1500,$C);
+	INSERT INTO SYMBOL15 (RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,LINKCODE,NSYMBOL,NORIENTATION,NSIZE,NPENWIDTH,PENCOLOR,PTX0,PTY0,PTX1,PTY1,PTX2,PTY2,PTX3,PTY3,FLGDRAW)
+		VALUES ($((X+690)),1510,$((X+710)),1490,$L,1,0,5,1,255,$((X+690)),1510,$((X+710)),1510,$((X+710)),1490,$((X+690)),1490,$C);
 	INSERT INTO GROUP15 (LINKCODE,PARENTCODE,RCLEFT,RCTOP,RCRIGHT,RCBOTTOM,FLGDRAW) VALUES ($L,0,$((X+690)),1510,$((X+710)),1490,2);
 	INSERT INTO TEXT15 (LINKCODE,STRTEXT,FLGDRAW,PTX2,PTY2,PTX3,PTY3,NSIZE,NORIENTATION,FORECOLOR,BACKCOLOR)
 		VALUES ($L,'H$N',$C,$((X+700)),1500,$((X+700)),1530,30,0,0,-1);
