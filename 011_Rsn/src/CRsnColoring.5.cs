@@ -628,7 +628,12 @@ namespace Rsn
     /// <param name="dt">表示するデータ</param>
     public void ShowForm(DataTable dt)
     {
-
+#if !RSNVIEW
+      // 路線価線属性リスト or 標準宅地属性リスト of the coloured figures (the viewer has no list screens)
+      Form list = m_ConnectLayerNo == 15 ? (Form)new frmListHjn(m_RsnCommon, new CHjnData(m_RsnCommon.EditFigure), dt)
+        : new frmListRsn(m_RsnCommon, new CRsnData(m_RsnCommon.EditFigure), dt);
+      list.ShowDialog(MainForm);
+#endif
     }
 
 

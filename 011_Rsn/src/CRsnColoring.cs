@@ -681,6 +681,7 @@ namespace Rsn
 		/// <param name="flg">ture:押すの使用可</param>
 		private void SetMainMenu(bool flg)
 		{
+			MainForm.SetMenuEnabledForColorling(flg);
 		}
 		/// <summary>
 		/// 色の変更 通常画面用

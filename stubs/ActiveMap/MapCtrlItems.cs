@@ -362,7 +362,10 @@ namespace ActiveMap.Map.MapObject
 		{
 			ULayer l = s.Layer(layer, false);
 			if (l == null) return;
-			foreach (CAMObject am in l.Top.FindAll(delegate (CAMObject a) { return CULayCommon.IsLocal(a.LinkCode); }))
+			// unsaved figures, and figures of another layer shown on this one (AddItem of a copy moved to it)
+			int no = 0;
+			string code = null;
+			foreach (CAMObject am in l.Top.FindAll(delegate (CAMObject a) { return CULayCommon.IsLocal(a.LinkCode) || CULayCommon.SepLinkCode(a.LinkCode, ref no, ref code) && no != layer; }))
 			{
 				l.Top.Remove(am);
 				l.Unindex(am);

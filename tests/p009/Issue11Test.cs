@@ -319,9 +319,9 @@ INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号
 		}
 
 		/// <summary>
-		/// The other colourings of the whole city, each cleared before the next: bar graphs of the routes, the lots and the
-		/// land prices (bars added to the map), highest/lowest route and lot, 時点修正率１, 新路線価 and 相続税路線価 (the
-		/// figures filled). Each draws something and none reports an error.
+		/// The other colourings of the whole city, each cleared before the next: bar graphs of the routes and the land prices
+		/// (bars added to the map), highest/lowest lot, 時点修正率１, 新路線価 and 相続税路線価 (the figures filled). Each
+		/// draws something and none reports an error.
 		/// </summary>
 		[Fact]
 		public void ColourVariants()
@@ -329,7 +329,7 @@ INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号
 			Dictionary<string, int> drawn = new Dictionary<string, int>();
 			Steps run = env.Run(s =>
 			{
-				foreach (string m in new[] { "mnuColorRsnGDisp", "mnuColorHjnG", "mnuColorTikaG", "mnuColorBorderRsnCity", "mnuColorBorderHjnCity",
+				foreach (string m in new[] { "mnuColorRsnGDisp", "mnuColorTikaG", "mnuColorBorderHjnCity",
 					"mnuColorJiten1City", "mnuColorNewCity", "mnuColorSzkCity" })
 					s.On("frmMain", f =>
 					{
@@ -339,7 +339,65 @@ INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号
 					});
 				return s;
 			});
-			Assert.Equal(8, drawn.Count(d => d.Value > 0));
+			Assert.Equal(6, drawn.Count(d => d.Value > 0));
+			Assert.Single(run.Messages);
+		}
+
+		/// <summary>The install CD's city database and prefecture user layer (tests/p006/makecd.sh) in place of this fixture's.</summary>
+		void Cd()
+		{
+			string cd = Path.Combine(RsnEnv.Cd(Path.Combine(env.Root, "cd")), "ATTMDB", "13");
+			File.Copy(Path.Combine(cd, "13101.mdb"), env.City, true);
+			File.Copy(Path.Combine(cd, "13ULayer.MDB"), ULayer, true);
+		}
+
+		/// <summary>
+		/// On the install CD's data: 標準宅地価格の価格帯棒グラフ adds the lot's bar; 最高・最低路線価色塗り 市区町村内 draws the
+		/// routes in its colours, its right click lists them in 路線価線属性リスト and gives the menus back, and 色塗り図面消去
+		/// takes the colours off. None reports an error.
+		/// </summary>
+		[Fact]
+		public void ColourBarsAndMaxMinOnTheCd()
+		{
+			Cd();
+			int bars = 0, listed = 0;
+			int[] coloured = new int[2];
+			bool menus = false;
+			Color max = Color.Empty;
+			// The map's pixels in the highest route's colour.
+			Func<Form, int> maxPixels = f =>
+			{
+				MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
+				using (Bitmap b = new Bitmap(map.Width, map.Height))
+				{
+					map.DrawToBitmap(b, new Rectangle(0, 0, map.Width, map.Height));
+					return Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).ToArgb() == max.ToArgb());
+				}
+			};
+			Steps run = env.Run(s => s
+				.On("frmMain", f =>
+				{
+					Steps.Menu(f, "mnuColorHjnG");
+					bars = Steps.Field<MapCtrl>(f, "MapCtrl1").GetEditULayerCnt(1, UFigureType.Rect);
+					Steps.Menu(f, "mnuColorDel");
+					Steps.Menu(f, "mnuColorBorderRsnCity");
+					object colouring = typeof(Rsn009::Rsn.CRsnColoring).GetField("m_Single", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+					max = ((Rsn009::Rsn.CRsnColoring)colouring).MaxMinColor(0);
+					coloured[0] = maxPixels(f);
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
+				})
+				.On("frmListRsn", f => { listed = ((System.Data.DataView)Steps.Get<DataGrid>(f, "RsnDataGrid").DataSource).Count; f.Close(); })
+				.On("frmMain", f =>
+				{
+					menus = Steps.Field<MenuItem>(f, "mnuZukei").Enabled;
+					Steps.Menu(f, "mnuColorDel");
+					coloured[1] = maxPixels(f);
+				}));
+			Assert.True(bars > 0, "no bar");
+			Assert.True(coloured[0] > 0, "the highest route is not coloured");
+			Assert.Equal(2, listed);
+			Assert.True(menus, "menus still disabled");
+			Assert.Equal(0, coloured[1]);
 			Assert.Single(run.Messages);
 		}
 
