@@ -658,8 +658,7 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 		[Fact]
 		public void MemoPricesAreImportedShownExportedAndDeleted()
 		{
-			// The program keeps one memo store per run (a singleton) beside the exe: start both afresh.
-			typeof(Rsn009::Rsn.CRsnMemoCommon).GetField("m_RsnMemoCommon", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			// The program keeps its memo store beside the exe: start it afresh (RsnEnv.Run drops the run's singleton).
 			string memo = Path.Combine(RsnEnv.App, "HYOJN_MEMO");
 			if (Directory.Exists(memo)) Directory.Delete(memo, true);
 			System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("shift-jis");
