@@ -81,10 +81,9 @@ INSERT INTO TEXT31 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 
 		static byte[] Shot(MapCtrl map)
 		{
-			using (Bitmap b = new Bitmap(map.Width, map.Height))
+			using (Bitmap b = RsnEnv.Picture(map))
 			using (MemoryStream m = new MemoryStream())
 			{
-				map.DrawToBitmap(b, new Rectangle(0, 0, b.Width, b.Height));
 				b.Save(m, System.Drawing.Imaging.ImageFormat.Bmp);
 				return m.ToArray();
 			}
@@ -634,9 +633,8 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 					// the map still draws area J1 (its red border at (1100,1500))
 					MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
 					map.SetWindowRect(new CIRect(1000, 2000, 2000, 1000));
-					using (Bitmap b = new Bitmap(map.Width, map.Height))
+					using (Bitmap b = RsnEnv.Picture(map))
 					{
-						map.DrawToBitmap(b, new Rectangle(0, 0, map.Width, map.Height));
 						int x, y;
 						map.MapXYToPixel(1100, 1500, out x, out y);
 						area = Enumerable.Range(x - 2, 5).Any(px => b.GetPixel(px, y).R > 200 && b.GetPixel(px, y).G < 100);
@@ -680,9 +678,8 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 					Steps.Get<CheckBox>(f, "chkDisp").Checked = true;
 					// the map draws the memo point (a red dot) at lot H101 (1700,1500)
 					MapCtrl map = Steps.Field<MapCtrl>(f.Owner, "MapCtrl1");
-					using (Bitmap b = new Bitmap(map.Width, map.Height))
+					using (Bitmap b = RsnEnv.Picture(map))
 					{
-						map.DrawToBitmap(b, new Rectangle(0, 0, map.Width, map.Height));
 						int x, y;
 						map.MapXYToPixel(1700, 1500, out x, out y);
 						drawn = b.GetPixel(x, y).R > 200 && b.GetPixel(x, y).G < 100;

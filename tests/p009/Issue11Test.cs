@@ -159,10 +159,9 @@ INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号
 					Steps.Click(f, "btnRsnUndo");
 					MapCtrl map = Steps.Field<MapCtrl>(main, "MapCtrl1");
 					map.MapScale = 1000;
-					using (Bitmap b = new Bitmap(map.Width, map.Height))
+					using (Bitmap b = RsnEnv.Picture(map))
 					{
 						// 10 × 10 map units at the top left corner of the label, at its point (1400,1580)
-						map.DrawToBitmap(b, new Rectangle(0, 0, map.Width, map.Height));
 						int l, t, r, bt, n = 0;
 						map.MapXYToPixel(1400, 1580, out l, out t);
 						map.MapXYToPixel(1410, 1570, out r, out bt);
@@ -367,10 +366,8 @@ INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号
 			// The map's pixels in the highest route's colour.
 			Func<Form, int> maxPixels = f =>
 			{
-				MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
-				using (Bitmap b = new Bitmap(map.Width, map.Height))
+				using (Bitmap b = RsnEnv.Picture(Steps.Field<MapCtrl>(f, "MapCtrl1")))
 				{
-					map.DrawToBitmap(b, new Rectangle(0, 0, map.Width, map.Height));
 					return Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).ToArgb() == max.ToArgb());
 				}
 			};

@@ -91,6 +91,14 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			typeof(Control).GetMethod(ev, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(map, new object[] { new MouseEventArgs(b, clicks, px, py, 0) });
 		}
 
+		/// <summary>The map as it draws itself now.</summary>
+		public static System.Drawing.Bitmap Picture(MapCtrl map)
+		{
+			System.Drawing.Bitmap b = new System.Drawing.Bitmap(map.Width, map.Height);
+			map.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, map.Width, map.Height));
+			return b;
+		}
+
 		/// <summary>A click of the map (move, press, release).</summary>
 		public static void ClickMap(Form main, int x, int y, MouseButtons b = MouseButtons.Left)
 		{
