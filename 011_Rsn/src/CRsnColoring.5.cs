@@ -629,10 +629,11 @@ namespace Rsn
     public void ShowForm(DataTable dt)
     {
 #if !RSNVIEW
-      // 路線価線属性リスト or 標準宅地属性リスト of the coloured figures (the viewer has no list screens)
+      // 路線価線属性リスト or 標準宅地属性リスト of the coloured figures (the viewer has no list screens), left open
+      // while the right click ends the colouring
       Form list = m_ConnectLayerNo == 15 ? (Form)new frmListHjn(m_RsnCommon, new CHjnData(m_RsnCommon.EditFigure), dt)
         : new frmListRsn(m_RsnCommon, new CRsnData(m_RsnCommon.EditFigure), dt);
-      list.ShowDialog(MainForm);
+      list.Show(MainForm);
 #endif
     }
 

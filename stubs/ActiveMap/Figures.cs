@@ -215,7 +215,9 @@ namespace ActiveMap.Map.MapObject
 		public int BorderColorInt { get { return ColorUtil.ToInt(BorderColor); } set { BorderColor = ColorUtil.FromInt(value); } }
 		public Color FillColor { get; set; } = Color.White;
 		public int FillColorInt { get { return ColorUtil.ToInt(FillColor); } set { FillColor = ColorUtil.FromInt(value); } }
-		public FillStyleEnum FillStyle { get; set; }
+		/// <summary>塗りスタイル（設定の無い図形は、図形アイテムに塗り色があれば塗りつぶす）</summary>
+		public FillStyleEnum FillStyle { get { return OwnFillStyle ?? FillStyleEnum.Transparent; } set { OwnFillStyle = value; } }
+		internal FillStyleEnum? OwnFillStyle;
 		public BorderStyleEnum BorderStyle { get; set; }
 		public int BorderWidth { get; set; } = 1;
 		public override UFigureType Type { get { return UFigureType.POLYGON; } }
@@ -296,7 +298,9 @@ namespace ActiveMap.Map.MapObject
 		public int BorderWidth { get; set; } = 1;
 		public BorderStyleEnum BorderStyle { get; set; }
 		public Color FillColor { get; set; } = Color.White;
-		public FillStyleEnum FillStyle { get; set; }
+		/// <summary>塗りスタイル（設定の無い図形は、図形アイテムに塗り色があれば塗りつぶす）</summary>
+		public FillStyleEnum FillStyle { get { return OwnFillStyle ?? FillStyleEnum.Transparent; } set { OwnFillStyle = value; } }
+		internal FillStyleEnum? OwnFillStyle;
 		public override UFigureType Type { get { return UFigureType.Rect; } }
 	}
 

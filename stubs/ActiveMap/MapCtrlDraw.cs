@@ -181,7 +181,7 @@ namespace ActiveMap.Map.MapObject
 						Point[] hp = ToPixels(h);
 						if (hp.Length >= 3) path.AddPolygon(hp);
 					}
-					FillStyleEnum fs = am.m_FillStyleSet ? am.FillStyle : (common && ts.FillStyle.HasValue ? ts.FillStyle.Value : p.FillStyle);
+					FillStyleEnum fs = am.m_FillStyleSet ? am.FillStyle : (common && ts.FillStyle.HasValue ? ts.FillStyle.Value : OwnFill(am, p.OwnFillStyle));
 					Color fc = am.m_FillColorSet ? am.FillColor : (common && ts.FillColor.HasValue ? ts.FillColor.Value : p.FillColor);
 					if (fs != FillStyleEnum.Transparent)
 					{
@@ -221,7 +221,7 @@ namespace ActiveMap.Map.MapObject
 			{
 				CURect r = (CURect)uo;
 				Rectangle rc = ToPixelRect(am.Rect);
-				FillStyleEnum fs = am.m_FillStyleSet ? am.FillStyle : r.FillStyle;
+				FillStyleEnum fs = am.m_FillStyleSet ? am.FillStyle : OwnFill(am, r.OwnFillStyle);
 				if (fs != FillStyleEnum.Transparent)
 				{
 					using (Brush b = CMapFunc.GetBrush(am.m_FillColorSet ? am.FillColor : r.FillColor, fs)) g.FillRectangle(b, rc);
@@ -229,6 +229,12 @@ namespace ActiveMap.Map.MapObject
 				using (Pen pen = MakePen(Pick(am, ts, common, r.BorderColor, true), PickWidth(am, ts, common, r.BorderWidth), PickStyle(am, ts, common, r.BorderStyle)))
 					g.DrawRectangle(pen, rc);
 			}
+		}
+
+		/// <summary>図形自身の塗りスタイル。設定の無い図形は、図形アイテムに塗り色があれば塗りつぶし</summary>
+		private static FillStyleEnum OwnFill(CAMObject am, FillStyleEnum? own)
+		{
+			return own ?? (am.m_FillColorSet ? FillStyleEnum.Solid : FillStyleEnum.Transparent);
 		}
 
 		private void DrawText(Graphics g, CUText t, CAMObject am, TypeSetting ts, bool common, LayerSetting ls)

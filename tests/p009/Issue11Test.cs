@@ -351,50 +351,74 @@ INSERT INTO M_RUIJI (EL, LINKCODE, JkoNo, 用途地域, 主要街路路線番号
 		}
 
 		/// <summary>
-		/// On the install CD's data: 標準宅地価格の価格帯棒グラフ adds the lot's bar; 最高・最低路線価色塗り 市区町村内 draws the
-		/// routes in its colours, its right click lists them in 路線価線属性リスト and gives the menus back, and 色塗り図面消去
-		/// takes the colours off. None reports an error.
+		/// On the install CD's data: 標準宅地価格の価格帯棒グラフ adds the lot's bar, filled in its band's colour, with its
+		/// half-transparent shadow; 最高・最低路線価/標準宅地価格色塗り 市区町村内 draws the routes in its colours, and its right
+		/// click ends the colouring (colours off, menus back) while 路線価線/標準宅地属性リスト lists them, whose 地図表示 marks
+		/// the chosen route or lot on the map. None reports an error.
 		/// </summary>
 		[Fact]
 		public void ColourBarsAndMaxMinOnTheCd()
 		{
 			Cd();
-			int bars = 0, listed = 0;
-			int[] coloured = new int[2];
-			bool menus = false;
+			int bars = 0, barPixels = 0, shadowPixels = 0, listed = 0;
+			int[] coloured = new int[3], marked = new int[2];
+			bool[] menus = new bool[2];
 			Color max = Color.Empty;
-			// The map's pixels in the highest route's colour.
-			Func<Form, int> maxPixels = f =>
+			Rsn009::Rsn.CRsnColoring colouring = null;
+			// The map's pixels that match.
+			Func<Form, Func<Color, bool>, int> pixels = (f, match) =>
 			{
 				using (Bitmap b = RsnEnv.Picture(Steps.Field<MapCtrl>(f, "MapCtrl1")))
 				{
-					return Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).ToArgb() == max.ToArgb());
+					return Enumerable.Range(0, b.Width * b.Height).Count(i => match(b.GetPixel(i % b.Width, i / b.Width)));
 				}
+			};
+			Func<Form, int> maxPixels = f => pixels(f, c => c.ToArgb() == max.ToArgb());
+			// In the list of the right click: whether the colouring has ended, and 地図表示's mark (CDataListCommon's OrangeRed).
+			Action<Form, int> list = (f, i) =>
+			{
+				menus[i] = Steps.Field<MenuItem>(f.Owner, "mnuZukei").Enabled;
+				coloured[i + 1] = maxPixels(f.Owner);
+				Steps.Click(f, "btn_dispmap");
+				marked[i] = pixels(f.Owner, c => c.ToArgb() == Color.OrangeRed.ToArgb());
+				f.Close();
 			};
 			Steps run = env.Run(s => s
 				.On("frmMain", f =>
 				{
 					Steps.Menu(f, "mnuColorHjnG");
 					bars = Steps.Field<MapCtrl>(f, "MapCtrl1").GetEditULayerCnt(1, UFigureType.Rect);
+					colouring = (Rsn009::Rsn.CRsnColoring)typeof(Rsn009::Rsn.CRsnColoring).GetField("m_Single", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+					barPixels = pixels(f, c => Enumerable.Range(0, 11).Any(i => colouring[i].ToArgb() == c.ToArgb()));
+					// the shadow: half-transparent black on the white map
+					shadowPixels = pixels(f, c => c.ToArgb() == Color.FromArgb(127, 127, 127).ToArgb());
 					Steps.Menu(f, "mnuColorDel");
 					Steps.Menu(f, "mnuColorBorderRsnCity");
-					object colouring = typeof(Rsn009::Rsn.CRsnColoring).GetField("m_Single", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-					max = ((Rsn009::Rsn.CRsnColoring)colouring).MaxMinColor(0);
+					max = colouring.MaxMinColor(0);
 					coloured[0] = maxPixels(f);
 					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
 				})
-				.On("frmListRsn", f => { listed = ((System.Data.DataView)Steps.Get<DataGrid>(f, "RsnDataGrid").DataSource).Count; f.Close(); })
+				.On("frmListRsn", f =>
+				{
+					listed = ((System.Data.DataView)Steps.Get<DataGrid>(f, "RsnDataGrid").DataSource).Count;
+					list(f, 0);
+				})
 				.On("frmMain", f =>
 				{
-					menus = Steps.Field<MenuItem>(f, "mnuZukei").Enabled;
-					Steps.Menu(f, "mnuColorDel");
-					coloured[1] = maxPixels(f);
-				}));
+					Steps.Menu(f, "mnuColorBorderHjnCity");
+					RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
+				})
+				.On("frmListHjn", f => list(f, 1)));
 			Assert.True(bars > 0, "no bar");
+			// Drawn, the bar's fill covers some 30,000 of the map's pixels and its shadow 6,000; undrawn, the band colours
+			// and that grey cover under 2,500 and 1,300.
+			Assert.True(barPixels > 10000, "the bar is not filled in its band's colour: " + barPixels);
+			Assert.True(shadowPixels > 3000, "no shadow: " + shadowPixels);
 			Assert.True(coloured[0] > 0, "the highest route is not coloured");
 			Assert.Equal(2, listed);
-			Assert.True(menus, "menus still disabled");
-			Assert.Equal(0, coloured[1]);
+			Assert.Equal(new[] { true, true }, menus);
+			Assert.Equal(new[] { 0, 0 }, coloured.Skip(1));
+			Assert.True(marked.All(n => n > 0), "地図表示 marks nothing: " + string.Join(",", marked));
 			Assert.Single(run.Messages);
 		}
 
