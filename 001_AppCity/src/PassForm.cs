@@ -207,6 +207,12 @@ namespace AppCity
 					// Column 1 holds a folder and column 2 a suffix; a suffix of 2005 gives
 					// folder\AttMdb2005 and table MAP_VIEW2005.
 					DataRow[] dr = dt.Select("Identity = '" + cboYear.SelectedValue + "'");
+					if(dr.Length == 0){
+						MessageBox.Show("年度が選択されていません。", this.Text, 
+							MessageBoxButtons.OK, 
+							MessageBoxIcon.Asterisk );
+						return;
+					}
 					string attMdbPath = dr[0][1].ToString() + Path.DirectorySeparatorChar + "AttMdb"+ dr[0][2].ToString();
 					string mapViewTBL = "MAP_VIEW"+ dr[0][2].ToString();
 					DBCommon.AttMdbPath = attMdbPath;
