@@ -558,7 +558,7 @@ namespace Data_In_Out {
                 sh.OpenShapeFile(strFile);
             }
             catch (Exception e) {
-                return -1;
+                throw e;
             }
             try {
                 dtLine = sh.ShapeDb;
@@ -962,6 +962,7 @@ namespace Data_In_Out {
                     // An empty LTP defaults to "900". Codes 900 to 905 choose heights from 30 to
                     // 150. Any other code uses 30.
                     strLTP = "900";
+                    nFontHight = 30;
                 }
                 else {
                     sLayer = Convert.ToInt16(strLTP);
@@ -1166,7 +1167,7 @@ namespace Data_In_Out {
                 sh.OpenShapeFile(strFile);
             }
             catch (Exception e){
-                return -1;
+                throw e;
             }
             try {
                 dtPoly = sh.ShapeDb;
@@ -1710,7 +1711,7 @@ namespace Data_In_Out {
                     strValue = (string)dr["NAME"];
                 }
                 catch (Exception e){
-                    continue;
+                    strValue = "";
                 }
                 strValue = CTool.NullCheck(strValue);
                 string strLTP = strValue.Trim();
@@ -2484,7 +2485,7 @@ namespace Data_In_Out {
                     strValue = (string)dr["NAME"];
                 }
                 catch (Exception e){
-                    continue;
+                    strValue = "";
                 }
                 strValue = CTool.NullCheck(strValue);
                 strLTP = strValue.Trim();
@@ -2492,7 +2493,7 @@ namespace Data_In_Out {
                     strValue = (string)dr["STRTEXT"];
                 }
                 catch (Exception e){
-                    continue;
+                    strValue = "";
                 }
                 strValue = CTool.NullCheck(strValue);
                 strValue = strValue.Trim();
