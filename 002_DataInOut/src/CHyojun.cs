@@ -382,9 +382,10 @@ namespace Data_In_Out
 			////	データ変換
 			hyojunDefs	= new CHyojunDefs();
 			nNokori = 0;
-			// A -1 from either conversion is not added, so only positive counts contribute to
-			// nNokori.
+			// A -1 from the symbol conversion after the old data was deleted ends the import
+			// with -1. Otherwise a -1 is not added, so only positive counts contribute to nNokori.
 			nCount = ConvertHyojunSymbol( hyojunDefs );
+			if ( bFiles && nCount < 0 ) return -1;
 			if ( nCount > 0 ) nNokori	+= nCount;
 			nCount = ConvertHyojunText( hyojunDefs );
 			if ( nCount > 0 ) nNokori	+= nCount;
