@@ -936,7 +936,7 @@ namespace Data_In_Out
 
 			if( m_strEL != null )
 			{
-				strSql += "'" + m_strEL + "',";
+				strSql += "'" + EscQuot( m_strEL ) + "',";
 			}
 			else
 			{
@@ -945,7 +945,7 @@ namespace Data_In_Out
 			
 			if( m_strZName != null )
 			{
-				strSql += "'" + m_strZName + "',";
+				strSql += "'" + EscQuot( m_strZName ) + "',";
 			}
 			else
 			{
@@ -959,7 +959,7 @@ namespace Data_In_Out
 
 			if( m_strHyotkNo != null )
 			{
-				strSql += "'" + m_strHyotkNo + "',";
+				strSql += "'" + EscQuot( m_strHyotkNo ) + "',";
 			}
 			else
 			{
@@ -977,7 +977,7 @@ namespace Data_In_Out
 
 			if( m_strSyozai != null )
 			{
-				strSql += "'" + m_strSyozai + "',";
+				strSql += "'" + EscQuot( m_strSyozai ) + "',";
 			}
 			else
 			{
@@ -995,7 +995,7 @@ namespace Data_In_Out
 
 			if( m_strHyotaKakaku != null )
 			{
-				strSql += "'" + m_strHyotaKakaku + "',";
+				strSql += "'" + EscQuot( m_strHyotaKakaku ) + "',";
 			}
 			else
 			{
@@ -1013,7 +1013,7 @@ namespace Data_In_Out
 
 			if( m_strJiten1 != null )
 			{
-				strSql += "'" + m_strJiten1 + "',";
+				strSql += "'" + EscQuot( m_strJiten1 ) + "',";
 			}
 			else
 			{
@@ -1022,7 +1022,7 @@ namespace Data_In_Out
 
 			if( m_strJitenK1 != null )
 			{
-				strSql += "'" + m_strJitenK1 + "',";
+				strSql += "'" + EscQuot( m_strJitenK1 ) + "',";
 			}
 			else
 			{
@@ -1031,7 +1031,7 @@ namespace Data_In_Out
 
 			if( m_strJiten2 != null )
 			{
-				strSql += "'" + m_strJiten2 + "',";
+				strSql += "'" + EscQuot( m_strJiten2 ) + "',";
 			}
 			else
 			{
@@ -1040,7 +1040,7 @@ namespace Data_In_Out
 
 			if( m_strJitenK2 != null )
 			{
-				strSql += "'" + m_strJitenK2 + "',";
+				strSql += "'" + EscQuot( m_strJitenK2 ) + "',";
 			}
 			else
 			{
@@ -1049,7 +1049,7 @@ namespace Data_In_Out
 
 			if( m_strJiten3 != null )
 			{
-				strSql += "'" + m_strJiten3 + "',";
+				strSql += "'" + EscQuot( m_strJiten3 ) + "',";
 			}
 			else
 			{
@@ -1058,7 +1058,7 @@ namespace Data_In_Out
 
 			if( m_strJitenK3 != null )
 			{
-				strSql += "'" + m_strJitenK3 + "',";
+				strSql += "'" + EscQuot( m_strJitenK3 ) + "',";
 			}
 			else
 			{
@@ -1067,7 +1067,7 @@ namespace Data_In_Out
 
 			if( m_strJyouNo != null )
 			{
-				strSql += "'" + m_strJyouNo + "',";
+				strSql += "'" + EscQuot( m_strJyouNo ) + "',";
 			}
 			else
 			{
@@ -1373,6 +1373,14 @@ namespace Data_In_Out
 
 			strSql = strSql + strSql1 + strSql2;
 			return strSql;
+		}
+
+		/// <summary>
+		/// SQL文字列リテラル内の引用符を二重化する
+		/// </summary>
+		private static string EscQuot( string str )
+		{
+			return str.Replace( "'", "''" );
 		}
 		#endregion
 	}
