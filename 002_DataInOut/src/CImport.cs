@@ -414,7 +414,7 @@ namespace Data_In_Out
 			// EL, then the maximum X and Y, then the minimum X and Y. A plain zero for a double is
 			// written as the text '0.0', while a zero short is written as null, so those columns
 			// cannot tell zero from missing.
-			string strSQL = "INSERT INTO M_RUIJI ( EL, XMIN, YMIN, XMAX, YMAX, LTP, JkoNo, 用途地域, 時点修正率1, 時点修正率2, 時点修正率3, 主要街路路線番号, 時点修正率FLG, LINKCODE, CODE ) VALUES ("
+			string strSQL = "INSERT INTO M_RUIJI ( EL, XMAX, YMAX, XMIN, YMIN, LTP, JkoNo, 用途地域, 時点修正率1, 時点修正率2, 時点修正率3, 主要街路路線番号, 時点修正率FLG, LINKCODE, CODE ) VALUES ("
 			+( m_strEL == null ? "null," : "'"+ SqlText(m_strEL) +"'," )
 			+( m_dXMax == 0 ? "'0.0'," : "'"+ m_dXMax.ToString() +"',")
 			+( m_dYMax == 0 ? "'0.0'," : "'"+ m_dYMax.ToString() +"',")
