@@ -129,6 +129,7 @@ namespace Data_In_Out
 				}
 				Application.DoEvents();
 				al = data.Elements;
+				groupRect = new CIRect();
 
 				// Every route definition uses one new group ID, even when it has no elements.
 				m_nGroupLinkCode++;
@@ -398,7 +399,7 @@ namespace Data_In_Out
 				}
 				try
 				{
-					strRosenYOMI	= (string)db.Rows[k]["JYOU"];
+					strRosenYOMI	= db.Rows[k]["JYOU"] == DBNull.Value ? null : (string)db.Rows[k]["JYOU"];
 				}
 				catch(ArgumentNullException ex)
 				{
