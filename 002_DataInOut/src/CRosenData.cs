@@ -209,9 +209,9 @@ namespace Data_In_Out
 			{
 				if( dt.Columns[i].ColumnName.CompareTo( "EL" ) == 0 ) 
 				{
-					// Each cell is cast straight to string, so every column read here must hold
-					// text.
-					strData = ( string )dt.Rows[nRec][i];
+					// Each cell is converted to string, so an empty database value reads as empty
+					// text and a numeric cell as its text form.
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					// Whitespace-only cells count as blank and take the fallback value in the else
 					// branch.
@@ -227,7 +227,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "ZNAME" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -241,7 +241,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "XMAX" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -257,7 +257,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "YMAX" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -271,7 +271,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "XMIN" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -285,7 +285,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "YMIN" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -299,7 +299,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "ROSEN_N" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -313,7 +313,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "GAIRO_F" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -330,7 +330,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "ROSEN_K" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -358,7 +358,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "YOUTO" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -372,7 +372,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "JITEN_K" ) == 0 ) 
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -386,7 +386,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "JITEN_1" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -400,7 +400,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "ROSEN_K_J1" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -421,7 +421,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "JITEN_2" ) == 0 ) 
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -435,7 +435,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "ROSEN_K_J2" ) == 0 )
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -456,7 +456,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "JITEN_3" ) == 0 ) 
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -470,7 +470,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "ROSEN_K_J3" ) == 0 ) 
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -491,7 +491,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "JYOU" ) == 0 ) 
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -505,7 +505,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "KAKUSA_A" ) == 0 ) 
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					// Unlike the integer prices, text that cannot be parsed does not throw here.
@@ -531,7 +531,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "ROSEN_NK" ) == 0 ) 
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Length != 0 )
@@ -553,7 +553,7 @@ namespace Data_In_Out
 				}
 				else if( dt.Columns[i].ColumnName.CompareTo( "KAKUSA_T" ) == 0 ) 
 				{
-					strData = ( string )dt.Rows[nRec][i];
+					strData = Convert.ToString( dt.Rows[nRec][i] );
 					strData = CTool.NullCheck( strData );
 					strData = strData.Trim();
 					if( strData.Trim().Length != 0 )
