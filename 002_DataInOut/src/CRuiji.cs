@@ -4357,7 +4357,7 @@ namespace Data_In_Out
 				{
 					i += 1;
 					ev.Record = i;
-					Progressing(this, ev);
+					if (Progressing != null) Progressing(this, ev);
 					continue;
 				}
 
@@ -4392,7 +4392,7 @@ namespace Data_In_Out
 				}
 				i += 1;
 				ev.Record = i;
-				Progressing(this, ev);
+				if (Progressing != null) Progressing(this, ev);
 			}
 			return i;
 		}
@@ -4480,9 +4480,9 @@ namespace Data_In_Out
 								{
 									sps.PolygonsData.Add(sp);
 									sp = null;
+									//ｱｲﾃﾑ保存
+									SetAttibuteOne(drList[i], db);
 								}
-								//ｱｲﾃﾑ保存
-								SetAttibuteOne(drList[0], db);
 							}
 						}
 					}
@@ -4552,7 +4552,7 @@ namespace Data_In_Out
 				{
 					i += 1;
 					ev.Record = i;
-					Progressing(this, ev);
+					if (Progressing != null) Progressing(this, ev);
 					continue;
 				}
 
@@ -4583,7 +4583,7 @@ namespace Data_In_Out
 				}
 				i += 1;
 				ev.Record = i;
-                Progressing(this, ev);
+                if (Progressing != null) Progressing(this, ev);
 			}
 
 			return i;
