@@ -35,7 +35,7 @@ namespace Data_In_Out
             {
                 if (dx1 > dx2)
                 {
-                    dRet = 2 * Math.PI;
+                    dRet = Math.PI;
                     dRet2 = 180;
                 }
                 else
