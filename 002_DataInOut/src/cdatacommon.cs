@@ -235,7 +235,7 @@ namespace Data_In_Out
             }
             try
             {
-                if( dt.Rows[0]["登録範囲LEFT"] == null )
+                if( dt.Rows[0]["登録範囲LEFT"] == DBNull.Value )
                 {
                     strMsg = string.Format( "指定された市区町村({0:00000})は地図が登録されていません。", nCityCode );
                     MessageBox.Show( strMsg, "Data_In_Out" );
@@ -252,7 +252,7 @@ namespace Data_In_Out
             }
             try
             {
-                if( dt.Rows[0]["登録範囲TOP"] == null )
+                if( dt.Rows[0]["登録範囲TOP"] == DBNull.Value )
                 {
                     strMsg = string.Format( "指定された市区町村({0:00000})は地図が登録されていません。", nCityCode );
                     MessageBox.Show( strMsg, "Data_In_Out" );
@@ -270,7 +270,7 @@ namespace Data_In_Out
             dt.Dispose();
             try
             {
-                if( dt.Rows[0]["登録範囲RIGHT"] == null )
+                if( dt.Rows[0]["登録範囲RIGHT"] == DBNull.Value )
                 {
                     strMsg = string.Format( "指定された市区町村({0:00000})は地図が登録されていません。", nCityCode );
                     MessageBox.Show( strMsg, "Data_In_Out" );
@@ -287,7 +287,7 @@ namespace Data_In_Out
             }
             try
             {
-                if( dt.Rows[0]["登録範囲BOTTOM"] == null )
+                if( dt.Rows[0]["登録範囲BOTTOM"] == DBNull.Value )
                 {
                     strMsg = string.Format( "指定された市区町村({0:00000})は地図が登録されていません。", nCityCode );
                     MessageBox.Show( strMsg, "Data_In_Out" );
@@ -304,7 +304,7 @@ namespace Data_In_Out
             }
             try
             {
-                if( dt.Rows[0]["座標系"] == null )
+                if( dt.Rows[0]["座標系"] == DBNull.Value )
                 {
                     strMsg = string.Format( "指定された市区町村({0:00000})は地図が登録されていません。", nCityCode );
                     MessageBox.Show( strMsg, "Data_In_Out" );
@@ -372,7 +372,7 @@ namespace Data_In_Out
             }
             try
             {
-                if( dt.Rows[0]["座標系"] == null )
+                if( dt.Rows[0]["座標系"] == DBNull.Value )
                 {
                     strMsg = string.Format( "指定された市区町村({0:00000})は地図が登録されていません。", nCityCode );
                     MessageBox.Show( strMsg, "Data_In_Out" );
