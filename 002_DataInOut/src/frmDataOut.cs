@@ -507,6 +507,10 @@ namespace Data_In_Out
 			}
 			else
 			{
+				this.m_Export.ExportRosen = InOutEnum.ioNot;
+				this.m_Export.ExportHyojun = InOutEnum.ioNot;
+				this.m_Export.ExportRuiji = InOutEnum.ioNot;
+				this.m_Export.ExportEtc = InOutEnum.ioNot;
 				// 路線価ﾎﾞﾀﾝ
 				if( this.chkRosenkaButton.Checked == true )
 				{
