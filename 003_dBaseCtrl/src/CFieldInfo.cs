@@ -77,9 +77,10 @@ namespace dBaseCtrl
 					m_type = 'L';
 					m_ldec = 0;
 					break;
-				// A 'M' type leaves m_type as '\0', so Type falls back to String and Len returns 0
-				// for this field.
+				// A 'M' type maps to String in Type, and Len returns 0 for this field.
 				case 'M':	//メモ型
+					m_type = 'M';
+					m_ldec = 0;
 					break;
 			}
 			// The cast keeps only the low 8 bits: a length of 300 is stored as 44.
