@@ -78,6 +78,7 @@ namespace Torrorex
         {
             // The combobox is hidden on every commit, including when nothing changed.
             combo.Visible = false;
+            combo.SelectedValueChanged -= SelectedValue_Changed;
 
             // if (the user didn't change the value in the edit box)
             // Return true but don't do anything.
@@ -301,6 +302,7 @@ namespace Torrorex
         {
             // The combobox is hidden on every commit, including when nothing changed.
             combo.Visible = false;
+            combo.TextChanged -= ComboText_Changed;
 
             // if the user didn't change the value in the edit box
             // Return true but don't do anything.
