@@ -110,9 +110,8 @@ namespace RosenInstall
 
 			// 対象市区町村の範囲名得計算
 			CIRect attrect;
-			// The return value is ignored, so when no code finds a rectangle attrect stays a new
-			// CIRect and MAP_VIEW is still updated with it.
-			GetCityRect( m_SetupItem.InstCityCodes, out attrect );
+			// When no code finds a rectangle, MAP_VIEW keeps its stored extents.
+			bool foundRect = GetCityRect( m_SetupItem.InstCityCodes, out attrect );
 
 			// MAP_VIEW の更新
 			string strIdentity;
@@ -122,7 +121,10 @@ namespace RosenInstall
 			foreach( System.Collections.DictionaryEntry myde in AttMdbHash )
 			{
 				strIdentity = myde.Key.ToString();
-				this.UpdateMapView_MapRect( strIdentity, m_SetupItem.RsnCityCode, attrect );
+				if( foundRect )
+				{
+					this.UpdateMapView_MapRect( strIdentity, m_SetupItem.RsnCityCode, attrect );
+				}
 			}
 
 			string CityPath;
