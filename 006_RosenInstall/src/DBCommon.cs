@@ -35,9 +35,10 @@ namespace RosenInstall
 			{
 				this.m_MapInfoPath = value;
 				// The cached connection is reset before the lookup so that a path without a type-1
-				// row leaves it null rather than stale. m_Area2ConStr is not reset and keeps its
-				// previous value.
+				// row leaves it null rather than stale. m_Area2ConStr is reset the same way for
+				// type 14.
 				m_TownConStr = null;
+				m_Area2ConStr = null;
 
 				DataTable dt = GetDataTable( "SELECT 接続文字 FROM 接続情報 WHERE 種類=1", this.GetDBConStr( this.m_MapInfoPath ) );
 				if( dt.Rows.Count > 0 )
