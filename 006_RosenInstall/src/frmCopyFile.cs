@@ -968,7 +968,14 @@ namespace RosenInstall
             {
                 if (fromlist[i].Length > 0 && tolist[i].Length > 0)
                 {
-                    File.Copy(fromlist[i], tolist[i], true);
+                    if (Directory.Exists(fromlist[i]))
+                    {
+                        this.CopyDir(fromlist[i], tolist[i]);
+                    }
+                    else
+                    {
+                        File.Copy(fromlist[i], tolist[i], true);
+                    }
                     this.SetFileAttributes(tolist[i]);
                 }
             }
@@ -1703,6 +1710,7 @@ namespace RosenInstall
                         {
                             m_ByteValue = (long)m_CopyFileByte[setup.strTopoCityCode];
                             m_SumByte = 0;
+                            m_bMapTempCopyFlg = false;
 
                             CDictionary InstallLayerInfo = (CDictionary)m_CopyFilePath[setup.strTopoCityCode];
                             foreach (CDictionary info in InstallLayerInfo.Values)
@@ -1755,6 +1763,7 @@ namespace RosenInstall
                     {
                             m_ByteValue = (long)m_CopyFileByte[SetUpInfo.strTopoCityCode];
                             m_SumByte = 0;
+                            m_bMapTempCopyFlg = false;
                             foreach (CDictionary info in InstallLayerInfo.Values)
                             {
                                 this.FileAttri(info["FullName"].ToString(), SetUpInfo.strTopoCityCode, Convert.ToInt64(info["Size"]));
