@@ -1039,11 +1039,17 @@ namespace RosenInstall
 				m_IniFileMgr.WriteMapPath();
                 
                 // ローカルDB内のMAP_PATH更新
-                RsnK_WriteMAP_PATH();
+                if (!RsnK_WriteMAP_PATH())
+                {
+                    return;
+                }
             }
             else
             {
-                RsnK_UpdateMapSize();
+                if (!RsnK_UpdateMapSize())
+                {
+                    return;
+                }
             }
             //--------------------------------------------
 
