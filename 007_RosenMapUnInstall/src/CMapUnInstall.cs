@@ -124,7 +124,9 @@ namespace RosenMapUnInstall
             Ret = UnInstTown2MapInfo();
 
             // ローカルインストール市町村情報のクリア
-            UnInstRsnKInstallTown( false );
+            if(m_Mode != UnInstallMode.All) {
+                UnInstRsnKInstallTown( false );
+            }
 
             // Ret > 0 means every town range is gone, so the whole town database file is deleted
             // and every InstTown row for this map is cleared, not just the selected towns.
