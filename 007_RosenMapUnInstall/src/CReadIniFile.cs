@@ -60,7 +60,7 @@ namespace RosenMapUnInstall
             IntPtr wk;
             // The buffer is unmanaged, so it is freed right after the text is copied into a
             // managed string.
-            wk = Marshal.AllocHGlobal(256);
+            wk = Marshal.AllocHGlobal(256 * Marshal.SystemDefaultCharSize);
             // An empty default means a missing section or key comes back as an empty string.
             GetPrivateProfileString(AppName, KeyName, "", wk, 256, FileName);
             string RetStr = Marshal.PtrToStringAuto(wk);
