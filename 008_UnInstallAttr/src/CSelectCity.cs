@@ -95,6 +95,7 @@ namespace UnInstallAttr
 			}
 			else
 			{
+				cbo.DataSource=null;
 				cbo.Items.Clear();
 				return false;
 			}
