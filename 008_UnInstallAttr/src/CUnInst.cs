@@ -139,6 +139,7 @@ namespace UnInstallAttr
 			strSQL="SELECT パス FROM AttMdbView WHERE 年度 = '"+Esc(DBCommon.MapViewIdentity)+"'";
 			DataTable DT=m_DB.GetDataTable(strSQL,m_DB.GetRsnKConStr());
 			string path;
+			if(DT!=null)
 			foreach (DataRow row in DT.Rows)
 			{
 				path=row["パス"].ToString();
@@ -239,7 +240,7 @@ namespace UnInstallAttr
 				dellist.Add(sqlMapView);
 				sqlAssign="DELETE FROM S_合併市区町村 WHERE Identity = '"+Esc(DBCommon.MapViewIdentity)+"' AND 新市区町村コード = '"+Esc(item.ValueMember)+"'";
 				dellist.Add(sqlAssign);
-				sqlAttMdb="DELETE FROM AttMdbView WHERE 年度 = '"+Esc(DBCommon.MapViewIdentity)+"' AND 市区町村コード = '"+Esc(item.ValueMember)+"'";
+				sqlAttMdb="DELETE FROM AttMdbView WHERE 年度 = '"+Esc(DBCommon.MapViewIdentity)+"' AND 市区町村コード = '"+int.Parse(item.ValueMember).ToString("00000")+"'";
 				dellist.Add(sqlAttMdb);
 				DeleteMapViewMdb(int.Parse(item.ValueMember));
 			}
