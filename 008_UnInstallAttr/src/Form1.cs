@@ -440,13 +440,13 @@ namespace UnInstallAttr
 					try
 					{
 						objCommand.CommandText = "SELECT COUNT(*) FROM " + DBCommon.MapViewTBL;
-						// Any failure while querying counts as zero rows, so the table is treated
-						// as empty.
+						// Any failure while querying counts as rows present, so the table is not
+						// treated as empty.
 						iCont = (int)objCommand.ExecuteScalar();
 					}
 					catch
 					{
-						iCont = 0;
+						iCont = -1;
 					}
 				}
 			}
