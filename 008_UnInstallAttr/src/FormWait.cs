@@ -124,7 +124,7 @@ namespace UnInstallAttr
             }
             if (this.progressBar1.Maximum < this.m_ProgBarCnt)
             {
-                this.progressBar1.Value = this.progressBar1.Maximum;
+                this.m_ProgBarCnt = this.progressBar1.Maximum;
             }
             if (this.progressBar1.Value != this.m_ProgBarCnt)
             {
