@@ -247,7 +247,7 @@ namespace Rsn
 			m_Kakakus = (int[])al.ToArray( typeof( int ) );
 
 			// The message box does not stop the method; GetNoteString indexes up to m_Kakakus[11]
-			// and throws if fewer than 11 rows were read.
+			// and leaves the labels of missing bands empty if fewer than 11 rows were read.
 			if( m_Kakakus.Length != 12 )
 			{
 				MessageBox.Show( "価格範囲の取得に失敗しました。", 
@@ -290,6 +290,7 @@ namespace Rsn
 
 			for( int i = 0 ; i < 11 ; i ++ )
 			{
+				if( i + 1 >= m_Kakakus.Length ) { Item[i] = ""; continue; }
 				string strNo = ":" + m_Kakakus[i+1].ToString()  + " 以下";
 				// The last band is open-ended: with m_Kakakus[10] = 500 the label becomes ":501
 				// 以上" instead of an upper bound.
