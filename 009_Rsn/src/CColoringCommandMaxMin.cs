@@ -53,11 +53,13 @@ namespace Rsn
             // Left empty here and passed unchanged to GetPointRect below, so the map extent does
             // not come from the coloured data.
             CVertices v = new CVertices();//マップ表示範囲を計算するために検索した世帯全体の図形の頂点を抽出する
-            // On failure the menu is re-enabled, but the wait cursor and the MouseDown handler
-            // added above are left in place.
+            // On failure the menu is re-enabled, the MouseDown handler added above is removed
+            // and the cursor is restored.
             if (!CheckPricesVals(m_Data, custum))
             {//条件チェックは共通
                 SetMainMenu(true);
+                m_RsnCommon.MapCtrl1.MouseDown -= new System.Windows.Forms.MouseEventHandler(this.MapCtrl1_MouseDown);
+                m_RsnCommon.MainForm.Cursor = System.Windows.Forms.Cursors.Default;
                 return;//データが取得できないとき
             }
 
