@@ -2095,8 +2095,8 @@ namespace Rsn
 		private void picTika_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			// Returns early in the designer, where InitSymbol has not run and m_SymbList has no
-			// data.
-			if (DesignMode) {
+			// data, and whenever no symbol list has been loaded yet.
+			if (DesignMode || m_SymbList == null) {
 				return;
 			}
 			PictureBox pctbox = (PictureBox)sender;
