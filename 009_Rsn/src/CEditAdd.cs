@@ -1265,7 +1265,7 @@ namespace Rsn
 				{
 					// The first entry is the new hole. The area's existing holes are then added
 					// one by one.
-					vtsList.Clear();
+					vtsList = new CVerticesList();
 					vtsList.Add( PolyBase.Vertices);
 					if(PolyCk.InVerticesList != null)
 					{
@@ -1479,12 +1479,10 @@ namespace Rsn
 				this.m_ActionMode = this.m_BeforeActionMode;
 				vts = this.m_VtsList[ m_VtsListIndex];
 				am = this.m_KeepItems[ m_VtsListIndex];
-				// Guarded read. m_InIndexes is 0-based while m_VtsListIndex is 1-based, so the
-				// last path gets index 0 (the outer ring) and the others read the entry after
-				// their own. Both entries are equal for a traced figure, so the value is the same
-				// either way.
-				if(m_VtsListIndex < m_InIndexes.Count)
-					InIndex = (int)this.m_InIndexes[ this.m_VtsListIndex];
+				// Guarded read. m_InIndexes is 0-based while m_VtsListIndex is 1-based, so one
+				// is subtracted to read the entry of the shown path.
+				if(m_VtsListIndex <= m_InIndexes.Count)
+					InIndex = (int)this.m_InIndexes[ this.m_VtsListIndex - 1];
 				// 追跡用にポイント（点）を作る。
 				for( int i = 2; i <= vts.Count; i++)
 				{
