@@ -491,12 +491,12 @@ namespace Rsn
             Map.UGroupEditMode = GroupEditMode.Edit;
             Map.UAddSelectMode = false;
             Map.ToULayDatabase = true;
-            Map.EditUlayer( m_EditLayer, ULayerModeEnum.Edit );
             this.m_EditData.CityCode = m_RsnCommon.EditCityCode;
-            // The layer numbers are worked out only after EditUlayer has used m_EditLayer, so that
-            // call sees the value still left from the previous edit.
+            // The layer numbers are worked out before EditUlayer uses m_EditLayer, so that
+            // call sees the layer of this edit.
             m_EditLayer = m_RsnCommon.GetLayerNo( m_EditData.Type, m_RsnCommon.EditCityCode );
             m_EditLayer2 = m_RsnCommon.GetLayerNo( DataKind.Kouji, m_RsnCommon.EditCityCode );
+            Map.EditUlayer( m_EditLayer, ULayerModeEnum.Edit );
 
             // 選択属性色に変更
             m_EditFigure.SetULayerColorDefault( m_EditData.Type, m_EditLayer, true );
@@ -2506,7 +2506,7 @@ namespace Rsn
                             // When the point is not on the outer ring of a polygon, look for it on
                             // each inner ring. The variable vts is switched to the ring where the
                             // point is found, so the vts[nIndex] write below lands on that ring.
-                            if ( nIndex < 0 && am.Type == FigureType.Poly )
+                            if ( nIndex < 1 && am.Type == FigureType.Poly )
                             {
                                 CUPoly up = am.ULayerObject as CUPoly;
                                 if ( up == null ||
@@ -2649,9 +2649,8 @@ namespace Rsn
                         if ( vts != null )
                         {
                             nIndex = vts.IndexOf( sp.vtPoint );
-                            // The condition is nIndex >= 0, so a result of 0 is drawn too, and
-                            // vts[0] is then indexed as the previous vertex.
-                            if ( nIndex >= 0 )
+                            // Only a found vertex (an index greater than 0) is drawn.
+                            if ( nIndex > 0 )
                             {
                                 // 1頂点目は終了を考慮
                                 p1.X = m_ptMouse.X;
