@@ -1544,6 +1544,7 @@ namespace Rsn
 			finally
 			{
 				m_RsnCommon.SetMainText("");
+				mapCtrl1.NotInvalidate = false;
 				mapCtrl1.MousePointer = System.Windows.Forms.Cursors.Default;
 				m_UndoItem = null;
 				m_UndoData = null;
