@@ -228,7 +228,15 @@ namespace Rsn
                 // same instance would raise each notification twice.
                 this.Progress += new ProgressEventHandler(CExecuteMemoImport_Progress);
                 this.Complated += new ProgressComplateEventHandler(CExecuteMemoImport_Complated);
-                m_Thread.Start();
+                // The worker starts once the dialog is shown, so the form's handle exists before
+                // the first Invoke.
+                EventHandler shownHandler = null;
+                shownHandler = (s, ev) =>
+                {
+                    m_frmProgress.Shown -= shownHandler;
+                    m_Thread.Start();
+                };
+                m_frmProgress.Shown += shownHandler;
 
                 m_frmProgress.Text = "データインポート";
                 m_frmProgress.FormCloseCancel = true;
@@ -298,13 +306,13 @@ namespace Rsn
 
             // The log is cleared so that it holds only this run's errors. Rows are appended to it
             // one at a time below.
-            if (System.IO.File.Exists(strErrorLogPath))
-            {
-                System.IO.File.Delete(strErrorLogPath);
-            }
-
             try
             {
+                if (System.IO.File.Exists(strErrorLogPath))
+                {
+                    System.IO.File.Delete(strErrorLogPath);
+                }
+
                 // Redraws are suppressed while markers are added. The memo layer is redrawn once
                 // in finally.
                 m_RsnCommon.MapCtrl1.NotInvalidate = true;
@@ -475,8 +483,19 @@ namespace Rsn
                             break;
                         case ImportDataCodeEnum.XYCheck:
                             // 座標指定
-                            hyojunXY.X = Convert.ToInt32(string.IsNullOrEmpty(strSplitLine[43]) ? 0.0 : Convert.ToDouble(strSplitLine[43]));
-                            hyojunXY.Y = Convert.ToInt32(string.IsNullOrEmpty(strSplitLine[44]) ? 0.0 : Convert.ToDouble(strSplitLine[44]));
+                            string strX = CRsnMemoCommon.TrimDoubleQuote(strSplitLine[43]);
+                            string strY = CRsnMemoCommon.TrimDoubleQuote(strSplitLine[44]);
+                            double dX = 0.0;
+                            double dY = 0.0;
+                            if ((!string.IsNullOrEmpty(strX) && !Double.TryParse(strX, out dX)) ||
+                                (!string.IsNullOrEmpty(strY) && !Double.TryParse(strY, out dY)))
+                            {
+                                System.IO.File.AppendAllText(strErrorLogPath, $"{nCount}行目 経度・緯度が不正です。:{strSplitLine[43]},{strSplitLine[44]}{Environment.NewLine}", System.Text.Encoding.GetEncoding("Shift_JIS"));
+                                nCities++;
+                                continue;
+                            }
+                            hyojunXY.X = Convert.ToInt32(dX);
+                            hyojunXY.Y = Convert.ToInt32(dY);
                             // If either value is 0, the conversion is skipped and the zero
                             // coordinate leaves the row without a marker.
                             if (!(hyojunXY.X == 0 || hyojunXY.Y == 0))
@@ -550,9 +569,15 @@ namespace Rsn
             catch (Exception ex)
             {
                 pcea.ExecuteState = MemoExecuteState.UnknownError;
-                // Only the message is logged. ErrorCount stays 0, so the completion message does
-                // not add a count.
-                System.IO.File.AppendAllText(strErrorLogPath, ex.Message, System.Text.Encoding.GetEncoding("Shift_JIS"));
+                // Only the message is logged, when the log can be written. ErrorCount stays 0, so
+                // the completion message does not add a count.
+                try
+                {
+                    System.IO.File.AppendAllText(strErrorLogPath, ex.Message, System.Text.Encoding.GetEncoding("Shift_JIS"));
+                }
+                catch (System.IO.IOException)
+                {
+                }
             }
             finally
             {
@@ -1604,9 +1629,8 @@ namespace Rsn
             string strItem = CRsnMemoCommon.TrimDoubleQuote(strLine[0]);
             try
             {
-                if (!string.IsNullOrEmpty(strItem))
+                if (!string.IsNullOrEmpty(strItem) && Int32.TryParse(strItem, out nCode))
                 {
-                    nCode = Convert.ToInt32(strItem);
                     if (nCode == m_CityInfo.Code)
                     {
                         return "";
