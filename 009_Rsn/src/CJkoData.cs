@@ -559,9 +559,17 @@ namespace Rsn
 			// Loads in View mode from the edit city using a fixed link code.
 			GetJkoData(m_EditFigure.RsnCommon.EditCityCode,"16-P00000001");
 
-			m_frmAttJko = new frmAttJko(m_Mode,this);
-			m_frmAttJko.Owner = (Form)m_EditFigure.RsnCommon.MainForm;
-			m_frmAttJko.Show();
+			if(m_frmAttJko == null)
+			{
+				m_frmAttJko = new frmAttJko(m_Mode,this);
+				m_frmAttJko.Owner = (Form)m_EditFigure.RsnCommon.MainForm;
+				m_frmAttJko.Closed += new EventHandler(m_frmAttJko_Closed);
+				m_frmAttJko.Show();
+			}
+			else
+			{
+				m_frmAttJko.SetData(m_Mode);
+			}
 		}
 
 		/// <summary>
@@ -1263,7 +1271,7 @@ namespace Rsn
 			CAMObject camobj = new CAMObject();
 
 			// 状況類似地域全体を指定するオブジェクトを作る
-			camobj.Type			= FigureType.Rosen;
+			camobj.Type			= FigureType.RIJIKIKK;
 			camobj.LinkCode		= m_LinkCode;
 			CAMObjects amobjs	= mapctrl.GetItem(camobj);
 			// 図面になければ (状況類似地域が配置されていなかったら)終了
