@@ -601,9 +601,9 @@ namespace Rsn {
 						--k;
 					}
 					// With no items nothing gets selected, so the summary is fixed from lErr alone
-					// before the single AllOK notification is raised.
+					// before it is sent to listeners.
 					if(Items.Count == 0) {
-						//何もなしの場合、何も選択されないのでイベントを発出しない
+						//何もなしの場合、何も選択されないので要約をここで通知する
 						if(lErr == LogicalErr.HjnRsnNoneErr) {
 							Summary.SummryHjn = ErrSummary.None;
 							Summary.SummryRsn = ErrSummary.None;
@@ -620,7 +620,8 @@ namespace Rsn {
 							Summary.SummryHjn = ErrSummary.AllOK;
 							Summary.SummryRsn = ErrSummary.AllOK;
 						}
-						OnEverythingOK(ErrSummary.AllOK);
+						OnEverythingOK(Summary.SummryHjn);
+						OnEverythingOK(Summary.SummryRsn);
 					} else {
 						OnEverythingOK(Summary.SummryHjn);
 						OnEverythingOK(Summary.SummryRsn);
@@ -708,6 +709,10 @@ namespace Rsn {
 		/// </summary>
 		public void ClearList() {
 			Items.Clear();
+			m_ToolTipInfo.Clear();
+			m_ConsiColors.Clear();
+			m_SummaryInner = new CErrSummary();
+			IsAllWarning = true;
 		}
 		/// <summary>
 		/// エラー可視化用のイベント
