@@ -458,6 +458,7 @@ namespace Rsn
             catch (Exception err)
             {
                 CRsnCommon.ShowErrMessage(err);
+                return false;
             }
 
 
@@ -567,6 +568,7 @@ namespace Rsn
 	        {
 	            //学校定義バージョンでOpenしたときは学校のみ抽出 2005.07.25
 			    rdoSchool.Checked = true;
+			    rdoCtry_CheckedChanged(rdoSchool,null);
 	        }
 	        else
             {
@@ -796,13 +798,14 @@ namespace Rsn
 
                 if(File.Exists(strMarkPoint))
                 {
-                    Bitmap imgWmf = new Bitmap(strMarkPoint);
-
+                    using (Bitmap imgWmf = new Bitmap(strMarkPoint))
+                    {
                     // White pixels of the bitmap are not drawn, so the map shows through around
                     // the marker.
                     imgWmf.MakeTransparent(Color.White);
 
                     e.Graphics.DrawImage(imgWmf,rt);
+                    }
                 }
             }
 	    }
