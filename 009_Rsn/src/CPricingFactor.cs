@@ -554,6 +554,7 @@ namespace Rsn
 			
 			using(OleDbCommand cmd = m_con.CreateCommand())
 			{
+				cmd.Transaction = m_txn;
 				cmd.CommandText = "SELECT " + M_ROSEN.路線価格 + ", " + M_ROSEN.新路線価 +  " FROM " + 
 					M_ROSEN.TABLE_NAME + " WHERE " + 
 					M_ROSEN.新路線価 +" IS NOT NULL";
@@ -653,6 +654,8 @@ namespace Rsn
 					cmle.SetBaseSelected(RijNo,out outMSG);
 					if(obj[3] != System.DBNull.Value)
 						mainGap = Convert.ToDouble(obj[3]);
+					else
+						mainGap = 0;
 						 cnt ++;
 					UpdateMainMessage(main,"新路線価計算中…　路線価線データ" + allcnt + "件中" + cnt + "件" );
 					cmle.CalcNewPrice(mainGap,out dRslt,out gap,out message);
@@ -843,6 +846,10 @@ namespace Rsn
 
 		public void Dispose()
 		{
+			if(m_txn != null)
+				m_txn.Dispose();
+			if(m_con != null)
+				m_con.Dispose();
 		}
 		#endregion
 
