@@ -385,51 +385,57 @@ namespace Rsn
 			Adp.UpdateCommand.Parameters.Add(new OleDbParameter());
 			Adp.UpdateCommand.Parameters[0].OleDbType = OleDbType.WChar;
 			Adp.UpdateCommand.Parameters[0].Size = 50;
+			Adp.UpdateCommand.Parameters.AddWithValue("CODE", m_EditFigure.RsnCommon.EditCityCode.ToString("00000"));
 
 			DataView Table = null;
 
-			// Each column is saved in its own try block, so a failure on one grid is swallowed and
+			// Each column is saved in its own try block, so a failure on one grid is shown and
 			// the remaining grids are still saved.
 			try
 			{
 				Table =(DataView)grdInvDay.DataSource;
 				// Each row is matched on its original value through the second parameter, so every
-				// S_InvDay row that holds the same old date is set to the new one.
-				Adp.UpdateCommand.CommandText = "UPDATE S_InvDay SET InvDay = ? Where InvDay = ?";
+				// S_InvDay row of the edited city that holds the same old date is set to the new one.
+				Adp.UpdateCommand.CommandText = "UPDATE S_InvDay SET InvDay = ? Where InvDay = ?"
+					+ " AND CODE = ?";
 				Adp.UpdateCommand.Parameters[0].SourceColumn = "InvDay";
 				Adp.UpdateCommand.Parameters[1].SourceColumn = "InvDay";
 				Adp.UpdateCommand.Parameters[1].SourceVersion = DataRowVersion.Original;
 				Adp.Update(Table.Table);
 			}
-			catch
+			catch(Exception ex)
 			{
-
+				CRsnCommon.ShowErrMessage(ex);
 			}
 
 			try
 			{
 				Table =(DataView)grdChikaInvDay.DataSource;
-				Adp.UpdateCommand.CommandText = "UPDATE S_InvDay SET ChikaInvDay = ? Where ChikaInvDay = ?";
+				Adp.UpdateCommand.CommandText = "UPDATE S_InvDay SET ChikaInvDay = ? Where ChikaInvDay = ?"
+					+ " AND CODE = ?";
 				Adp.UpdateCommand.Parameters[0].SourceColumn = "ChikaInvDay";
 				Adp.UpdateCommand.Parameters[1].SourceColumn = "ChikaInvDay";
 				Adp.UpdateCommand.Parameters[1].SourceVersion = DataRowVersion.Original;
 				Adp.Update(Table.Table);
 			}
-			catch
+			catch(Exception ex)
 			{
+				CRsnCommon.ShowErrMessage(ex);
 			}
 
 
 			try
 			{
 				Table =(DataView)grdChikaPubDay.DataSource;
-				Adp.UpdateCommand.CommandText = "UPDATE S_InvDay SET ChikaPubDay=? Where ChikaPubDay = ?";
+				Adp.UpdateCommand.CommandText = "UPDATE S_InvDay SET ChikaPubDay=? Where ChikaPubDay = ?"
+					+ " AND CODE = ?";
 				Adp.UpdateCommand.Parameters[0].SourceColumn = "ChikaPubDay";
 				Adp.UpdateCommand.Parameters[1].SourceColumn = "ChikaPubDay";
 				Adp.UpdateCommand.Parameters[1].SourceVersion = DataRowVersion.Original;
 				Adp.Update(Table.Table);
 
-				Adp.UpdateCommand.CommandText = "UPDATE S_SozokDay SET SozokDay = ? Where SozokDay = ?";
+				Adp.UpdateCommand.CommandText = "UPDATE S_SozokDay SET SozokDay = ? Where SozokDay = ?"
+					+ " AND CODE = ?";
 				Table =(DataView)grdSozokDay.DataSource;
 				// When S_SozokDay was absent in Init the grid has no data source, so the method
 				// returns after the three S_InvDay columns have been saved.
@@ -441,8 +447,9 @@ namespace Rsn
 				Adp.Update(Table.Table);
 
 			}
-			catch
+			catch(Exception ex)
 			{
+				CRsnCommon.ShowErrMessage(ex);
 			}
 
 
@@ -535,7 +542,7 @@ namespace Rsn
 			string oldValue = e.Row[0] as string;
   
 			// 入力された値をチェック
-			string date = (string)e.ProposedValue;
+			string date = Convert.ToString(e.ProposedValue);
         
 			// 判定用にメンバを取得
 			if(WareRegex.IsMatch(oldValue))
