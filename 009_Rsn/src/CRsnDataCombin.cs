@@ -371,9 +371,12 @@ namespace Rsn
                 {
                     dr.Close();
                 }
-                // cmd is null when CheckTableExist itself throws, so this Dispose call runs on a
-                // null reference in that path.
-                cmd.Dispose();
+                // cmd is null when CheckTableExist itself throws, so it is disposed only when it
+                // was created.
+                if ((cmd != null))
+                {
+                    cmd.Dispose();
+                }
 
                 // False means a database or column error; callers must tell this apart from true
                 // with empty values, which means no data.
