@@ -289,7 +289,7 @@ namespace Rsn
 					return false;
 				}
 				// ファイルをリードオープンする
-				m_filemem = new FileStream(@filename, FileMode.Open);
+				m_filemem = new FileStream(@filename, FileMode.Open, FileAccess.Read);
 				// The header check compares Japanese text, so the file must really be Shift-JIS.
 				// Any other encoding fails at the header.
 				m_fr = new StreamReader(m_filemem, Encoding.GetEncoding("shift-jis"));
@@ -798,7 +798,7 @@ namespace Rsn
 						{
 							//データ行追加
 							string eQuery = "LINKNO = " + recBuff[3].Trim();
-							DataRow[] dtrows = dtPoly.Select(eQuery);
+							DataRow[] dtrows = (0 < recBuff[3].Trim().Length) ? dtPoly.Select(eQuery) : new DataRow[0];
 							if (1 == dtrows.Length)
 							{
 								dr["EL"] = dtrows[0]["EL"];
