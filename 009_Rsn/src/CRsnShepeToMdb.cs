@@ -285,7 +285,7 @@ namespace Rsn
 		{
 			// For each new row, the EL of the local row with the same key is used. Each EL is
 			// given out at most once, so the first new row to match an EL gets it, and later
-			// duplicates keep their row-index EL.
+			// duplicates keep their row-index EL unless that EL is already in use.
 			bool ret = false;
 			string format = "";
 			string filter;
@@ -324,6 +324,7 @@ namespace Rsn
 				  return ret;
 
 				elList = new ArrayList();
+				ArrayList matchedRows = new ArrayList();
 				foreach( DataRow row in tbl.Rows )
 				{
 					filter = string.Format( format ,keyname ,row[keyname].ToString().Replace( "'" ,"''" ) );
@@ -336,8 +337,22 @@ namespace Rsn
 						{
 							row["EL"] = el.Trim();
 							elList.Add( el.Trim() );
+							matchedRows.Add( row );
 						}
 					}
+				}
+				ArrayList usedList = new ArrayList();
+				foreach( DataRow row in tbl.Rows )
+					usedList.Add( row["EL"].ToString() );
+				int next = 0;
+				foreach( DataRow row in tbl.Rows )
+				{
+					if( matchedRows.Contains( row ) || 0 > SearchEL( elList ,row["EL"].ToString() ) )
+						continue;
+					while( 0 <= SearchEL( usedList ,next.ToString() ) )
+						next++;
+					row["EL"] = next.ToString();
+					usedList.Add( row["EL"].ToString() );
 				}
 				ret = true;
 			}
