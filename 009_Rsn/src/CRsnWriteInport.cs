@@ -1194,6 +1194,7 @@ namespace Rsn
 							catch(Exception e)
 							{
 								ErrLog.Write(fileLine.ToString()+"行目"+e.Message);
+								inDt.Clear();
 								// Resetting the result keeps a row that failed to save from having
 								// its map label changed.
 								flg=0;
