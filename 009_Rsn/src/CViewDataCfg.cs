@@ -135,9 +135,10 @@ namespace Rsn
 				}
 				else
 				{
-					// The adapter and open connection are reused; only the DataSet is rebuilt,
-					// which is why InsertData and SaveUpdate work on the table this method
-					// returns.
+					// The adapter and open connection are reused; only the city code parameter is
+					// reset and the DataSet is rebuilt, which is why InsertData and SaveUpdate work
+					// on the table this method returns.
+					m_Da.SelectCommand.Parameters["@CityCode"].Value = CityCode.ToString("00000");
 					m_Dataset.Dispose();
 					m_Dataset = new DataSet();
 					m_Da.Fill(m_Dataset, "AttMdbView");
