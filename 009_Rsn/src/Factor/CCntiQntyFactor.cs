@@ -49,6 +49,7 @@ namespace Rsn.Factor {
 
             DSFactor.要因計算Row r;
 
+            if (this.Rows.Count == 0) return 0;
             r = this.Rows[0] as DSFactor.要因計算Row;
 
             if (r.Is近接性上限Null() || r.Is近接性下限Null()) {
@@ -108,10 +109,11 @@ namespace Rsn.Factor {
                     
                     // 上限と下限が同値の場合は行がとぶようにしておく
                     if (r.近接性上限 == r.近接性下限) {
+                        if (i == 0) continue;
                         DSFactor.要因計算Row beforerow = this.Rows[i - 1] as DSFactor.要因計算Row;
                         a = (beforerow.格差指数2 - beforerow.格差指数1) / (beforerow.近接性上限 - beforerow.近接性下限);
                         b = beforerow.格差指数1 - (a * beforerow.近接性下限);
-                        break;
+                        continue;
                     }
 
                 }
