@@ -280,8 +280,8 @@ namespace Rsn.Factor {
             base.OnRowChanged(e);
             if (e.Action == DataRowAction.Add || e.Action == DataRowAction.Change) {
                 DSFactor.要因数値Row dr = e.Row as DSFactor.要因数値Row;
-                // With a null 範囲1 or 範囲2, the typed accessors may throw here.
-                if (dr.範囲1 > dr.範囲2) {
+                // With a null 範囲1, the typed accessor may throw here. A null 範囲2 means an open upper range and is not compared.
+                if (!dr.Is範囲2Null() && dr.範囲1 > dr.範囲2) {
                     e.Row.RowError = "範囲1が範囲2より大きい値になっています。";
                     string s = null;
                     s += (this.FactorName == null ? "" : this.FactorName + "\n");
