@@ -56,7 +56,7 @@ namespace Rsn.Factor
 
 				// A null item is allowed through, so only a whitespace-only value is rejected, not
 				// an empty one.
-				if ( rowLevarage.IsNull( 1 ) )
+				if ( e.ProposedValue == null || e.ProposedValue == System.DBNull.Value )
 					return;
 
 				bool bResultCharCheck = false;
