@@ -305,8 +305,9 @@ namespace Rsn
 				dadp.UpdateCommand.Parameters[1].SourceVersion =DataRowVersion.Original;
 				dadp.Update (Dv.Table);
 			}
-			catch
+			catch (Exception ex)
 			{
+				CRsnCommon.ShowErrMessage (ex);
 			}
 
 			try
@@ -318,8 +319,9 @@ namespace Rsn
 				dadp.UpdateCommand.Parameters[1].SourceVersion =DataRowVersion.Original;
 				dadp.Update (Dv.Table);
 			}
-			catch
+			catch (Exception ex)
 			{
+				CRsnCommon.ShowErrMessage (ex);
 			}
 
 			try
@@ -448,14 +450,14 @@ namespace Rsn
 
 			// m holds the match on the stored value and my the match on the proposed value; group
 			// 1 of each is the year used below.
-			Match m = r.Match(strValue);
+			Match m = (r == null) ? null : r.Match(strValue);
 
 			bWrn1 = bWrn2 = false;
 			if(reg1.IsMatch(strPro))			bWrn1 = true;
 			else if(reg2.IsMatch(strPro))		bWrn2 = true;
 			if(bWrn1)			r = reg1;
 			else if(bWrn2)		r = reg2;
-			Match my = r.Match(strPro);
+			Match my = (r == null) ? null : r.Match(strPro);
 
 			int nLenPro = strPro.Length;
 			if(r == null) return ret;
@@ -465,6 +467,7 @@ namespace Rsn
 			if(reg.IsMatch(strPro))
 			{
 				ShowMessage("空欄は指定できません。");
+				e.ProposedValue = strValue;
 				return ret;
 			}
 
@@ -481,7 +484,7 @@ namespace Rsn
 				int num1 = 0,num2 = 0;
 				try
 				{
-					num1 = Convert.ToInt32(m.Groups[1].Value);
+					if(m != null)	num1 = Convert.ToInt32(m.Groups[1].Value);
 					num2 = Convert.ToInt32(my.Groups[1].Value);
 				}
 				catch(System.Exception ex)
@@ -493,12 +496,12 @@ namespace Rsn
 				int number1 = num1,number2 = num2;
 				// A Heisei year is turned into a Western year by adding 1988, so 平成14年 becomes
 				// 2002 and compares equal to a 2002/1/1 entry in the other format.
-				if(reg1.IsMatch(m.Groups[0].Value))		number1 = num1 + 1988;
+				if(m != null && reg1.IsMatch(m.Groups[0].Value))		number1 = num1 + 1988;
 				if(reg1.IsMatch(my.Groups[0].Value))	number2 = num2 + 1988;
 
-				// Despite its name, bYearChanged is true when the two years match; only the InvDay
-				// table may take a different year.
-				if(number1 == number2)	bYearChanged = true;
+				// Despite its name, bYearChanged is true when the two years match or the stored value
+				// holds no date; only the InvDay table may take a different year.
+				if(m == null || number1 == number2)	bYearChanged = true;
 				if(bYearChanged == false && !(table.TableName == "InvDay"))
 				{
 					ShowMessage("調査年は変更できません。");
