@@ -257,8 +257,10 @@ namespace Rsn
 		#region コピー
 		public void CopyTo( CAMObject other )
 		{
-			// Only the local parameter is reassigned, so the caller's object is never changed.
-			other = (CAMObject)this.MemberwiseClone();
+			// Copies the link code, figure type and layer object onto the target object.
+			other.LinkCode = LinkCode;
+			other.Type = Type;
+			other.ULayerObject = ULayerObject;
 		}
 		public void CopyFrom( CAMObject other )
 		{
