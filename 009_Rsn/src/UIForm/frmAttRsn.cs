@@ -295,14 +295,18 @@ namespace Rsn.UIForm
 					
 					if (m_RsnData.Mode == FormMode.AddFactor){
 						sForm = new frmAttRsnFactor(dt, cmd, this, FormMode.AddFactorView);
+					} else {
+						// 価格形成要因属性ウィンドウ表示
+						sForm = new frmAttRsnFactor(dt, cmd, this, m_RsnData.Mode);
 					}
-					// 価格形成要因属性ウィンドウ表示
-					sForm = new frmAttRsnFactor(dt, cmd, this, m_RsnData.Mode);
 					sForm.ShowDialog();
 				}
 				finally
 				{
 					da.Dispose();
+					cmd.Dispose();
+					cn.Close();
+					cn.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -778,7 +782,7 @@ namespace Rsn.UIForm
 				CRsnCommon.ShowErrMessage(ex);
 			}
 			this.Cursor = Cursors.Default;
-			return true;
+			return false;
 		}
 
 
