@@ -58,6 +58,7 @@ namespace Rsn.UIForm
 			m_JkoData = data;
 
 			m_tbl = tbl;
+			m_FormMode = mode;
 
 			m_DataListCommon = new CDataListCommon(m_RsnCommon);
 
@@ -125,11 +126,6 @@ namespace Rsn.UIForm
 
 			if( mode == FormMode.CheckAttr )
 			{
-				// Check mode hides the city selector, so the grid takes over its 32 pixels at the
-				// top.
-				JkoDataGrid.Location = new Point( JkoDataGrid.Location.X, JkoDataGrid.Location.Y - 32);
-				JkoDataGrid.Size = new Size( JkoDataGrid.Size.Width, JkoDataGrid.Size.Height + 32);
-
 				this.btnCheckAttr.Visible = true;
 				this.cboCity.Visible = false;
 				this.label1.Visible = false;
@@ -193,6 +189,14 @@ namespace Rsn.UIForm
 
 				JkoDataGrid.Location = new Point( JkoDataGrid.Location.X, JkoDataGrid.Location.Y + 32);
 				JkoDataGrid.Size = new Size( JkoDataGrid.Size.Width, JkoDataGrid.Size.Height - 32);
+
+				if( m_FormMode == FormMode.CheckAttr )
+				{
+					// Check mode hides the city selector, so the grid takes over its 32 pixels at the
+					// top.
+					JkoDataGrid.Location = new Point( JkoDataGrid.Location.X, JkoDataGrid.Location.Y - 32);
+					JkoDataGrid.Size = new Size( JkoDataGrid.Size.Width, JkoDataGrid.Size.Height + 32);
+				}
 			}
 		}
 
