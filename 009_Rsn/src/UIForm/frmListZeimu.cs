@@ -46,8 +46,11 @@ namespace Rsn.UIForm
 			}
 			lstZeimu.ValueMember   = "ValueMember";
 			lstZeimu.DisplayMember = "DisplayMember";
-			// With an empty list this throws ArgumentOutOfRangeException.
-			lstZeimu.SelectedIndex = 0;
+			// With an empty list nothing is selected.
+			if (lstZeimu.Items.Count > 0)
+			{
+				lstZeimu.SelectedIndex = 0;
+			}
 			return true;
 		}
 
