@@ -616,9 +616,11 @@ namespace Rsn.UIForm
 		private void m_frmCalc_Closed(object sender, System.EventArgs e)
 		{
 			// The calculation is ended before the form is disposed and the map is redrawn.
-			m_frmCalc.CalcEnd();
-			m_frmCalc.Dispose();
-			m_frmCalc = null;
+			frmCalc closedCalc = (frmCalc)sender;
+			closedCalc.CalcEnd();
+			closedCalc.Dispose();
+			if (m_frmCalc == closedCalc)
+				m_frmCalc = null;
 
 			m_RsnCommon.MapCtrl1.InvalidateCtrl();
 		}
