@@ -366,7 +366,7 @@ namespace Rsn.UIForm
 			if(cboLine.SelectedIndex >= m_LayerNos.Count) return;
 			
 			MapCtrl	mapCtrl = m_RsnCommon.MapCtrl1;
-			CMapAttrInfo attr = mapCtrl.GetMapAttrInfo(mapCtrl.TemplateID, MapNoMode.Rij);
+			CMapAttrInfo attr = mapCtrl.GetMapAttrInfo(mapCtrl.TemplateID, MapNoMode.Common);
 			// The layer number indexes the template's attribute tables directly, not the combo
 			// position.
 			int layer = (int)m_LayerNos[cboLine.SelectedIndex];
