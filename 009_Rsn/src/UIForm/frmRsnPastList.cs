@@ -353,6 +353,10 @@ namespace Rsn.UIForm
 			FormMode mode = m_Mode;
 
 			System.Windows.Forms.BindingManagerBase bManager = dataGrid1.BindingContext[dataGrid1.DataSource,dataGrid1.DataMember];
+			if(bManager.Count == 0)
+			{
+				return;
+			}
 			// Current is the row under the grid's cursor in the DataView. Sorting is off, so it
 			// follows the table's row order.
 			System.Data.DataRowView curRowView = (DataRowView)bManager.Current;
