@@ -224,6 +224,7 @@ namespace Rsn.UIForm
 			catch( Exception e2 )
 			{
 				CRsnCommon.ShowErrMessage( e2 );
+				return;
 			}
 			
 			da.UpdateCommand = da.SelectCommand.Connection.CreateCommand();
