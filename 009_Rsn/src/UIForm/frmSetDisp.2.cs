@@ -116,6 +116,7 @@ namespace Rsn.UIForm
 			catch(Exception ex)
 			{
 				CRsnCommon.ShowErrMessage(ex);
+				return;
 			}
 			
 			this.DialogResult = DialogResult.OK;
