@@ -217,9 +217,9 @@ namespace Rsn.UIForm
             }
             catch (Exception exc)
             {
-                // After an exception the method does not return, so saving goes on with unchecked
-                // values.
+                // After an exception the method returns without saving.
                 CRsnCommon.ShowErrMessage(exc);
+                return;
             }
             
             //各行の価格・差額取得
@@ -245,6 +245,10 @@ namespace Rsn.UIForm
             this.da.DeleteCommand = this.da.SelectCommand;
             this.da.UpdateCommand = this.da.SelectCommand;
             this.da.DeleteCommand.CommandText = "Delete From S_相続価格色塗り";
+            this.da.SelectCommand.Connection.Open();
+            OleDbTransaction tran = this.da.SelectCommand.Connection.BeginTransaction();
+            this.da.SelectCommand.Transaction = tran;
+            bool saved = true;
             // Fill runs whatever text the shared command holds, so this executes the DELETE and
             // clears the whole table, including the row just read back.
             this.da.Fill(Mytable);
@@ -257,6 +261,7 @@ namespace Rsn.UIForm
             {
                 // Parameters are appended on every pass but only indexes 0 and 1 are set, so later
                 // passes leave extra unset parameters behind them.
+                this.da.InsertCommand.Parameters.Clear();
                 this.da.InsertCommand.Parameters.Add(new OleDbParameter());
                 this.da.InsertCommand.Parameters[0].SourceColumn = "価格";
                 this.da.InsertCommand.Parameters[0].SourceVersion = System.Data.DataRowVersion.Current;
@@ -277,11 +282,21 @@ namespace Rsn.UIForm
                 catch (Exception exc)
                 {
                     CRsnCommon.ShowErrMessage(exc);
-                    // A failed insert stops the loop, and the rows already deleted are not
-                    // restored.
+                    // A failed insert stops the loop, and the delete is rolled back.
+                    saved = false;
                     break;
                 }
             }
+            if (saved)
+            {
+                tran.Commit();
+            }
+            else
+            {
+                tran.Rollback();
+            }
+            this.da.SelectCommand.Transaction = null;
+            this.da.SelectCommand.Connection.Close();
             this.Close();
         }
 
