@@ -261,6 +261,7 @@ namespace Rsn.UIForm
 		//スレッド例外処理を行うメソッド
 		private static void ThreadException(Object sender, System.Threading.ThreadExceptionEventArgs e)
 		{
+			CRsnCommon.ShowErrMessage(e.Exception);
 		}
 
         public frmMain MainForm
