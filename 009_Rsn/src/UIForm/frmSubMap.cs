@@ -537,9 +537,9 @@ namespace Rsn.UIForm
 		{
 			try
 			{
-				if (!mnuPosition.Checked)
+				if (!mnuPosition.Checked || mnuCity.Checked)
 				{
-					// When not linked, only the outline follows the detailed map; it is not
+					// When not linked or showing the whole city, only the outline follows the detailed map; it is not
 					// redrawn mid-scroll because it is hidden then.
 					if (!MapCtrl1.bScroll)
 					{
