@@ -1034,7 +1034,14 @@ namespace Rsn.UIForm
 		private void txtPath_Leave(object sender, System.EventArgs e)
 		{
 			// Writability is probed before the user is asked whether to create the missing folder.
-			if (!System.IO.Directory.Exists(txtPath.Text))
+			if (System.IO.Directory.Exists(txtPath.Text))
+			{
+				if (txtPath.Text != RootPath)
+				{
+					txtPath_TextChanged(null, null);
+				}
+			}
+			else
 			{
 
 				
@@ -1095,6 +1102,10 @@ namespace Rsn.UIForm
 		/// </summary>
 		private void txtPath_TextChanged(object sender, System.EventArgs e)
 		{
+			if (sender != null && txtPath.Focused)
+			{
+				return;
+			}
 			lstEnv.Items.Clear();
 			lstGairo.Items.Clear();
 			lstGyousei.Items.Clear();
@@ -1196,6 +1207,10 @@ namespace Rsn.UIForm
 		{
 			// Strips a trailing dot and three word characters, so C:\r\状況類似\x.CSV is stored as
 			// C:\r\状況類似\x. The extension is appended again when writing.
+			if (cboJko.SelectedValue == null)
+			{
+				return;
+			}
 			string text = Regex.Replace(cboJko.SelectedValue.ToString(), @"\.\w{3}$", "");
 			System.IO.DirectoryInfo selDir = new DirectoryInfo(m_JyokoAreaName);
 			m_JyokoAreaName = text;
@@ -1205,6 +1220,10 @@ namespace Rsn.UIForm
 
 		private void cboGko_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			if (cboGko.SelectedValue == null)
+			{
+				return;
+			}
 			string text = Regex.Replace(cboGko.SelectedValue.ToString(), @"\.\w{3}$", "");
 			m_GnkyoDataName = text;
 
