@@ -136,6 +136,7 @@ namespace PellaTia
             public void Reset()
             {
                 DirectoryInfo d = new DirectoryInfo(m_DirPath);
+                m_DirEnumerators.Clear();
 
                 m_FileEnumerator = d.GetFiles().GetEnumerator();
                 m_FileEnumerator.Reset();
@@ -213,7 +214,7 @@ namespace PellaTia
                 foreach (DirectoryInfo de in di)
                 {
                     bRet = true;
-                    if (m_EnumeratePattern[0] != null)
+                    if (m_EnumeratePattern != null && m_EnumeratePattern[0] != null)
                     {
                         bRet = false;
                         foreach (Regex r in m_EnumeratePattern)
@@ -253,7 +254,7 @@ namespace PellaTia
                         DirectoryInfo d = (DirectoryInfo)denum.Current;
 
                         bool bRet = true;
-                        if (m_EnumeratePattern[0] != null)
+                        if (m_EnumeratePattern != null && m_EnumeratePattern[0] != null)
                         {
                             bRet = false;
                             foreach (Regex r in m_EnumeratePattern)
