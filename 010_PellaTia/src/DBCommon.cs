@@ -78,7 +78,7 @@ namespace PellaTia
 		{
 			const int size = 256;
 			// The unmanaged buffer is freed right after the string is copied out.
-			IntPtr lp = Marshal.AllocHGlobal( size );
+			IntPtr lp = Marshal.AllocHGlobal( size * Marshal.SystemDefaultCharSize );
 			GetPrivateProfileString( AppName, KeyName, "", lp, size, FileName );
 			String lres = Marshal.PtrToStringAuto( lp );
 			Marshal.FreeHGlobal( lp );
