@@ -446,21 +446,28 @@ namespace PellaTia
 
             //属性ファイルのコピー作成
             //もしコピー先の作業フォルダが存在していたら
-            if (System.IO.Directory.Exists(m_DestSourceFolder))
+            try
             {
-                //フォルダごと消しておく
-                System.IO.Directory.Delete(m_DestSourceFolder, true);
-            }
+                if (System.IO.Directory.Exists(m_DestSourceFolder))
+                {
+                    //フォルダごと消しておく
+                    System.IO.Directory.Delete(m_DestSourceFolder, true);
+                }
 
-            //コピー先の作業フォルダがなかったら作成しておく
-            System.IO.Directory.CreateDirectory(m_DestSourceFolder);
+                //コピー先の作業フォルダがなかったら作成しておく
+                System.IO.Directory.CreateDirectory(m_DestSourceFolder);
+            }
+            catch (Exception)
+            {
+                return -1;
+            }
 
             lblInfo.Text = "属性ファイルコピー作成中";
 
             foreach (System.IO.FileInfo f in m_tree)
             {
                 //対象外の拡張子のファイルは処理しない
-                string ext = f.Name.Substring(f.Name.Length - 3, 3);
+                string ext = f.Name.Length >= 3 ? f.Name.Substring(f.Name.Length - 3, 3) : f.Name;
                 // Only the last three characters of the name are compared, and the comparison is
                 // case-sensitive: "a.exe" is skipped, "A.EXE" is copied.
                 if (false == (ext == "exe" || ext == "xml" || ext == "sym" ||
