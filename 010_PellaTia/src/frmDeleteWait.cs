@@ -167,7 +167,7 @@ namespace PellaTia
 		/// </summary>
 		private void da_RowUpdated( object sender, OleDbRowUpdatedEventArgs e )
 		{
-			if ( e.StatementType == StatementType.Delete )
+			if ( e.StatementType == StatementType.Delete && e.Status == UpdateStatus.Continue && e.Errors == null && 0 < e.RecordsAffected )
 			{
 				OleDbCommand cmd = e.Command;
 				// A deleted row only exposes its Original values. Column 2 holds the identity and
