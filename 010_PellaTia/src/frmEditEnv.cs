@@ -150,17 +150,18 @@ namespace PellaTia
 					foreach ( string tile in clbEnv.CheckedItems )
 					{
 						DataRow[] drs = m_dt.Select( "Title = '" + tile.Replace( "'", "''" ) + "'" );
-						if ( drs.Length == 1 )
-						{
-							drs[0].Delete();
-						}
-						else
+						if ( drs.Length != 1 )
 						{
 							MessageBox.Show( "名称が重複しています。名称変更画面から修正してください。"
 								,"データグループ管理プログラム",
 								MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
+							this.DialogResult = DialogResult.Cancel;
 							return;
 						}
+					}
+					foreach ( string tile in clbEnv.CheckedItems )
+					{
+						m_dt.Select( "Title = '" + tile.Replace( "'", "''" ) + "'" )[0].Delete();
 					}
 					// The rows marked as deleted in m_dt are what frmDeleteWait removes from the
 					// database.
