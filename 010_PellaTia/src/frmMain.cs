@@ -352,7 +352,7 @@ namespace PellaTia
 					// The greedy match collapses the last doubled backslash. A drive root "C:\"
 					// plus separator and folder gives "C:\\AttMdb003", which is stored as
 					// "C:\AttMdb003".
-					value = Regex.Replace(value, @"^(.*)\\\\(.*)$", @"$1\$2");
+					value = Regex.Replace(value, @"^(.+)\\\\(.*)$", @"$1\$2");
 				}
 				txtRootFolder.Text = value;
 				m_CopyFolder = value; 
@@ -723,6 +723,7 @@ namespace PellaTia
 				}
 				catch(IOException)
 				{
+					throw;
 				}
 			}
 
