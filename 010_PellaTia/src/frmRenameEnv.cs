@@ -250,7 +250,7 @@ namespace PellaTia
 						else{
 							dr = System.Windows.Forms.MessageBox.Show("名称が重複しています。修正してください",
 								"データグループ管理プログラム",MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-							this.DialogResult = DialogResult.Cancel;
+							this.DialogResult = DialogResult.None;
 							return;
 						}
 					}
@@ -285,9 +285,10 @@ namespace PellaTia
 						}
 					}
 
-					AttMdbCommand.ExcuteCommand += new AttMdbCommand.ExcuteCommandHandler(this.AttMdbCommand_ExcuteCommand);
-					AttMdbCommand.ExcuteCommandProc();
 				}
+				AttMdbCommand.ExcuteCommand += new AttMdbCommand.ExcuteCommandHandler(this.AttMdbCommand_ExcuteCommand);
+				AttMdbCommand.ExcuteCommandProc();
+				AttMdbCommand.ExcuteCommand -= new AttMdbCommand.ExcuteCommandHandler(this.AttMdbCommand_ExcuteCommand);
 			}
 		}
 
