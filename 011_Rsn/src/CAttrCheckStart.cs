@@ -162,13 +162,14 @@ namespace Rsn
 
             // 選択図形が属する状況図を取り出してマージする（線につながる線をすべて取り出す）
             CVerticesList allLineList = new CVerticesList();
-            // Assumes the clicked figure belongs to a group; a non-group figure throws here.
+            // A clicked figure that does not belong to a group has no polygons to collect here.
             CUGroup amGpObj = am.ULayerObject as CUGroup;
             CIRect rect = null;
             
             // Collects every polygon of the group and joins their bounding boxes into rect,
             // starting from null. If any member is not a CUPoly the whole check stops with the
             // wait cursor still showing.
+            if (amGpObj != null)
             foreach (CAMObject obj in amGpObj.ULayerObjects.Search(UFigureType.UPOLY))
             {
                 CUPoly polyObj = obj.ULayerObject as CUPoly;
