@@ -148,7 +148,11 @@ namespace Rsn
 				m_pathComp = frm.ReadedData.Select("タイトル  ='" + strTitle + "'")[0][1].ToString();
 
 				// Where文を取り除いて全部のデータを取る
-				sql = "SELECT 差額 FROM S_価格色塗り";
+				int iWhere = sql.IndexOf(" WHERE ", StringComparison.OrdinalIgnoreCase);
+				if (iWhere >= 0)
+				{
+					sql = sql.Substring(0, iWhere);
+				}
 
 				tbl = CRsnCommon.GetDataTable(sql, CRsnCommon.GetRsnConStr());
 
