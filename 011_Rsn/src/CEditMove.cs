@@ -117,7 +117,7 @@ namespace Rsn
 					m_EditFigure.SetULayerColorDefault(m_RsnCommon.EditCityCode, m_EditData.Type, m_EditLayer, false, true);
 					if (m_EditData.Type == DataKind.Tika)
 					{
-						m_EditFigure.SetULayerColorDefault(m_RsnCommon.EditCityCode, m_EditData.Type, m_EditLayer2, false, true);
+						m_EditFigure.SetULayerColorDefault(m_RsnCommon.EditCityCode, DataKind.Kouji, m_EditLayer2, false, true);
 					}
 					break;
 				case EditOpMode.MoveAll:
