@@ -591,6 +591,9 @@ namespace Rsn
             // data.
             if (amGrp == null)
             {
+                mapCtrl.DeleteEditULayer(TEMP_LAYER);
+                m_RsnCommon.SetMainText("");
+                mapCtrl.NotInvalidate = false;
                 EditStart();
                 return;
             }
