@@ -991,6 +991,8 @@ namespace Rsn
 			
 			// 一画面再描画防止
 			m_RsnCommon.MapCtrl1.NotInvalidate = true;
+			try
+			{
 			con.Open();
 			using(OleDbCommand command = con.CreateCommand())
 			{
@@ -1031,10 +1033,15 @@ namespace Rsn
 				AddParam(command,dt.Rows[0]["EL"].ToString());
 				command.ExecuteNonQuery();
 			}
-			con.Close();
-			con.Dispose();
-			m_RsnCommon.MapCtrl1.NotInvalidate = false;
-			m_RsnCommon.MapCtrl1.InvalidateCtrl();
+			}
+			finally
+			{
+				// 後始末開始
+				con.Close();
+				con.Dispose();
+				m_RsnCommon.MapCtrl1.NotInvalidate = false;
+				m_RsnCommon.MapCtrl1.InvalidateCtrl();
+			}
 			return true;
 		}
 		
