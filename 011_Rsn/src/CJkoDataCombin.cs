@@ -223,7 +223,10 @@ namespace Rsn
                 {
                     dr.Close();
                 }
-                cmd.Dispose();
+                if (cmd != null)
+                {
+                    cmd.Dispose();
+                }
                 return false;
             }
 
