@@ -263,10 +263,11 @@ namespace Rsn {
 				// old date.
 				OleDbDataReader.UpdateCommand.Parameters[1].SourceVersion = DataRowVersion.Original;
 				// Each update sits in its own try so a failure on one table still lets the next be
-				// written; failures are not reported.
+				// written; failures are shown to the user.
 				OleDbDataReader.Update(dv.Table);
 			}
-			catch{
+			catch(Exception ex) {
+				CRsnCommon.ShowErrMessage(ex);
 			}
 			try {
 				dv = (DataView)this.grdChikaInvDay.DataSource;
@@ -276,7 +277,8 @@ namespace Rsn {
 				OleDbDataReader.UpdateCommand.Parameters[1].SourceVersion = DataRowVersion.Original;
 				OleDbDataReader.Update(dv.Table);
 			}
-			catch{
+			catch(Exception ex) {
+				CRsnCommon.ShowErrMessage(ex);
 			}
 			try {
 				dv = (DataView)this.grdChikaPubDay.DataSource;
@@ -296,7 +298,8 @@ namespace Rsn {
 				OleDbDataReader.UpdateCommand.Parameters[1].SourceVersion = DataRowVersion.Original;
 				OleDbDataReader.Update(dv.Table);
 			}
-			catch {
+			catch(Exception ex) {
+				CRsnCommon.ShowErrMessage(ex);
 			}
 		}
 
@@ -361,8 +364,8 @@ namespace Rsn {
 			Regex DayFormat			= null;
 
 			// The current value is read from column 0, which each grid's table holds as its only
-			// column; a null or non-date current value leaves DayFormat null and the Match call
-			// below throws.
+			// column; a non-date current value leaves DayFormat null and the edit keeps the
+			// current value.
 			string OldValue= e.Row[0] as string;
 			string NewValue		= (string)e.ProposedValue;
 
@@ -382,6 +385,10 @@ namespace Rsn {
 				DayFormat = DayAdFormat;
 			}
 
+			if(null == DayFormat) {
+				e.ProposedValue = OldValue;
+				return _Result;
+			}
 			Match mcOldValue = DayFormat.Match(OldValue);
 
 			//入力値の判定
@@ -401,8 +408,8 @@ namespace Rsn {
 			Match mcNewValue = DayFormat.Match(NewValue);
 			int newValueLength = NewValue.Length;
 
-			// The check below runs after DayFormat.Match, so a null DayFormat has already thrown
-			// by this point.
+			// The check below runs after DayFormat.Match; DayFormat is no longer null by this
+			// point.
 			if(null == DayFormat) //入力値が日付記述でない時は、前回値を設定
 			{
 				return _Result;
@@ -411,6 +418,7 @@ namespace Rsn {
 			//入力値に空文字が含まれていたらエラー
 			if(irregularSpaces.IsMatch(NewValue)) {
 				ShowMessage("空欄は指定できません。");
+				e.ProposedValue = OldValue;
 				return _Result;
 			}
 
