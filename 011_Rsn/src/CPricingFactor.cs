@@ -760,6 +760,7 @@ namespace Rsn
                 {
 
                     cmd.CommandText = "SELECT 路線価格, 新路線価 FROM M_ROSEN WHERE 新路線価 IS NOT NULL";
+                    cmd.Transaction = m_txn;
 
                     // If ExecuteReader throws, rdr is still null here and the finally block throws
                     // on it.
@@ -815,8 +816,7 @@ namespace Rsn
 
                     if (!b)
                     {
-                        // This command runs outside the transaction, so it is not undone by
-                        // Rollback.
+                        // This command runs inside the transaction, so Rollback undoes it.
                         cmd.CommandText = sql;
                         lResult = cmd.ExecuteNonQuery();
                     }
@@ -837,6 +837,16 @@ namespace Rsn
 
         public void Dispose()
         {
+            if (m_txn != null)
+            {
+                m_txn.Dispose();
+                m_txn = null;
+            }
+
+            if (m_con != null)
+            {
+                m_con.Close();
+            }
         }
 
         public DSFactor.M_要因DataTable GetFactorDataTable()
