@@ -53,11 +53,11 @@ namespace Rsn
 				myArray[17]=strlc;
 				myArray[18]=".FLGDRAW  = " ;
 				myArray[19]=GetCityCode();
-				myArray[20]=" AND GROUP" ;  
+				myArray[20]=" AND (GROUP" ;  
 				myArray[21]=strlc;
 				myArray[22]="_EL.TYPE = 1 OR  GROUP";
 				myArray[23]=strlc;
-				myArray[24]="_EL.TYPE = 5  ORDER BY GROUP";
+				myArray[24]="_EL.TYPE = 5)  ORDER BY GROUP";
 				myArray[25]=strlc;
 				myArray[26]="_EL.LINKCODE";
 				strSQL = string.Concat(myArray);
@@ -359,7 +359,7 @@ namespace Rsn
 
 			/////////// 定数
 			int i_ELcolumn = 0; // EL列のInt
-			int i_YomiColumn = 0; // 読み列のInt
+			int i_YomiColumn = -1; // 読み列のInt
 			int i_NoColumn = 0; // 番号列のInt
 			int i_JkoNo = -1;
 			int i_YotoColumn = -1; // 用途区分列のInt
@@ -481,7 +481,7 @@ namespace Rsn
 							}
 							
 							//他時点
-							if (m_strJiten != null && !dr.IsDBNull(i_YomiColumn))
+							if (m_strJiten != null && i_YomiColumn != -1 && !dr.IsDBNull(i_YomiColumn))
 							{
 								iPrice = dr.GetInt32(i_YomiColumn);
 							}
@@ -657,7 +657,6 @@ namespace Rsn
 												}
 
 												ofs.Type = FigureType.ElementGroup;
-												ug = new CUGroup();
 												ofs.ULayerObject = ug;
 												ofs.ULayerObject.LayerNo = iLayer;
 
