@@ -230,6 +230,7 @@ namespace  Rsn
                                 amobjs.Add(amObj);
                         }
                     }
+                    break;
                 }
             }
 
@@ -368,6 +369,8 @@ namespace  Rsn
             con.Open();
             con2.Open();
             CAMObjects amobjs = new CAMObjects();
+            using (con)
+            using (con2)
             using (OleDbCommand cmd = con.CreateCommand())
             using (OleDbCommand cmd2 = con2.CreateCommand())
             {
@@ -451,15 +454,15 @@ namespace  Rsn
                     }
                 }
 
-                // The last row is read here and always prefixed with a comma, which assumes the
-                // list already holds at least one entry.
-                dr.Read();
-                if (!dr.IsDBNull(0) && !dr.IsDBNull(1))
+                // The last row is read here and prefixed with a comma when the list already holds
+                // at least one entry.
+                if (dr.Read() && !dr.IsDBNull(0) && !dr.IsDBNull(1))
                 {
                     CRsnPrice cPrice = new CRsnPrice(dr.GetString(0), dr.GetInt32(1));
                     amobjs.Add(cPrice);
 
-                    sQuery.Append(",");
+                    if (sQuery.Length > OLEdbState.Length)
+                        sQuery.Append(",");
                     sQuery.Append('\'');
                     sQuery.Append(dr.GetString(0).Replace("'", "''"));
                     sQuery.Append('\'');
@@ -541,6 +544,8 @@ namespace  Rsn
 
             
             CAMObjects amobjs = new CAMObjects();
+            using (con)
+            using (con2)
             using (OleDbCommand cmd = con.CreateCommand())
             using (OleDbCommand cmd2 = con2.CreateCommand())
             {
@@ -614,8 +619,7 @@ namespace  Rsn
                     }
                 }
 
-                dr.Read();
-                if (!dr.IsDBNull(0) && !dr.IsDBNull(1))
+                if (dr.Read() && !dr.IsDBNull(0) && !dr.IsDBNull(1))
                 {
                     CRsnPrice cPrice = new CRsnPrice(dr.GetString(0), dr.GetInt32(1));
                     amobjs.Add(cPrice);
