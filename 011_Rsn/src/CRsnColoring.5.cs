@@ -548,7 +548,8 @@ namespace Rsn
               jk2.m_JkoNo = jk.m_JkoNo;
               jk2.m_JkoYotoName = jk.m_JkoYotoName;
               jk2.ULayerObject.LayerNo = showLayerNo;
-              m_amsTmpForToolTip.Add(jk2.LinkCode, jk2);
+              if (!m_amsTmpForToolTip.Contains(jk2.LinkCode))
+                m_amsTmpForToolTip.Add(jk2.LinkCode, jk2);
 
             }
 
