@@ -744,10 +744,10 @@ namespace Rsn
 			{
 				CVertices windowRect = m_RsnCommon.MapCtrl1.GetWindowRect();
 				CIRect pointRect = CMapFunc.GetPointRect(windowRect);
+				m_DrawList.Clear();
 				foreach (CChikaMetaPosition metaLoc in m_MetaLocs)
 				{
-					// Visible points are appended without clearing m_DrawList, so repeated moves
-					// add the same point more than once.
+					// m_DrawList is rebuilt on each move from the points now in view.
 					if (pointRect.PtInRect(metaLoc))
 					{
 						m_DrawList.Add(metaLoc);
