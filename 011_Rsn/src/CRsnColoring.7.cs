@@ -124,6 +124,8 @@ namespace Rsn
                 }
             }
             CAMObject item = e.SelectItem;
+            if( item == null)
+                return;
             // The selected item's ULayerObject must be a CUPoly; the cast throws for any other
             // figure.
             CVertices vertices = ((CUPoly)item.ULayerObject).Vertices;
@@ -172,7 +174,7 @@ namespace Rsn
         private bool MouseProcR()
         {
             MapCtrl mapCtrl = m_RsnCommon.MapCtrl1;
-            bool bRtn = false;
+            bool bRtn = true;
             CULayerEditContents contents = mapCtrl.GetULayerEditContents();
             if( contents == null || contents.AMObject == null)
                 return false;
