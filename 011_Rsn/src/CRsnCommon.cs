@@ -496,7 +496,7 @@ namespace Rsn
 			string sUlyerMdbPath = null;
 
 			// ユーザーレイヤー
-			if(bSim && m_bSimMode)
+			if(bSim && m_bSimMode && m_EditCityCode == CityCode)
 			{
 				// 路線全区データ用
 				sUlyerMdbPath = GetSimULayerPath();
@@ -2159,7 +2159,7 @@ namespace Rsn
 			}
 			if((ApplyedValue / Dev) < 1)
 			{
-				Result = Dev;
+				Result = 1;
 			}
 			else
 			{
@@ -5967,7 +5967,7 @@ namespace Rsn
 		public static string GetPrivateProfileString( string AppName , string KeyName , string FileName )
 		{
 			// A missing key returns the empty default.
-			IntPtr lpString = Marshal.AllocHGlobal( 256 ) ;
+			IntPtr lpString = Marshal.AllocHGlobal( 256 * Marshal.SystemDefaultCharSize ) ;
 			GetPrivateProfileString( AppName , KeyName , "" , lpString , 256 , FileName ) ;
 			string strRet = Marshal.PtrToStringAuto( lpString ) ;
 			Marshal.FreeHGlobal( lpString ) ;
@@ -6178,9 +6178,9 @@ namespace Rsn
 			}
 			finally
 			{
-				da.Dispose();
-				cmd.Dispose();
-				con.Close();
+				if(da != null) da.Dispose();
+				if(cmd != null) cmd.Dispose();
+				if(con != null) con.Close();
 			}
 		}
 
