@@ -224,7 +224,7 @@ namespace Rsn
 				// The file has just been counted with the system default encoding, but it is
 				// parsed as Shift-JIS. m_filemem and m_fr stay open until the import finishes and
 				// are closed in the next block.
-				m_filemem = new FileStream( filename, FileMode.Open );
+				m_filemem = new FileStream( filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite );
 				m_fr = new StreamReader( m_filemem, Encoding.GetEncoding( "shift-jis" ) );
 			}
 			catch {
@@ -588,8 +588,9 @@ namespace Rsn
 						row = tbl.NewRow();
 						if( SzkCheckSetRow( row, recBuff ) ) {
 							// LINKNO is a numeric column, so the filter value is not quoted. It
-							// has already been checked as a long by SzkCheckSetRow.
-							DataRow[] hitrows = mcache.Select( "LINKNO = " + recBuff[3].Trim() );
+							// has already been checked as a long by SzkCheckSetRow, and an empty
+							// value matches no row.
+							DataRow[] hitrows = ( recBuff[3].Length == 0 ) ? new DataRow[0] : mcache.Select( "LINKNO = " + recBuff[3].Trim() );
 							if( hitrows.Length == 1 ) {
 								row["EL"] = hitrows[0]["EL"];
 							}
