@@ -275,7 +275,9 @@ namespace Rsn
         }
         public void CopyTo( CAMObject other)
         {
-            other = (CAMObject)this.MemberwiseClone();
+            other.LinkCode = this.LinkCode;
+            other.Type = this.Type;
+            other.ULayerObject = this.ULayerObject;
         }
         /// <summary>
         /// Shallow copy: ULayerObject is shared with other, not duplicated.
@@ -332,6 +334,8 @@ namespace Rsn
                         obj.ULayerObject = new CUText();
                         obj.BorderWidth = 3;
                     }
+                    if( obj.ULayerObject == null)
+                        continue;
                     obj.ULayerObject.LayerNo = LayerNo;
                     obj.MapClientID  = MapClientID; 
                     (this.ULayerObject as CUGroup).ULayerObjects.Add(obj);
