@@ -326,7 +326,10 @@ namespace Rsn
 				// from being written.
 				da.Update(DispView.Table);
             }
-            catch { }
+            catch (Exception exp)
+            {
+                CRsnCommon.ShowErrMessage(exp);
+            }
             try
             {
                 DispView = (DataView)grdChikaInvDay.DataSource;
@@ -336,7 +339,10 @@ namespace Rsn
                 da.UpdateCommand.Parameters[1].SourceVersion = System.Data.DataRowVersion.Original;
                 da.Update(DispView.Table);
             }
-            catch { }
+            catch (Exception exp)
+            {
+                CRsnCommon.ShowErrMessage(exp);
+            }
 
            try
 			{
@@ -357,7 +363,10 @@ namespace Rsn
 				da.UpdateCommand.Parameters[1].SourceVersion = System.Data.DataRowVersion.Original;
 				da.Update(DispView.Table);
 			}
-			catch{}
+			catch(Exception exp)
+			{
+				CRsnCommon.ShowErrMessage(exp);
+			}
 		}
 		
 		/// <summary>
@@ -450,7 +459,7 @@ namespace Rsn
 			Regex BefYearEx = new Regex(@"(\d\d\d\d)/(\d{1,2})/(\d{1,2})");
 			Regex Ex = null;
 			string OrgValue = e.Row[0] as string;
-			string NewValue = (string)e.ProposedValue;
+			string NewValue = (e.ProposedValue as string) ?? "";
 
 			// The original value's form decides which pattern is used to read its year.
 			if (HeiseiEx.IsMatch(OrgValue))
@@ -463,7 +472,7 @@ namespace Rsn
 			else if (bSeireki)
 				Ex = BefYearEx;
 
-			Match OrgMatch = Ex.Match(OrgValue);
+			Match OrgMatch = (null == Ex) ? null : Ex.Match(OrgValue);
 			bHeisei = bSeireki = false;
 			
 			if (HeiseiEx.IsMatch(NewValue))
@@ -476,17 +485,19 @@ namespace Rsn
 			else if (bSeireki)
 				Ex = BefYearEx;
 
-			Match NewMatch = Ex.Match(NewValue);
+			Match NewMatch = (null == Ex) ? null : Ex.Match(NewValue);
 			
 			int len = NewValue.Length; 
 			if (null == Ex)
 			{
+				e.ProposedValue = OrgValue;
 				MessageBox.Show("の指定が不正です。","路線価等情報公開システムVer4.00",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				return bReturn;
 			}
 			if (HisYearEx.IsMatch(NewValue))
 			{
 				ShowMessage("空欄は指定できません。");
+				e.ProposedValue = OrgValue;
 				return bReturn;
 			}
 			if (!BefYearEx.IsMatch(NewValue) && !HeiseiEx.IsMatch(NewValue))
@@ -498,7 +509,7 @@ namespace Rsn
 			}
 	
 
-			if (!bChanged)
+			if (!bChanged && null != OrgMatch)
 			{
 				int OrgYear = 0;
 				int NewYear = 0;
@@ -538,7 +549,7 @@ namespace Rsn
 					return bReturn;
 				}
 			}
-			else
+			else if (bChanged)
 			{
 				string strErrMsg = "";
 				switch(EditTable.TableName)
