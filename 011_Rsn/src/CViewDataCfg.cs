@@ -94,8 +94,8 @@ namespace Rsn
 					m_Da = GetDataAdapter(CityCode);
 
 					m_Dataset = new DataSet();
-					// GetLookData reuses the adapter and connection built on its first call, so a
-					// later CityCode is ignored and the first municipality's query keeps running.
+					// GetLookData rebuilds the adapter and connection on each later call, so the
+					// current CityCode and year are always queried.
 					m_Da.Fill(m_Dataset, "AttMdbView");	// ここで定義したデータを取得して入れる。
 					DataTableNew = m_Dataset.Tables[0];
 					// Marks ID as auto-increment so rows added through NewRow get a temporary
@@ -105,6 +105,14 @@ namespace Rsn
 				else
                 {
 					m_Dataset.Dispose();
+					if (m_Builder != null) m_Builder.Dispose();
+					m_Da.Dispose();
+					if (m_Com != null)
+					{
+						m_Com.Close();
+						m_Com.Dispose();
+					}
+					m_Da = GetDataAdapter(CityCode);
 					m_Dataset = new DataSet();
 					m_Da.Fill(m_Dataset, "AttMdbView");	// ここで定義したデータを取得して入れる。
 					DataTableNew = m_Dataset.Tables[0];
