@@ -50,8 +50,8 @@ namespace Rsn.Factor
 
         /// <summary>
         /// basecode and the input are both distances, not codes. Each must be at or above the first
-        /// row's 近接性下限 and, when the last row has a 近接性上限, below it; otherwise the gap is 0. Null
-        /// bounds on the first row also give 0.
+        /// row's 近接性下限 and, when the last row has a 近接性上限, below it; otherwise the gap is 0. A null
+        /// 近接性下限 on the first row also gives 0.
         /// </summary>
         public double GetRateOfGap(string InPutVal, string basecode)
         {
@@ -62,7 +62,7 @@ namespace Rsn.Factor
             double dDist = Convert.ToDouble(InPutVal);
             DSFactor.要因計算Row r = Rows[0] as DSFactor.要因計算Row;
 
-            if (r.Is近接性上限Null() || r.Is近接性下限Null())
+            if (r.Is近接性下限Null())
                 return 0;
 
             if (dDist < r.近接性下限 || dBase < r.近接性下限)
