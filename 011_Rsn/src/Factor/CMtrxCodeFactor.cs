@@ -77,6 +77,11 @@ namespace Rsn.Factor
                 }
 			}
 
+			if (col == 0)
+			{
+				return 0;
+			}
+
 			// There is no break here, so if several rows share basecode the last one wins.
 			foreach( DSFactor.要因コードRow r in Rows )
             {
@@ -126,7 +131,7 @@ namespace Rsn.Factor
 				return null;
 			}
 
-			FactorCode = Rows[frm.m_SelectedIndex][0].ToString();
+			FactorCode = dt.Rows[frm.m_SelectedIndex][0].ToString();
 			return dt.Rows[frm.m_SelectedIndex][1].ToString();
 		}
 
