@@ -343,7 +343,7 @@ namespace Rsn.Factor
 
                 // Equal bounds are accepted. A reversed pair only marks the row and shows a
                 // message, and the values are kept.
-                if ( r.範囲1 > r.範囲2 )
+                if ( !r.Is範囲2Null() && r.範囲1 > r.範囲2 )
                 {
 					e.Row.RowError = "範囲1が範囲2より大きい値になっています。";
 
