@@ -308,6 +308,7 @@ namespace Rsn.UIForm
 
 			// A failed lookup shows the error and adds nothing, so the selection count does not
 			// advance.
+			int addIdx = m_DataList.Count;
 			try {
 				tbl = CRsnCommon.GetDataTable( sq, CityCode );
 				m_DataList.Add( new CHirituItem( tbl, m_SelectKind ) );
@@ -319,6 +320,9 @@ namespace Rsn.UIForm
 				HirituCale();
 			}
 			catch( Exception Exp ) {
+				if ( m_DataList.Count > addIdx ) {
+					m_DataList.RemoveAt( addIdx );
+				}
 				CRsnCommon.ShowErrMessage( Exp );
 				return false;
 			}
