@@ -735,7 +735,7 @@ namespace Rsn.UIForm
 					filter += dr[2].ToString();
 					filter += "', ";
 				}
-				filter += ")";
+				filter = filter.TrimEnd(' ', ',') + ")";
 			}
 			else
 			{
