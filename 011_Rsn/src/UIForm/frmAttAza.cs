@@ -91,7 +91,7 @@ namespace Rsn.UIForm
 					if (myTable.Rows.Count != 0)
 					{
 						myCommand.CommandText = "SELECT SozokDay FROM  S_SozokDay Where SozokDay IS NOT NULL";
-						txtSozokDay.Text = myCommand.ExecuteScalar().ToString();
+						txtSozokDay.Text = Convert.ToString(myCommand.ExecuteScalar());
 					}
 					
 					// TableDirect reads the whole table by name. Columns 1 to 3 are read by
@@ -109,7 +109,7 @@ namespace Rsn.UIForm
 					try
 					{
 						int count = 0;
-						while (myDataReader.Read())
+						while (count < w.Length && myDataReader.Read())
 						{
 							if (! myDataReader.IsDBNull(1))
 							{
