@@ -88,6 +88,7 @@ namespace Rsn.UIForm
             this.lstNendo.Size = new System.Drawing.Size(180, 109);
             this.lstNendo.TabIndex = 5;
             this.lstNendo.SelectedIndexChanged += new System.EventHandler(this.lstNendo_SelectedIndexChanged_1);
+            this.lstNendo.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.lstNendo_ItemCheck);
             this.lstNendo.DoubleClick += new System.EventHandler(this.lstNendo_DoubleClick);
             // 
             // btnExecute
@@ -164,6 +165,17 @@ namespace Rsn.UIForm
 				return;
 			}
 			this.btnExecute.Enabled=true;
+		}
+
+		private void lstNendo_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
+		{
+			// The check state has not changed yet, so count it with the new value.
+			int count = this.lstNendo.CheckedItems.Count;
+			if(e.CurrentValue != CheckState.Unchecked)
+				count--;
+			if(e.NewValue != CheckState.Unchecked)
+				count++;
+			this.btnExecute.Enabled = count > 0;
 		}
 
 		private void lstNendo_ChangeUICues(object sender, System.Windows.Forms.UICuesEventArgs e)
