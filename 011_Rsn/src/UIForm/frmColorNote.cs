@@ -329,6 +329,7 @@ namespace Rsn.UIForm {
 			this.ShowInTaskbar=false;
 			this.Text = "路線価凡例";
 			this.Load += new System.EventHandler( this.frmColorNote_Load );
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler( this.frmColorNote_FormClosing );
 			this.Paint+=new System.Windows.Forms.PaintEventHandler( this.frmColorNote_Paint );
 		}
 		#endregion
@@ -345,6 +346,13 @@ namespace Rsn.UIForm {
 		}
 		private void frmColorNote_Paint( object sender, PaintEventArgs e ) {
 
+		}
+		private void frmColorNote_FormClosing( object sender, FormClosingEventArgs e ) {
+			if( e.CloseReason==CloseReason.UserClosing && m_Single==this ) {
+				e.Cancel=true;
+				this.Hide();
+				IsShowNote=false;
+			}
 		}
 		/// <summary>
 		/// m_RsnCommon.MapCtrl1 must be a MapCtrl, or the cast throws InvalidCastException.
