@@ -348,6 +348,7 @@ namespace Rsn.UIForm
 			OleDbConnection conChou = new OleDbConnection(
 				CRsnCommon.GetRsnConStr());
 			ArrayList alPrefMuni = null;
+			using(conChou)
 			using(OleDbCommand cmdChou = conChou.CreateCommand())
 			{
 				conChou.Open();
@@ -397,21 +398,21 @@ namespace Rsn.UIForm
                     string pref = sprefsum.Substring(0, 2);
                     string city = sprefsum.Substring(2, 3);
                     posWithoutIko = this.SearchArea2(pref, city);
-                    ds.Merge(posWithoutIko);
+                    if (posWithoutIko != null)
+                        ds.Merge(posWithoutIko);
                 }
 				// Must be set before the list is bound below. Binding raises
 				// lstOoaza_SelectedIndexChanged, which reads this flag to choose the block search
 				// mode.
 				this.m_bUseArea2=true;
-                if (posWithoutIko == null || posWithoutIko.Tables.Count == 0)
+                if (ds.Tables.Count == 0)
                 {
                     return false;
                 }
-                if (posWithoutIko.Tables[0].Rows.Count == 0)
+                if (ds.Tables[ds.Tables.Count - 1].Rows.Count == 0)
                 {
                     return false;
                 }
-                ds.Merge(posWithoutIko);
 			}
 			
 			//大字が未整備地区だったら大字無しとして表示
