@@ -362,6 +362,8 @@ namespace Rsn.UIForm
 			int iGetSyosuu = 2;
 
 			// 処理
+			try
+			{
 			cn.Open();
 
 			using (OleDbCommand cm = cn.CreateCommand())
@@ -397,6 +399,11 @@ namespace Rsn.UIForm
 				{
 					dr.Close();
 				}
+			}
+			}
+			finally
+			{
+				cn.Dispose();
 			}
 
 			//取得レコードをフォームに表示
