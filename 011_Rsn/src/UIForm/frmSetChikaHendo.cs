@@ -221,6 +221,7 @@ namespace Rsn.UIForm
 			catch(Exception ex)
 			{
 				CRsnCommon.ShowErrMessage(ex);
+				return;
 			}
 			//ここからDBへの書き込み
 			da.UpdateCommand = da.SelectCommand.Connection.CreateCommand();
