@@ -200,7 +200,7 @@ namespace Rsn.UIForm
             {
                 // List mode returns both the row index and the CODE value as a string.
                 m_SelectedIndex = box.SelectedIndex;
-                m_SelectedString = box.SelectedValue.ToString();
+                m_SelectedString = box.SelectedValue == null ? null : box.SelectedValue.ToString();
             }
 
 			// DialogResult is never set on OK, so a modal caller sees Cancel and must read
