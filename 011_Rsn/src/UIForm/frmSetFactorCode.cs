@@ -872,19 +872,19 @@ namespace Rsn.UIForm
                                 DBCommand.CommandText =
                                     "Update M_要因 SET " +
                                     " 要因条件名称=?," +
-                                    " 要因項目CODE=?," +
+                                    " 要因条件項目CODE=?," +
                                     " 要因条件項目=?" +
                                     " Where 要因項目TableNo =?" +
                                     " AND 要因条件名称=?" +
-                                    " AND 要因項目CODE=?" +
+                                    " AND 要因条件項目CODE=?" +
                                     " AND 要因条件項目=?";
                                 DBCommand.Parameters.Clear();
                                 DBCommand.Parameters.AddWithValue("@要因条件名称", Row[1].ToString());
-                                DBCommand.Parameters.AddWithValue("@要因項目CODE", Row[2].ToString());
+                                DBCommand.Parameters.AddWithValue("@要因条件項目CODE", Row[2].ToString());
                                 DBCommand.Parameters.AddWithValue("@要因条件項目", Row[3].ToString());
                                 DBCommand.Parameters.AddWithValue("@要因項目TableNo", Row[0].ToString());
                                 DBCommand.Parameters.AddWithValue("@旧要因条件名称", Row[1, DataRowVersion.Original].ToString());
-                                DBCommand.Parameters.AddWithValue("@旧要因項目CODE", Row[2, DataRowVersion.Original].ToString());
+                                DBCommand.Parameters.AddWithValue("@旧要因条件項目CODE", Row[2, DataRowVersion.Original].ToString());
                                 DBCommand.Parameters.AddWithValue("@旧要因条件項目", Row[3, DataRowVersion.Original].ToString());
                                 DBCommand.ExecuteNonQuery();
                                 DBCommand.Parameters.Clear();
@@ -896,10 +896,11 @@ namespace Rsn.UIForm
                 {
                     // 汎用エラー処理
                     CRsnCommon.ShowErrMessage(Exp);
+                    return;
                 }
             }
-            // The list table is saved and the transaction committed even if the validation loop
-            // hit an exception. That exception was only shown to the user.
+            // The list table is saved and the transaction committed only when the validation
+            // loop finished without an exception.
             using (this.m_Factor.SelectAllDA(m_mngr.ListTable.TableName))
             {
                 m_Factor.SetParams += new CPricingFactor.SetCommandParameters(m_mngr.SetParamsForList);
