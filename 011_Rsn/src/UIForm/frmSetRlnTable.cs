@@ -141,6 +141,7 @@ namespace Rsn.UIForm
 			}
 			catch(Exception e)
 			{
+				btnUpdateSyusei.Enabled = null != grdCurrent.DataSource;
 				MessageBox.Show(e.Message);
 			}
 		}
@@ -309,10 +310,11 @@ namespace Rsn.UIForm
 
 			DataTable curTable = ((DataView)grdCurrent.DataSource).Table;
 			da.Update(curTable);
-			DataTable pastTable = ((DataView)grdPast.DataSource).Table;
+			DataView pastView = grdPast.DataSource as DataView;
 			// Both tables go through the same adapter and command, since they share the table name
 			// and columns; only rows changed in the grids are written.
-			da.Update(pastTable);
+			if (null != pastView)
+				da.Update(pastView.Table);
 			MessageBox.Show("設定しました。",
 				"路線価等情報公開システムVer4.00",
 				MessageBoxButtons.OK, 
