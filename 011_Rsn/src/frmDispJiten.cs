@@ -61,6 +61,8 @@ namespace Rsn
 			{
 				CRsnCommon.ShowErrMessage(e);
 			}
+			try
+			{
 
 			bool bKoumoku = false;
 			bool bNum = false;
@@ -133,7 +135,7 @@ namespace Rsn
 					CmdDay2 = dbZ.CreateCommand();
 					try	
 					{
-						CmdDay2.CommandText = ("SELECT InvDay FROM S_InvDay ");	
+						CmdDay2.CommandText = ("SELECT InvDay FROM S_InvDay Where InvDay IS NOT NULL");	
 
 						strRsnDay = (string)CmdDay2.ExecuteScalar();
 					}
@@ -412,6 +414,11 @@ namespace Rsn
 			// Only the road text is shown here; strLabelHjn is built but not assigned to the label
 			// in this class.
 			lblJiten.Text = strLabel;		//表示文字：路線部分表示開始時
+			}
+			finally
+			{
+				dbZ.Dispose();
+			}
 
 		}
 
