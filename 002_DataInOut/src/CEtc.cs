@@ -2111,7 +2111,7 @@ namespace Data_In_Out {
                     strValue = (string)dr["NAME"];
                 }
                 catch (Exception e){
-                    continue;
+                    strValue = "";
                 }
                 strValue = CTool.NullCheck(strValue);
                 string strLTP = strValue.Trim();
