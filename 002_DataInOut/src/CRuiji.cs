@@ -4490,7 +4490,7 @@ namespace Data_In_Out
 
 				nEran ++;
 				ev.Record = nEran;
-				Progressing(this, ev);
+				if (Progressing != null) Progressing(this, ev);
 			}
 			
 			return nEran;
@@ -4709,7 +4709,7 @@ namespace Data_In_Out
 				}
 				nEran ++;
 				ev.Record = nEran;
-				Progressing(this, ev);
+				if (Progressing != null) Progressing(this, ev);
 			}
 
 			return nEran;
