@@ -426,9 +426,7 @@ namespace Data_In_Out
                 {
                     nLine++;
                     e.Record = nLine;
-                    // This progress call has no null check, unlike the one at the end of the loop.
-                    // With no handler attached it throws NullReferenceException.
-                    Progressing(this, e);
+                    if (Progressing != null) Progressing(this, e);
                     continue;
                 }
                 // The attribute row is added before the geometry is built. When GetPoints returns
@@ -986,8 +984,7 @@ namespace Data_In_Out
                     {
                         nLine++;
                         e.Record = nLine;
-                        // As in ExportStart, this progress call has no null check.
-                        Progressing(this, e);
+                        if (Progressing != null) Progressing(this, e);
                         continue;
                     }
                     // Computes the start and end arrow points, plus extra values dX3 and dY3 that
