@@ -1261,7 +1261,7 @@ namespace Data_In_Out
 			if( m_strZName != null )
 			{
 				strSql1 += "ZNAME,";
-				strSql2 += string.Format( "'{0}',", m_strZName );
+				strSql2 += string.Format( "'{0}',", EscQuot( m_strZName ) );
 			}
 
 			if( m_dXMax.ToString() != null )
@@ -1291,7 +1291,7 @@ namespace Data_In_Out
 			if( m_strHyotkNo != null )
 			{
 				strSql1 += "標準宅地番号,";
-				strSql2 += string.Format( "'{0}',", m_strHyotkNo );
+				strSql2 += string.Format( "'{0}',", EscQuot( m_strHyotkNo ) );
 			}
 
 			if( m_sHyotkFlg.ToString() != null && m_sHyotkFlg != 0 )
@@ -1315,7 +1315,7 @@ namespace Data_In_Out
 			if( m_strHyotaKakaku != null )
 			{
 				strSql1 += "価格,";
-			 	strSql2 += string.Format( "'{0}',", m_strHyotaKakaku );
+			 	strSql2 += string.Format( "'{0}',", EscQuot( m_strHyotaKakaku ) );
 			}
 
 			if( m_sJitenK.ToString() != null && m_sJitenK != 0 )
@@ -1327,43 +1327,43 @@ namespace Data_In_Out
 			if( m_strJiten1 != null )
 			{
 				strSql1 += "時点修正率1,";
-				strSql2 += string.Format( "'{0}',", m_strJiten1 );
+				strSql2 += string.Format( "'{0}',", EscQuot( m_strJiten1 ) );
 			}
 
 			if( m_strJiten2 != null )
 			{
 				strSql1 += "時点修正率2,";
-				strSql2 += string.Format( "'{0}',", m_strJiten2 );
+				strSql2 += string.Format( "'{0}',", EscQuot( m_strJiten2 ) );
 			}
 
 			if( m_strJiten3 != null )
 			{
 				strSql1 += "時点修正率3,";
-				strSql2 += string.Format( "'{0}',", m_strJiten3 );
+				strSql2 += string.Format( "'{0}',", EscQuot( m_strJiten3 ) );
 			}
 			
 			if( m_strJyouNo != null )
 			{
 				strSql1 += "状況類似番号,";
-				strSql2 += string.Format( "'{0}',", m_strJyouNo );
+				strSql2 += string.Format( "'{0}',", EscQuot( m_strJyouNo ) );
 			}
 						
 			if( m_strJitenK1 != null )
 			{
 				strSql1 += "時点修正1価格,";
-				strSql2 += string.Format( "'{0}',", m_strJitenK1 );
+				strSql2 += string.Format( "'{0}',", EscQuot( m_strJitenK1 ) );
 			}
 
 			if( m_strJitenK2 != null )
 			{
 				strSql1 += "時点修正2価格,";
-				strSql2 += string.Format( "'{0}',", m_strJitenK2 );
+				strSql2 += string.Format( "'{0}',", EscQuot( m_strJitenK2 ) );
 			}
 
 			if( m_strJitenK3 != null )
 			{
 				strSql1 += "時点修正3価格,";
-				strSql2 += string.Format( "'{0}',", m_strJitenK3 );
+				strSql2 += string.Format( "'{0}',", EscQuot( m_strJitenK3 ) );
 			}
 
 			strSql1 += "LINKCODE,";
