@@ -269,6 +269,22 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 		}
 
 		[Fact]
+		public void AddedRoadAndBuildingWithoutANameAreExportedWithTheirRows()
+		{
+			double[] ring = { -35520.0, -9020.0, -35520.0, -8980.0, -35480.0, -8980.0, -35480.0, -9020.0, -35520.0, -9020.0 };
+			Shape(inDir, "DOUR_LIN", 3, new[] { new[] { new[] { -35500.0, -9000.0, -35400.0, -9000.0 } } }, Etc, Row(Etc, "LTP", "001"));
+			Shape(inDir, "TATE_POL", 5, new[] { new[] { ring } }, Etc, Row(Etc, "LTP", "002"));
+			Import(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll);
+			Dialogs.Sql(layerDb, "UPDATE LINE10 SET NAME = NULL; UPDATE POLY10 SET NAME = NULL;");
+			Export(InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioAll);
+
+			Assert.Single(Figures(outDir, "DOUR_LIN"));
+			Assert.Equal("", Assert.Single(Dbf(outDir, "DOUR_LIN").Rows.Cast<DataRow>())["LTP"]);
+			Assert.Single(Figures(outDir, "TATE_POL"));
+			Assert.Equal("", Assert.Single(Dbf(outDir, "TATE_POL").Rows.Cast<DataRow>())["LTP"]);
+		}
+
+		[Fact]
 		public void ByZoneImportReplacesTheZonesRoutesAndLotsAndExportByZoneGivesThemBack()
 		{
 			double[] ring = { -35620.0, -9020.0, -35620.0, -8820.0, -35320.0, -8820.0, -35320.0, -9020.0, -35620.0, -9020.0 };
