@@ -285,6 +285,18 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 		}
 
 		[Fact]
+		public void StandardLotWithAnApostropheInItsNameIsImported()
+		{
+			Shape(inDir, "HYOJ_SYM", 1, new[] { new[] { new[] { -35480.0, -8920.0 } } }, Hyojun,
+				Row(Hyojun, "HYOTK_N", "H01", "ZNAME", "O'Hara", "HYOTA_K", "300", "JYOU", "J01"));
+			Shape(inDir, "HYOJ_ANN", 1, new[] { new[] { new[] { -35470.0, -8910.0 } } }, Hyojun,
+				Row(Hyojun, "HYOTK_N", "H01", "ZNAME", "H01", "ANG", "0", "POINT", "5"));
+
+			Import(InOutEnum.ioNot, InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot);
+			Assert.Equal("H01|O'Hara|300", Dialogs.Sql(attDb, "SELECT 標準宅地番号, ZNAME, 価格 FROM M_HYOJN;"));
+		}
+
+		[Fact]
 		public void ByZoneImportReplacesTheZonesRoutesAndLotsAndExportByZoneGivesThemBack()
 		{
 			double[] ring = { -35620.0, -9020.0, -35620.0, -8820.0, -35320.0, -8820.0, -35320.0, -9020.0, -35620.0, -9020.0 };
