@@ -104,6 +104,21 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 		}
 
 		[Fact]
+		public void EmptyYearListIsReportedOnThePasswordWindow()
+		{
+			Dialogs.Sql(rsnk, "DELETE FROM AttMdb;");
+			using (Dialogs d = new Dialogs()
+				.On("PassForm", f => { ((PassForm)f).txtPassWord.Text = "pw"; ((PassForm)f).btnOK.PerformClick(); })
+				.Answer(DialogResult.OK)
+				.On("PassForm", f => Dialogs.Click(f, "btnCancel")))
+			{
+				Application.Run(new PassForm());
+				Assert.True(d.Done, string.Join("\n", d.Failures));
+				Assert.Equal(new[] { "年度が選択されていません。" }, d.Messages);
+			}
+		}
+
+		[Fact]
 		public void CitiesMoveBetweenTheLists()
 		{
 			string[] left = null, right = null;
