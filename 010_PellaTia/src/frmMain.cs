@@ -679,7 +679,7 @@ namespace PellaTia
 				string extension;
 				// The last three characters are compared case-sensitively. Matching files are
 				// neither copied nor moved.
-				extension = f.Name.Substring(f.Name.Length-3,3);
+				extension = f.Name.Length >= 3 ? f.Name.Substring(f.Name.Length-3,3) : f.Name;
 				if(extension == "exe" || extension == "xml" || extension == "sym" || extension == "fig" || extension =="pdb")
 				{
 					continue;
