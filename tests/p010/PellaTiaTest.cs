@@ -119,13 +119,9 @@ INSERT INTO AttMdbView VALUES('t', '{4}', 'k', 0, '13101', '{2}');", title, root
 			Assert.Equal("13999", Rsnk("SELECT 旧市区町村コード FROM S_合併市区町村 WHERE Identity = '002';"));
 		}
 
-		[Fact]
-		public void MoveOverAnOldCopyChangesTheGroupFolder()
+		/// <summary>Moves group 001 to dest through 複写・移動 and leaves.</summary>
+		void Move(string dest)
 		{
-			string dest = Path.Combine(root, "mv");
-			string old = Path.Combine(dest, "AttMdb001", "13", "13101.mdb");
-			Directory.CreateDirectory(Path.GetDirectoryName(old));
-			File.WriteAllText(old, "old");
 			Run(d => d.On("frmTop", f => Dialogs.Click(f, "btnCopy"))
 				.On("frmMain", f => Dialogs.Click(f, "btnTitleList"))
 				.On("frmTitleList", f => { Dialogs.Get<ListBox>(f, "lstTitle").SelectedIndex = 0; Dialogs.Click(f, "btnOK"); })
@@ -135,9 +131,30 @@ INSERT INTO AttMdbView VALUES('t', '{4}', 'k', 0, '13101', '{2}');", title, root
 				.Answer(DialogResult.Yes)
 				.Answer(DialogResult.OK)
 				.On("frmMain", f => Dialogs.Click(f, "btnExit")));
+		}
+
+		[Fact]
+		public void MoveOverAnOldCopyChangesTheGroupFolder()
+		{
+			string dest = Path.Combine(root, "mv");
+			string old = Path.Combine(dest, "AttMdb001", "13", "13101.mdb");
+			Directory.CreateDirectory(Path.GetDirectoryName(old));
+			File.WriteAllText(old, "old");
+			Move(dest);
 			Assert.Equal("R1", Dialogs.Sql(old, "SELECT 路線番号 FROM M_ROSEN;"));
 			Assert.False(Directory.Exists(Path.Combine(root, "AttMdb001")));
 			Assert.Equal(dest, Rsnk("SELECT RootPath FROM AttMdb WHERE Identity = '001';"));
+		}
+
+		[Fact]
+		public void MoveThatFailsKeepsTheGroup()
+		{
+			string dest = Path.Combine(root, "mv");
+			// a folder of the city database's name in the old copy: that file cannot be moved
+			Directory.CreateDirectory(Path.Combine(dest, "AttMdb001", "13", "13101.mdb"));
+			Move(dest);
+			Assert.Equal("R1", Dialogs.Sql(Path.Combine(root, "AttMdb001", "13", "13101.mdb"), "SELECT 路線番号 FROM M_ROSEN;"));
+			Assert.Equal(root, Rsnk("SELECT RootPath FROM AttMdb WHERE Identity = '001';"));
 		}
 
 		[Fact]
