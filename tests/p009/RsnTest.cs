@@ -108,6 +108,23 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			Assert.Equal("CULine|101-1/100 / CULine", after);
 		}
 
+		/// <summary>
+		/// 表示内容の設定, 路線価調査基準日: a date changed in the grid is written for the edit city only; 中央区's row
+		/// holding the same date keeps it.
+		/// </summary>
+		[Fact]
+		public void SetDispWritesTheSurveyDateOfTheEditCityOnly()
+		{
+			City("UPDATE S_InvDay SET InvDay = '2023/1/1' WHERE InvDay = 'R5.1.1'; INSERT INTO S_InvDay VALUES ('13102', '2023/1/1', '', '');");
+			env.RunMenu("mnuSetDisp", s => s.On("frmSetDisp", f =>
+			{
+				DataGrid grid = Steps.Field<DataGrid>(Steps.Field<object>(f, "uDays1"), "grdInvDay");
+				((System.Data.DataView)grid.DataSource)[0].Row[0] = "2023/2/1";
+				Steps.Click(f, "btnOK");
+			}));
+			Assert.Equal("13101|2023/2/1\n13102|2023/1/1", City("SELECT CODE, InvDay FROM S_InvDay WHERE InvDay LIKE '2023%' ORDER BY CODE;"));
+		}
+
 		/// <summary>データ基準日選択: the 固定資産税 date chosen is written to S_データ基準日 for the edit city.</summary>
 		[Fact]
 		public void SelectNendoWritesTheChosenDate()
