@@ -342,8 +342,9 @@ namespace Rsn
 				dadp.UpdateCommand.Parameters[1].SourceVersion =DataRowVersion.Original;
 				dadp.Update (Dv.Table);
 			}
-			catch
+			catch (Exception ex)
 			{
+				CRsnCommon.ShowErrMessage (ex);
 			}
 		}
 		#endregion
