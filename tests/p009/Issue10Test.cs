@@ -582,6 +582,28 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 		}
 
 		/// <summary>
+		/// 面積計測 started while a 距離計測 window is still open: closing the first window leaves the second one open, and
+		/// the second then closes.
+		/// </summary>
+		[Fact]
+		public void CalcWindowStartedAgainOutlivesTheFirst()
+		{
+			bool open = false;
+			env.Run(s => s.On("frmMain", f =>
+			{
+				Func<Form> last = () => Application.OpenForms.Cast<Form>().Last(w => w.GetType().Name == "frmCalc");
+				Steps.Menu(f, "mnuOptCalDistance");
+				Form first = last();
+				Steps.Menu(f, "mnuOptCalArea");
+				Form second = last();
+				first.Close();
+				open = !second.IsDisposed && second.Visible;
+				second.Close();
+			}));
+			Assert.True(open);
+		}
+
+		/// <summary>
 		/// 画面内印刷 previews and prints the map in view, and 管内分割印刷 cuts the city into sheets, previews the sheet chosen
 		/// and prints the two sheets ticked, after the warnings on the sheet count and the portrait paper (with no printer, the
 		/// preview shows the page and the pages a printer prints go to %TEMP%/AmPrint1.png, AmPrint2.png, ...); the map
