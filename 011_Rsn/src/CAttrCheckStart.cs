@@ -213,7 +213,8 @@ namespace Rsn
                         {
                             // 認証地域情報の取得の場合（地点した地図がとある市区町村に該当するか）
                             int pointFlag = 0;
-                            foreach (CAMObject obj in (am.ULayerObject as CUGroup).ULayerObjects.Search(UFigureType.UPOLY))
+                            if (amGpObj != null)
+                            foreach (CAMObject obj in amGpObj.ULayerObjects.Search(UFigureType.UPOLY))
                             {
                                 pointFlag = obj.ULayerObject.Flag;
                             }
