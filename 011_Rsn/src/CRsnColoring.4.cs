@@ -624,7 +624,8 @@ namespace  Rsn
                     CRsnPrice cPrice = new CRsnPrice(dr.GetString(0), dr.GetInt32(1));
                     amobjs.Add(cPrice);
 
-                    sQuery.Append(",");
+                    if (sQuery.Length > OLEdbState.Length)
+                        sQuery.Append(",");
                     sQuery.Append('\'');
                     sQuery.Append(dr.GetString(0).Replace("'", "''"));
                     sQuery.Append('\'');
