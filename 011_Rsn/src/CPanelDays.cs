@@ -253,10 +253,12 @@ namespace Rsn {
 			// Parameters[0].
 			OleDbDataReader.UpdateCommand.Parameters[0].OleDbType					= OleDbType.WChar;
 			OleDbDataReader.UpdateCommand.Parameters[0].Size							= 50;
+			OleDbDataReader.UpdateCommand.Parameters.AddWithValue("CODE", m_EditFigure.RsnCommon.EditCityCode.ToString("00000"));
 			DataView dv = null;
 			try {
 				dv = (DataView)this.grdInvDay.DataSource;
-				OleDbDataReader.UpdateCommand.CommandText = @"UPDATE S_InvDay SET InvDay = ? Where InvDay = ?";
+				OleDbDataReader.UpdateCommand.CommandText = @"UPDATE S_InvDay SET InvDay = ? Where InvDay = ?"
+					+ " AND CODE = ?";
 				OleDbDataReader.UpdateCommand.Parameters[0].SourceColumn = "InvDay";
 				OleDbDataReader.UpdateCommand.Parameters[1].SourceColumn = "InvDay";
 				// The WHERE value is the row's value before editing, so each row is found by its
@@ -271,7 +273,8 @@ namespace Rsn {
 			}
 			try {
 				dv = (DataView)this.grdChikaInvDay.DataSource;
-				OleDbDataReader.UpdateCommand.CommandText = @"UPDATE S_InvDay SET ChikaInvDay = ? Where ChikaInvDay = ?";
+				OleDbDataReader.UpdateCommand.CommandText = @"UPDATE S_InvDay SET ChikaInvDay = ? Where ChikaInvDay = ?"
+					+ " AND CODE = ?";
 				OleDbDataReader.UpdateCommand.Parameters[0].SourceColumn = "ChikaInvDay";
 				OleDbDataReader.UpdateCommand.Parameters[1].SourceColumn = "ChikaInvDay";
 				OleDbDataReader.UpdateCommand.Parameters[1].SourceVersion = DataRowVersion.Original;
@@ -282,13 +285,15 @@ namespace Rsn {
 			}
 			try {
 				dv = (DataView)this.grdChikaPubDay.DataSource;
-				OleDbDataReader.UpdateCommand.CommandText = @"UPDATE S_InvDay SET ChikaPubDay=? Where ChikaPubDay = ?";
+				OleDbDataReader.UpdateCommand.CommandText = @"UPDATE S_InvDay SET ChikaPubDay=? Where ChikaPubDay = ?"
+					+ " AND CODE = ?";
 				OleDbDataReader.UpdateCommand.Parameters[0].SourceColumn = "ChikaPubDay";
 				OleDbDataReader.UpdateCommand.Parameters[1].SourceColumn = "ChikaPubDay";
 				OleDbDataReader.UpdateCommand.Parameters[1].SourceVersion = DataRowVersion.Original;
 				OleDbDataReader.Update(dv.Table);
 				//
-				OleDbDataReader.UpdateCommand.CommandText = @"UPDATE S_SozokDay SET SozokDay = ? Where SozokDay = ?";
+				OleDbDataReader.UpdateCommand.CommandText = @"UPDATE S_SozokDay SET SozokDay = ? Where SozokDay = ?"
+					+ " AND CODE = ?";
 				dv = (DataView)this.grdSozokDay.DataSource;
 				// Returns when no S_SozokDay grid was filled, after the other three tables are
 				// written.
