@@ -554,9 +554,8 @@ namespace Rsn
 				RegExp = WareRegex;
 			else if (bMatchedWess)
 				RegExp = WestRegex;
-			// RegExp stays null when the stored value matches neither pattern, and this call then
-			// throws; the exception is caught and shown by EditTable_ColumnChanging.
-			Match rsltOld = RegExp.Match(oldValue);
+			// RegExp stays null when the stored value matches neither pattern.
+			Match rsltOld = (RegExp == null) ? null : RegExp.Match(oldValue);
 
 			// 判定用にメンバを取得
 			bMatchedWare = bMatchedWess = false;
@@ -572,7 +571,7 @@ namespace Rsn
 
 			// RegExp still holds the old value's pattern if the new entry matches neither form, so
 			// this match can fail, and the format check further down rejects the entry.
-			Match rslt = RegExp.Match(date);
+			Match rslt = (RegExp == null) ? null : RegExp.Match(date);
    
 			// 空欄チェック
 			int nLength = date.Length;
