@@ -461,7 +461,10 @@ namespace Rsn
 				{
 					rdr.Close();
 				}
-				cmd.Dispose();
+				if (cmd != null)
+				{
+					cmd.Dispose();
+				}
 				return false;
 			}
 			return true;
