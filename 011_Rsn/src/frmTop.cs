@@ -373,15 +373,15 @@ namespace Rsn
 
 					reader = jcmd.ExecuteReader();
 
-					// Holds at most three rows of S_InvDay; a fourth row throws
-					// IndexOutOfRangeException. Columns 1 to 3 are read by position and must be
+					// Holds at most three rows of S_InvDay; further rows are not read.
+					// Columns 1 to 3 are read by position and must be
 					// strings or null.
 					string[] hntYYYY = {"","",""};
 					string[] hntMM = {"","",""};
 					string[] hntDD = {"","",""};
 
 					int hntC = 0;
-					while(reader.Read())
+					while(hntC < hntYYYY.Length && reader.Read())
 					{
 						if(!reader.IsDBNull(1))
 						{
