@@ -313,7 +313,7 @@ namespace Rsn
 					{
 						CmdDay4.CommandText = ("SELECT InvDay FROM S_InvDay ");	
 
-						strHjnDay = (string)CmdDay4.ExecuteScalar();
+						strHjnDay = CmdDay4.ExecuteScalar() as string;
 					}
 					finally
 					{
