@@ -362,7 +362,7 @@ namespace Rsn
 					if( tbl.Rows.Count != 0 )
 					{
 						jcmd.CommandText = "SELECT SozokDay FROM  S_SozokDay Where SozokDay IS NOT NULL";
-						string SozokDay = jcmd.ExecuteScalar().ToString();
+						string SozokDay = Convert.ToString(jcmd.ExecuteScalar());
 					}
 
 					//価格調査基準日を検索
