@@ -52,6 +52,21 @@ namespace Tests.p011
 		}
 
 		/// <summary>
+		/// A city database whose S_SozokDay holds no inheritance date still opens on frmTop with its notice.
+		/// </summary>
+		[Fact]
+		public void HomeScreenWithoutInheritanceDate()
+		{
+			using (ViewEnv env = new ViewEnv())
+			{
+				Dialogs.Sql(env.City, "DELETE FROM S_SozokDay;");
+				string comment = null;
+				env.Run(s => ViewEnv.Password(s.On("frmTop", f => { comment = Steps.Field<Label>(f, "lblComment").Text; f.Close(); })));
+				Assert.StartsWith("はじめに", comment);
+			}
+		}
+
+		/// <summary>
 		/// Main runs UpdateCityRect.exe (005) and waits for it when Checked.txt is missing (the updater writes it), then
 		/// opens the viewer. The updater is ended after a minute if it has not ended by itself.
 		/// </summary>
