@@ -3553,10 +3553,9 @@ namespace Rsn.UIForm
 
                         using (OleDbDataReader sDr = CmdCity.ExecuteReader())
                         {
-                            while (sDr.Read())
+                            while (i < Dat1.Length && sDr.Read())
                             {
-                                // Only three rows fit; a fourth row in S_InvDay overflows these
-                                // arrays. Column 1 is the road-price date, 2 the survey date, 3
+                                // Only three rows fit. Column 1 is the road-price date, 2 the survey date, 3
                                 // the public-notice date.
                                 if (!sDr.IsDBNull(1)) Dat1[i] = sDr.GetString(1);
                                 if (!sDr.IsDBNull(2)) Dat2[i] = sDr.GetString(2);
@@ -3739,7 +3738,7 @@ namespace Rsn.UIForm
 
                         using (OleDbDataReader sDr = CmdCity.ExecuteReader())
                         {
-                            while (sDr.Read())
+                            while (i < Dat1.Length && sDr.Read())
                             {
                                 if (!sDr.IsDBNull(1)) Dat1[i] = sDr.GetString(1);
                                 if (!sDr.IsDBNull(2)) Dat2[i] = sDr.GetString(2);
