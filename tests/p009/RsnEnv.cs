@@ -17,7 +17,7 @@ namespace Tests.p009
 	/// The installed state Rsn.exe starts from, made beside the tests (Application.StartupPath): RsnK.MDB (the shipped
 	/// schema) with the password "pw" and data group 2601 whose MAP_VIEW2601 holds the edit city 13101, ROSEN.INI in
 	/// $WINDIR naming that folder, Checked.txt (UpdateCityRect has run), and the group's folder with the city's
-	/// attribute database and the prefecture's user layer.
+	/// attribute database and the prefecture's user layer; beside them the marks of the WMF folder.
 	/// </summary>
 	public class RsnEnv : IDisposable
 	{
@@ -40,6 +40,9 @@ INSERT INTO S_SozokDay VALUES ('13101', 'R6.1.1');
 		public RsnEnv()
 		{
 			File.Copy(Path.Combine(Bin, "RsnK.MDB"), Rsnk, true);
+			Directory.CreateDirectory(Path.Combine(App, "WMF"));
+			foreach (string wmf in Directory.GetFiles(Path.Combine(Bin, "WMF")))
+				File.Copy(wmf, Path.Combine(App, "WMF", Path.GetFileName(wmf)), true);
 			Sql(Rsnk, @"
 INSERT INTO S_PassWord VALUES ('pw', NULL);
 INSERT INTO AttMdb VALUES ('テストデータ', '" + Root + @"', '2601', '20240401', '2601', '', '2601');
