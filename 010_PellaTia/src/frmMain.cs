@@ -352,7 +352,7 @@ namespace PellaTia
 					// The greedy match collapses the last doubled backslash. A drive root "C:\"
 					// plus separator and folder gives "C:\\AttMdb003", which is stored as
 					// "C:\AttMdb003".
-					value = Regex.Replace(value, @"^(.*)\\\\(.*)$", @"$1\$2");
+					value = Regex.Replace(value, @"^(.+)\\\\(.*)$", @"$1\$2");
 				}
 				txtRootFolder.Text = value;
 				m_CopyFolder = value; 
@@ -679,7 +679,7 @@ namespace PellaTia
 				string extension;
 				// The last three characters are compared case-sensitively. Matching files are
 				// neither copied nor moved.
-				extension = f.Name.Substring(f.Name.Length-3,3);
+				extension = f.Name.Length >= 3 ? f.Name.Substring(f.Name.Length-3,3) : f.Name;
 				if(extension == "exe" || extension == "xml" || extension == "sym" || extension == "fig" || extension =="pdb")
 				{
 					continue;
@@ -723,6 +723,7 @@ namespace PellaTia
 				}
 				catch(IOException)
 				{
+					throw;
 				}
 			}
 

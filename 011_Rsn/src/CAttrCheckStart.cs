@@ -162,13 +162,14 @@ namespace Rsn
 
             // 選択図形が属する状況図を取り出してマージする（線につながる線をすべて取り出す）
             CVerticesList allLineList = new CVerticesList();
-            // Assumes the clicked figure belongs to a group; a non-group figure throws here.
+            // A clicked figure that does not belong to a group has no polygons to collect here.
             CUGroup amGpObj = am.ULayerObject as CUGroup;
             CIRect rect = null;
             
             // Collects every polygon of the group and joins their bounding boxes into rect,
             // starting from null. If any member is not a CUPoly the whole check stops with the
             // wait cursor still showing.
+            if (amGpObj != null)
             foreach (CAMObject obj in amGpObj.ULayerObjects.Search(UFigureType.UPOLY))
             {
                 CUPoly polyObj = obj.ULayerObject as CUPoly;
@@ -212,7 +213,8 @@ namespace Rsn
                         {
                             // 認証地域情報の取得の場合（地点した地図がとある市区町村に該当するか）
                             int pointFlag = 0;
-                            foreach (CAMObject obj in (am.ULayerObject as CUGroup).ULayerObjects.Search(UFigureType.UPOLY))
+                            if (amGpObj != null)
+                            foreach (CAMObject obj in amGpObj.ULayerObjects.Search(UFigureType.UPOLY))
                             {
                                 pointFlag = obj.ULayerObject.Flag;
                             }
