@@ -9,7 +9,7 @@ namespace Rsn.UIForm
 		#region Windows フォーム デザイナで生成されたコード
 		/// <summary>
 		/// デザイナ サポートに必要なメソッドです。
-		/// frmSetDisp.cs で宣言したコントロールを作り、frmSetDisp.2.cs / .3.cs のイベント処理をつなぐ。
+		/// frmSetDisp.cs で宣言したコントロールを作り、frmSetDisp.Environment.cs / .CityAndMap.cs のイベント処理をつなぐ。
 		/// （市区町村のコンボボックスの SelectedValueChanged などは SetInstMap でつなぐ）
 		/// </summary>
 		private void InitializeComponent()
