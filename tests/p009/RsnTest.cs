@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.p009
 {
 	/// <summary>
-	/// The jobs of Rsn.exe (issue 9: start, 設定, data in/out, map view), each run from Main on the data RsnEnv makes.
+	/// The jobs of Rsn.exe (start, 設定, data in/out, map view), each run from Main on the data RsnEnv makes.
 	/// </summary>
 	[Collection("StartupPath")]
 	public class RsnTest : IDisposable

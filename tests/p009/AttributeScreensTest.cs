@@ -11,19 +11,19 @@ using Xunit;
 namespace Tests.p009
 {
 	/// <summary>
-	/// The jobs of issue 10 (attribute, search, list, check, print and memo screens), each run from the main window on
+	/// The jobs of the attribute, search, list, check, print and memo screens, each run from the main window on
 	/// the data RsnEnv makes plus one record of each kind of the edit city 13101 and its figure in the prefecture's user
 	/// layer: route 101-1 (a line (1200,1500)-(1800,1500)), lot H1 (a symbol at (1500,1300)), area J1 (the square
 	/// (1100,1100)-(1900,1900)), land price point C1 (a symbol at (1300,1700)), inheritance-tax route 1 (a line
 	/// (1200,1200)-(1800,1200)), multiplier area (a text at (1700,1700)).
 	/// </summary>
 	[Collection("StartupPath")]
-	public class Issue10Test : IDisposable
+	public class AttributeScreensTest : IDisposable
 	{
 		readonly RsnEnv env = new RsnEnv();
 		string ULayer { get { return Path.Combine(env.Root, "AttMdb2601", "13", "13ULayer.mdb"); } }
 
-		public Issue10Test()
+		public AttributeScreensTest()
 		{
 			City(@"
 UPDATE M_ROSEN SET 時点修正率FLG = '1', 用途区分 = '405', 時点修正率1 = '1.05', 時点修正率2 = '0.98';

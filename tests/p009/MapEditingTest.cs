@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.p009
 {
 	/// <summary>
-	/// The jobs of issue 11 (figure editing, colouring, factor pricing, simulation), each run from the main window (menus
+	/// The jobs of figure editing, colouring, factor pricing and simulation, each run from the main window (menus
 	/// and the edit palette) on the data RsnEnv makes plus the edit city's figures in its prefecture's user layer:
 	/// route 14-G00000001 (a line (1200,1500)-(1500,1500)-(1800,1500) and its label at (1400,1580), the route number as the program
 	/// writes it; 101-1, 100000 円, main street of J1; RsnEnv's route 101-2 has
@@ -21,12 +21,12 @@ namespace Tests.p009
 	/// (1700,1300), C1) and inheritance-tax route 30-G00000001 (a line (1200,1400)-(1800,1400), 150 千円).
 	/// </summary>
 	[Collection("StartupPath")]
-	public class Issue11Test : IDisposable
+	public class MapEditingTest : IDisposable
 	{
 		readonly RsnEnv env = new RsnEnv();
 		string ULayer { get { return Path.Combine(env.Root, "AttMdb2601", "13", "13ULayer.mdb"); } }
 
-		public Issue11Test()
+		public MapEditingTest()
 		{
 			foreach (string shipped in new[] { "Sim.mdb", "SimULayer.mdb" })
 				File.Copy(Path.Combine(RsnEnv.Bin, shipped), Path.Combine(RsnEnv.App, shipped), true);
