@@ -413,8 +413,8 @@ namespace Rsn {
 			Match mcNewValue = DayFormat.Match(NewValue);
 			int newValueLength = NewValue.Length;
 
-			// The check below runs after DayFormat.Match; DayFormat is no longer null by this
-			// point.
+			// The check below runs after DayFormat.Match; DayFormat is not null by this point,
+			// since a current value that is not a date has returned above.
 			if(null == DayFormat) //入力値が日付記述でない時は、前回値を設定
 			{
 				return _Result;

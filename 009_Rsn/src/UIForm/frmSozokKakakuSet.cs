@@ -259,8 +259,7 @@ namespace Rsn.UIForm
             this.da.InsertCommand.CommandText = "Insert Into S_相続価格色塗り ( 価格, 差額 ) Values ( ?, ? )";
             foreach (CKakakuInfo info in saveKakakuList)
             {
-                // Parameters are appended on every pass but only indexes 0 and 1 are set, so later
-                // passes leave extra unset parameters behind them.
+                // The parameters are cleared on every pass, so only indexes 0 and 1 are set.
                 this.da.InsertCommand.Parameters.Clear();
                 this.da.InsertCommand.Parameters.Add(new OleDbParameter());
                 this.da.InsertCommand.Parameters[0].SourceColumn = "価格";
