@@ -285,7 +285,7 @@ namespace Rsn
             int startMapClientID = 0;
             GroupEditMode startEditMode = 0;
             bool bNoneData = true;
-            int nCities = 0;
+            int nErrors = 0;
 
             // 現在のマップクライアントIDを退避
             startMapClientID = m_RsnCommon.MapCtrl1.DefaultMapClientID;
@@ -412,12 +412,12 @@ namespace Rsn
                     strSplitLine = this.MakeUpLineData(strSplitLine, bHeaderXY);
 
                     // A row that fails any check is logged and skipped, and no marker or record is
-                    // created for it. nCities counts these skipped rows.
+                    // created for it. nErrors counts these skipped rows.
                     strChecked = CheckLineData(strSplitLine, nCount);
                     if (strChecked.Length > 0)
                     {
                         System.IO.File.AppendAllText(strErrorLogPath, strChecked, System.Text.Encoding.GetEncoding("Shift_JIS"));
-                        nCities++;
+                        nErrors++;
                         continue;
                     }
 
@@ -427,7 +427,7 @@ namespace Rsn
                     if (strChecked.Length > 0)
                     {
                         System.IO.File.AppendAllText(strErrorLogPath, strChecked, System.Text.Encoding.GetEncoding("Shift_JIS"));
-                        nCities++;
+                        nErrors++;
                         continue;
                     }
 
@@ -491,7 +491,7 @@ namespace Rsn
                                 (!string.IsNullOrEmpty(strY) && !Double.TryParse(strY, out dY)))
                             {
                                 System.IO.File.AppendAllText(strErrorLogPath, $"{nCount}行目 経度・緯度が不正です。:{strSplitLine[43]},{strSplitLine[44]}{Environment.NewLine}", System.Text.Encoding.GetEncoding("Shift_JIS"));
-                                nCities++;
+                                nErrors++;
                                 continue;
                             }
                             hyojunXY.X = Convert.ToInt32(dX);
@@ -563,7 +563,7 @@ namespace Rsn
                 {
                     pcea.ExecuteState = MemoExecuteState.Complate;
                 }
-                pcea.ErrorCount = nCities;
+                pcea.ErrorCount = nErrors;
                 pcea.Object = strErrorLogPath;
             }
             catch (Exception ex)
