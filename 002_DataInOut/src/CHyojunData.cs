@@ -936,7 +936,7 @@ namespace Data_In_Out
 
 			if( m_strEL != null )
 			{
-				strSql += "'" + EscQuot( m_strEL ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strEL ) + "',";
 			}
 			else
 			{
@@ -945,7 +945,7 @@ namespace Data_In_Out
 			
 			if( m_strZName != null )
 			{
-				strSql += "'" + EscQuot( m_strZName ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strZName ) + "',";
 			}
 			else
 			{
@@ -959,7 +959,7 @@ namespace Data_In_Out
 
 			if( m_strHyotkNo != null )
 			{
-				strSql += "'" + EscQuot( m_strHyotkNo ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strHyotkNo ) + "',";
 			}
 			else
 			{
@@ -977,7 +977,7 @@ namespace Data_In_Out
 
 			if( m_strSyozai != null )
 			{
-				strSql += "'" + EscQuot( m_strSyozai ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strSyozai ) + "',";
 			}
 			else
 			{
@@ -995,7 +995,7 @@ namespace Data_In_Out
 
 			if( m_strHyotaKakaku != null )
 			{
-				strSql += "'" + EscQuot( m_strHyotaKakaku ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strHyotaKakaku ) + "',";
 			}
 			else
 			{
@@ -1013,7 +1013,7 @@ namespace Data_In_Out
 
 			if( m_strJiten1 != null )
 			{
-				strSql += "'" + EscQuot( m_strJiten1 ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strJiten1 ) + "',";
 			}
 			else
 			{
@@ -1022,7 +1022,7 @@ namespace Data_In_Out
 
 			if( m_strJitenK1 != null )
 			{
-				strSql += "'" + EscQuot( m_strJitenK1 ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strJitenK1 ) + "',";
 			}
 			else
 			{
@@ -1031,7 +1031,7 @@ namespace Data_In_Out
 
 			if( m_strJiten2 != null )
 			{
-				strSql += "'" + EscQuot( m_strJiten2 ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strJiten2 ) + "',";
 			}
 			else
 			{
@@ -1040,7 +1040,7 @@ namespace Data_In_Out
 
 			if( m_strJitenK2 != null )
 			{
-				strSql += "'" + EscQuot( m_strJitenK2 ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strJitenK2 ) + "',";
 			}
 			else
 			{
@@ -1049,7 +1049,7 @@ namespace Data_In_Out
 
 			if( m_strJiten3 != null )
 			{
-				strSql += "'" + EscQuot( m_strJiten3 ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strJiten3 ) + "',";
 			}
 			else
 			{
@@ -1058,7 +1058,7 @@ namespace Data_In_Out
 
 			if( m_strJitenK3 != null )
 			{
-				strSql += "'" + EscQuot( m_strJitenK3 ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strJitenK3 ) + "',";
 			}
 			else
 			{
@@ -1067,7 +1067,7 @@ namespace Data_In_Out
 
 			if( m_strJyouNo != null )
 			{
-				strSql += "'" + EscQuot( m_strJyouNo ) + "',";
+				strSql += "'" + CRuijiData.SqlText( m_strJyouNo ) + "',";
 			}
 			else
 			{
@@ -1261,7 +1261,7 @@ namespace Data_In_Out
 			if( m_strZName != null )
 			{
 				strSql1 += "ZNAME,";
-				strSql2 += string.Format( "'{0}',", EscQuot( m_strZName ) );
+				strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strZName ) );
 			}
 
 			if( m_dXMax.ToString() != null )
@@ -1291,7 +1291,7 @@ namespace Data_In_Out
 			if( m_strHyotkNo != null )
 			{
 				strSql1 += "標準宅地番号,";
-				strSql2 += string.Format( "'{0}',", EscQuot( m_strHyotkNo ) );
+				strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strHyotkNo ) );
 			}
 
 			if( m_sHyotkFlg.ToString() != null && m_sHyotkFlg != 0 )
@@ -1315,7 +1315,7 @@ namespace Data_In_Out
 			if( m_strHyotaKakaku != null )
 			{
 				strSql1 += "価格,";
-			 	strSql2 += string.Format( "'{0}',", EscQuot( m_strHyotaKakaku ) );
+			 	strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strHyotaKakaku ) );
 			}
 
 			if( m_sJitenK.ToString() != null && m_sJitenK != 0 )
@@ -1327,43 +1327,43 @@ namespace Data_In_Out
 			if( m_strJiten1 != null )
 			{
 				strSql1 += "時点修正率1,";
-				strSql2 += string.Format( "'{0}',", EscQuot( m_strJiten1 ) );
+				strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strJiten1 ) );
 			}
 
 			if( m_strJiten2 != null )
 			{
 				strSql1 += "時点修正率2,";
-				strSql2 += string.Format( "'{0}',", EscQuot( m_strJiten2 ) );
+				strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strJiten2 ) );
 			}
 
 			if( m_strJiten3 != null )
 			{
 				strSql1 += "時点修正率3,";
-				strSql2 += string.Format( "'{0}',", EscQuot( m_strJiten3 ) );
+				strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strJiten3 ) );
 			}
 			
 			if( m_strJyouNo != null )
 			{
 				strSql1 += "状況類似番号,";
-				strSql2 += string.Format( "'{0}',", EscQuot( m_strJyouNo ) );
+				strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strJyouNo ) );
 			}
 						
 			if( m_strJitenK1 != null )
 			{
 				strSql1 += "時点修正1価格,";
-				strSql2 += string.Format( "'{0}',", EscQuot( m_strJitenK1 ) );
+				strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strJitenK1 ) );
 			}
 
 			if( m_strJitenK2 != null )
 			{
 				strSql1 += "時点修正2価格,";
-				strSql2 += string.Format( "'{0}',", EscQuot( m_strJitenK2 ) );
+				strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strJitenK2 ) );
 			}
 
 			if( m_strJitenK3 != null )
 			{
 				strSql1 += "時点修正3価格,";
-				strSql2 += string.Format( "'{0}',", EscQuot( m_strJitenK3 ) );
+				strSql2 += string.Format( "'{0}',", CRuijiData.SqlText( m_strJitenK3 ) );
 			}
 
 			strSql1 += "LINKCODE,";
@@ -1373,14 +1373,6 @@ namespace Data_In_Out
 
 			strSql = strSql + strSql1 + strSql2;
 			return strSql;
-		}
-
-		/// <summary>
-		/// SQL文字列リテラル内の引用符を二重化する
-		/// </summary>
-		private static string EscQuot( string str )
-		{
-			return str.Replace( "'", "''" );
 		}
 		#endregion
 	}

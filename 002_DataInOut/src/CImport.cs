@@ -399,7 +399,7 @@ namespace Data_In_Out
 		/// <summary>
 		/// SQL文字列リテラル用に引用符をエスケープする
 		/// </summary>
-		private static string SqlText(string str)
+		internal static string SqlText(string str)
 		{
 			// Doubling single quotes keeps a value like O'Hara as one literal: O''Hara. Passing
 			// null throws NullReferenceException, so callers check for null first.
