@@ -413,13 +413,6 @@ namespace Rsn {
 			Match mcNewValue = DayFormat.Match(NewValue);
 			int newValueLength = NewValue.Length;
 
-			// The check below runs after DayFormat.Match; DayFormat is not null by this point,
-			// since a current value that is not a date has returned above.
-			if(null == DayFormat) //入力値が日付記述でない時は、前回値を設定
-			{
-				return _Result;
-			}
-
 			//入力値に空文字が含まれていたらエラー
 			if(irregularSpaces.IsMatch(NewValue)) {
 				ShowMessage("空欄は指定できません。");
