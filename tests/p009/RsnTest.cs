@@ -353,6 +353,40 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			}
 		}
 
+		/// <summary>
+		/// 価格形成要因: a continuous factor file read again over its stored table (上書き はい) whose detail row lacks
+		/// fields is logged as an error, and the table keeps the rows read before.
+		/// </summary>
+		[Fact]
+		public void FactorOverwriteThatFailsKeepsTheStoredRows()
+		{
+			string root = Path.Combine(RsnEnv.App, "価格形成要因");
+			if (Directory.Exists(root)) Directory.Delete(root, true);
+			string file = Path.Combine(root, "1", "距離.TXT");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			System.Text.Encoding sjis = System.Text.Encoding.GetEncoding("shift-jis");
+			string head = "01\t街路条件\t距離\t03\t連続量";
+			File.WriteAllLines(file, new[] { head, "0\t100\t1\t1", "100\t\t0.9\t0.9" }, sjis);
+			Action<Form> read = f =>
+			{
+				Steps.Get<CheckBox>(f, "chkFactor").Checked = true;
+				Steps.Get<ListBox>(f, "lstGairo").SelectedIndex = 0;
+				Steps.Click(f, "btnSelectedRead");
+			};
+			try
+			{
+				env.RunMenu("mnuSetDataYoin", s => s.On("frmYouinIO", read).Answer(DialogResult.Yes).Answer(DialogResult.OK)
+					.On("frmYouinIO", f => { File.WriteAllLines(file, new[] { head, "0\t100" }, sjis); read(f); })
+					.Answer(DialogResult.Yes).On("frmMessageBox", f => Steps.Click(f, "btnYes")).Answer(DialogResult.No)
+					.On("frmYouinIO", f => Steps.Click(f, "btnFinish")));
+				Assert.Equal("0.0|100.0|1.0|1.0\n100.0||0.9|0.9", City("SELECT * FROM [001要因計算];"));
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
+
 		/// <summary>The main map's scale and centre, "scale@x,y".</summary>
 		static string View(Form main)
 		{

@@ -2097,13 +2097,6 @@ namespace Rsn.UIForm
 					//同コードが存在したらそれを選択状態にし、内容を入れ替える
 					m_mngr.CurrentCode = drv[0].ToString();
 
-					using (OleDbCommand cmd = m_mngr.Connection.CreateCommand())
-					{
-						// The existing detail table is emptied before the file's rows are loaded,
-						// so overwriting replaces the contents rather than merging with them.
-						cmd.CommandText = "DELETE * FROM " + m_mngr.CurrentCode + m_mngr.Suffix;
-						cmd.ExecuteNonQuery();
-					}
 					detail = m_mngr.CreatFactorDetail(detail.TableName, code);
 
 					//名称の設定
@@ -3445,6 +3438,14 @@ namespace Rsn.UIForm
 							detail = m_mngr.Detail as DataTable;
 							if (bRet)
 							{
+								using (OleDbCommand cmd = m_mngr.Connection.CreateCommand())
+								{
+									// The stored detail rows are emptied only once the file's rows are
+									// read, so overwriting replaces the contents rather than merging
+									// with them, and a file that fails to read leaves them as they were.
+									cmd.CommandText = "DELETE * FROM " + detail.TableName;
+									cmd.ExecuteNonQuery();
+								}
 								// The detail is saved through the shared adapter, retargeted at
 								// the detail table.
 								da.SelectCommand.CommandText = detail.TableName;
