@@ -762,9 +762,7 @@ namespace AppCity
             {
                 m_ClonULeyer.AddCityList.Add(CityData);
             }
-            m_ClonULeyer.CloneULayer();
-
-            return true;
+            return m_ClonULeyer.CloneULayer();
         }
 
         /// <summary>

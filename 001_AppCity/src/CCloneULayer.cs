@@ -388,6 +388,7 @@ namespace AppCity
         {
             // Order is fixed: empty work tables, copy each old area into them, renumber them,
             // delete the target area's live rows, then append the work tables to the live tables.
+            // A step that fails has shown its message; the steps after it are skipped.
             bool status = true;
             int oldcitycode;
             OleDbConnection con = null;
@@ -399,7 +400,7 @@ namespace AppCity
                 con.Open();
 
                 // ワーク用テーブルを作成する
-                CrateWorkTbl(con);
+                status = CrateWorkTbl(con);
 
                 cmd = con.CreateCommand();
                 m_CityCombin.DrawProgBar(0);
@@ -411,28 +412,28 @@ namespace AppCity
                     // by the old area code, which the renumbering step below replaces with the new
                     // code.
                     oldcitycode = int.Parse(combinitem.m_Code);
-                    CloneLine(cmd, RsnLayerNo, oldcitycode, combinitem.m_addCode, m_CityCodeWriteRsn, m_CityCodeWritePos);
+                    status = status && CloneLine(cmd, RsnLayerNo, oldcitycode, combinitem.m_addCode, m_CityCodeWriteRsn, m_CityCodeWritePos);
                     m_CityCombin.DrawProgBar(10);
-                    CloneSynbol(cmd, HjnLayerNo, oldcitycode, combinitem.m_addCode, m_CityCodeWriteHjn, m_CityCodeWritePos);
+                    status = status && CloneSynbol(cmd, HjnLayerNo, oldcitycode, combinitem.m_addCode, m_CityCodeWriteHjn, m_CityCodeWritePos);
                     m_CityCombin.DrawProgBar(20);
-                    CloneRij(cmd, oldcitycode, combinitem.m_addCode, m_CityCodeWriteRij, m_CityCodeWritePos);
+                    status = status && CloneRij(cmd, oldcitycode, combinitem.m_addCode, m_CityCodeWriteRij, m_CityCodeWritePos);
                     m_CityCombin.DrawProgBar(30);
                     // These layers take no area text: "NOT" is passed but is never written, since
                     // their flags are false.
-                    CloneSynbol(cmd, TikaLayerNo, oldcitycode, "NOT", false, false);
+                    status = status && CloneSynbol(cmd, TikaLayerNo, oldcitycode, "NOT", false, false);
                     m_CityCombin.DrawProgBar(40);
-                    CloneSynbol(cmd, KoujiLayerNo, oldcitycode, "NOT", false, false);
+                    status = status && CloneSynbol(cmd, KoujiLayerNo, oldcitycode, "NOT", false, false);
                     m_CityCombin.DrawProgBar(50);
-                    CloneSynbol(cmd, Kouji2001LayerNo, oldcitycode, "NOT", false, false);
+                    status = status && CloneSynbol(cmd, Kouji2001LayerNo, oldcitycode, "NOT", false, false);
                     m_CityCombin.DrawProgBar(60);
-                    CloneSynbol(cmd, Kouji2002LayerNo, oldcitycode, "NOT", false, false);
+                    status = status && CloneSynbol(cmd, Kouji2002LayerNo, oldcitycode, "NOT", false, false);
 
                     m_CityCombin.DrawProgBar(70);
                     // Inheritance lines get no area text, since the flag is false.
-                    CloneSzkLine(cmd, SzkLayerNo, oldcitycode, false);
+                    status = status && CloneSzkLine(cmd, SzkLayerNo, oldcitycode, false);
                     
                     m_CityCombin.DrawProgBar(85);
-                    CloneBairitu(cmd, BairituLayerNo, oldcitycode);
+                    status = status && CloneBairitu(cmd, BairituLayerNo, oldcitycode);
 
                     m_CityCombin.DrawProgBar(100);
                 }
@@ -440,7 +441,7 @@ namespace AppCity
                 m_CityCombin.DrawProgBar(0);
 
                 // 属性ユニーク設定と点座標再計算をして本来の場所に書き込む
-                AddLinkCodeLine(RsnLayerNo, cmd);
+                status = status && AddLinkCodeLine(RsnLayerNo, cmd);
                 // Label bounds are recomputed only when text was added, since only then has the
                 // label width changed; it must run after renumbering because it updates rows by
                 // their new LINKCODE.
@@ -448,43 +449,43 @@ namespace AppCity
                     ReTextCale(RsnLayerNo, cmd);
                 m_CityCombin.DrawProgBar(15);
 
-                AddLinkCodeSymbol(HjnLayerNo, cmd);
+                status = status && AddLinkCodeSymbol(HjnLayerNo, cmd);
                 if (m_CityCodeWriteHjn == true)
                     ReTextCale(HjnLayerNo, cmd);
                 m_CityCombin.DrawProgBar(30);
 
-                AddLinkCodeSymbol(TikaLayerNo, cmd);
+                status = status && AddLinkCodeSymbol(TikaLayerNo, cmd);
                 m_CityCombin.DrawProgBar(40);
 
-                AddLinkCodeSymbol(KoujiLayerNo, cmd);
+                status = status && AddLinkCodeSymbol(KoujiLayerNo, cmd);
                 m_CityCombin.DrawProgBar(50);
 
-                AddLinkCodeSymbol(Kouji2001LayerNo, cmd);
+                status = status && AddLinkCodeSymbol(Kouji2001LayerNo, cmd);
                 m_CityCombin.DrawProgBar(60);
 
-                AddLinkCodeSymbol(Kouji2002LayerNo, cmd);
+                status = status && AddLinkCodeSymbol(Kouji2002LayerNo, cmd);
                 m_CityCombin.DrawProgBar(70);
 
                 // The ledger layer has its own method because its shapes are polygons with element
                 // type 2.
-                AddLinkCodeRij(cmd);
+                status = status && AddLinkCodeRij(cmd);
                 if (m_CityCodeWriteRij == true)
                     ReTextCale(RijLayerNo, cmd);
                 m_CityCombin.DrawProgBar(80);
 
                 // Inheritance text gets no area text in the copy step, so its bounds are not
                 // recomputed.
-                AddLinkCodeSzkLine(SzkLayerNo, cmd);
+                status = status && AddLinkCodeSzkLine(SzkLayerNo, cmd);
                 
                 m_CityCombin.DrawProgBar(90);
-                AddLinkCodeBairitu(BairituLayerNo, cmd);
+                status = status && AddLinkCodeBairitu(BairituLayerNo, cmd);
                 m_CityCombin.DrawProgBar(100);
 
                 // 結合先の自治体のデータを削除する
-                DeleteCityLayer(cmd, m_NewCityCode);
+                status = status && DeleteCityLayer(cmd, m_NewCityCode);
 
                 // ULayer(WorkTbl経由)
-                WorkTblIntoULayer(con);
+                status = status && WorkTblIntoULayer(con);
             }
             catch (Exception e)
             {

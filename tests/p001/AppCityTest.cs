@@ -202,6 +202,19 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 			Assert.Equal("R1", Q("13101.mdb", "SELECT 路線番号 FROM M_ROSEN;"));
 		}
 
+		[Theory]
+		[InlineData("BITMAP32")]
+		public void FailedShapeStepStopsTheMergeAndKeepsTheUserLayer(string table)
+		{
+			Q("13ULayer.mdb", "DROP TABLE " + table + ";");
+			string before = Q("13ULayer.mdb", "SELECT LINKCODE, FLGDRAW, STRTEXT FROM TEXT14 ORDER BY 1;");
+			Dialogs d = Run(x => Merge(x, "13101", new[] { 0, 1 }).Answer(DialogResult.OK).Answer(DialogResult.OK));
+			Assert.Equal(2, d.Messages.Count);
+			Assert.Contains(table, d.Messages[0]);
+			Assert.Equal("合併に失敗しました。ERRLOGフォルダのログを確認してください。", d.Messages[1]);
+			Assert.Equal(before, Q("13ULayer.mdb", "SELECT LINKCODE, FLGDRAW, STRTEXT FROM TEXT14 ORDER BY 1;"));
+		}
+
 		/// <summary>Makes 13101 a merged city of 13101 and 13102 whose road price R1 was 90000 before the merge.</summary>
 		void Merged()
 		{
