@@ -260,11 +260,11 @@ namespace Rsn {
 				reader = cmd.ExecuteReader();
 				while (reader.Read()) {
 					if (!reader.IsDBNull(0)) {
-						// An empty or null rate is shown as "0.0" but not counted. aCount counts
-						// the non-empty rates of all rows, so with several rows it can go above 3.
+						// An empty or null rate is shown as "0.0". aCount becomes the number of the
+						// last non-empty rate, so a blank rate before a set one is drawn as "0.0".
 						if (reader.GetString(0) != "") {
 						    value += reader.GetString(0);
-							aCount++;
+							aCount = 1;
 						}
 						else
 						{value += "0.0";}
@@ -276,7 +276,7 @@ namespace Rsn {
 					if (!reader.IsDBNull(1)) {
 						if (reader.GetString(1) != "") {
 						    value1 += reader.GetString(1);
-							aCount++;
+							aCount = 2;
 						}
 						else
 						{value1 += "0.0";}
@@ -288,7 +288,7 @@ namespace Rsn {
 					if (!reader.IsDBNull(2)) {
 						if (reader.GetString(2) != "") {
 						    value2 += reader.GetString(2);
-							aCount++;
+							aCount = 3;
 						}
 						else
 						{value2 += "0.0";}
@@ -336,8 +336,8 @@ namespace Rsn {
 
             SetJitenKikan(resultKt);
 
-            // Labels are taken in order from Jitens, so aCount=2 with only rates 1 and 3 set draws
-            // the texts for rate 1 and rate 2 ("0.0"). A count above 3 runs past the array.
+            // Labels are taken in order from Jitens up to the last non-empty rate: with only rates 1
+            // and 3 set, rate 2 is drawn as "0.0" between them.
             for (int i = 0; i < aCount; i++) {
                 CAMObject item = new CAMObject();
                 CUText label = new CUText();
@@ -495,7 +495,7 @@ namespace Rsn {
                         if (reader.GetString(0) != "")
                         {
                             value += reader.GetString(0);
-                            aCount++;
+                            aCount = 1;
                         }
                         else
                         { value += "0.0"; }
@@ -509,7 +509,7 @@ namespace Rsn {
                         if (reader.GetString(1) != "")
                         {
                             value1 += reader.GetString(1);
-                            aCount++;
+                            aCount = 2;
                         }
                         else
                         { value1 += "0.0"; }
@@ -523,7 +523,7 @@ namespace Rsn {
                         if (reader.GetString(2) != "")
                         {
                             value2 += reader.GetString(2);
-                            aCount++;
+                            aCount = 3;
                         }
                         else
                         { value2 += "0.0"; }

@@ -273,8 +273,8 @@ namespace Rsn
             // binding null.
             cmd.Parameters.AddWithValue("EL", am_source.LinkCode ?? "");
 
-            // Counts only non-empty rates. Null or empty rates still get "0.0" appended to their
-            // text but do not add a label.
+            // The number of the last non-empty rate. Null or empty rates get "0.0" appended to their
+            // text, which is drawn when a later rate is set.
             Int32 MojiSuu = 0;
 
             OleDbDataReader reader = null;
@@ -294,7 +294,7 @@ namespace Rsn
                         if (reader.GetString(0) != "")
                         {
                             bunkai += reader.GetString(0);
-                            MojiSuu++;
+                            MojiSuu = 1;
                         }
                         else
                         {
@@ -312,7 +312,7 @@ namespace Rsn
                         if (reader.GetString(1) != "")
                         {
                             kowan += reader.GetString(1);
-                            MojiSuu++;
+                            MojiSuu = 2;
                         }
                         else
                         {
@@ -330,7 +330,7 @@ namespace Rsn
                         if (reader.GetString(2) != "")
                         {
                             seikatu += reader.GetString(2);
-                            MojiSuu++;
+                            MojiSuu = 3;
                         }
                         else
                         {
@@ -378,7 +378,8 @@ namespace Rsn
             #endregion
 
             // Labels are drawn for the first MojiSuu entries in this order, each paired with the
-            // period at the same index. For example, MojiSuu = 2 draws rates 1 and 2 only.
+            // period at the same index. For example, with only rates 1 and 3 set, MojiSuu = 3 and
+            // rate 2 is drawn as "0.0".
             string[] strs = { bunkai, kowan, seikatu };
 
             SetJitenKikan(jitenflg);
@@ -563,7 +564,7 @@ namespace Rsn
                         if (reader.GetString(0) != "")
                         { 
                             bunkai += reader.GetString(0);
-                            MojiSuu++;
+                            MojiSuu = 1;
                         }
                         else
                         {
@@ -581,7 +582,7 @@ namespace Rsn
                         if (reader.GetString(1) != "")
                         {
                             kowan += reader.GetString(1);
-                            MojiSuu++;
+                            MojiSuu = 2;
                         }
                         else
                         {
@@ -599,7 +600,7 @@ namespace Rsn
                         if (reader.GetString(2) != "")
                         {
                             seikatu += reader.GetString(2);
-                            MojiSuu++;
+                            MojiSuu = 3;
                         }
                         else
                         {

@@ -480,6 +480,32 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 		}
 
 		/// <summary>
+		/// 時点修正率表示 of a route and a lot whose rate 2 is blank and rate 3 set: each draws rate 3 under its own
+		/// period, rate 2 as 0.0.
+		/// </summary>
+		[Fact]
+		public void TimeAdjustedRatesKeepTheirPlaceWhenOneIsBlank()
+		{
+			City("UPDATE M_ROSEN SET 時点修正率2 = '', 時点修正率3 = '1.02'; UPDATE M_HYOJN SET 時点修正率FLG = '1', 時点修正率3 = '0.99';");
+			string[] drawn = null;
+			env.Run(s => s.On("frmMain", f =>
+			{
+				Pick("mnuAtriJitenRsn", 1500, 1500)(f);
+				Pick("mnuAtriJitenHjn", 1500, 1300)(f);
+				MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
+				drawn = ((System.Data.DataTable)typeof(Rsn009::Rsn.CDrawJiten).GetProperty("Alreadys").GetValue(null, null)).Rows.Cast<System.Data.DataRow>()
+					.SelectMany(r => r.ItemArray.Skip(1)).Where(o => !(o is DBNull)).Select(o =>
+					{
+						CAMObject a = new CAMObject();
+						a.LinkCode = o.ToString();
+						return ((CUText)map.GetItem(a)[1].ULayerObject).Text;
+					}).ToArray();
+			}));
+			Assert.Equal(new[] { "時点修正率1: 1.05(R5.1.1)", "時点修正率2: 0.0(R5.7.1)", "時点修正率3: 1.02(R6.1.1)",
+				"時点修正率1: 1.01(R5.1.1)", "時点修正率2: 0.0(R5.7.1)", "時点修正率3: 0.99(R6.1.1)" }, drawn);
+		}
+
+		/// <summary>
 		/// 状況類似地域指定: a click on area J1 opens the check of its routes and lots: route 101-2 of J1 lies outside the
 		/// area, and the logical check of the area counts its lots and routes; CSV出力 writes the list.
 		/// </summary>

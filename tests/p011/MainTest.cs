@@ -207,6 +207,29 @@ INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NORIE
 			}
 		}
 
+		/// <summary>時点修正率 of a road line whose rate 2 is blank and rate 3 set writes all three rates, rate 2 as 0.0.</summary>
+		[Fact]
+		public void TimeCorrectionRatesOfALineWithABlankRate()
+		{
+			using (ViewEnv env = new ViewEnv())
+			{
+				Dialogs.Sql(env.City, "UPDATE M_ROSEN SET 時点修正率3 = '0.5';");
+				int after = -1;
+				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
+				{
+					var map = Map(f);
+					Steps.Field<CheckBox>(f, "chkJiten").Checked = true;
+					int x, y;
+					map.MapXYToPixel(ViewEnv.X, ViewEnv.Y, out x, out y);
+					Drag(map, x, y, x, y);
+					after = map.GetEditULayerCnt(1, ActiveMap.Map.MapObject.UFigureType.Text);
+					Steps.Field<CheckBox>(f, "chkJiten").Checked = false;
+					f.Close();
+				})));
+				Assert.Equal(3, after);
+			}
+		}
+
 		/// <summary>
 		/// The note beside the map names the place (no detailed map here) and the city's counts and survey date;
 		/// データ基準日確認 lists the survey dates of the city.
