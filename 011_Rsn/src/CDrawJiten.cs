@@ -516,11 +516,13 @@ namespace Rsn
                 // No direction figure in the group leaves the code at 0, and nothing is queried.
                 if (CurrentCityCode == 0)
                 {
+                    MapCtrl1.NotInvalidate = false;
                     return;
                 }
 
                 if (false == m_RsnCommon.Check_AttributeCityCode(CurrentCityCode, DataKind.Hjn))
                 {
+                    MapCtrl1.NotInvalidate = false;
                     System.Windows.Forms.MessageBox.Show("図形が見つかりません。"
                         , "路線価等情報公開システムVer4.00"
                         , System.Windows.Forms.MessageBoxButtons.OK
