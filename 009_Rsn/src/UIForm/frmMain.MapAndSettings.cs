@@ -254,19 +254,19 @@ namespace Rsn.UIForm
 			if (m_RsnCommon.Mode == OpMode.EditFigure)
 				return;
 
-			// メモ属性参照の場合
-			if ( m_RsnCommon.Mode == OpMode.MemoAttrView )
-			{
-				return;
-			}
-
 			// Close the drag started in MouseDown and record one undo state for the whole move.
-			// This must run before the rectangle-zoom return below, or the flag would stay set and
-			// later zooms would never be saved.
+			// This must run before the memo-view and rectangle-zoom returns below, or the flag would
+			// stay set and later zooms would never be saved.
 			if ( m_RsnCommon.bMapSteteUndo )
 			{
 				m_RsnCommon.bMapSteteUndo = false;
 				m_RsnCommon.SaveMapState();
+			}
+
+			// メモ属性参照の場合
+			if ( m_RsnCommon.Mode == OpMode.MemoAttrView )
+			{
+				return;
 			}
 
 			// During a rectangle zoom the pointer is left as MouseDown set it; ZoomRectEnd
