@@ -304,37 +304,37 @@ namespace AppCity
         public bool DeleteCityLayer(OleDbCommand cmd, int CityCode)
         {
             // Each helper below catches its own errors, shows them and returns false without
-            // rethrowing, so one failing layer does not stop the others and status stays true.
+            // rethrowing, so one failing layer does not stop the others; status turns false.
             bool status = true;
             try
             {
                 // Layer 10 is cleared from its line, text and polygon tables directly, with no
                 // group tables involved.
-                DeleteLine(cmd, 10, CityCode);
-                DeleteText(cmd, 10, CityCode);
-                DeletePoly(cmd, 10, CityCode);
+                status &= DeleteLine(cmd, 10, CityCode);
+                status &= DeleteText(cmd, 10, CityCode);
+                status &= DeletePoly(cmd, 10, CityCode);
 
                 // Each layer uses the delete helper that matches its shape tables: lines with
                 // groups, symbols with groups, polygons with groups, or lines with groups and
                 // bitmaps.
-                DeleteGropKoteiLine(cmd, RsnLayerNo, CityCode);
+                status &= DeleteGropKoteiLine(cmd, RsnLayerNo, CityCode);
 
-                DeleteGropSybol(cmd, HjnLayerNo, CityCode);
+                status &= DeleteGropSybol(cmd, HjnLayerNo, CityCode);
 
-                DeleteGropPoly(cmd, RijLayerNo, CityCode);
+                status &= DeleteGropPoly(cmd, RijLayerNo, CityCode);
 
-                DeleteGropSybol(cmd, TikaLayerNo, CityCode);
+                status &= DeleteGropSybol(cmd, TikaLayerNo, CityCode);
 
-                DeleteGropSybol(cmd, KoujiLayerNo, CityCode);
+                status &= DeleteGropSybol(cmd, KoujiLayerNo, CityCode);
 
-                DeleteGropSybol(cmd, Kouji2001LayerNo, CityCode);
+                status &= DeleteGropSybol(cmd, Kouji2001LayerNo, CityCode);
 
-                DeleteGropSybol(cmd, Kouji2002LayerNo, CityCode);
+                status &= DeleteGropSybol(cmd, Kouji2002LayerNo, CityCode);
 
-                DeleteGropSouzokuLine(cmd, SzkLayerNo, CityCode);
+                status &= DeleteGropSouzokuLine(cmd, SzkLayerNo, CityCode);
 
                 // The scale layer has no groups, so only its text rows are deleted.
-                DeleteText(cmd, BairituLayerNo, CityCode);
+                status &= DeleteText(cmd, BairituLayerNo, CityCode);
             }
             catch (Exception e)
             {

@@ -204,6 +204,7 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 
 		[Theory]
 		[InlineData("BITMAP32")]
+		[InlineData("TEXT10")]
 		public void FailedShapeStepStopsTheMergeAndKeepsTheUserLayer(string table)
 		{
 			Q("13ULayer.mdb", "DROP TABLE " + table + ";");
