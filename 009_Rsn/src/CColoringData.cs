@@ -17,8 +17,7 @@ namespace Rsn
         private CRsnCommon m_RsnCommon;
 
         /// <summary>
-        /// m_RsnCommon is not assigned here, so CreateFromDisp needs it set some other way or it
-        /// fails with a null reference.
+        /// m_RsnCommon is taken from EditFigure; CreateFromDisp reads the map window through it.
         /// </summary>
         protected CColoringData(CEditFigure EditFigure, UFigureType UType,
                 EColoringObj CObj, int LayerNo)
@@ -26,6 +25,7 @@ namespace Rsn
             m_UFType = UType;
             m_ColoringObj = CObj;
             m_LayerNo = LayerNo;
+            m_RsnCommon = EditFigure.RsnCommon;
         }
         public static CColoringData Create(CEditFigure EditFigure, UFigureType UType,
                 EColoringObj CObj, int LayerNo)
