@@ -17,6 +17,7 @@ namespace Rsn
             this.m_UFType = UType;
             this.m_ColoringObj = CObj;
             this.m_LayerNo = LayerNo;
+            this.m_RsnCommon = EditFigure.RsnCommon;
         }
 
         /// <summary>
