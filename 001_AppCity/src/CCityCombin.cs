@@ -1114,13 +1114,13 @@ namespace AppCity
                     cmd.ExecuteNonQuery();
                 }
                 String strTable = "[;DATABASE=" + m_DBCommon.GetRsnKMdbPath() + "]";
-                // Both tables start as full copies of MAP_VIEW, so they inherit its columns and
-                // existing rows. The new rows are appended after the copy.
-                cmd.CommandText = "SELECT * INTO " + UNIONCITYTABLENAME + " FROM " + strTable + ".[MAP_VIEW]";
+                // Both tables take the columns of MAP_VIEW and none of its rows; the new rows are
+                // appended after the copy.
+                cmd.CommandText = "SELECT * INTO " + UNIONCITYTABLENAME + " FROM " + strTable + ".[MAP_VIEW] WHERE 1 = 0";
                 cmd.ExecuteNonQuery();
 
                 strTable = "[;DATABASE=" + m_DBCommon.GetRsnKMdbPath() + "]";
-                cmd.CommandText = "SELECT * INTO " + UNIONCITY_TABLE + " FROM " + strTable + ".[MAP_VIEW]";
+                cmd.CommandText = "SELECT * INTO " + UNIONCITY_TABLE + " FROM " + strTable + ".[MAP_VIEW] WHERE 1 = 0";
                 cmd.ExecuteNonQuery();
 
                 int leftmin=0, topmin=0, rightmax=0, bottommax=0;

@@ -150,6 +150,8 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 		public void MergeJoinsTheCitiesIntoTheNewCode()
 		{
 			File.WriteAllText(Path.Combine(Application.StartupPath, CCityCombin.ULAYER_VER_FILE), "");
+			// the city list of the year tables before MAP_VIEW<Identity>, whose columns the merge information takes
+			Dialogs.Sql(rsnk, "INSERT INTO MAP_VIEW (CODE, 都道府県コード, 市区町村コード, 都道府県名, 市区町村名, 座標系) VALUES('13103', '13', '103', '東京都', '港区', 9);");
 			try
 			{
 				Dialogs d = Run(x => Merge(x, "13101", new[] { 0, 1 }, "chkRsn", "chkOldDel").Answer(DialogResult.OK));
@@ -158,7 +160,7 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 			finally { File.Delete(Path.Combine(Application.StartupPath, CCityCombin.ULAYER_VER_FILE)); }
 			Assert.Equal("13101|1001|14-G00001001|13101R1|J1\n13101|1002|14-G00001002|13102R2|J2", Q("13101.mdb", "SELECT CODE, LINKCODE, EL, 路線番号, 状況類似番号 FROM M_ROSEN ORDER BY LINKCODE;"));
 			Assert.Equal("1001|R1\n1002|R2", Q("13101.mdb", "SELECT LINKCODE, 路線番号 FROM M_ROSEN_OLD ORDER BY LINKCODE;"));
-			Assert.Equal("13101,13102|13101|新市", Q("13101.mdb", "SELECT (SELECT group_concat(CODE) FROM (SELECT CODE FROM 合併List ORDER BY 1)), (SELECT CODE FROM 合併Info), (SELECT 市区町村名 FROM 合併Info);"));
+			Assert.Equal("13101,13102|13101|新市", Q("13101.mdb", "SELECT (SELECT group_concat(CODE) FROM (SELECT CODE FROM 合併List ORDER BY 1)), (SELECT group_concat(CODE) FROM 合併Info), (SELECT 市区町村名 FROM 合併Info);"));
 			Assert.False(File.Exists(Path.Combine(pref, "13102.mdb")));
 			Assert.Equal("13101|新市|9|100|50|300|200\n13103|港区|9|0|0|10|10\n14101|川崎区|9|0|0|10|10",
 				Dialogs.Sql(rsnk, "SELECT CODE, 市区町村名, 座標系, 登録範囲LEFT, 登録範囲TOP, 登録範囲RIGHT, 登録範囲BOTTOM FROM MAP_VIEW001 ORDER BY CODE;"));
