@@ -430,8 +430,7 @@ namespace Data_In_Out
                     continue;
                 }
                 // The attribute row is added before the geometry is built. When GetPoints returns
-                // null, db still gains a row with no matching shape, and the attribute rows drift
-                // out of step with pls.
+                // null, that row is taken out again, so the attribute rows stay in step with pls.
                 if (SetAttibute(nGroupLinkCode, dtRosen, db))
                 {
                     // PTCOUNT is stored as a 16-bit column. The direct (Int16) unbox throws if the
@@ -442,6 +441,10 @@ namespace Data_In_Out
                     {
                         pls.ShapePolyLinesData.Add(pl);
                         pl = null;
+                    }
+                    else
+                    {
+                        db.Rows.RemoveAt(db.Rows.Count - 1);
                     }
                 }
                 else
@@ -551,16 +554,15 @@ namespace Data_In_Out
                                 // point row.
                                 nPtCount = GetPtCount(nLinkCode, dtLine);
                                 pl = GetPoints(nLinkCode, sKei, dtLinePt, nPtCount);
+                                // One attribute row is added per linked line that GetPoints
+                                // returned a shape for. The row always comes from drs[0], whichever
+                                // route row of this loop produced the group code.
                                 if (pl != null)
                                 {
                                     pls.ShapePolyLinesData.Add(pl);
                                     pl = null;
+                                    SetAttibuteOne(drs[0], db);
                                 }
-
-                                // One attribute row is added per linked line, even when GetPoints
-                                // returned null. The row always comes from drs[0], whichever route
-                                // row of this loop produced the group code.
-                                SetAttibuteOne(drs[0], db);
                             }
                         }
                     }

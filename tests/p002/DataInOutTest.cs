@@ -387,5 +387,20 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 			string log = File.ReadAllText(Path.Combine(Application.StartupPath, "log", "出力", "13101.Log"), System.Text.Encoding.GetEncoding("sjis"));
 			Assert.Contains("[14-G00000001]の属性が存在しません", log);
 		}
+
+		[Fact]
+		public void ExportLeavesOutARouteLineWithoutPointsWithItsAttributes()
+		{
+			Routes("R001", "J01", "R002", "J01");
+			Import(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
+			Dialogs.Sql(layerDb, "DELETE FROM LINE14_PT WHERE CODE = (SELECT MIN(LINKCODE) FROM LINE14);");
+			Export(InOutEnum.ioAll, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
+			Assert.Single(Figures(outDir, "ROSN_LIN"));
+			Assert.Equal(new[] { "R002" }, Names(outDir, "ROSN_LIN", "ROSEN_N"));
+
+			host.DoExport(new CExport { FolderName = outDir, ExportRosen = InOutEnum.ioSelect, RosenList = new ArrayList { "R001", "R002" } });
+			Assert.Single(Figures(outDir, "ROSN_LIN"));
+			Assert.Equal(new[] { "R002" }, Names(outDir, "ROSN_LIN", "ROSEN_N"));
+		}
 	}
 }
