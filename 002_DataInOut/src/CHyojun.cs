@@ -1732,7 +1732,7 @@ namespace Data_In_Out
 					// The logged record number is 1-based (n + 1), which matches how DBF records
 					// are usually counted by users.
 					strLog	= string.Format( "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[HYOTK_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
-						n + 1, (string)dt.Rows[n]["EL"], (string)dt.Rows[n]["XMAX"], (string)dt.Rows[n]["YMAX"], (string)dt.Rows[n]["XMIN"], (string)dt.Rows[n]["YMIN"], (string)dt.Rows[n]["LTP"], (string)dt.Rows[n]["LAY"] );
+						n + 1, dt.Rows[n]["EL"], dt.Rows[n]["XMAX"], dt.Rows[n]["YMAX"], dt.Rows[n]["XMIN"], dt.Rows[n]["YMIN"], dt.Rows[n]["LTP"], dt.Rows[n]["LAY"] );
 					m_LogBuffer.Append( strLog );
 					continue;
 				}
@@ -1742,7 +1742,7 @@ namespace Data_In_Out
 				if (str == null || str == "" )
 				{
 					strLog	= string.Format( "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[HYOTK_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
-						n + 1, (string)dt.Rows[n]["EL"], (string)dt.Rows[n]["XMAX"], (string)dt.Rows[n]["YMAX"], (string)dt.Rows[n]["XMIN"], (string)dt.Rows[n]["YMIN"], (string)dt.Rows[n]["LTP"], (string)dt.Rows[n]["LAY"] );
+						n + 1, dt.Rows[n]["EL"], dt.Rows[n]["XMAX"], dt.Rows[n]["YMAX"], dt.Rows[n]["XMIN"], dt.Rows[n]["YMIN"], dt.Rows[n]["LTP"], dt.Rows[n]["LAY"] );
 					m_LogBuffer.Append( strLog );
 					continue;
 				}

@@ -197,13 +197,13 @@ namespace Data_In_Out
 				{
 					sBuffer = string.Format("DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n" ,
 											k+1,
-											(string)table.Rows[k]["EL"],
-											(string)table.Rows[k]["XMAX"],
-											(string)table.Rows[k]["YMAX"],
-											(string)table.Rows[k]["XMIN"],
-											(string)table.Rows[k]["YMIN"],
-											(string)table.Rows[k]["LTP"],
-											(string)table.Rows[k]["LAY"]);
+											table.Rows[k]["EL"],
+											table.Rows[k]["XMAX"],
+											table.Rows[k]["YMAX"],
+											table.Rows[k]["XMIN"],
+											table.Rows[k]["YMIN"],
+											table.Rows[k]["LTP"],
+											table.Rows[k]["LAY"]);
 					m_LogBuffer.Append(sBuffer);
 					continue;
 				}
@@ -214,13 +214,13 @@ namespace Data_In_Out
 				{
 					sBuffer = string.Format("DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n" ,
 											k+1,
-											(string)table.Rows[k]["EL"],
-											(string)table.Rows[k]["XMAX"],
-											(string)table.Rows[k]["YMAX"],
-											(string)table.Rows[k]["XMIN"],
-											(string)table.Rows[k]["YMIN"],
-											(string)table.Rows[k]["LTP"],
-											(string)table.Rows[k]["LAY"]);
+											table.Rows[k]["EL"],
+											table.Rows[k]["XMAX"],
+											table.Rows[k]["YMAX"],
+											table.Rows[k]["XMIN"],
+											table.Rows[k]["YMIN"],
+											table.Rows[k]["LTP"],
+											table.Rows[k]["LAY"]);
 					m_LogBuffer.Append(sBuffer);
 
 					continue;

@@ -170,13 +170,13 @@ namespace Data_In_Out
                 catch (ArgumentNullException ex1)
                 {
                     strMsg = @"DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n";
-                    strMsg = string.Format(strMsg, i + 1, (string)dt.Rows[i]["EL"],
-                                          (string)dt.Rows[i]["XMAX"],
-                                          (string)dt.Rows[i]["YMAX"],
-                                          (string)dt.Rows[i]["XMIN"],
-                                          (string)dt.Rows[i]["YMIN"],
-                                          (string)dt.Rows[i]["LTP"],
-                                          (string)dt.Rows[i]["LAY"]
+                    strMsg = string.Format(strMsg, i + 1, dt.Rows[i]["EL"],
+                                          dt.Rows[i]["XMAX"],
+                                          dt.Rows[i]["YMAX"],
+                                          dt.Rows[i]["XMIN"],
+                                          dt.Rows[i]["YMIN"],
+                                          dt.Rows[i]["LTP"],
+                                          dt.Rows[i]["LAY"]
                                          );
                     m_LogBuffer.Append(strMsg);
                     continue;
@@ -184,13 +184,13 @@ namespace Data_In_Out
                 catch (ArgumentException ex1)
                 {
                     strMsg = @"DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n";
-                    strMsg = string.Format(strMsg, i + 1, (string)dt.Rows[i]["EL"],
-                                          (string)dt.Rows[i]["XMAX"],
-                                          (string)dt.Rows[i]["YMAX"],
-                                          (string)dt.Rows[i]["XMIN"],
-                                          (string)dt.Rows[i]["YMIN"],
-                                          (string)dt.Rows[i]["LTP"],
-                                          (string)dt.Rows[i]["LAY"]
+                    strMsg = string.Format(strMsg, i + 1, dt.Rows[i]["EL"],
+                                          dt.Rows[i]["XMAX"],
+                                          dt.Rows[i]["YMAX"],
+                                          dt.Rows[i]["XMIN"],
+                                          dt.Rows[i]["YMIN"],
+                                          dt.Rows[i]["LTP"],
+                                          dt.Rows[i]["LAY"]
                                          );
                     m_LogBuffer.Append(strMsg);
                     continue;
@@ -198,13 +198,13 @@ namespace Data_In_Out
                 catch (Exception ex)
                 {
                     strMsg = @"DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n";
-                    strMsg = string.Format(strMsg, i + 1, (string)dt.Rows[i]["EL"],
-                                          (string)dt.Rows[i]["XMAX"],
-                                          (string)dt.Rows[i]["YMAX"],
-                                          (string)dt.Rows[i]["XMIN"],
-                                          (string)dt.Rows[i]["YMIN"],
-                                          (string)dt.Rows[i]["LTP"],
-                                          (string)dt.Rows[i]["LAY"]
+                    strMsg = string.Format(strMsg, i + 1, dt.Rows[i]["EL"],
+                                          dt.Rows[i]["XMAX"],
+                                          dt.Rows[i]["YMAX"],
+                                          dt.Rows[i]["XMIN"],
+                                          dt.Rows[i]["YMIN"],
+                                          dt.Rows[i]["LTP"],
+                                          dt.Rows[i]["LAY"]
                                          );
                     m_LogBuffer.Append(strMsg);
                     continue;
@@ -217,13 +217,13 @@ namespace Data_In_Out
                 if (strName == null || strName.Length == 0)
                 {
                     strMsg = @"DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n";
-                    strMsg = string.Format(strMsg, i + 1, (string)dt.Rows[i]["EL"],
-                                          (string)dt.Rows[i]["XMAX"],
-                                          (string)dt.Rows[i]["YMAX"],
-                                          (string)dt.Rows[i]["XMIN"],
-                                          (string)dt.Rows[i]["YMIN"],
-                                          (string)dt.Rows[i]["LTP"],
-                                          (string)dt.Rows[i]["LAY"]
+                    strMsg = string.Format(strMsg, i + 1, dt.Rows[i]["EL"],
+                                          dt.Rows[i]["XMAX"],
+                                          dt.Rows[i]["YMAX"],
+                                          dt.Rows[i]["XMIN"],
+                                          dt.Rows[i]["YMIN"],
+                                          dt.Rows[i]["LTP"],
+                                          dt.Rows[i]["LAY"]
                                          );
                     m_LogBuffer.Append(strMsg);
 

@@ -175,13 +175,13 @@ namespace Data_In_Out
                         strMessage = string.Format(
                             "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
                             i + 1,
-                            (string)dt.Rows[i]["EL"],
-                            (string)dt.Rows[i]["XMAX"],
-                            (string)dt.Rows[i]["YMAX"],
-                            (string)dt.Rows[i]["XMIN"],
-                            (string)dt.Rows[i]["YMIN"],
-                            (string)dt.Rows[i]["LTP"],
-                            (string)dt.Rows[i]["LAY"]);
+                            dt.Rows[i]["EL"],
+                            dt.Rows[i]["XMAX"],
+                            dt.Rows[i]["YMAX"],
+                            dt.Rows[i]["XMIN"],
+                            dt.Rows[i]["YMIN"],
+                            dt.Rows[i]["LTP"],
+                            dt.Rows[i]["LAY"]);
                         m_LogBuffer.Append(strMessage);
                         continue;
                     }
@@ -191,13 +191,13 @@ namespace Data_In_Out
                         strMessage = string.Format(
                             "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
                             i + 1,
-                            (string)dt.Rows[i]["EL"],
-                            (string)dt.Rows[i]["XMAX"],
-                            (string)dt.Rows[i]["YMAX"],
-                            (string)dt.Rows[i]["XMIN"],
-                            (string)dt.Rows[i]["YMIN"],
-                            (string)dt.Rows[i]["LTP"],
-                            (string)dt.Rows[i]["LAY"]);
+                            dt.Rows[i]["EL"],
+                            dt.Rows[i]["XMAX"],
+                            dt.Rows[i]["YMAX"],
+                            dt.Rows[i]["XMIN"],
+                            dt.Rows[i]["YMIN"],
+                            dt.Rows[i]["LTP"],
+                            dt.Rows[i]["LAY"]);
                         m_LogBuffer.Append(strMessage);
                         continue;
                     }
@@ -207,13 +207,13 @@ namespace Data_In_Out
                         strMessage = string.Format(
                             "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
                             i + 1,
-                            (string)dt.Rows[i]["EL"],
-                            (string)dt.Rows[i]["XMAX"],
-                            (string)dt.Rows[i]["YMAX"],
-                            (string)dt.Rows[i]["XMIN"],
-                            (string)dt.Rows[i]["YMIN"],
-                            (string)dt.Rows[i]["LTP"],
-                            (string)dt.Rows[i]["LAY"]);
+                            dt.Rows[i]["EL"],
+                            dt.Rows[i]["XMAX"],
+                            dt.Rows[i]["YMAX"],
+                            dt.Rows[i]["XMIN"],
+                            dt.Rows[i]["YMIN"],
+                            dt.Rows[i]["LTP"],
+                            dt.Rows[i]["LAY"]);
                         m_LogBuffer.Append(strMessage);
                         continue;
                     }
@@ -247,13 +247,13 @@ namespace Data_In_Out
                         strMessage = string.Format(
                             "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
                             i + 1,
-                            (string)dt.Rows[i]["EL"],
-                            (string)dt.Rows[i]["XMAX"],
-                            (string)dt.Rows[i]["YMAX"],
-                            (string)dt.Rows[i]["XMIN"],
-                            (string)dt.Rows[i]["YMIN"],
-                            (string)dt.Rows[i]["LTP"],
-                            (string)dt.Rows[i]["LAY"]);
+                            dt.Rows[i]["EL"],
+                            dt.Rows[i]["XMAX"],
+                            dt.Rows[i]["YMAX"],
+                            dt.Rows[i]["XMIN"],
+                            dt.Rows[i]["YMIN"],
+                            dt.Rows[i]["LTP"],
+                            dt.Rows[i]["LAY"]);
                         m_LogBuffer.Append(strMessage);
                         continue;
                     }
@@ -263,13 +263,13 @@ namespace Data_In_Out
                         strMessage = string.Format(
                             "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
                             i + 1,
-                            (string)dt.Rows[i]["EL"],
-                            (string)dt.Rows[i]["XMAX"],
-                            (string)dt.Rows[i]["YMAX"],
-                            (string)dt.Rows[i]["XMIN"],
-                            (string)dt.Rows[i]["YMIN"],
-                            (string)dt.Rows[i]["LTP"],
-                            (string)dt.Rows[i]["LAY"]);
+                            dt.Rows[i]["EL"],
+                            dt.Rows[i]["XMAX"],
+                            dt.Rows[i]["YMAX"],
+                            dt.Rows[i]["XMIN"],
+                            dt.Rows[i]["YMIN"],
+                            dt.Rows[i]["LTP"],
+                            dt.Rows[i]["LAY"]);
                         m_LogBuffer.Append(strMessage);
                         continue;
                     }
@@ -279,13 +279,13 @@ namespace Data_In_Out
                         strMessage = string.Format(
                             "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
                             i + 1,
-                            (string)dt.Rows[i]["EL"],
-                            (string)dt.Rows[i]["XMAX"],
-                            (string)dt.Rows[i]["YMAX"],
-                            (string)dt.Rows[i]["XMIN"],
-                            (string)dt.Rows[i]["YMIN"],
-                            (string)dt.Rows[i]["LTP"],
-                            (string)dt.Rows[i]["LAY"]);
+                            dt.Rows[i]["EL"],
+                            dt.Rows[i]["XMAX"],
+                            dt.Rows[i]["YMAX"],
+                            dt.Rows[i]["XMIN"],
+                            dt.Rows[i]["YMIN"],
+                            dt.Rows[i]["LTP"],
+                            dt.Rows[i]["LAY"]);
                         m_LogBuffer.Append(strMessage);
                         continue;
                     }
@@ -302,13 +302,13 @@ namespace Data_In_Out
                         strMessage = string.Format(
                             "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[ROSEN_N]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
                             i + 1,
-                            (string)dt.Rows[i]["EL"],
-                            (string)dt.Rows[i]["XMAX"],
-                            (string)dt.Rows[i]["YMAX"],
-                            (string)dt.Rows[i]["XMIN"],
-                            (string)dt.Rows[i]["YMIN"],
-                            (string)dt.Rows[i]["LTP"],
-                            (string)dt.Rows[i]["LAY"]);
+                            dt.Rows[i]["EL"],
+                            dt.Rows[i]["XMAX"],
+                            dt.Rows[i]["YMAX"],
+                            dt.Rows[i]["XMIN"],
+                            dt.Rows[i]["YMIN"],
+                            dt.Rows[i]["LTP"],
+                            dt.Rows[i]["LAY"]);
                         m_LogBuffer.Append(strMessage);
                         continue;
                     }

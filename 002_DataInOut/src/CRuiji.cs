@@ -2011,7 +2011,7 @@ namespace Data_In_Out
                 {
                     strErrorMsg = string.Format(
                         "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[JKONO]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
-                        i + 1, (string)dbTable.Rows[i]["EL"], (string)dbTable.Rows[i]["XMAX"], (string)dbTable.Rows[i]["YMAX"], (string)dbTable.Rows[i]["XMIN"], (string)dbTable.Rows[i]["YMIN"], (string)dbTable.Rows[i]["LTP"], (string)dbTable.Rows[i]["LAY"]);
+                        i + 1, dbTable.Rows[i]["EL"], dbTable.Rows[i]["XMAX"], dbTable.Rows[i]["YMAX"], dbTable.Rows[i]["XMIN"], dbTable.Rows[i]["YMIN"], dbTable.Rows[i]["LTP"], dbTable.Rows[i]["LAY"]);
                     m_LogBuffer.Append(strErrorMsg);
                     nRecord++;
                     if (Progressing != null)
@@ -2030,7 +2030,7 @@ namespace Data_In_Out
                 {
                     strErrorMsg = string.Format(
                         "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[JKONO]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
-                        i + 1, (string)dbTable.Rows[i]["EL"], (string)dbTable.Rows[i]["XMAX"], (string)dbTable.Rows[i]["YMAX"], (string)dbTable.Rows[i]["XMIN"], (string)dbTable.Rows[i]["YMIN"], (string)dbTable.Rows[i]["LTP"], (string)dbTable.Rows[i]["LAY"]);
+                        i + 1, dbTable.Rows[i]["EL"], dbTable.Rows[i]["XMAX"], dbTable.Rows[i]["YMAX"], dbTable.Rows[i]["XMIN"], dbTable.Rows[i]["YMIN"], dbTable.Rows[i]["LTP"], dbTable.Rows[i]["LAY"]);
                     m_LogBuffer.Append(strErrorMsg);
                     nRecord++;
                     if (Progressing != null)
@@ -2065,7 +2065,7 @@ namespace Data_In_Out
                 {
                     strErrorMsg = string.Format(
                         "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[YOUTO]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
-                        i + 1, (string)dbTable.Rows[i]["EL"], (string)dbTable.Rows[i]["XMAX"], (string)dbTable.Rows[i]["YMAX"], (string)dbTable.Rows[i]["XMIN"], (string)dbTable.Rows[i]["YMIN"], (string)dbTable.Rows[i]["LTP"], (string)dbTable.Rows[i]["LAY"]);
+                        i + 1, dbTable.Rows[i]["EL"], dbTable.Rows[i]["XMAX"], dbTable.Rows[i]["YMAX"], dbTable.Rows[i]["XMIN"], dbTable.Rows[i]["YMIN"], dbTable.Rows[i]["LTP"], dbTable.Rows[i]["LAY"]);
                     m_LogBuffer.Append(strErrorMsg);
                     nRecord++;
                     if (Progressing != null)
@@ -2083,7 +2083,7 @@ namespace Data_In_Out
                 {
                     strErrorMsg = string.Format(
                         "DBFの{0}ﾚｺｰﾄﾞのﾌｨｰﾙﾄﾞ[YOUTO]に誤りがあります。EL[{1}] XMAX[{2}] YMAX[{3}] XMIN[{4}] YMIN[{5}] LTP[{6}] LAY[{7}]\n",
-                        i + 1, (string)dbTable.Rows[i]["EL"], (string)dbTable.Rows[i]["XMAX"], (string)dbTable.Rows[i]["YMAX"], (string)dbTable.Rows[i]["XMIN"], (string)dbTable.Rows[i]["YMIN"], (string)dbTable.Rows[i]["LTP"], (string)dbTable.Rows[i]["LAY"]);
+                        i + 1, dbTable.Rows[i]["EL"], dbTable.Rows[i]["XMAX"], dbTable.Rows[i]["YMAX"], dbTable.Rows[i]["XMIN"], dbTable.Rows[i]["YMIN"], dbTable.Rows[i]["LTP"], dbTable.Rows[i]["LAY"]);
                     m_LogBuffer.Append(strErrorMsg);
                     nRecord++;
                     if (Progressing != null)

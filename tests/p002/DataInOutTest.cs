@@ -402,5 +402,21 @@ INSERT INTO MAP_VIEW2005 VALUES('13101', '13', '東京都', '101', '千代田区
 			Assert.Single(Figures(outDir, "ROSN_LIN"));
 			Assert.Equal(new[] { "R002" }, Names(outDir, "ROSN_LIN", "ROSEN_N"));
 		}
+
+		[Fact]
+		public void ByNumberImportSkipsARouteRowWithoutANumberWhenTheFilesXmaxIsANumber()
+		{
+			Routes("R001", "J01", "", "J01");
+			// the route file's XMAX as a number, as other programs write it, left blank in the row without a number
+			CdBase db = new CdBase();
+			foreach (string f in Rosen) db.AddField(new CFieldInfo(f, f == "XMAX" ? 'N' : 'C', 31, 0));
+			DataTable dt = db.CreateDataTable();
+			dt.Rows.Add(Row(Rosen, "ROSEN_N", "R001", "ROSEN_K", "250", "JYOU", "J01", "XMAX", "1"));
+			dt.Rows.Add(Row(Rosen, "XMAX", "2"))["XMAX"] = DBNull.Value;
+			db.WriteDatabase(Path.Combine(inDir, "ROSN_LIN.DBF"));
+
+			Import(InOutEnum.ioSelect, InOutEnum.ioNot, InOutEnum.ioNot, InOutEnum.ioNot);
+			Assert.Equal("R001", Dialogs.Sql(attDb, "SELECT 路線番号 FROM M_ROSEN;"));
+		}
 	}
 }
