@@ -50,9 +50,11 @@ namespace Rsn
 
             object[] custum = null;
 
-            // Left empty here and passed unchanged to GetPointRect below, so the map extent does
-            // not come from the coloured data.
+            // Holds the corners of every coloured figure; GetPointRect below turns them into the
+            // map extent.
             CVertices v = new CVertices();//マップ表示範囲を計算するために検索した世帯全体の図形の頂点を抽出する
+            foreach (CAMObject am in m_Data)
+                foreach (IVertex vt in am.Rect.ToVertices()) v.Add(vt);
             // On failure the menu is re-enabled, the MouseDown handler added above is removed
             // and the cursor is restored.
             if (!CheckPricesVals(m_Data, custum))

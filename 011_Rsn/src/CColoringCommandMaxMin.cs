@@ -42,7 +42,10 @@ namespace Rsn
             m_RsnCommon.SetMainText("データーを取得しています・・・");
             object[] OtherData = null;
 
+            // The corners of every coloured figure; the map is zoomed to their extent below.
             CVertices vtCell = new CVertices();
+            foreach (CAMObject am in m_Data)
+                foreach (IVertex vt in am.Rect.ToVertices()) vtCell.Add(vt);
             // A failed price check restores the menu and stops before any sorting or colouring.
             if (!CheckPricesVals(m_Data, OtherData))
             {
