@@ -121,6 +121,11 @@ namespace AppCity
 					{
 						System.Windows.Forms.MessageBox.Show( "データ出力終了しました。", sfd.Title ,MessageBoxButtons.OK, MessageBoxIcon.Information );
 					}
+					else
+					{
+						owner.Cursor = Cursors.Default;
+						return false;
+					}
 				}
 				else
 				{
@@ -128,8 +133,7 @@ namespace AppCity
 					return false;
 				}
 			owner.Cursor = Cursors.Default;
-			// True only means the user confirmed a file name; it is also returned when the export
-			// itself reported failure.
+			// True means the user confirmed a file name and the export finished.
 			return true;
 		}
 
@@ -139,6 +143,13 @@ namespace AppCity
 		private bool OutText(string filename)
 		{
 			bool ret = false;
+
+			// Only these kinds have a comparison list (the M_*_OLD tables of the merge); for the
+			// others the file is left as it is.
+			if( m_Kind != DataKind.Rsn && m_Kind != DataKind.Hjn && m_Kind != DataKind.Rij )
+			{
+				return ret;
+			}
 
 			try{
 				// Shift-JIS is used for the Japanese headers and labels, and false overwrites any

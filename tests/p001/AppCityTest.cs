@@ -240,16 +240,33 @@ CREATE TABLE M_ROSEN_OLD AS SELECT * FROM M_ROSEN; UPDATE M_ROSEN_OLD SET 路線
 			Merged();
 			string file = Path.Combine(root, "rsn.txt");
 			Run(d => d.On("Form1", f => { Dialogs.Get<ListBox>(f, "listAfter").SelectedIndex = 0; Dialogs.Click(f, "btnExport"); })
-				.On("DialogForm", f =>
-				{
-					object sfd = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-					Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sfd);
-					((ComboBox)field("fileNameComboBox")).Text = file;
-					((Button)field("openSaveButton")).PerformClick();
-				})
+				.On("DialogForm", f => Save(f, file))
 				.Answer(DialogResult.OK));
 			Assert.Equal(new[] { "路線価番号\t路線価(円/㎡)\t時点修正率1\t時点修正率2\t時点修正率3\t状況類似地域番号\t旧路線価番号\t旧路線価(円/㎡)\t旧時点修正率1\t旧時点修正率2\t旧時点修正率3\t旧状況類似地域番号",
 				"R1\t100000\t0.9\t0.8\t0.7\tJ1\tA1\t90000\t0.9\t0.8\t0.7\tJ1" }, File.ReadAllLines(file, System.Text.Encoding.GetEncoding("shift-jis")));
+		}
+
+		/// <summary>Types the file name into the save dialog and presses its save button.</summary>
+		static void Save(Form f, string file)
+		{
+			object sfd = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+			Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sfd);
+			((ComboBox)field("fileNameComboBox")).Text = file;
+			((Button)field("openSaveButton")).PerformClick();
+		}
+
+		[Fact]
+		public void KindWithoutComparisonListExportsNothingAndKeepsTheFile()
+		{
+			Merged();
+			string file = Path.Combine(root, "tika.txt");
+			File.WriteAllText(file, "kept");
+			bool exported = true;
+			Run(d => d.On("Form1", f => exported = new CRsnCsv().ExportDialog("13101", CRsnCsv.DataKind.Tika, f))
+				.On("DialogForm", f => Save(f, file))
+				.Answer(DialogResult.Yes));
+			Assert.False(exported);
+			Assert.Equal("kept", File.ReadAllText(file));
 		}
 
 		[Fact]
