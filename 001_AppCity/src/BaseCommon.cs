@@ -416,13 +416,13 @@ namespace AppCity
             // When the two points are the same, both return values stay 0.
             if (!(dx1 == dx2 && dy1 == dy2))
             {
-                // On a horizontal line pointing left, the degree result is 180 but the radian
-                // result is 2π, not π. Callers that use mode false get 2π for this direction.
+                // On a horizontal line pointing left, the degree result is 180 and the radian
+                // result π.
                 if (dy1 == dy2)
                 {
                     if (dx1 > dx2)
                     {
-                        dDia = Math.PI * 2;
+                        dDia = Math.PI;
                         dRet = 180;
                     }
                     else
