@@ -433,17 +433,16 @@ namespace AppCity
                 }
                 else if (dx1 == dx2)
                 {
-                    // On a vertical line pointing down, the degree result is 270 but the radian
-                    // result is π. On a vertical line pointing up, the radian result is 0 even
-                    // though the degree result is 90.
+                    // On a vertical line pointing down, the degree result is 270 and the radian
+                    // result 3π/2; pointing up, 90 degrees and π/2.
                     if (dy1 > dy2)
                     {
-                        dDia = Math.PI;
+                        dDia = Math.PI * 3 / 2;
                         dRet = 270;
                     }
                     else
                     {
-                        dDia = 0;
+                        dDia = Math.PI / 2;
                         dRet = 90;
                     }
                 }
