@@ -503,13 +503,13 @@ namespace PellaTia
                     //ファイルのコピーを行う
                     try
                     {
-                        // An existing target is overwritten. An IOException skips just this file;
-                        // other exceptions are not caught here.
+                        // An existing target is overwritten. An IOException (a locked file, a full
+                        // disk) stops the copy as a failure; other exceptions are not caught here.
                         System.IO.File.Copy(f.FullName, CopyPath, true);
                     }
                     catch (System.IO.IOException)
                     {
-
+                        return -1;
                     }
 
                 }

@@ -229,5 +229,15 @@ INSERT INTO AttMdbView VALUES('t', '{4}', 'k', 0, '13101', '{2}');", title, root
 			Assert.Equal("H23.1.1～H23.7.1|0", Dialogs.Sql(city, "SELECT 期間１, FLG FROM R_SYUUSEIRITU WHERE CODE = '4';"));
 			Assert.Equal("100000", Dialogs.Sql(Path.Combine(baseGroup, "13", "13101.mdb"), "SELECT 路線価格 FROM M_ROSEN;"));
 		}
+
+		[Fact]
+		public void SubmissionThatCannotCopyAFileReportsTheFailure()
+		{
+			string baseGroup = AddGroup("基準", "3201", "20200101");
+			Dialogs d;
+			using (File.Open(Path.Combine(baseGroup, "view3201.dat"), FileMode.Open, FileAccess.Read, FileShare.None))
+				d = Run(steps => steps.On("frmTop", f => Dialogs.Click(f, "btnSubmit")).Answer(DialogResult.OK));
+			Assert.Equal(new[] { "提出作業ワークグループ作成に失敗しました。" }, d.Messages);
+		}
 	}
 }
