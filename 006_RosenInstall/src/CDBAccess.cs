@@ -5217,6 +5217,7 @@ namespace RosenInstall
 			foreach(CSetUpInfo SetUpInfo in InstallInfo.OldInfos)
 			{
 				coninfos.Clear();
+				coninf = null;
 				M_MapAreaInfRead(ref coninfos, SetUpInfo.strTopoCityCode);
 				if(coninfos.Count < 1)
 				{

@@ -119,6 +119,30 @@ namespace Tests.p006
 		}
 
 		[Fact]
+		public void MergedCityGetsNoExtentWhenOneOfItsOldCitiesHasNone()
+		{
+			// 13102 joins 13101, and neither the CD nor the application holds 13102's extent
+			File.WriteAllBytes(Path.Combine(cd, "SETUP.DAT"), System.Text.Encoding.GetEncoding("shift_jis").GetBytes(
+				"2601,テスト年度\r\n13,13101,東京都,千代田区,13101,千代田区,9,1,1,1\r\n13,13102,東京都,中央区,13101,千代田区,9,1,1,1\r\n"));
+			Dialogs.Sql(Path.Combine(cd, "CITYRECT.MDB"), "DELETE FROM 市区町村範囲 WHERE 都道府県市区町村コード = 13102;");
+			Dialogs.Sql(Path.Combine(cd, "13102", "MAPINFOR.MDB"), "DELETE FROM 市区町村範囲;");
+			Dialogs d = new Dialogs();
+			Run(d.On("frmSetUp", f =>
+				{
+					Dialogs.Click(f, "btnAllSelect");
+					Dialogs.Click(f, "btnInstallPath");
+					Dialogs.Click(f, "btnInstallDataPath");
+					Dialogs.Click(f, "btnSetUp");
+				})
+				.Folder(map)
+				.Folder(data)
+				.Answer(DialogResult.Yes)
+				.Answer(DialogResult.OK));
+			Assert.Equal("インストールが終了しました。", d.Messages[d.Messages.Count - 1]);
+			Assert.Equal("0", Dialogs.Sql(Path.Combine(app, "RsnK.MDB"), "SELECT COUNT(*) FROM MAP_VIEW2601;"));
+		}
+
+		[Fact]
 		public void SelectAllClearAllFolderChoiceAndFreeSpace()
 		{
 			string other = Path.Combine(dir, "other");
