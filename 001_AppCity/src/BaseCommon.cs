@@ -451,8 +451,8 @@ namespace AppCity
                     ActiveMap.Map.MapFigure.CLinerFunction retResult = new ActiveMap.Map.MapFigure.CLinerFunction(dx1, dy1, dx2, dy2);
                     // On an oblique line, Atan gives an angle in (-90, 90) degrees and the
                     // quadrant tests below move it into 0..360. For example, (0,0) to (1,-1) gives
-                    // -45 degrees, which becomes 315. The radian value dDia is never adjusted for
-                    // quadrant, so it can stay negative. If Factor2 is 0, both results stay 0.
+                    // -45 degrees, which becomes 315; the radian value dDia then follows it. If
+                    // Factor2 is 0, both results stay 0.
                     if (retResult.Factor2 != 0)
                     {
                         dDia = Math.Atan(-1 * retResult.Factor1 / retResult.Factor2);
@@ -482,11 +482,12 @@ namespace AppCity
                                 dRet = 180 + dRet;
                             }
                         }
+                        dDia = dRet * Math.PI / 180;
                     }
                 }
             }
-            // When mode is true the result is in degrees (0..360); when it is false, the raw
-            // radian value is returned.
+            // When mode is true the result is in degrees (0..360); when it is false, the same
+            // direction in radians (0..2π).
             if (mode)
             {
                 return dRet;
