@@ -21,9 +21,8 @@ namespace Data_In_Out
 
 
         /// <summary>
-        /// Returns degrees when mode is true and radians otherwise; identical points give 0 in both
-        /// units. The two units are set separately in each branch, so they do not always describe
-        /// the same direction.
+        /// Returns degrees when mode is true and radians otherwise, both for the same direction;
+        /// identical points give 0 in both units.
         /// </summary>
         public static double GetAngle(double dx1, double dy1, double dx2, double dy2, bool mode)
         {
@@ -49,12 +48,12 @@ namespace Data_In_Out
             {
                 if (dy1 > dy2)
                 {
-                    dRet = Math.PI;
+                    dRet = Math.PI * 3 / 2;
                     dRet2 = 270;
                 }
                 else
                 {
-                    dRet = 0;
+                    dRet = Math.PI / 2;
                     dRet2 = 90;
                 }
             }
@@ -64,9 +63,8 @@ namespace Data_In_Out
                 // When Factor2 is zero, both results stay 0.
                 if (func.Factor2 != 0)
                 {
-                    // Atan only yields values between -PI/2 and PI/2. The radians result is
-                    // returned without any quadrant adjustment; only the degrees result is shifted
-                    // below.
+                    // Atan only yields values between -PI/2 and PI/2; the degrees result is
+                    // shifted below and the radians result follows it.
                     dRet = Math.Atan(-1 * func.Factor1 / func.Factor2);
                     dRet2 = dRet * 180 / Math.PI;
 
@@ -96,6 +94,7 @@ namespace Data_In_Out
                         }
 
                     }
+                    dRet = dRet2 * Math.PI / 180;
                 }
             }
             if (mode)
