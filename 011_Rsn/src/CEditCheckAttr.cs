@@ -254,14 +254,12 @@ namespace Rsn
 			d.UGroupEditMode = GroupEditMode.All;
 			d.UAddSelectMode = false;
 			d.ToULayDatabase = true;
-			// This runs with the previous m_EditLayer, before it is recomputed from the city code
-			// below. Moving it would change which layer is put back into Original mode.
-			d.EditUlayer(m_EditLayer, ULayerModeEnum.Original);
 			m_EditData.CityCode = m_RsnCommon.EditCityCode;
 			m_EditLayer = m_RsnCommon.GetLayerNo(
 				m_EditData.Type, m_RsnCommon.EditCityCode);
 			m_EditLayer2 = m_RsnCommon.GetLayerNo(
 				DataKind.Kouji, m_RsnCommon.EditCityCode);
+			d.EditUlayer(m_EditLayer, ULayerModeEnum.Original);
 			switch(m_EditData.Type)
 			{
 				case DataKind.Rsn:

@@ -209,11 +209,11 @@ namespace Rsn
             d.UGroupEditMode = GroupEditMode.Item;
             d.UAddSelectMode = false;
             d.ToULayDatabase = true;
-            d.EditUlayer(m_EditLayer, ULayerModeEnum.ULayerModeAdd);
 
             m_EditData.CityCode = m_RsnCommon.EditCityCode;
             m_EditLayer = m_RsnCommon.GetLayerNo(m_EditData.Type, m_RsnCommon.EditCityCode);
             m_EditLayer2 = m_RsnCommon.GetLayerNo(DataKind.Kouji, m_RsnCommon.EditCityCode);
+            d.EditUlayer(m_EditLayer, ULayerModeEnum.ULayerModeAdd);
 
             switch (m_EditData.Type)
             {

@@ -203,10 +203,10 @@ namespace Rsn
             map.UGroupEditMode = GroupEditMode.None;
             map.UAddSelectMode = false;
             map.ToULayDatabase = true;
-            map.EditUlayer(m_EditLayer, ULayerModeEnum.Normal);
             m_EditData.CityCode = m_RsnCommon.EditCityCode;
             m_EditLayer = m_RsnCommon.GetLayerNo(m_EditData.Type, m_RsnCommon.EditCityCode);
             m_EditLayer2 = m_RsnCommon.GetLayerNo(DataKind.Kouji, m_RsnCommon.EditCityCode);
+            map.EditUlayer(m_EditLayer, ULayerModeEnum.Normal);
             switch (m_EditData.Type)
             {
                 case DataKind.Rsn:

@@ -276,6 +276,35 @@ INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NORIE
 			}
 		}
 
+		/// <summary>
+		/// The colouring pick, the attribute check that follows a click and 時点修正率 each put the layer of their own data
+		/// (状況類似地域, 状況類似地域, 路線価) into edit mode as they start.
+		/// </summary>
+		[Fact]
+		public void EditStartsOnItsOwnLayer()
+		{
+			using (ViewEnv env = new ViewEnv())
+			{
+				int[] edited = new int[3], expected = new int[3];
+				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
+				{
+					var rc = ((RV.frmViewMain)f).RsnCommon;
+					Func<int> layer = () => Steps.Field<int>(rc.MapCtrl1, "m_EditLayer");
+					rc.EditFigure.RijProc(RsnView::Rsn.EditOpMode.SearchColoringData);
+					edited[0] = layer();
+					rc.EditFigure.RijProc(RsnView::Rsn.EditOpMode.SearchDataSuccession);
+					edited[1] = layer();
+					Steps.Field<CheckBox>(f, "chkJiten").Checked = true;
+					edited[2] = layer();
+					Steps.Field<CheckBox>(f, "chkJiten").Checked = false;
+					expected[0] = expected[1] = rc.GetLayerNo(RsnView::Rsn.DataKind.Rij, rc.EditCityCode);
+					expected[2] = rc.GetLayerNo(RsnView::Rsn.DataKind.Rsn, rc.EditCityCode);
+					f.Close();
+				})));
+				Assert.Equal(expected, edited);
+			}
+		}
+
 		/// <summary>印刷 prints the map in view (with no printer, to %TEMP%/AmPrint1.png).</summary>
 		[Fact]
 		public void PrintTheView()
