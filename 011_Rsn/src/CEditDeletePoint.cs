@@ -343,14 +343,22 @@ namespace Rsn
 			else
 			{
 				// The outer point is removed first and the hole layout checked afterwards. If that
-				// check fails, the method returns before the figure is redrawn or saved with
-				// UpdateItem.
+				// check fails, the point is put back and the method returns with a message, before
+				// the figure is redrawn or saved with UpdateItem.
+				IVertex vtDeleted = points[iIndex];
 				points.Delete(iIndex);
 				if (poly != null)
 					if (poly.InVerticesList != null)
 					{
 						if (!CULayPoly.CheckHollowPoly(poly.Vertices, poly.InVerticesList))
+						{
+							points.Insert(vtDeleted, iIndex);
+							MessageBox.Show("指定した点を削除すると中抜き部分が多角形の外に出ます。",
+								"路線価等情報公開システムVer4.00",
+								MessageBoxButtons.OK,
+								MessageBoxIcon.Asterisk);
 							return;
+						}
 					}
 			}
 			m_RsnCommon.SetMainText("図形を更新中...");

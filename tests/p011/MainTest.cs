@@ -305,6 +305,44 @@ INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NORIE
 			}
 		}
 
+		/// <summary>
+		/// 点削除 of the tip of area 16-G00000001, whose hole lies in that tip: the hole would fall outside, so the point is
+		/// refused with a message and the area keeps all its points.
+		/// </summary>
+		[Fact]
+		public void DeletingAPointThatLeavesTheHoleOutside()
+		{
+			using (ViewEnv env = new ViewEnv())
+			{
+				int x = ViewEnv.X, y = ViewEnv.Y;
+				// A square with a tip on its north side, and a hole (after the -1,-1 mark) inside the tip.
+				Dialogs.Sql(Path.Combine(env.Group, "13ULayer.mdb"), string.Format(@"
+UPDATE POLY16 SET PTCOUNT = 11;
+DELETE FROM POLY16_PT;
+INSERT INTO POLY16_PT VALUES (1, 0, {0}, {1}, {2}, {1}, {2}, {3}, {4}, {5}, {0}, {3}, {0}, {1}, -1, -1, {6}, {7}, {8}, {7}, {4}, {9});
+INSERT INTO POLY16_PT (CODE, SUBCODE, PTX0, PTY0) VALUES (1, 1, {6}, {7});",
+					x - 100, y - 100, x + 100, y + 100, x, y + 200, x - 20, y + 120, x + 20, y + 150));
+				int points = 0;
+				// The message box of the refusal is closed by the run after 20 seconds.
+				Steps run = env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
+				{
+					var rc = ((RV.frmViewMain)f).RsnCommon;
+					var map = rc.MapCtrl1;
+					rc.EditFigure.RijProc(RsnView::Rsn.EditOpMode.DeletePoint);
+					int px, py;
+					map.MapXYToPixel(x, y + 200, out px, out py);
+					Drag(map, px, py, px, py);
+					Drag(map, px, py, px, py);
+					var group = (ActiveMap.Map.MapObject.CUGroup)map.GetItem(new ActiveMap.Map.MapObject.CAMObject { LinkCode = "16-G00000001" })[1].ULayerObject;
+					points = ((ActiveMap.Map.MapObject.CUPoly)group.ULayerObjects[1].ULayerObject).Vertices.Count;
+					f.Close();
+				})));
+				Assert.Contains(run.Messages, m => m.Contains("中抜き"));
+				Assert.Equal(6, points);
+				Assert.Equal("11", Dialogs.Sql(Path.Combine(env.Group, "13ULayer.mdb"), "SELECT PTCOUNT FROM POLY16;"));
+			}
+		}
+
 		/// <summary>印刷 prints the map in view (with no printer, to %TEMP%/AmPrint1.png).</summary>
 		[Fact]
 		public void PrintTheView()
