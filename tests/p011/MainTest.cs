@@ -343,6 +343,18 @@ INSERT INTO POLY16_PT (CODE, SUBCODE, PTX0, PTY0) VALUES (1, 1, {6}, {7});",
 			}
 		}
 
+		/// <summary>A code factor table tells of more than 30 rows only once it holds them.</summary>
+		[Fact]
+		public void CodeFactorTableOver30Rows()
+		{
+			var table = new RsnView::Rsn.Factor.CMtrxCodeFactor("001要因コード");
+			int first = 0;
+			table.RowOver30 += (o, e) => { if (first == 0) first = table.Rows.Count; };
+			for (int i = 1; i <= 31; i++)
+				table.Rows.Add(table.NewRow());
+			Assert.Equal(31, first);
+		}
+
 		/// <summary>印刷 prints the map in view (with no printer, to %TEMP%/AmPrint1.png).</summary>
 		[Fact]
 		public void PrintTheView()

@@ -287,9 +287,9 @@ namespace Rsn.Factor
         {
             base.OnRowChanged(e);
 
-			// Raised after every row change once the table holds more than 5 rows, with null event
+			// Raised after every row change once the table holds more than 30 rows, with null event
 			// args.
-			if (Rows.Count > 5)
+			if (Rows.Count > 30)
 			{
 				if (RowOver30 != null)
 				{
