@@ -155,10 +155,10 @@ namespace Rsn
 			mapCtrl.UGroupEditMode		 = GroupEditMode.AMGroupOnly;
 			mapCtrl.UAddSelectMode = false;
 			mapCtrl.ToULayDatabase = true;
-			mapCtrl.EditUlayer(m_EditLayer,ULayerModeEnum.EditOn);				//ﾚｲﾔｰ編集モードONに変更
 			m_EditData.CityCode = m_RsnCommon.EditCityCode;
 			m_EditLayer = m_RsnCommon.GetLayerNo(m_EditData.Type,m_RsnCommon.EditCityCode);
 			m_EditLayer2 = m_RsnCommon.GetLayerNo(DataKind.Kouji,m_RsnCommon.EditCityCode);
+			mapCtrl.EditUlayer(m_EditLayer,ULayerModeEnum.EditOn);				//ﾚｲﾔｰ編集モードONに変更
 
 			switch(m_EditData.Type)
 			{

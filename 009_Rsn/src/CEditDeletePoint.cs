@@ -362,8 +362,9 @@ namespace Rsn
 			}
 			else
 			{
-				// The vertex is removed before the hollow-polygon check, so a failed check returns
-				// with the vertex already gone but without calling UpdateItem.
+				// The vertex is removed before the hollow-polygon check; a failed check puts it
+				// back and returns with a message, without calling UpdateItem.
+				IVertex vtDeleted = vts[num_index];
 				vts.Delete( num_index );
 				if( upoly != null && upoly.InVerticesList != null )
 				{
@@ -371,6 +372,11 @@ namespace Rsn
 					if( CULayPoly.CheckHollowPoly( upoly.Vertices,
 						upoly.InVerticesList ) == false )
 					{
+						vts.Insert( vtDeleted, num_index );
+						MessageBox.Show( "指定した点を削除すると中抜き部分が多角形の外に出ます。",
+										 "シミュレーションプログラム",
+										 MessageBoxButtons.OK,
+										 MessageBoxIcon.Asterisk );
 						return;
 					}
 				}
