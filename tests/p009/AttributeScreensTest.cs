@@ -550,6 +550,22 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 			Assert.EndsWith("チェックしている状況類似番号：J1", status);
 		}
 
+		/// <summary>状況類似地域指定 puts the areas' layer, not a stale one, into edit mode as the check starts.</summary>
+		[Fact]
+		public void AreaCheckEditsTheAreaLayer()
+		{
+			int edited = -1, expected = 0;
+			env.Run(s => s.On("frmMain", f =>
+			{
+				Steps.Menu(f, "mnuCheckConsiArea");
+				Rsn009::Rsn.CRsnCommon cmn = Steps.Field<Rsn009::Rsn.CRsnCommon>(f, "m_RsnCommon");
+				edited = Steps.Field<int>(Steps.Field<MapCtrl>(f, "MapCtrl1"), "m_EditLayer");
+				expected = cmn.GetLayerNo(Rsn009::Rsn.DataKind.Rij, cmn.EditCityCode);
+			}));
+			Assert.Equal(16, expected);
+			Assert.Equal(expected, edited);
+		}
+
 		/// <summary>
 		/// バラツキ率・スラズレ率: a route (100,000), a lot (90,000) and an inheritance-tax route (300) picked in turn give
 		/// the ratios to the first as 10.

@@ -732,6 +732,27 @@ INSERT INTO M_要因 (EL, 要因項目CODE, 要因項目TableNo, 要因条件名
 			Near("5|1100|1100|1900|1100|1950|1950", UL("SELECT PTCOUNT, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2 FROM POLY16, POLY16_PT WHERE CODE = LINKCODE;"));
 		}
 
+		/// <summary>点削除 of the tip of J1 that holds its hole is refused with a message, and the area keeps its points.</summary>
+		[Fact]
+		public void AreaPointDeleteThatLeavesTheHoleOutside()
+		{
+			// J1 gets a tip (1500,2300) on its north side, and after the (-1,-1) mark a hole inside the tip.
+			UL(@"UPDATE POLY16 SET PTCOUNT = 11, RCTOP = 2300;
+DELETE FROM POLY16_PT;
+INSERT INTO POLY16_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1, PTX2, PTY2, PTX3, PTY3, PTX4, PTY4, PTX5, PTY5, PTX6, PTY6, PTX7, PTY7, PTX8, PTY8, PTX9, PTY9)
+	VALUES (1, 0, 1100, 1100, 1900, 1100, 1900, 1900, 1500, 2300, 1100, 1900, 1100, 1100, -1, -1, 1450, 1950, 1550, 1950, 1500, 2100);
+INSERT INTO POLY16_PT (CODE, SUBCODE, PTX0, PTY0) VALUES (1, 1, 1450, 1950);");
+			Steps run = env.Run(s => s.On("frmMain", f =>
+			{
+				Steps.Menu(f, "mnuZukeiAreaEDel");
+				RsnEnv.ClickMap(f, 1500, 2300);
+				RsnEnv.ClickMap(f, 1500, 2300);
+				RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
+			}).Answer(DialogResult.OK));
+			Assert.Contains("指定した点を削除すると中抜き部分が多角形の外に出ます。", run.Messages);
+			Assert.Equal("11", UL("SELECT PTCOUNT FROM POLY16;"));
+		}
+
 		/// <summary>地価: 全体移動 of the land price symbol 100 down, then 記号移動 100 left.</summary>
 		[Fact]
 		public void LandPriceMoves()
