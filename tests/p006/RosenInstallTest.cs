@@ -57,8 +57,8 @@ namespace Tests.p006
 			}
 		}
 
-		[Fact]
-		public void SetupInstallsTheSelectedCitiesFromTheCd()
+		/// <summary>セットアップ of every city of the CD into map and data.</summary>
+		Dialogs InstallAll()
 		{
 			Dialogs d = new Dialogs();
 			Run(d.On("frmSetUp", f =>
@@ -72,6 +72,13 @@ namespace Tests.p006
 				.Folder(data)
 				.Answer(DialogResult.Yes)
 				.Answer(DialogResult.OK));
+			return d;
+		}
+
+		[Fact]
+		public void SetupInstallsTheSelectedCitiesFromTheCd()
+		{
+			Dialogs d = InstallAll();
 			Assert.Equal("インストールが終了しました。", d.Messages[d.Messages.Count - 1]);
 
 			string rsnk = Path.Combine(app, "RsnK.MDB");
@@ -126,18 +133,7 @@ namespace Tests.p006
 				"2601,テスト年度\r\n13,13101,東京都,千代田区,13101,千代田区,9,1,1,1\r\n13,13102,東京都,中央区,13101,千代田区,9,1,1,1\r\n"));
 			Dialogs.Sql(Path.Combine(cd, "CITYRECT.MDB"), "DELETE FROM 市区町村範囲 WHERE 都道府県市区町村コード = 13102;");
 			Dialogs.Sql(Path.Combine(cd, "13102", "MAPINFOR.MDB"), "DELETE FROM 市区町村範囲;");
-			Dialogs d = new Dialogs();
-			Run(d.On("frmSetUp", f =>
-				{
-					Dialogs.Click(f, "btnAllSelect");
-					Dialogs.Click(f, "btnInstallPath");
-					Dialogs.Click(f, "btnInstallDataPath");
-					Dialogs.Click(f, "btnSetUp");
-				})
-				.Folder(map)
-				.Folder(data)
-				.Answer(DialogResult.Yes)
-				.Answer(DialogResult.OK));
+			Dialogs d = InstallAll();
 			Assert.Equal("インストールが終了しました。", d.Messages[d.Messages.Count - 1]);
 			Assert.Equal("0", Dialogs.Sql(Path.Combine(app, "RsnK.MDB"), "SELECT COUNT(*) FROM MAP_VIEW2601;"));
 		}

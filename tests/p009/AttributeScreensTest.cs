@@ -451,14 +451,7 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 				before = Shot(Steps.Field<MapCtrl>(f, "MapCtrl1"));
 				Pick("mnuAtriJitenRsn", 1500, 1500)(f);
 				Pick("mnuAtriJitenHjn", 1500, 1300)(f);
-				MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
-				drawn = ((System.Data.DataTable)typeof(Rsn009::Rsn.CDrawJiten).GetProperty("Alreadys").GetValue(null, null)).Rows.Cast<System.Data.DataRow>()
-					.SelectMany(r => r.ItemArray.Skip(1)).Where(o => !(o is DBNull)).Select(o =>
-					{
-						CAMObject a = new CAMObject();
-						a.LinkCode = o.ToString();
-						return ((CUText)map.GetItem(a)[1].ULayerObject).Text;
-					}).ToArray();
+				drawn = RateTexts(Steps.Field<MapCtrl>(f, "MapCtrl1"));
 				Pick("mnuAtriJitenRsn", 1500, 1000)(f);
 			}).Answer(DialogResult.OK)
 				.On("frmMain", f =>
@@ -479,6 +472,18 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			Assert.Equal(0, left);
 		}
 
+		/// <summary>The texts of the rate labels that 時点修正率表示 has drawn, in the order it keeps them.</summary>
+		static string[] RateTexts(MapCtrl map)
+		{
+			return ((System.Data.DataTable)typeof(Rsn009::Rsn.CDrawJiten).GetProperty("Alreadys").GetValue(null, null)).Rows.Cast<System.Data.DataRow>()
+				.SelectMany(r => r.ItemArray.Skip(1)).Where(o => !(o is DBNull)).Select(o =>
+				{
+					CAMObject a = new CAMObject();
+					a.LinkCode = o.ToString();
+					return ((CUText)map.GetItem(a)[1].ULayerObject).Text;
+				}).ToArray();
+		}
+
 		/// <summary>
 		/// 時点修正率表示 of a route and a lot whose rate 2 is blank and rate 3 set: each draws rate 3 under its own
 		/// period, rate 2 as 0.0.
@@ -492,14 +497,7 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 			{
 				Pick("mnuAtriJitenRsn", 1500, 1500)(f);
 				Pick("mnuAtriJitenHjn", 1500, 1300)(f);
-				MapCtrl map = Steps.Field<MapCtrl>(f, "MapCtrl1");
-				drawn = ((System.Data.DataTable)typeof(Rsn009::Rsn.CDrawJiten).GetProperty("Alreadys").GetValue(null, null)).Rows.Cast<System.Data.DataRow>()
-					.SelectMany(r => r.ItemArray.Skip(1)).Where(o => !(o is DBNull)).Select(o =>
-					{
-						CAMObject a = new CAMObject();
-						a.LinkCode = o.ToString();
-						return ((CUText)map.GetItem(a)[1].ULayerObject).Text;
-					}).ToArray();
+				drawn = RateTexts(Steps.Field<MapCtrl>(f, "MapCtrl1"));
 			}));
 			Assert.Equal(new[] { "時点修正率1: 1.05(R5.1.1)", "時点修正率2: 0.0(R5.7.1)", "時点修正率3: 1.02(R6.1.1)",
 				"時点修正率1: 1.01(R5.1.1)", "時点修正率2: 0.0(R5.7.1)", "時点修正率3: 0.99(R6.1.1)" }, drawn);

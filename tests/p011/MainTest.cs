@@ -183,6 +183,19 @@ INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NORIE
 			}
 		}
 
+		/// <summary>時点修正率 on, a click on the road line, 時点修正率 off; the rate texts then on the map.</summary>
+		static int RatesOfTheLine(Form f)
+		{
+			var map = Map(f);
+			Steps.Field<CheckBox>(f, "chkJiten").Checked = true;
+			int x, y;
+			map.MapXYToPixel(ViewEnv.X, ViewEnv.Y, out x, out y);
+			Drag(map, x, y, x, y);
+			int count = map.GetEditULayerCnt(1, ActiveMap.Map.MapObject.UFigureType.Text);
+			Steps.Field<CheckBox>(f, "chkJiten").Checked = false;
+			return count;
+		}
+
 		/// <summary>時点修正率: with the button on, a click on the road line writes its rate beside it on the map.</summary>
 		[Fact]
 		public void TimeCorrectionRateOfAClickedLine()
@@ -192,14 +205,8 @@ INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NORIE
 				int before = -1, after = -1;
 				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
 				{
-					var map = Map(f);
-					before = map.GetEditULayerCnt(1, ActiveMap.Map.MapObject.UFigureType.Text);
-					Steps.Field<CheckBox>(f, "chkJiten").Checked = true;
-					int x, y;
-					map.MapXYToPixel(ViewEnv.X, ViewEnv.Y, out x, out y);
-					Drag(map, x, y, x, y);
-					after = map.GetEditULayerCnt(1, ActiveMap.Map.MapObject.UFigureType.Text);
-					Steps.Field<CheckBox>(f, "chkJiten").Checked = false;
+					before = Map(f).GetEditULayerCnt(1, ActiveMap.Map.MapObject.UFigureType.Text);
+					after = RatesOfTheLine(f);
 					f.Close();
 				})));
 				Assert.Equal(0, before);
@@ -217,13 +224,7 @@ INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NORIE
 				int after = -1;
 				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
 				{
-					var map = Map(f);
-					Steps.Field<CheckBox>(f, "chkJiten").Checked = true;
-					int x, y;
-					map.MapXYToPixel(ViewEnv.X, ViewEnv.Y, out x, out y);
-					Drag(map, x, y, x, y);
-					after = map.GetEditULayerCnt(1, ActiveMap.Map.MapObject.UFigureType.Text);
-					Steps.Field<CheckBox>(f, "chkJiten").Checked = false;
+					after = RatesOfTheLine(f);
 					f.Close();
 				})));
 				Assert.Equal(3, after);
