@@ -5493,7 +5493,8 @@ namespace RosenInstall
 					cmd.CommandText = "DELETE FROM TOWNⅡ WHERE Identity = ?";
 					cmd.ExecuteNonQuery();
 					cmd.Parameters.Clear();
-					cmd.CommandText = "INSERT INTO TOWNⅡ([Identity], [市区町村コード],[DSPサイズ],[サイズ]) SELECT [Identity],[市区町村コード],[DSPサイズ],[サイズ] FROM [;DATABASE=" + mapsizemdb + "].[TOWNⅡ]";
+					cmd.CommandText = "INSERT INTO TOWNⅡ([Identity], [市区町村コード],[DSPサイズ],[サイズ]) SELECT [Identity],[市区町村コード],[DSPサイズ],[サイズ] FROM [;DATABASE=" + mapsizemdb + "].[TOWNⅡ] WHERE Identity = ?";
+					AddTextParam(cmd, identity);
 					cmd.ExecuteNonQuery();
 				}
 				cmd.Dispose();

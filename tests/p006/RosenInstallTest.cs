@@ -139,6 +139,18 @@ namespace Tests.p006
 		}
 
 		[Fact]
+		public void MapSizesOfOtherMapsOnTheCdAreNotCopiedAgain()
+		{
+			// the CD's MapSize.mdb also holds the sizes of map 2003, which the application already holds
+			string rsnk = Path.Combine(app, "RsnK.MDB"), row = "INSERT INTO TOWNⅡ VALUES ('2003','13101',10,20);";
+			Dialogs.Sql(Path.Combine(cd, "MapSize.mdb"), row);
+			Dialogs.Sql(rsnk, "CREATE TABLE TOWNⅡ (Identity VARCHAR(4), 市区町村コード VARCHAR(5), DSPサイズ INTEGER, サイズ INTEGER);" + row);
+			InstallAll();
+			Assert.Equal("2003|13101|20\n2601|13101|20\n2601|13102|30",
+				Dialogs.Sql(rsnk, "SELECT Identity, 市区町村コード, サイズ FROM TOWNⅡ ORDER BY 1, 2;"));
+		}
+
+		[Fact]
 		public void SelectAllClearAllFolderChoiceAndFreeSpace()
 		{
 			string other = Path.Combine(dir, "other");
