@@ -555,13 +555,13 @@ namespace Data_In_Out
                                 nPtCount = GetPtCount(nLinkCode, dtLine);
                                 pl = GetPoints(nLinkCode, sKei, dtLinePt, nPtCount);
                                 // One attribute row is added per linked line that GetPoints
-                                // returned a shape for. The row always comes from drs[0], whichever
-                                // route row of this loop produced the group code.
+                                // returned a shape for. The row comes from the route row of this
+                                // loop that produced the group code.
                                 if (pl != null)
                                 {
                                     pls.ShapePolyLinesData.Add(pl);
                                     pl = null;
-                                    SetAttibuteOne(drs[0], db);
+                                    SetAttibuteOne(dr, db);
                                 }
                             }
                         }
