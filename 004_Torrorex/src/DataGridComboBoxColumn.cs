@@ -106,6 +106,8 @@ namespace Torrorex
             }
             catch (Exception e)
             {
+                Abort(rowNum);
+                return false;
             }
 
             Invalidate();
@@ -329,6 +331,8 @@ namespace Torrorex
             }
             catch (Exception e)
             {
+                Abort(rowNum);
+                return false;
             }
 
             Invalidate();

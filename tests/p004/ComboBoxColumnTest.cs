@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Torrorex;
@@ -58,6 +59,24 @@ namespace Tests.p004
 			form.Close();
 			Assert.Equal("併用住宅", t.Rows[0]["用途"]);
 			Assert.Equal(DBNull.Value, t.Rows[1]["用途"]);
+		}
+
+		[Fact]
+		public void FixedItemsColumnFailsCommitOfTextTheColumnCannotTake()
+		{
+			DataTable t = new DataTable("T");
+			t.Columns.Add("階数", typeof(int));
+			t.Rows.Add(2);
+			t.Rows.Add(3);
+			DataGridComboBoxColumn style = new DataGridComboBoxColumn(new[] { "1", "2", "3" });
+			DataGrid grid = ShowGrid(t, style, "階数", out Form form);
+			EditCell(grid).Text = "二";
+			// the grid's own Commit call (Mono's grid drops its result)
+			object ok = typeof(DataGridColumnStyle).GetMethod("Commit", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(style, new object[] { (CurrencyManager)grid.BindingContext[t], 0 });
+			form.Close();
+			Assert.Equal(false, ok);
+			Assert.Equal(2, t.Rows[0]["階数"]);
 		}
 
 		[Fact]
