@@ -194,8 +194,8 @@ namespace dBaseCtrl
 								row[i] = new DateTime(colYear, colMonth, colDay);
 								break;
 							case DbType.Int16:	//ここの予測は2桁まで
-								// Only plain digits pass: a sign or '.' gives 0, and a value
-								// outside Int16 range also gives 0 through the catch.
+								// Only digits with an optional leading '-' pass: a '.' gives 0, and
+								// a value outside Int16 range also gives 0 through the catch.
 								if (this.IsNumeric(strValue, false))
 								{
 									try
@@ -232,7 +232,7 @@ namespace dBaseCtrl
 								row[i] = iNum;
 								break;
 							case DbType.Double:
-								// Digits and '.' only, so negative numbers read as 0.0.
+								// Digits and '.' with an optional leading '-'; anything else reads as 0.0.
 								if (this.IsNumeric(strValue, true))
 								{
 									try
@@ -468,7 +468,7 @@ namespace dBaseCtrl
 			if (strValue.Length == 0)
 				return false;
 
-			values = strValue.ToCharArray();
+			values = (strValue[0] == '-' ? strValue.Substring(1) : strValue).ToCharArray();
 			foreach (char cVal in values)
 			{
 				// Char.IsNumber also accepts non-ASCII digits, which int.Parse and Double.Parse

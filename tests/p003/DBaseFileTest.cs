@@ -40,5 +40,23 @@ namespace Tests.p003
 			Assert.Equal(DBNull.Value, back.Rows[1]["KIJUN"]);
 			Assert.Equal("新道", back.Rows[2]["ZNAME"]);
 		}
+
+		[Fact]
+		public void NegativeNumbersReadBackWithTheirSign()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "p003_" + Path.GetRandomFileName() + ".dbf");
+			CdBase writer = new CdBase();
+			writer.AddField(new CFieldInfo("LAY", 'N', 4, 0));
+			writer.AddField(new CFieldInfo("PRICE", 'N', 8, 0));
+			writer.AddField(new CFieldInfo("XMIN", 'N', 12, 3));
+			writer.CreateDataTable().Rows.Add(-12, -98000, -35123.5);
+			Assert.True(writer.WriteDatabase(path));
+
+			DataRow back = new CdBase().OpenDatabase(path).Rows[0];
+			File.Delete(path);
+			Assert.Equal((short)-12, back["LAY"]);
+			Assert.Equal(-98000, back["PRICE"]);
+			Assert.Equal(-35123.5, back["XMIN"]);
+		}
 	}
 }
