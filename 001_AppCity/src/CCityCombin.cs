@@ -181,9 +181,14 @@ namespace AppCity
 
                 SetStatusText("番号の重複をチェック中", m_ProgMainStep);
 
-                // Compares every pair of municipalities. Any overlap stops the merge before the
-                // backup is taken or any file is touched.
+                // Compares every pair of municipalities. Any overlap, or a check that fails, stops
+                // the merge before the backup is taken or any file is touched.
                 existList = CheckRepeatNumBer(m_List);
+                if (existList == null)
+                {
+                    m_CheckLog.Write("番号重複チェック失敗");
+                    goto ERR_PROC;
+                }
                 if (0 < existList.Count)
                 {
                     MessageBox.Show("番号の重複があるため合併はできません。", "番号重複チェック");
@@ -364,6 +369,7 @@ namespace AppCity
             catch
             {
                 oleDbConnection.Dispose();
+                return false;
             }
             foreach(CombinItem DeleteItem in m_List)
             {
@@ -1785,7 +1791,7 @@ namespace AppCity
         /// <summary>
         /// 番号重複チェック
         /// </summary>
-        /// <returns></returns>
+        /// <returns>重複番号のリスト。チェックに失敗したときはnull</returns>
         public ArrayList CheckRepeatNumBer(ArrayList CombinItemList)
         {
             int src, dest;
@@ -1795,7 +1801,10 @@ namespace AppCity
             {
                 for (dest = CombinItemList.Count - 1; dest > src; dest--)
                 {
-                    MdbRepeatNumBer((CombinItem)CombinItemList[src], (CombinItem)CombinItemList[dest], arrList);
+                    if (!MdbRepeatNumBer((CombinItem)CombinItemList[src], (CombinItem)CombinItemList[dest], arrList))
+                    {
+                        return null;
+                    }
                 }
             }
             return arrList;

@@ -1534,10 +1534,10 @@ namespace AppCity
             // 文字列サイズ
             foreach (CReTextItem reStrCate in paramList)
             {
-                // The font is made once, from the first label's NSIZE, and is used to measure
-                // every later label.
-                if (m_Font == null)
-                    m_Font = new System.Drawing.Font("ＭＳ ゴシック", (float)reStrCate.NSIZE, FontStyle.Regular, GraphicsUnit.Pixel);
+                // Each label is measured with a font of its own NSIZE.
+                if (m_Font != null)
+                    m_Font.Dispose();
+                m_Font = new System.Drawing.Font("ＭＳ ゴシック", (float)reStrCate.NSIZE, FontStyle.Regular, GraphicsUnit.Pixel);
 
                 // 文字列高さ、幅計算（ピクセル）
                 stringSize = m_MapGraph.MeasureString(reStrCate.Strtext, m_Font, new Point(0, 0), f);

@@ -152,6 +152,7 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 			File.WriteAllText(Path.Combine(Application.StartupPath, CCityCombin.ULAYER_VER_FILE), "");
 			// the city list of the year tables before MAP_VIEW<Identity>, whose columns the merge information takes
 			Dialogs.Sql(rsnk, "INSERT INTO MAP_VIEW (CODE, 都道府県コード, 市区町村コード, 都道府県名, 市区町村名, 座標系) VALUES('13103', '13', '103', '東京都', '港区', 9);");
+			Q("13ULayer.mdb", "UPDATE TEXT14 SET NSIZE = 50 WHERE LINKCODE = 2;");
 			try
 			{
 				Dialogs d = Run(x => Merge(x, "13101", new[] { 0, 1 }, "chkRsn", "chkOldDel").Answer(DialogResult.OK));
@@ -171,6 +172,9 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 			// The label with NORIENTATION 125 (12.5 degrees) is turned about its anchor PTX2/PTY2 (0, 0) at latitude 0.
 			string[] pt = Q("13ULayer.mdb", "SELECT PTX1, PTY1 FROM TEXT14 WHERE LINKCODE = 1001;").Split('|');
 			Assert.InRange(Math.Atan2(-double.Parse(pt[1]), double.Parse(pt[0])) * 180 / Math.PI, 12, 13);
+			// Each label is measured at its own size: 13102's, at half the size, is half as wide.
+			string[] w = Q("13ULayer.mdb", "SELECT RCRIGHT - RCLEFT FROM TEXT14 WHERE LINKCODE IN (1001, 1002) ORDER BY LINKCODE;").Split('\n');
+			Assert.InRange(double.Parse(w[1]) * 2 / double.Parse(w[0]), 0.9, 1.1);
 			Assert.False(File.Exists(Path.Combine(pref, "bk_13ULayer.mdb")));
 			Assert.True(Directory.Exists(Path.Combine(pref, "MapTemp")));
 		}
@@ -202,6 +206,18 @@ INSERT INTO GROUP14(LINKCODE) VALUES({1}); INSERT INTO GROUP14_EL(LINKCODE, TYPE
 			Assert.Contains("25桁を超える路線価番号が存在します。(中央区:123456789012345678901)",
 				File.ReadAllText(Path.Combine(Application.StartupPath, "ERRLOG", "AppError.log"), System.Text.Encoding.GetEncoding("shift-jis")));
 			Assert.Equal("R1", Q("13101.mdb", "SELECT 路線番号 FROM M_ROSEN;"));
+		}
+
+		[Fact]
+		public void FailedNumberCheckStopsTheMerge()
+		{
+			Q("13102.mdb", "DROP TABLE M_RUIJI;");
+			Dialogs d = Run(x => Merge(x, "13101", new[] { 0, 1 }).Answer(DialogResult.OK).Answer(DialogResult.OK));
+			Assert.Equal(2, d.Messages.Count);
+			Assert.Equal("合併に失敗しました。ERRLOGフォルダのログを確認してください。", d.Messages[1]);
+			// the merge stops at the check, before its work copy is made
+			Assert.False(File.Exists(Path.Combine(pref, "Dammy.mdb")));
+			Assert.Contains("番号重複チェック失敗", File.ReadAllText(Path.Combine(Application.StartupPath, "ERRLOG", "合併状態.Log"), System.Text.Encoding.GetEncoding("shift-jis")));
 		}
 
 		[Theory]
