@@ -315,14 +315,13 @@ namespace Rsn
             if (frmCheckAttr.IsShowing)
             {
                 frmCheckAttr.CloseSingle();
-
-                // Removing a new delegate detaches the registered one, because delegates on the
-                // same instance and method compare equal. This happens only when a window was
-                // showing.
-                m_EditFigure.EditResult -= new EventHandler(this.m_EditFigure_EditResultForAttrCheck);
                 m_EditFigure.EditFigureEnd();
                 m_RsnCommon.MapCtrl1.MousePointer = System.Windows.Forms.Cursors.Default;
             }
+            // Removing a new delegate detaches the registered one, because delegates on the
+            // same instance and method compare equal. This happens whether or not a window was
+            // showing.
+            m_EditFigure.EditResult -= new EventHandler(this.m_EditFigure_EditResultForAttrCheck);
             CEditCheckAttr editCheckAttr = m_EditFigure.EditCommon as CEditCheckAttr;
             if(editCheckAttr != null){
                 editCheckAttr.CheckCancel -= new EventHandler(this.editColor_CheckCancel);

@@ -546,6 +546,10 @@ namespace Rsn {
 
                 }
             }
+            catch (Exception e1)
+            {
+                CRsnCommon.ShowErrMessage(e1);
+            }
             finally
             {
                 if (reader != null)

@@ -503,6 +503,17 @@ INSERT INTO TEXT14 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, FORECOLOR, BACKC
 				"時点修正率1: 1.01(R5.1.1)", "時点修正率2: 0.0(R5.7.1)", "時点修正率3: 0.99(R6.1.1)" }, drawn);
 		}
 
+		/// <summary>時点修正率表示 of a lot whose rates cannot be read tells the error and leaves the map drawing.</summary>
+		[Fact]
+		public void TimeAdjustedRatesOfAnUnreadableLotLeaveTheMapDrawing()
+		{
+			City("ALTER TABLE M_HYOJN RENAME COLUMN 時点修正率FLG TO 修正率FLG;");
+			bool frozen = true;
+			env.Run(s => s.On("frmMain", Pick("mnuAtriJitenHjn", 1500, 1300)).Answer(DialogResult.OK)
+				.On("frmMain", f => frozen = Steps.Field<MapCtrl>(f, "MapCtrl1").NotInvalidate));
+			Assert.False(frozen, "the map no longer redraws (NotInvalidate)");
+		}
+
 		/// <summary>
 		/// 状況類似地域指定: a click on area J1 opens the check of its routes and lots: route 101-2 of J1 lies outside the
 		/// area, and the logical check of the area counts its lots and routes; CSV出力 writes the list.
@@ -562,6 +573,25 @@ INSERT INTO LINE14_PT (CODE, SUBCODE, PTX0, PTY0, PTX1, PTY1) VALUES (2, 0, 2000
 			}));
 			Assert.Equal(16, expected);
 			Assert.Equal(expected, edited);
+		}
+
+		/// <summary>
+		/// 状況類似地域指定 ended by a right click before any check window has shown lets go of the picks: 時点修正率表示
+		/// of the route then draws its rates without an area check of the route.
+		/// </summary>
+		[Fact]
+		public void AreaCheckEndedBeforeItsWindowLeavesLaterPicksAlone()
+		{
+			string[] drawn = null;
+			Steps run = env.Run(s => s.On("frmMain", f =>
+			{
+				Steps.Menu(f, "mnuCheckConsiArea");
+				RsnEnv.ClickMap(f, 1000, 1000, MouseButtons.Right);
+				Pick("mnuAtriJitenRsn", 1500, 1500)(f);
+				drawn = RateTexts(Steps.Field<MapCtrl>(f, "MapCtrl1"));
+			}));
+			Assert.DoesNotContain("属性チェックは編集対象市区町村以外では使用できません。", run.Messages);
+			Assert.Equal(new[] { "時点修正率1: 1.05(R5.1.1)", "時点修正率2: 0.98(R5.7.1)" }, drawn);
 		}
 
 		/// <summary>

@@ -141,13 +141,17 @@ INSERT INTO MAP_VIEW2601 VALUES ('13101', '13', '101', '東京都', '千代田�
 			{
 				s.On("frmPassWord", f => { Steps.Get<TextBox>(f, "txtPassWord").Text = "pw"; Steps.Click(f, "btnOK"); });
 				steps(s).On("frmMain", f => Steps.Menu(f, "mnuExit")).Answer(DialogResult.Yes);
-				// The statics of a run (the colouring and its legend flags, the memo store) die with Rsn.exe's process, not
-				// with its Main: a new start has them unset, so what an earlier run here left (on its closed map) is dropped.
+				// The statics of a run (the colouring and its legend flags, the memo store, the rate labels, the check window's
+				// flag) die with Rsn.exe's process, not with its Main: a new start has them unset, so what an earlier run here
+				// left (on its closed map) is dropped.
 				Action<Type, string, object> reset = (t, n, v) => t.GetField(n, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, v);
 				reset(typeof(Rsn009::Rsn.CRsnColoring), "m_Single", null);
 				reset(typeof(Rsn009::Rsn.CRsnColoring), "m_bShowNote", false);
 				reset(typeof(Rsn009::Rsn.CRsnColoring), "m_bDrawMeta", false);
 				reset(typeof(Rsn009::Rsn.CRsnMemoCommon), "m_RsnMemoCommon", null);
+				reset(typeof(Rsn009::Rsn.CDrawJiten), "m_Single", null);
+				reset(typeof(Rsn009::Rsn.CDrawJiten), "m_MouseDownMapEventCount", 0);
+				reset(typeof(RU.frmCheckAttr), "IsShowing", false);
 				typeof(RU.frmStart).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
 				Assert.True(s.Done, "steps left: " + s.Left + " / windows: " + string.Join(", ", s.Windows) + " / messages: " + string.Join(" | ", s.Messages));
 				return s;
