@@ -413,15 +413,16 @@ namespace Rsn
             if (frmCheckAttr.IsShowing)
             {
                 frmCheckAttr.CloseSingle();
-                // Only the handler added in CheckConsiArea is removed; a new delegate for the same
-                // method removes an equal earlier one.
-                m_EditFigure.EditResult -= new EventHandler(m_EditFigure_EditResultForAttrCheck);
 
                 // 編集アイテムの終了処理
                 m_EditFigure.EditFigureEnd();
 
                 m_RsnCommon.MapCtrl1.MousePointer = Cursors.Default;
             }
+
+            // Only the handler added in CheckConsiArea is removed; a new delegate for the same
+            // method removes an equal earlier one.
+            m_EditFigure.EditResult -= new EventHandler(m_EditFigure_EditResultForAttrCheck);
 
             // 属性チェック時のエディットオブジェクトを取得
             CEditCheckAttr editColor = m_EditFigure.EditCommon as CEditCheckAttr;

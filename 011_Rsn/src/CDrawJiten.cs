@@ -922,7 +922,7 @@ namespace Rsn
         /// </summary>
         public bool DrawObject(CAMObject am)
         {
-            Graphics g = MapCtrl1.CreateGraphics();
+            using Graphics g = MapCtrl1.CreateGraphics();
 
             if (am.ULayerObject is CUText)
             {
@@ -993,7 +993,7 @@ namespace Rsn
 
                 String strText = text.Text;
 
-                Font f = new Font(text.FontName ,text.Size);
+                using Font f = new Font(text.FontName ,text.Size);
 
                 SizeF sizeTxt = g.MeasureString(strText, f);
 

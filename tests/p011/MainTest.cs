@@ -307,6 +307,30 @@ INSERT INTO SYMBOL15 (RCLEFT, RCTOP, RCRIGHT, RCBOTTOM, LINKCODE, NSYMBOL, NORIE
 		}
 
 		/// <summary>
+		/// The attribute check ended by a right click before any area was picked stops answering the map's edit results,
+		/// so a later pick in another mode does not start the check.
+		/// </summary>
+		[Fact]
+		public void AttributeCheckCancelledBeforeAPick()
+		{
+			using (ViewEnv env = new ViewEnv())
+			{
+				string[] handlers = null;
+				env.Run(s => ViewEnv.Password(ViewEnv.ToMain(s, f =>
+				{
+					var rc = ((RV.frmViewMain)f).RsnCommon;
+					rc.CheckConsiArea();
+					// The right click as the check's edit tool takes it (the main screen's own mouse-up ends the mode first).
+					rc.EditFigure.EditCommon.MouseUpProcR();
+					var result = rc.EditFigure.EditResultMethods;
+					handlers = result == null ? new string[0] : result.GetInvocationList().Select(d => d.Method.Name).ToArray();
+					f.Close();
+				})));
+				Assert.DoesNotContain("m_EditFigure_EditResultForAttrCheck", handlers);
+			}
+		}
+
+		/// <summary>
 		/// 点削除 of the tip of area 16-G00000001, whose hole lies in that tip: the hole would fall outside, so the point is
 		/// refused with a message and the area keeps all its points.
 		/// </summary>
