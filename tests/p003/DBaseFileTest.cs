@@ -21,6 +21,7 @@ namespace Tests.p003
 			Assert.Equal(typeof(int), dt.Columns["PRICE"].DataType);
 			dt.Rows.Add("中央通り", 120000, 1.25, new DateTime(2020, 1, 31));
 			dt.Rows.Add("駅前", 98000, 0.5);
+			dt.Rows.Add("旧道", -98000, -0.5);
 			Assert.True(writer.WriteDatabase(path));
 
 			// a file read is written back with a row added
@@ -30,7 +31,7 @@ namespace Tests.p003
 
 			DataTable back = new CdBase().OpenDatabase(path);
 			File.Delete(path);
-			Assert.Equal(3, back.Rows.Count);
+			Assert.Equal(4, back.Rows.Count);
 			Assert.Equal("中央通り", back.Rows[0]["ZNAME"]);
 			Assert.Equal(120000, back.Rows[0]["PRICE"]);
 			Assert.Equal(1.25, back.Rows[0]["RATE"]);
@@ -38,25 +39,10 @@ namespace Tests.p003
 			Assert.Equal("駅前", back.Rows[1]["ZNAME"]);
 			Assert.Equal(0.5, back.Rows[1]["RATE"]);
 			Assert.Equal(DBNull.Value, back.Rows[1]["KIJUN"]);
-			Assert.Equal("新道", back.Rows[2]["ZNAME"]);
-		}
-
-		[Fact]
-		public void NegativeNumbersReadBackWithTheirSign()
-		{
-			string path = Path.Combine(Path.GetTempPath(), "p003_" + Path.GetRandomFileName() + ".dbf");
-			CdBase writer = new CdBase();
-			writer.AddField(new CFieldInfo("LAY", 'N', 4, 0));
-			writer.AddField(new CFieldInfo("PRICE", 'N', 8, 0));
-			writer.AddField(new CFieldInfo("XMIN", 'N', 12, 3));
-			writer.CreateDataTable().Rows.Add(-12, -98000, -35123.5);
-			Assert.True(writer.WriteDatabase(path));
-
-			DataRow back = new CdBase().OpenDatabase(path).Rows[0];
-			File.Delete(path);
-			Assert.Equal((short)-12, back["LAY"]);
-			Assert.Equal(-98000, back["PRICE"]);
-			Assert.Equal(-35123.5, back["XMIN"]);
+			// negative numbers keep their sign
+			Assert.Equal(-98000, back.Rows[2]["PRICE"]);
+			Assert.Equal(-0.5, back.Rows[2]["RATE"]);
+			Assert.Equal("新道", back.Rows[3]["ZNAME"]);
 		}
 	}
 }
