@@ -624,9 +624,16 @@ namespace Rsn
                     }
                 }
             }
+            catch (Exception ex)
+            {
+                CRsnCommon.ShowErrMessage(ex);
+            }
             finally
             {
-                reader.Close();
+                if (reader != null)
+                {
+                    reader.Close();
+                }
                 con.Close();
                 cmd.Dispose();
             }
